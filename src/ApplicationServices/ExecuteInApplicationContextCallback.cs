@@ -1,0 +1,7 @@
+namespace EvnoTec.ZaldeLix.ApplicationServices
+{
+    /// <summary>
+    /// The userData object is passed through to the callback as given.
+    /// </summary>
+    public delegate void ExecuteInApplicationContextCallback(object userData);
+}

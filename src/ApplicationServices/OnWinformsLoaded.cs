@@ -1,0 +1,7 @@
+namespace EvnoTec.ZaldeLix.ApplicationServices
+{
+    /// <summary>
+    /// This differs from OnWinFormsLoadedHandler only by name casing.
+    /// </summary>
+    public delegate void OnWinformsLoaded();
+}

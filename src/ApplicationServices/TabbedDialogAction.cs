@@ -1,0 +1,7 @@
+namespace EvnoTec.ZaldeLix.ApplicationServices
+{
+    /// <summary>
+    /// The action takes no arguments.
+    /// </summary>
+    public delegate void TabbedDialogAction();
+}

@@ -1,0 +1,38 @@
+using System;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.ComponentModel;
+using ZmDbSystemServices;
+
+namespace EvnoTec.ZaldeLix.DataExtraction
+{
+	/// <summary>
+	/// Summary description for SubjectPropertyDescriptor.
+	/// </summary>
+	internal class DwgSubjectPropertyDescriptor
+		: DwgSummaryPropertyDescriptorBase<DwgSubjectPropertyDescriptor, string>
+	{
+
+		public DwgSubjectPropertyDescriptor()
+			: base( "AcDxDwgSummaryDwgSubject",
+			new Attribute[] {}
+			)
+		{
+		}
+
+		/// <summary>
+		/// Returns null when the component is not a DBObject or no summary is cached for its
+		/// drawing; otherwise the drawing's subject text.
+		/// </summary>
+		protected override object GetValueInternal( object component )
+		{
+			DBObject obj = component as DBObject;
+
+			if( null != obj && null != DwgSummaryCache.GetInfo( obj.Database ) )
+			{
+				return DwgSummaryCache.GetInfo( obj.Database ).DwgSubject;
+			}
+
+			return null;
+		}
+	}
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using EvnoTec.ZaldeLix.Runtime;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using System.Runtime.Serialization;
+using System.Data;
+using EvnoTec.ZaldeLix.DataExtraction.DataSourceConfigWpf;
+
+namespace EvnoTec.ZaldeLix.DataExtraction
+{
+    [Serializable]
+    public partial class MergeSetting : ISerializable
+    {
+        public bool IsTrimSpace;
+        public bool IsCaseSensitive;
+        public bool UseTopRowAsColName;
+        public DxReport Report;
+        public string ExtractedDataKey;
+        public string ExternalDataKey;
+        public string DataLinkHandle;
+        public List<string> AdditionalCols;
+        private DataTable m_mergeTable;
+
+        public MergeSetting()
+        {
+        }
+
+        /// <summary>
+        /// Field names must match GetObjectData exactly; a null info leaves every field at its
+        /// default.
+        /// </summary>
+        protected MergeSetting(SerializationInfo info, StreamingContext context)
+        {
+            if (info != null)
+            {
+                this.ExtractedDataKey = SerializationUtil.GetString("strExtractedDataKey", info);
+                this.ExternalDataKey = SerializationUtil.GetString("strExternalDataKey", info);
+                this.DataLinkHandle = SerializationUtil.GetString("strHandle", info);
+                this.AdditionalCols = SerializationUtil.GetStringList("AdditionalCols", info);
+                // Stored inverted, so a saved true for case-insensitive loads as IsCaseSensitive
+                // false.
+                bool caseInSensitive = SerializationUtil.GetBoolean("bCaseInSensitive", info) ? false : true;
+                this.IsCaseSensitive = caseInSensitive;
+                this.UseTopRowAsColName = SerializationUtil.GetBoolean("bTopRowAsColName", info);
+                this.IsTrimSpace = SerializationUtil.GetBoolean("bTrimSpace", info);
+                this.Report = SerializationUtil.GetReport("rpt", info);
+            }
+        }
+
+        public void GenerateTable()
+        {
+            if (this.DataLinkHandle != null && this.DataLinkHandle.Length != 0)
+            {
+                // The handle is stored as hex text; parsing into an int means values above
+                // 7FFFFFFF throw here, outside the try block.
+                int num = int.Parse(this.DataLinkHandle, System.Globalization.NumberStyles.AllowHexSpecifier);
+                Handle handle = new Handle((long)num);
+                Database workingDatabase = HostApplicationServices.WorkingDatabase;
+                if (null != workingDatabase)
+                {
+                    try
+                    {
+                        // Any failure while resolving or building leaves the cached table
+                        // unchanged, so MergingTable can still return null.
+                        ObjectId objectId = workingDatabase.GetObjectId(false, handle, 0);
+                        if (!objectId.IsNull && objectId.IsValid)
+                        {
+                            this.m_mergeTable = GenerateTable(objectId, this.UseTopRowAsColName);
+                        }
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
+            }
+        }
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            if (info != null)
+            {
+                info.AddValue("strExtractedDataKey", this.ExtractedDataKey);
+                info.AddValue("strExternalDataKey", this.ExternalDataKey);
+                info.AddValue("strHandle", this.DataLinkHandle);
+                info.AddValue("AdditionalCols", this.AdditionalCols);
+                // Writes the inverse of IsCaseSensitive under the case-insensitive key to
+                // round-trip with the constructor.
+                byte caseInSensitive = (byte)(this.IsCaseSensitive ? 0 : 1);
+                info.AddValue("bCaseInSensitive", caseInSensitive != 0);
+                info.AddValue("bTrimSpace", this.IsTrimSpace);
+                info.AddValue("bTopRowAsColName", this.UseTopRowAsColName);
+                info.AddValue("rpt", this.Report);
+            }
+        }
+        public DataTable MergingTable
+        {
+            get
+            {
+                // Builds lazily on first read; while building yields nothing, each read retries
+                // GenerateTable.
+                if (null == this.m_mergeTable)
+                {
+                    this.GenerateTable();
+                }
+                return this.m_mergeTable;
+            }
+            set
+            {
+                this.m_mergeTable = value;
+            }
+        }
+    }
+}

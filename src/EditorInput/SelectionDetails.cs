@@ -1,0 +1,45 @@
+using System;
+using System.Text;
+using EvnoTec.ZaldeLix.Runtime;
+using EvnoTec.ZaldeLix.Geometry;
+using EvnoTec.ZaldeLix.DatabaseServices;
+namespace EvnoTec.ZaldeLix.EditorInput
+{
+    /// <summary>
+    /// Transform together with the container ids for a nested selection.
+    /// </summary>
+    public class SelectionDetails
+    {
+        ObjectId[] mObjIds;
+        Matrix3d mMatrix3d;
+        public ObjectId[] GetContainers()
+        {
+            return mObjIds;
+        }
+        public string ToString(System.IFormatProvider provider)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("(");
+            sb.Append(mMatrix3d.ToString(provider));
+            // Throws when no containers were stored, because the loop reads the array directly.
+            foreach (ObjectId objId in mObjIds)
+            {
+                // Ids are written one after another with no separator, and without the format
+                // provider.
+                sb.Append(objId.ToString());
+            }
+            sb.Append(")");
+            return sb.ToString();
+        }
+        public override string ToString()
+        {
+            return ToString(null);
+        }
+        public Matrix3d Transform
+        {
+            get {
+                return mMatrix3d;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace EvnoTec.ZaldeLix.GraphicsSystem
+{
+    /// <summary>
+    /// The handler takes a plain EventArgs.
+    /// </summary>
+    public delegate void ConfigWasModifiedEventHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Static-only helper; the private constructor blocks instantiation.
+/// </summary>
+public class HatchUtils
+{
+    private HatchUtils() { }
+}

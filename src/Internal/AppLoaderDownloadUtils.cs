@@ -1,0 +1,9 @@
+namespace EvnoTec.ZaldeLix.Internal
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class AppLoaderDownloadUtils
+    {
+    }
+}

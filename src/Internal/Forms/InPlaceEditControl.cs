@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace EvnoTec.ZaldeLix.Internal.Forms
+{
+  public partial class InPlaceEditControl : TextBox, IMessageFilter
+  {
+  }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace EvnoTec.ZaldeLix.Internal.Forms
+{
+  public class LabelEllipsis : Label
+  {
+    public LabelEllipsis()
+    {
+    }
+  }
+}

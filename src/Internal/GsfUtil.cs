@@ -1,0 +1,9 @@
+namespace EvnoTec.ZaldeLix.Internal
+{
+  public class GsfUtil
+  {
+    public GsfUtil()
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace EvnoTec.ZaldeLix.Internal
+{
+  public class HelpCenter
+  {
+    public HelpCenter()
+    {
+    }
+  }
+}

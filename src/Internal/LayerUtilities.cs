@@ -1,0 +1,24 @@
+using EvnoTec.ZaldeLix.Colors;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.DatabaseServices.Filters;
+using EvnoTec.ZaldeLix.GraphicsInterface;
+using EvnoTec.ZaldeLix.Interop;
+using EvnoTec.ZaldeLix.LayerManager;
+using EvnoTec.ZaldeLix.Runtime;
+
+namespace EvnoTec.ZaldeLix.Internal
+{
+  public class LayerUtilities
+  {
+    /// <summary>
+    /// Kinds of predefined layer filters; None means no predefined filter applies.
+    /// </summary>
+    public enum Predefined
+    {
+      None,
+      Unreconciled,
+      VPOverrides,
+      XrefOverrides,
+    }
+  }
+}

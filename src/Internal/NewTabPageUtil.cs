@@ -1,0 +1,11 @@
+namespace EvnoTec.ZaldeLix.Internal
+{
+    public class NewTabPageUtil
+    {
+        /// <summary>
+        /// The class holds no state, and the constructor does nothing.
+        /// </summary>
+        public NewTabPageUtil()
+        { }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+
+namespace EvnoTec.ZaldeLix.PlottingServices
+{
+    /// <summary>
+    /// Thin wrapper over the native plot engine.
+    /// </summary>
+    [EvnoTec.ZaldeLix.Runtime.Wrapper("ZcPlPlotEngine")]
+    public class PlotEngine : EvnoTec.ZaldeLix.Runtime.DisposableWrapper
+    {
+        internal unsafe ZcPlPlotEngine* GetImpObj()
+        { return (ZcPlPlotEngine*)UnmanagedObject.ToPointer(); }
+        internal PlotEngine(IntPtr unmanagedPointer, bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        { }
+
+        public static unsafe PlotEngine CopyFromUnmanagedObject(IntPtr unmanagedPointer)
+        {
+            ZcPlPlotEngine* impObj = null;
+	        ZcPlPlotEngine* otherImpObj = null;
+
+	        // Allocates an 8-byte native block. The returned wrapper is created with autoDelete
+	        // true.
+	        impObj = (ZcPlPlotEngine*)NativeMethods.New(8);
+	        if (impObj != null)
+	        {
+		        otherImpObj = (ZcPlPlotEngine*)unmanagedPointer.ToPointer();
+	        }
+	        IntPtr zobj = new IntPtr(impObj);
+	        return new PlotEngine(zobj, true);
+        }
+        public void Destroy()
+        { if (this != null) { ((System.IDisposable)this).Dispose(); } }
+    }//PlotEngine
+}

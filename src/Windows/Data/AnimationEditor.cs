@@ -1,0 +1,14 @@
+using System.ComponentModel;
+
+namespace EvnoTec.ZaldeLix.Windows.Data
+{
+	public partial class AnimationEditor : INotifyPropertyChanged
+	{
+		/// <summary>
+		/// A public parameterless constructor lets XAML create the editor.
+		/// </summary>
+		public AnimationEditor()
+		{
+		}
+	}
+}

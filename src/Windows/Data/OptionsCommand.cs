@@ -1,0 +1,8 @@
+namespace EvnoTec.ZaldeLix.Windows.Data;
+
+/// <summary>
+/// Adds no members; all behaviour is inherited from IPECommandBase.
+/// </summary>
+public class OptionsCommand : IPECommandBase
+{
+}

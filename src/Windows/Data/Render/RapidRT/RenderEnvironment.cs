@@ -1,0 +1,55 @@
+namespace EvnoTec.ZaldeLix.Windows.Data.Render.RapidRT
+{
+    using System;
+    using System.ComponentModel;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using EvnoTec.ZaldeLix.Runtime.Wrappers;
+    using EvnoTec.ZaldeLix.ApplicationServices;
+    using EvnoTec.ZaldeLix.DatabaseServices;
+    using EvnoTec.ZaldeLix.Runtime;
+    using EvnoTec.ZaldeLix.Colors;
+    using EvnoTec.ZaldeLix.Windows.Data;
+    using EvnoTec.ZaldeLix.Windows.Data.Bindings;
+    using EvnoTec.ZaldeLix.Windows.Data.ComponentModel;
+    using EvnoTec.ZaldeLix.Internal;
+    using EvnoTec.ZaldeLix.Internal.ComponentModel;
+    using EvnoTec.ZaldeLix.Internal.DatabaseServices;
+    using Resources = EvnoTec.ZaldeLix.Internal.Windows.ZwCADMRMgdResources;
+    using EvnoTec.ZaldeLix.Internal.Runtime;
+    using EvnoTec.ZaldeLix.Internal.Runtime.Extension;
+    using EvnoTec.ZaldeLix.Manipulation;
+
+    /// <summary>
+    /// Environment settings for rendering; the event is virtual so a subclass can change how
+    /// handlers are stored or raised.
+    /// </summary>
+    public class RenderEnvironment : INotifyPropertyChanged, IDisposable
+    {
+        private void ReleaseResources()
+        {
+        }
+
+        public virtual event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Subclasses that override this should call the base version so ReleaseResources still
+        /// runs.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseResources();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Suppressing finalization after cleanup keeps the object from being finalized a
+            // second time.
+            GC.SuppressFinalize(this);
+        }
+    }
+}
