@@ -1,4 +1,4 @@
-internal class Module1 {
+internal unsafe partial class Module1 {
     internal static unsafe void ehx([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bSameBuffer, Zc3dDwfNavTreeNode** pDest, int nBufLen, Zc3dDwfNavTreeNode** pSource, int nCount) {
     }
 

@@ -31,6 +31,18 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
 
         #endregion GetImpObj()
 
+        #region Constructor
+
+        /// <summary>
+        /// The host owns the native document, so the wrapper never deletes it.
+        /// </summary>
+        private unsafe Document(ZcApDocument* doc)
+            : base((IntPtr)doc, false)
+        {
+        }
+
+        #endregion Constructor
+
         #region Create()
 
         /// <summary>
@@ -235,6 +247,38 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
                 }
             }
             this.mDocEditorReactor->addFlag(flag);
+        }
+
+        internal unsafe void removeReactorFlag(int flag)
+        {
+            if (null != this.mDocEditorReactor)
+            {
+                this.mDocEditorReactor->removeFlag(flag);
+            }
+        }
+
+        /// <summary>
+        /// The document reactor of the layout and modeless-operation events, built on the first
+        /// subscription to one of them.
+        /// </summary>
+        internal unsafe CDocumentReactorImpl* mDocReactor = null;
+
+        internal unsafe void reactorAddRef(int flag)
+        {
+            if (null == this.mDocReactor)
+            {
+                CDocumentReactorImpl* pReactorImpl = (CDocumentReactorImpl*)NativeMethods.@new((ulong)sizeof(CDocumentReactorImpl));
+                this.mDocReactor = pReactorImpl->Initialize(this);
+            }
+            this.mDocReactor->addFlag(flag);
+        }
+
+        internal unsafe void reactorRelease(int flag)
+        {
+            if (null != this.mDocReactor)
+            {
+                this.mDocReactor->removeFlag(flag);
+            }
         }
 
         /// <summary>
@@ -828,6 +872,14 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
             this.CloseInternal(false, fileName);
         }
 
+        /// <summary>
+        /// Asks the host to close this document, discarding changes or saving them to fileName.
+        /// </summary>
+        internal unsafe void CloseInternal(bool discard, string fileName)
+        {
+            Interop.Check(Module1.zcDocManagerPtr()->closeDocument(this.GetImpObj(), discard, fileName));
+        }
+
         #region Document General Class Members
 
         /// <summary>
@@ -882,6 +934,25 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         public DocumentLockMode LockMode()
         {
             return LockMode(true);
+        }
+
+        /// <summary>
+        /// The document's lock mode; with includeMyLocks, locks held by the current context count.
+        /// </summary>
+        public unsafe DocumentLockMode LockMode(bool includeMyLocks)
+        {
+            return (DocumentLockMode)this.GetImpObj()->lockMode(includeMyLocks);
+        }
+
+        /// <summary>
+        /// The drawing's file name; for a drawing never saved, the name the host gave it.
+        /// </summary>
+        public unsafe string Name
+        {
+            get
+            {
+                return this.GetImpObj()->fileName();
+            }
         }
 
         /// <summary>

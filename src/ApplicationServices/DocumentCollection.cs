@@ -358,6 +358,100 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
         }
 
+        /// <summary>
+        /// One wrapper per native document, keyed by its pointer.
+        /// </summary>
+        private System.Collections.Generic.Dictionary<IntPtr, Document> mDocuments = new System.Collections.Generic.Dictionary<IntPtr, Document>();
+
+        internal unsafe Document LookupDocument(ZcApDocument* doc)
+        {
+            Document docNET;
+            this.mDocuments.TryGetValue((IntPtr)doc, out docNET);
+            return docNET;
+        }
+
+        internal unsafe void AddDocument(ZcApDocument* doc, Document docNET)
+        {
+            this.mDocuments[(IntPtr)doc] = docNET;
+        }
+
+        /// <summary>
+        /// The reactor is built on the first subscription to any event and then shared; it
+        /// forwards only the notifications whose bits are set.
+        /// </summary>
+        private unsafe void addReactorFlag(int flag)
+        {
+            if (null == this.mDocumentEventReactor)
+            {
+                CDocCollReactorImpl* pReactorImpl = (CDocCollReactorImpl*)NativeMethods.@new((ulong)sizeof(CDocCollReactorImpl));
+                this.mDocumentEventReactor = pReactorImpl->Initialize(this);
+            }
+            this.mDocumentEventReactor->addFlag(flag);
+        }
+
+        private unsafe void removeReactorFlag(int flag)
+        {
+            if (null != this.mDocumentEventReactor)
+            {
+                this.mDocumentEventReactor->removeFlag(flag);
+            }
+        }
+
+        public unsafe int Count
+        {
+            get
+            {
+                return Module1.zcDocManagerPtr()->documentCount();
+            }
+        }
+
+        /// <summary>
+        /// The document of the active MDI window; null when no document is open. Setting it
+        /// activates that document's window.
+        /// </summary>
+        public unsafe Document MdiActiveDocument
+        {
+            get
+            {
+                ZcApDocument* doc = Module1.zcDocManagerPtr()->mdiActiveDocument();
+                if (null == doc)
+                {
+                    return null;
+                }
+                return Document.Create(doc);
+            }
+            set
+            {
+                Interop.Check(Module1.zcDocManagerPtr()->activateDocument(value.GetImpObj()));
+            }
+        }
+
+        /// <summary>
+        /// The document whose context is current; it differs from MdiActiveDocument only while the
+        /// host switches documents.
+        /// </summary>
+        public unsafe Document CurrentDocument
+        {
+            get
+            {
+                ZcApDocument* doc = Module1.zcDocManagerPtr()->curDocument();
+                if (null == doc)
+                {
+                    return null;
+                }
+                return Document.Create(doc);
+            }
+        }
+
+        /// <summary>
+        /// Opens the drawing in a new document, which becomes the active one.
+        /// </summary>
+        public unsafe Document Open(string fileName, bool forReadOnly, string password)
+        {
+            Interop.Check(Module1.zcDocManagerPtr()->appContextOpenDocument(fileName, forReadOnly, password));
+            return this.MdiActiveDocument;
+        }
+
           /// <summary>
           /// The Fire* methods are called from the reactor side. Each invokes the handlers
           /// synchronously on the caller's thread and does nothing when there are no subscribers.

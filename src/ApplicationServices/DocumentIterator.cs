@@ -13,6 +13,40 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         /// </summary>
         private bool mbIsFirst = false;
 
+        internal unsafe DocumentIterator ( )
+            : base ( ( IntPtr ) Module1.zcDocManagerPtr ( )->newZcApDocumentIterator ( ), true )
+        {
+        }
+
+        /// <summary>
+        /// The first call stays on the first document; each later call steps once.
+        /// </summary>
+        public unsafe bool MoveNext ( )
+        {
+            if ( !this.mbIsFirst )
+            {
+                this.mbIsFirst = true;
+            }
+            else
+            {
+                this.GetImpObj ( )->step ( );
+            }
+            return !this.GetImpObj ( )->done ( );
+        }
+
+        public unsafe object Current
+        {
+            get
+            {
+                return Document.Create ( this.GetImpObj ( )->document ( ) );
+            }
+        }
+
+        protected override unsafe void DeleteUnmanagedObject ( )
+        {
+            NativeMethods.delete ( this.GetImpObj ( ), ( ulong ) sizeof ( ZcApDocumentIterator ) );
+        }
+
         internal unsafe ZcApDocumentIterator* GetImpObj ( )
         {
             return ( ZcApDocumentIterator* ) this.UnmanagedObject.ToPointer ( );

@@ -65,10 +65,21 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
   }
   
   /// <summary>
-  /// Disposes every holder, then empties the map so ReregCmd afterwards does nothing.
+  /// Terminates the plug-ins' applications, disposes every holder, then empties the map so
+  /// ReregCmd afterwards does nothing.
   /// </summary>
   public static void Terminate()
   {
+   foreach(IExtensionApplication application in mExtensionApplications)
+   {
+    application.Terminate();
+   }
+   mExtensionApplications.Clear();
+   foreach(PerDocumentUserClassHandler handler in mPerDocumentHandlers)
+   {
+    handler.Dispose();
+   }
+   mPerDocumentHandlers.Clear();
    foreach(IDisposable holder in mExtensionLoader.Values)
    {
     if(holder != null)
@@ -77,6 +88,66 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
     }
    }
    mExtensionLoader.Clear();
+  }
+  
+  /// <summary>
+  /// Plug-ins that implement IExtensionApplication, in load order, and the per-document class
+  /// handlers; Terminate ends both.
+  /// </summary>
+  static private List<IExtensionApplication> mExtensionApplications = new List<IExtensionApplication>();
+  static private List<PerDocumentUserClassHandler> mPerDocumentHandlers = new List<PerDocumentUserClassHandler>();
+
+  /// <summary>
+  /// Registers the commands of an assembly that references this layer, starts its
+  /// IExtensionApplication and its per-document classes. Dynamic assemblies, this layer itself and
+  /// an assembly already processed are skipped.
+  /// </summary>
+  private static void ProcessAssembly(Assembly assembly)
+  {
+   Assembly layer = typeof(ExtensionLoader).Assembly;
+   if(assembly.IsDynamic || assembly == layer || mExtensionLoader.ContainsKey(assembly) || !HasReferenceTo(assembly, layer))
+   {
+    return;
+   }
+   ZALDELIXApplicationHolder holder = new ZALDELIXApplicationHolder();
+   holder.Initialize(assembly);
+   mExtensionLoader.Add(assembly, holder);
+   foreach(PerDocumentClassAttribute attribute in assembly.GetCustomAttributes(typeof(PerDocumentClassAttribute), false))
+   {
+    PerDocumentUserClassHandler handler = new PerDocumentUserClassHandler(attribute.Type);
+    foreach(Document document in EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager)
+    {
+     handler.AddDocument(document);
+    }
+    mPerDocumentHandlers.Add(handler);
+   }
+   IExtensionApplication application = CreateExtensionApplication(assembly);
+   if(application != null)
+   {
+    mExtensionApplications.Add(application);
+    application.Initialize();
+   }
+  }
+
+  /// <summary>
+  /// The type named by ExtensionApplicationAttribute, else the first exported type that implements
+  /// IExtensionApplication; null when there is none.
+  /// </summary>
+  private static IExtensionApplication CreateExtensionApplication(Assembly assembly)
+  {
+   object[] attributes = assembly.GetCustomAttributes(typeof(ExtensionApplicationAttribute), false);
+   if(attributes.Length != 0)
+   {
+    return (IExtensionApplication)Activator.CreateInstance(((ExtensionApplicationAttribute)attributes[0]).Type);
+   }
+   foreach(Type type in assembly.GetExportedTypes())
+   {
+    if(!type.IsAbstract && typeof(IExtensionApplication).IsAssignableFrom(type))
+    {
+     return (IExtensionApplication)Activator.CreateInstance(type);
+    }
+   }
+   return null;
   }
   
   public static void OnBeforeLoad(AssemblyName aname)

@@ -244,6 +244,24 @@ public sealed partial class UserConfigurationManager: MarshalByRefObject
         m_profileMgrReactor = null;
     }
 
+    private unsafe void reactorAddRef(int flag)
+    {
+        if (null == m_profileMgrReactor)
+        {
+            CProfileMgrReactorImpl* pReactorImpl = (CProfileMgrReactorImpl*)NativeMethods.@new((ulong)sizeof(CProfileMgrReactorImpl));
+            m_profileMgrReactor = pReactorImpl->Initialize(this);
+        }
+        m_profileMgrReactor->addFlag(flag);
+    }
+
+    private unsafe void reactorRelease(int flag)
+    {
+        if (null != m_profileMgrReactor)
+        {
+            m_profileMgrReactor->removeFlag(flag);
+        }
+    }
+
     internal static UserConfigurationManager Create()
     {
         return new UserConfigurationManager();

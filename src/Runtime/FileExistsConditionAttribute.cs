@@ -3,13 +3,17 @@ namespace EvnoTec.ZaldeLix.Runtime
     using System;
 
     /// <summary>
-    /// Keeps only a file name; it has no Evaluate member.
+    /// Condition that holds when the named file exists.
     /// </summary>
     public sealed class FileExistsConditionAttribute : Attribute, ICondition
     {
         private string m_fileName;
         public FileExistsConditionAttribute(string fileName) {
             m_fileName = fileName;
+        }
+
+        public bool Evaluate() {
+            return System.IO.File.Exists(m_fileName);
         }
     }
 }

@@ -43,6 +43,17 @@ namespace EvnoTec.ZaldeLix.Runtime
         }
 #endregion    
 
+        /// <summary>
+        /// Creates the document's object through the type's constructor that takes the Document.
+        /// </summary>
+        internal void AddDocument(Document document)
+        {
+            if (!m_map.ContainsKey(document))
+            {
+                m_map.Add(document, Activator.CreateInstance(m_customClassType, new object[] { document }));
+            }
+        }
+
         void OnDocumentCreated(object sender, DocumentCollectionEventArgs e)
         {
             AddDocument(e.Document);

@@ -103,6 +103,20 @@ namespace EvnoTec.ZaldeLix.Runtime
 			m_pShowExceptionDialog(e);
 		}
 		
+		/// <summary>
+		/// An exception that is not managed (SEH, access violation, thrown in native code) leaves
+		/// the process in an unknown state, and so does one with no dialog handler to report it: the
+		/// error is reported on the standard error stream and the process ends.
+		/// </summary>
+		internal static void CerAndExitIfNeeded(System.Exception e, bool noDialogHandler)
+		{
+			if (noDialogHandler || !IsManagedException(e))
+			{
+				Console.Error.WriteLine(e.ToString());
+				Environment.Exit(-1);
+			}
+		}
+
 		internal static void FirstChanceExceptionEventHandler(object sender, FirstChanceExceptionEventArgs e)
 		{
 			try

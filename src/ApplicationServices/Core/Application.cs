@@ -494,7 +494,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
             m_pBeginExtractionEvent -= value;
             if (m_pBeginExtractionEvent == null)
             {
-               reactorRelease(1);
+               extractorReactorRelease(1);
             }
          }
       }
@@ -549,7 +549,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
             m_pEndExtractionEvent -= value;
             if (m_pEndExtractionEvent == null)
             {
-               reactorRelease(2);
+               extractorReactorRelease(2);
             }
          }
       }
@@ -782,6 +782,25 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
          ShowModelessWindow(System.IntPtr.Zero, formToShow, true);
       }
 
+      /// <summary>
+      /// Reads a system variable of the host; an unknown name throws with InvalidInput.
+      /// </summary>
+      public static object GetSystemVariable(string name)
+      {
+         object value;
+         EvnoTec.ZaldeLix.Runtime.Interop.Check(Module1.zcedGetVar(name, out value));
+         return value;
+      }
+
+      /// <summary>
+      /// Sets a system variable of the host, which converts the value to the variable's type and
+      /// raises SystemVariableChanging and SystemVariableChanged around the change.
+      /// </summary>
+      public static void SetSystemVariable(string name, object value)
+      {
+         EvnoTec.ZaldeLix.Runtime.Interop.Check(Module1.zcedSetVar(name, value));
+      }
+
       public static void UpdateScreen()
       {
          Module1.zcedUpdateDisplay();
@@ -991,6 +1010,102 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
          }
       }
 
+
+      /// <summary>
+      /// The application reactor is built on the first subscription and then shared; each event
+      /// owns one bit of it, so the host notifies only the events that have handlers.
+      /// </summary>
+      private static unsafe void reactorAddRef(int flag)
+      {
+         if (null == m_appReactor)
+         {
+            CApplicationReactorImpl* pReactorImpl = (CApplicationReactorImpl*)NativeMethods.@new((ulong)sizeof(CApplicationReactorImpl));
+            m_appReactor = pReactorImpl->Initialize();
+         }
+         m_appReactor->addFlag(flag);
+      }
+      private static unsafe void reactorRelease(int flag)
+      {
+         if (null != m_appReactor)
+         {
+            m_appReactor->removeFlag(flag);
+         }
+      }
+      private static unsafe void extractorReactorAddRef(int flag)
+      {
+         if (null == m_extractorReactor)
+         {
+            ExtractorReactorImpl* pReactorImpl = (ExtractorReactorImpl*)NativeMethods.@new((ulong)sizeof(ExtractorReactorImpl));
+            m_extractorReactor = pReactorImpl->Initialize();
+         }
+         m_extractorReactor->addFlag(flag);
+      }
+      private static unsafe void extractorReactorRelease(int flag)
+      {
+         if (null != m_extractorReactor)
+         {
+            m_extractorReactor->removeFlag(flag);
+         }
+      }
+      /// <summary>
+      /// Hands the message to the PreTranslateMessage subscribers; true when one of them marked it
+      /// handled.
+      /// </summary>
+      [return: MarshalAs(UnmanagedType.U1)]
+      private static unsafe bool FirePreTranslateMessageWorker(tagMSG* msg)
+      {
+         byte* p = (byte*)msg;
+         System.Windows.Forms.Message message = System.Windows.Forms.Message.Create(*(System.IntPtr*)p, *(int*)(p + 8), *(System.IntPtr*)(p + 16), *(System.IntPtr*)(p + 24));
+         PreTranslateMessageEventArgs args = new PreTranslateMessageEventArgs(message);
+         m_pPreTranslateMessageEvent(null, args);
+         return args.Handled;
+      }
+      /// <summary>
+      /// Gives WPF's thread filters and preprocessing the message, as a WPF message loop would.
+      /// </summary>
+      [return: MarshalAs(UnmanagedType.U1)]
+      private static unsafe bool FilterAndPreProcessMessageWPF(tagMSG* msg)
+      {
+         byte* p = (byte*)msg;
+         System.Windows.Interop.MSG wpfMsg = new System.Windows.Interop.MSG();
+         wpfMsg.hwnd = *(System.IntPtr*)p;
+         wpfMsg.message = *(int*)(p + 8);
+         wpfMsg.wParam = *(System.IntPtr*)(p + 16);
+         wpfMsg.lParam = *(System.IntPtr*)(p + 24);
+         return System.Windows.Interop.ComponentDispatcher.RaiseThreadMessage(ref wpfMsg);
+      }
+      /// <summary>
+      /// Shows the window modally over the owner handle. With persistSizeAndPosition the saved
+      /// bounds are restored on load and written back on close.
+      /// </summary>
+      public static System.Nullable<bool> ShowModalWindow(System.IntPtr owner, System.Windows.Window formToShow, [MarshalAs(UnmanagedType.U1)] bool persistSizeAndPosition)
+      {
+         PrepareWpfWindow(owner, formToShow, persistSizeAndPosition);
+         return formToShow.ShowDialog();
+      }
+      /// <summary>
+      /// Shows the window modeless; it is tracked so that it is disabled while a modal operation
+      /// runs.
+      /// </summary>
+      public static void ShowModelessWindow(System.IntPtr owner, System.Windows.Window formToShow, [MarshalAs(UnmanagedType.U1)] bool persistSizeAndPosition)
+      {
+         PrepareWpfWindow(owner, formToShow, persistSizeAndPosition);
+         AddModelessWindow(new System.WeakReference(formToShow));
+         formToShow.Show();
+      }
+      private static void PrepareWpfWindow(System.IntPtr owner, System.Windows.Window formToShow, bool persistSizeAndPosition)
+      {
+         if (owner != System.IntPtr.Zero)
+         {
+            new System.Windows.Interop.WindowInteropHelper(formToShow).Owner = owner;
+         }
+         formToShow.Loaded += new System.Windows.RoutedEventHandler(OnWpfFormLoad_IconWorkaround);
+         if (persistSizeAndPosition)
+         {
+            formToShow.Loaded += new System.Windows.RoutedEventHandler(OnWpfFormLoad_Persistence);
+            formToShow.Closed += new System.EventHandler(OnWpfFormClosed_Persistence);
+         }
+      }
 
       private static System.EventHandler m_Idle;
       private static System.EventHandler m_EnterModal;

@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace EvnoTec.ZaldeLix.ApplicationServices
+{
+    /// <summary>
+    /// The application object. The host creates it once when the layer starts; creating it installs
+    /// the handlers that Core.Application calls back into.
+    /// </summary>
+    public sealed class Application : EvnoTec.ZaldeLix.ApplicationServices.Core.Application
+    {
+        internal Application()
+        {
+            SetEnableWinFormHandler(new EvnoTec.ZaldeLix.ApplicationServices.Core.EnableWinFormHandler(EnableWinForm));
+            SetShowExceptionDialogHandler(new EvnoTec.ZaldeLix.Runtime.ShowExceptionDialogHandler(ShowExceptionDialog));
+        }
+
+        /// <summary>
+        /// Enables or disables a WinForms control; true only when the call changed its state.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static bool EnableWinForm(object sender, [MarshalAs(UnmanagedType.U1)] bool enable)
+        {
+            System.Windows.Forms.Control control = sender as System.Windows.Forms.Control;
+            if (control == null || control.Enabled == enable)
+            {
+                return false;
+            }
+            control.Enabled = enable;
+            return true;
+        }
+
+        /// <summary>
+        /// Reports an exception that a command or callback let escape on the host's command line.
+        /// </summary>
+        private static void ShowExceptionDialog(System.Exception e)
+        {
+            Module1.zcutPrintf("\nUnhandled exception: " + e.GetType().FullName + ": " + e.Message + "\n");
+        }
+    }
+}

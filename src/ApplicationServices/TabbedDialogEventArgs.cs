@@ -1,0 +1,12 @@
+using System;
+using EvnoTec.ZaldeLix.Runtime;
+
+namespace EvnoTec.ZaldeLix.ApplicationServices
+{
+    public sealed class TabbedDialogEventArgs : EventArgs
+    {
+        internal TabbedDialogEventArgs()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's drawing database: one drawing's database.
+namespace EvnoTec.ZaldeLix.DatabaseServices
+{
+    public sealed class Database
+    {
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for the host's Geometry library: a vector in 3D space.
+using System;
+using System.Globalization;
+
+namespace EvnoTec.ZaldeLix.Geometry
+{
+    public struct Vector3d
+    {
+        public Vector3d(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
+
+        public double Length
+        {
+            get { return Math.Sqrt(X * X + Y * Y + Z * Z); }
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", X, Y, Z);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the host's Runtime library: the status codes that native calls return.
+namespace EvnoTec.ZaldeLix.Runtime
+{
+    public enum ErrorStatus
+    {
+        OK = 0,
+        NotImplemented = 1,
+        InvalidInput = 3,
+        WrongObjectType = 13,
+        NotApplicable = 30,
+        FileNotFound = 78,
+        WasErased = 84,
+        NotOpenForWrite = 85,
+        InvalidEntityData = 94,
+        NoDatabase = 96,
+        WrongDatabase = 97,
+        OnLockedLayer = 110,
+        UnableToParseFile = 180,
+        DataFileNotFound = 190,
+        DataLinkDataFileErasedOrCorrupt = 191,
+        eNotImplementedYet = 500
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the host's Runtime library: turns native status codes into exceptions.
+namespace EvnoTec.ZaldeLix.Runtime
+{
+    public static class Interop
+    {
+        public static void Check(int errorStatus)
+        {
+            if (errorStatus != (int)ErrorStatus.OK)
+            {
+                throw new Exception((ErrorStatus)errorStatus);
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the host's Runtime library: copies values between managed objects and native memory.
+using System;
+using EvnoTec.ZaldeLix.DatabaseServices;
+
+namespace EvnoTec.ZaldeLix.Runtime
+{
+    public static class Marshaler
+    {
+        /// <summary>
+        /// A new native resbuf chain that holds the values.
+        /// </summary>
+        public static unsafe IntPtr TypedValuesToResbuf(TypedValue[] values)
+        {
+            return (IntPtr)resbuf.Create(values);
+        }
+    }
+}

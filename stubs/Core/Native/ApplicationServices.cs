@@ -1,0 +1,314 @@
+// Stand-ins for the native structs of the host's application services (documents, document manager,
+// command table) and for the layer's native reactor classes, which forward the host's notifications
+// to the layer's Fire*/raise_* methods for the events that have handlers (their flag bits).
+using System;
+using EvnoTec.ZaldeLix.ApplicationServices;
+using CoreApplication = EvnoTec.ZaldeLix.ApplicationServices.Core.Application;
+
+public struct HWND__ { }
+public struct HICON__ { }
+public struct ZcEdUIContext { }
+
+public unsafe struct ZcApDocument
+{
+    private IntPtr m_state;
+
+    private HostDocument Host { get { return (HostDocument)NativeHeap.State(m_state); } }
+
+    public bool isNamedDrawing() { return Host.IsNamed; }
+    public string fileName() { return Host.FileName; }
+    public int lockMode(bool includeMyLocks) { return Host.LockMode; }
+    public void upgradeDocOpen() { Host.LockMode = 4; }
+    public void downgradeDocOpen(bool promptForSave) { Host.LockMode = 32; }
+    public void pushDbmod() { Host.DbmodDepth++; }
+    public void popDbmod() { Host.DbmodDepth--; }
+}
+
+public unsafe struct ZcApDocManager
+{
+    private IntPtr m_state;
+
+    private HostDocumentManager Host { get { return (HostDocumentManager)NativeHeap.State(m_state); } }
+
+    public int documentCount() { return Host.Documents.Count; }
+
+    public ZcApDocument* mdiActiveDocument()
+    {
+        return Host.Active == null ? null : Host.Active.Native;
+    }
+
+    public ZcApDocument* curDocument()
+    {
+        return mdiActiveDocument();
+    }
+
+    public int activateDocument(ZcApDocument* doc)
+    {
+        HostDocument document = HostDocument.From(doc);
+        if (document.IsClosed)
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput;
+        }
+        Host.Activate(document);
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
+
+    public int appContextOpenDocument(string fileName, bool readOnly, string password)
+    {
+        return (int)(Host.Open(fileName) == null ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound : EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK);
+    }
+
+    public int closeDocument(ZcApDocument* doc, bool discard, string fileName)
+    {
+        Host.Close(HostDocument.From(doc));
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
+
+    public ZcApDocumentIterator* newZcApDocumentIterator()
+    {
+        return (ZcApDocumentIterator*)NativeHeap.Alloc(new HostDocumentIterator(Host.Documents), (ulong)sizeof(ZcApDocumentIterator));
+    }
+}
+
+/// <summary>
+/// The state of a document iterator: a snapshot of the documents and a position in it.
+/// </summary>
+internal sealed class HostDocumentIterator
+{
+    public HostDocument[] Documents;
+    public int Position;
+
+    public HostDocumentIterator(System.Collections.Generic.IList<HostDocument> documents)
+    {
+        Documents = new HostDocument[documents.Count];
+        documents.CopyTo(Documents, 0);
+    }
+}
+
+public unsafe struct ZcApDocumentIterator
+{
+    private IntPtr m_state;
+
+    private HostDocumentIterator Host { get { return (HostDocumentIterator)NativeHeap.State(m_state); } }
+
+    public bool done() { return Host.Position >= Host.Documents.Length; }
+    public void step() { Host.Position++; }
+    public ZcApDocument* document() { return Host.Documents[Host.Position].Native; }
+}
+
+public unsafe struct ZcEdCommandStack
+{
+    private IntPtr m_state;
+
+    private HostCommandTable Host { get { return (HostCommandTable)NativeHeap.State(m_state); } }
+
+    public int addCommand(string groupName, string globalName, string localName, int flags, Delegate handler)
+    {
+        HostCommandTable.Command command = new HostCommandTable.Command();
+        command.GroupName = groupName;
+        command.GlobalName = globalName;
+        command.LocalName = localName;
+        command.Flags = flags;
+        command.Handler = handler;
+        Host.Add(command);
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
+
+    public int removeCmd(string groupName, string globalName)
+    {
+        return (int)(Host.Remove(globalName) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK : EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+    }
+
+    public void commandFailed(string globalName)
+    {
+        Host.CommandFailed = true;
+    }
+}
+
+/// <summary>
+/// The state every reactor keeps: the flag bits of the events that have handlers.
+/// </summary>
+internal class HostReactor
+{
+    public int Flags;
+
+    public bool Has(int flag)
+    {
+        return (Flags & flag) != 0;
+    }
+}
+
+/// <summary>
+/// The document manager's reactor: forwards to the DocumentCollection's Fire* methods.
+/// </summary>
+internal sealed class HostDocCollReactor : HostReactor
+{
+    public unsafe HostDocCollReactor(DocumentCollection owner)
+    {
+        HostDocumentManager manager = HostDocumentManager.Instance;
+        manager.DocumentCreateStarted += d => { if (Has(16)) owner.FireDocumentCreateStarted(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentCreated += d => { if (Has(32)) owner.FireDocumentCreated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentToBeDestroyed += d => { if (Has(64)) owner.FireDocumentToBeDestroyed(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentDestroyed += n => { if (Has(8)) owner.FireDocumentDestroyed(new DocumentDestroyedEventArgs(n)); };
+        manager.DocumentToBeDeactivated += d => { if (Has(1024)) owner.FireDocumentToBeDeactivated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentToBeActivated += d => { if (Has(512)) owner.FireDocumentToBeActivated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentActivated += d => { if (Has(4096)) owner.FireDocumentActivated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentBecameCurrent += d => { if (Has(256)) owner.FireDocumentBecameCurrent(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+    }
+}
+
+public unsafe struct CDocCollReactorImpl
+{
+    private IntPtr m_state;
+
+    private HostReactor Host { get { return (HostReactor)NativeHeap.State(m_state); } }
+
+    public CDocCollReactorImpl* Initialize(DocumentCollection owner)
+    {
+        fixed (CDocCollReactorImpl* self = &this)
+        {
+            NativeHeap.Construct(self, new HostDocCollReactor(owner));
+            return self;
+        }
+    }
+
+    public void addFlag(int flag) { Host.Flags |= flag; }
+    public void removeFlag(int flag) { Host.Flags &= ~flag; }
+}
+
+/// <summary>
+/// A document's editor reactor: forwards the command notifications to the Document's Fire* methods.
+/// </summary>
+internal sealed class HostEditorReactor : HostReactor
+{
+    public unsafe HostEditorReactor(Document owner)
+    {
+        HostDocument document = HostDocument.From(owner.GetImpObj());
+        document.UnknownCommand += n => { if (Has(0x0001)) owner.FireUnknownCommand(new UnknownCommandEventArgs(n)); };
+        document.CommandWillStart += n => { if (Has(0x0002)) owner.FireCommandWillStart(new CommandEventArgs(n)); };
+        document.CommandEnded += n => { if (Has(0x0004)) owner.FireCommandEnded(new CommandEventArgs(n)); };
+        document.CommandCancelled += n => { if (Has(0x0008)) owner.FireCommandCancelled(new CommandEventArgs(n)); };
+        document.CommandFailed += n => { if (Has(0x0010)) owner.FireCommandFailed(new CommandEventArgs(n)); };
+    }
+}
+
+public unsafe struct CEditorReactorImpl
+{
+    private IntPtr m_state;
+
+    private HostReactor Host { get { return (HostReactor)NativeHeap.State(m_state); } }
+
+    public CEditorReactorImpl* Initialize(Document owner)
+    {
+        fixed (CEditorReactorImpl* self = &this)
+        {
+            NativeHeap.Construct(self, new HostEditorReactor(owner));
+            return self;
+        }
+    }
+
+    public void addFlag(int flag) { Host.Flags |= flag; }
+    public void removeFlag(int flag) { Host.Flags &= ~flag; }
+}
+
+/// <summary>
+/// A document's reactor for the layout and modeless-operation notifications.
+/// </summary>
+public unsafe struct CDocumentReactorImpl
+{
+    private IntPtr m_state;
+
+    private HostReactor Host { get { return (HostReactor)NativeHeap.State(m_state); } }
+
+    public CDocumentReactorImpl* Initialize(Document owner)
+    {
+        fixed (CDocumentReactorImpl* self = &this)
+        {
+            NativeHeap.Construct(self, new HostReactor());
+            return self;
+        }
+    }
+
+    public void addFlag(int flag) { Host.Flags |= flag; }
+    public void removeFlag(int flag) { Host.Flags &= ~flag; }
+}
+
+/// <summary>
+/// The application reactor: forwards the host's quit notifications to Core.Application's raise_*.
+/// </summary>
+internal sealed class HostApplicationReactor : HostReactor
+{
+    public HostApplicationReactor()
+    {
+        HostApplication.BeginQuit += () =>
+        {
+            BeginQuitEventArgs args = new BeginQuitEventArgs();
+            if (Has(4)) CoreApplication.raise_BeginQuit(null, args);
+            return args.IsVetoed;
+        };
+        HostApplication.QuitWillStart += () => { if (Has(8)) CoreApplication.raise_QuitWillStart(null, EventArgs.Empty); };
+        HostApplication.QuitAborted += () => { if (Has(16)) CoreApplication.raise_QuitAborted(null, EventArgs.Empty); };
+        HostSystemVariables.Changing += n => { if (Has(2)) CoreApplication.raise_SystemVariableChanging(null, new SystemVariableChangingEventArgs(n)); };
+        HostSystemVariables.Changed += (n, changed) => { if (Has(1)) CoreApplication.raise_SystemVariableChanged(null, new SystemVariableChangedEventArgs(n, changed)); };
+    }
+}
+
+public unsafe struct CApplicationReactorImpl
+{
+    private IntPtr m_state;
+
+    private HostReactor Host { get { return (HostReactor)NativeHeap.State(m_state); } }
+
+    public CApplicationReactorImpl* Initialize()
+    {
+        fixed (CApplicationReactorImpl* self = &this)
+        {
+            NativeHeap.Construct(self, new HostApplicationReactor());
+            return self;
+        }
+    }
+
+    public void addFlag(int flag) { Host.Flags |= flag; }
+    public void removeFlag(int flag) { Host.Flags &= ~flag; }
+}
+
+public unsafe struct ExtractorReactorImpl
+{
+    private IntPtr m_state;
+
+    private HostReactor Host { get { return (HostReactor)NativeHeap.State(m_state); } }
+
+    public ExtractorReactorImpl* Initialize()
+    {
+        fixed (ExtractorReactorImpl* self = &this)
+        {
+            NativeHeap.Construct(self, new HostReactor());
+            return self;
+        }
+    }
+
+    public void addFlag(int flag) { Host.Flags |= flag; }
+    public void removeFlag(int flag) { Host.Flags &= ~flag; }
+}
+
+/// <summary>
+/// The profile manager's reactor; the host raises no profile notifications yet.
+/// </summary>
+public unsafe struct CProfileMgrReactorImpl
+{
+    private IntPtr m_state;
+
+    private HostReactor Host { get { return (HostReactor)NativeHeap.State(m_state); } }
+
+    public CProfileMgrReactorImpl* Initialize(UserConfigurationManager owner)
+    {
+        fixed (CProfileMgrReactorImpl* self = &this)
+        {
+            NativeHeap.Construct(self, new HostReactor());
+            return self;
+        }
+    }
+
+    public void addFlag(int flag) { Host.Flags |= flag; }
+    public void removeFlag(int flag) { Host.Flags &= ~flag; }
+}

@@ -1,0 +1,21 @@
+// Stand-ins for the native structs of the host's drawing database.
+using System;
+using EvnoTec.ZaldeLix.DatabaseServices;
+
+/// <summary>
+/// A resbuf chain: the native object's state is the list of typed values it holds.
+/// </summary>
+public unsafe struct resbuf
+{
+    private IntPtr m_state;
+
+    internal static resbuf* Create(TypedValue[] values)
+    {
+        return (resbuf*)NativeHeap.Alloc(values, (ulong)sizeof(resbuf));
+    }
+
+    internal static TypedValue[] Values(resbuf* chain)
+    {
+        return chain == null ? new TypedValue[0] : (TypedValue[])NativeHeap.State(chain->m_state);
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the C runtime's operator new and delete, as the layer calls them.
+using System;
+using System.Runtime.InteropServices;
+
+internal static unsafe partial class NativeMethods
+{
+    /// <summary>
+    /// Zeroed memory, so a native object's state handle starts empty until it is constructed.
+    /// </summary>
+    internal static void* @new(ulong size)
+    {
+        int bytes = (int)Math.Max(size, (ulong)IntPtr.Size);
+        IntPtr p = Marshal.AllocHGlobal(bytes);
+        for (int i = 0; i < bytes; i++)
+        {
+            ((byte*)p)[i] = 0;
+        }
+        return p.ToPointer();
+    }
+
+    internal static void delete(void* p, ulong size)
+    {
+        if (p != null)
+        {
+            NativeHeap.Free(p);
+        }
+    }
+}
