@@ -5,10 +5,8 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
     using EvnoTec.ZaldeLix.Geometry;
     using EvnoTec.ZaldeLix.Runtime;
     using EvnoTec.ZaldeLix.EditorInput;
-    using MFCMIFC80;
     using Microsoft.VisualC.MFC;
     using System.Collections;
-    using ZcMgManaged;
     using EvnoTec.ZaldeLix.GraphicsSystem;
 
     #region Document class
@@ -942,6 +940,14 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         public unsafe DocumentLockMode LockMode(bool includeMyLocks)
         {
             return (DocumentLockMode)this.GetImpObj()->lockMode(includeMyLocks);
+        }
+
+        /// <summary>
+        /// The document's drawing database; null while the host has none for it.
+        /// </summary>
+        internal unsafe EvnoTec.ZaldeLix.DatabaseServices.Database TryGetDatabase()
+        {
+            return this.GetImpObj()->database();
         }
 
         /// <summary>

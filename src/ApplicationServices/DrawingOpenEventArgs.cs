@@ -1,6 +1,5 @@
 using System;
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.Peripherals;
 using EvnoTec.ZaldeLix.DatabaseServices;
 
 namespace EvnoTec.ZaldeLix.ApplicationServices

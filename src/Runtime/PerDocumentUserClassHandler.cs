@@ -61,8 +61,8 @@ namespace EvnoTec.ZaldeLix.Runtime
 
 
         /// <summary>
-        /// Disposes the object mapped to the closing document, then removes its entry. An object
-        /// that is not IDisposable makes the cast throw.
+        /// Disposes the object mapped to the closing document when it is IDisposable, then removes
+        /// its entry.
         /// </summary>
         void OnDocumentToBeDestroyed(object sender, DocumentCollectionEventArgs e)
         {
@@ -70,7 +70,7 @@ namespace EvnoTec.ZaldeLix.Runtime
 
             if (m_map.TryGetValue(e.Document, out value))
             {
-                IDisposable instance = (IDisposable)value;
+                IDisposable instance = value as IDisposable;
                 if (null != instance)
                     instance.Dispose();
             

@@ -22,6 +22,7 @@ public unsafe struct ZcApDocument
     public void downgradeDocOpen(bool promptForSave) { Host.LockMode = 32; }
     public void pushDbmod() { Host.DbmodDepth++; }
     public void popDbmod() { Host.DbmodDepth--; }
+    public EvnoTec.ZaldeLix.DatabaseServices.Database database() { return Host.Database; }
 }
 
 public unsafe struct ZcApDocManager
@@ -136,6 +137,22 @@ internal class HostReactor
     {
         return (Flags & flag) != 0;
     }
+
+    /// <summary>
+    /// Runs a forwarding callback as the native reactor does: an exception from a managed handler
+    /// never reaches the host, it goes to the layer's unhandled exception filter.
+    /// </summary>
+    public static void Forward(Action callback)
+    {
+        try
+        {
+            callback();
+        }
+        catch (Exception e)
+        {
+            EvnoTec.ZaldeLix.Runtime.UnhandledExceptionFilter.CerOrShowExceptionDialog(e);
+        }
+    }
 }
 
 /// <summary>
@@ -146,14 +163,14 @@ internal sealed class HostDocCollReactor : HostReactor
     public unsafe HostDocCollReactor(DocumentCollection owner)
     {
         HostDocumentManager manager = HostDocumentManager.Instance;
-        manager.DocumentCreateStarted += d => { if (Has(16)) owner.FireDocumentCreateStarted(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
-        manager.DocumentCreated += d => { if (Has(32)) owner.FireDocumentCreated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
-        manager.DocumentToBeDestroyed += d => { if (Has(64)) owner.FireDocumentToBeDestroyed(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
-        manager.DocumentDestroyed += n => { if (Has(8)) owner.FireDocumentDestroyed(new DocumentDestroyedEventArgs(n)); };
-        manager.DocumentToBeDeactivated += d => { if (Has(1024)) owner.FireDocumentToBeDeactivated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
-        manager.DocumentToBeActivated += d => { if (Has(512)) owner.FireDocumentToBeActivated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
-        manager.DocumentActivated += d => { if (Has(4096)) owner.FireDocumentActivated(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
-        manager.DocumentBecameCurrent += d => { if (Has(256)) owner.FireDocumentBecameCurrent(new DocumentCollectionEventArgs(Document.Create(d.Native))); };
+        manager.DocumentCreateStarted += d => { if (Has(16)) Forward(() => owner.FireDocumentCreateStarted(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentCreated += d => { if (Has(32)) Forward(() => owner.FireDocumentCreated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentToBeDestroyed += d => { if (Has(64)) Forward(() => owner.FireDocumentToBeDestroyed(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentDestroyed += n => { if (Has(8)) Forward(() => owner.FireDocumentDestroyed(new DocumentDestroyedEventArgs(n))); };
+        manager.DocumentToBeDeactivated += d => { if (Has(1024)) Forward(() => owner.FireDocumentToBeDeactivated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentToBeActivated += d => { if (Has(512)) Forward(() => owner.FireDocumentToBeActivated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentActivated += d => { if (Has(4096)) Forward(() => owner.FireDocumentActivated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentBecameCurrent += d => { if (Has(256)) Forward(() => owner.FireDocumentBecameCurrent(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
     }
 }
 
@@ -184,11 +201,11 @@ internal sealed class HostEditorReactor : HostReactor
     public unsafe HostEditorReactor(Document owner)
     {
         HostDocument document = HostDocument.From(owner.GetImpObj());
-        document.UnknownCommand += n => { if (Has(0x0001)) owner.FireUnknownCommand(new UnknownCommandEventArgs(n)); };
-        document.CommandWillStart += n => { if (Has(0x0002)) owner.FireCommandWillStart(new CommandEventArgs(n)); };
-        document.CommandEnded += n => { if (Has(0x0004)) owner.FireCommandEnded(new CommandEventArgs(n)); };
-        document.CommandCancelled += n => { if (Has(0x0008)) owner.FireCommandCancelled(new CommandEventArgs(n)); };
-        document.CommandFailed += n => { if (Has(0x0010)) owner.FireCommandFailed(new CommandEventArgs(n)); };
+        document.UnknownCommand += n => { if (Has(0x0001)) Forward(() => owner.FireUnknownCommand(new UnknownCommandEventArgs(n))); };
+        document.CommandWillStart += n => { if (Has(0x0002)) Forward(() => owner.FireCommandWillStart(new CommandEventArgs(n))); };
+        document.CommandEnded += n => { if (Has(0x0004)) Forward(() => owner.FireCommandEnded(new CommandEventArgs(n))); };
+        document.CommandCancelled += n => { if (Has(0x0008)) Forward(() => owner.FireCommandCancelled(new CommandEventArgs(n))); };
+        document.CommandFailed += n => { if (Has(0x0010)) Forward(() => owner.FireCommandFailed(new CommandEventArgs(n))); };
     }
 }
 
@@ -243,13 +260,13 @@ internal sealed class HostApplicationReactor : HostReactor
         HostApplication.BeginQuit += () =>
         {
             BeginQuitEventArgs args = new BeginQuitEventArgs();
-            if (Has(4)) CoreApplication.raise_BeginQuit(null, args);
+            if (Has(4)) Forward(() => CoreApplication.raise_BeginQuit(null, args));
             return args.IsVetoed;
         };
-        HostApplication.QuitWillStart += () => { if (Has(8)) CoreApplication.raise_QuitWillStart(null, EventArgs.Empty); };
-        HostApplication.QuitAborted += () => { if (Has(16)) CoreApplication.raise_QuitAborted(null, EventArgs.Empty); };
-        HostSystemVariables.Changing += n => { if (Has(2)) CoreApplication.raise_SystemVariableChanging(null, new SystemVariableChangingEventArgs(n)); };
-        HostSystemVariables.Changed += (n, changed) => { if (Has(1)) CoreApplication.raise_SystemVariableChanged(null, new SystemVariableChangedEventArgs(n, changed)); };
+        HostApplication.QuitWillStart += () => { if (Has(8)) Forward(() => CoreApplication.raise_QuitWillStart(null, EventArgs.Empty)); };
+        HostApplication.QuitAborted += () => { if (Has(16)) Forward(() => CoreApplication.raise_QuitAborted(null, EventArgs.Empty)); };
+        HostSystemVariables.Changing += n => { if (Has(2)) Forward(() => CoreApplication.raise_SystemVariableChanging(null, new SystemVariableChangingEventArgs(n))); };
+        HostSystemVariables.Changed += (n, changed) => { if (Has(1)) Forward(() => CoreApplication.raise_SystemVariableChanged(null, new SystemVariableChangedEventArgs(n, changed))); };
     }
 }
 

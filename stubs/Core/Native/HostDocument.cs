@@ -9,6 +9,7 @@ internal sealed unsafe class HostDocument
         FileName = fileName;
         IsNamed = isNamed;
         LockMode = 2; // NotLocked
+        Database = new EvnoTec.ZaldeLix.DatabaseServices.Database(false, false);
         Native = (ZcApDocument*)NativeHeap.Alloc(this, (ulong)sizeof(ZcApDocument));
     }
 
@@ -16,6 +17,7 @@ internal sealed unsafe class HostDocument
     public bool IsNamed { get; set; }
     public int LockMode { get; set; }
     public int DbmodDepth { get; set; }
+    public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; private set; }
     public bool IsClosed { get; set; }
     public ZcApDocument* Native { get; private set; }
 

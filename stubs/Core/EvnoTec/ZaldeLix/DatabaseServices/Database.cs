@@ -3,5 +3,8 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
 {
     public sealed class Database
     {
+        public Database(bool buildDefaultDrawing, bool noDocument)
+        {
+        }
     }
 }

@@ -1,0 +1,13 @@
+// Stand-in for the host's Runtime library: access to the host's system-wide objects.
+namespace EvnoTec.ZaldeLix.Runtime
+{
+    public static class SystemObjects
+    {
+        private static readonly DynamicLinker s_dynamicLinker = new DynamicLinker();
+
+        public static DynamicLinker DynamicLinker
+        {
+            get { return s_dynamicLinker; }
+        }
+    }
+}

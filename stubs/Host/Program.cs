@@ -1,0 +1,290 @@
+// Stand-in for the CAD application that hosts the layer: it starts the layer as the native host
+// would, opens the drawings named on its command line (else a new drawing), and then reads typed
+// lines as the CAD's command line does, printing what the layer writes. End of input quits through
+// the layer's quit path.
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using EvnoTec.ZaldeLix.ApplicationServices;
+using EvnoTec.ZaldeLix.Runtime;
+using CoreApplication = EvnoTec.ZaldeLix.ApplicationServices.Core.Application;
+using LayerExtensionLoader = EvnoTec.ZaldeLix.ApplicationServices.ExtensionLoader;
+
+namespace ZaldeLixHost
+{
+    public static class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            return new HostSession().Run(args, Console.In, Console.Out);
+        }
+    }
+
+    /// <summary>
+    /// One run of the host over the given input; a MarshalByRefObject so that a caller can run it
+    /// in an application domain of its own, as a separate CAD process.
+    /// </summary>
+    public sealed class HostSession : MarshalByRefObject
+    {
+        private readonly BlockingCollection<string> m_lines = new BlockingCollection<string>();
+        private string m_pending;
+
+        /// <summary>
+        /// Runs the host over the typed text and returns what its command line printed.
+        /// </summary>
+        public string Run(string[] drawings, string typedLines)
+        {
+            StringWriter output = new StringWriter();
+            Run(drawings, new StringReader(typedLines), output);
+            return output.ToString();
+        }
+
+        public int Run(string[] drawings, TextReader input, TextWriter output)
+        {
+            HostCommandLine.Output = output;
+            HostCommandLine.ReadLine = NextLine;
+            Thread reader = new Thread(() =>
+            {
+                string line;
+                while ((line = input.ReadLine()) != null)
+                {
+                    m_lines.Add(line);
+                }
+                m_lines.CompleteAdding();
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            StartLayer();
+            OpenDrawings(drawings);
+            while (true)
+            {
+                HostCommandLine.Write("\nCommand: ");
+                string command = NextLine();
+                if (command == null)
+                {
+                    // End of input: the layer's own quit path posts the quit to this thread.
+                    CoreApplication.Quit();
+                }
+                else
+                {
+                    Execute(command);
+                }
+                if (HostCommandLine.QuitPosted)
+                {
+                    HostCommandLine.QuitPosted = false;
+                    if (Quit() || command == null)
+                    {
+                        return 0;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// What the native host does before any plug-in loads: the exception filter, the toolkit
+        /// flags, the extension loader and the application object.
+        /// </summary>
+        private static void StartLayer()
+        {
+            AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionFilter.UnhandledExceptionEventHandler;
+            AppDomain.CurrentDomain.FirstChanceException += UnhandledExceptionFilter.FirstChanceExceptionEventHandler;
+            bool winformsLoaded = false;
+            bool wpfLoaded = false;
+            CoreApplication.CalculateWinformsOrWpfLoaded(ref winformsLoaded, ref wpfLoaded);
+            if (winformsLoaded)
+            {
+                CoreApplication.OnWinformsLoaded();
+            }
+            if (wpfLoaded)
+            {
+                CoreApplication.OnWpfLoaded();
+            }
+            AppDomain.CurrentDomain.AssemblyLoad += OnToolkitLoad;
+            LayerExtensionLoader.Initialize();
+            EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.Current = new HostServices();
+            new Application();
+        }
+
+        private static void OnToolkitLoad(object sender, AssemblyLoadEventArgs e)
+        {
+            if (!CoreApplication.WinformsLoaded && CoreApplication.IsWinformsAssembly(e.LoadedAssembly))
+            {
+                CoreApplication.OnWinformsLoaded();
+            }
+            else if (!CoreApplication.WpfLoaded && CoreApplication.IsWpfAssembly(e.LoadedAssembly))
+            {
+                CoreApplication.OnWpfLoaded();
+            }
+        }
+
+        private static void OpenDrawings(string[] drawings)
+        {
+            foreach (string drawing in drawings)
+            {
+                if (HostDocumentManager.Instance.Open(drawing) == null)
+                {
+                    HostCommandLine.Write("\nCannot find the drawing file \"" + drawing + "\".");
+                }
+            }
+            if (HostDocumentManager.Instance.Documents.Count == 0)
+            {
+                HostDocumentManager.Instance.New();
+            }
+        }
+
+        /// <summary>
+        /// The next typed line, echoed after the prompt; null at the end of input. While the host
+        /// waits it is idle: the layer gets its idle notification and windows get their messages.
+        /// </summary>
+        private string NextLine()
+        {
+            string line;
+            if (m_pending != null)
+            {
+                line = m_pending;
+                m_pending = null;
+            }
+            else
+            {
+                CoreApplication.OnIdle();
+                while (!m_lines.TryTake(out line, 20))
+                {
+                    if (m_lines.IsCompleted)
+                    {
+                        return null;
+                    }
+                    if (CoreApplication.WinformsLoaded)
+                    {
+                        PumpMessages();
+                    }
+                }
+            }
+            HostCommandLine.Write(line + "\n");
+            return line;
+        }
+
+        private static void PumpMessages()
+        {
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The first word names the command; the rest of the line answers its first prompt.
+        /// </summary>
+        private void Execute(string line)
+        {
+            string text = line.Trim();
+            if (text.Length == 0)
+            {
+                return;
+            }
+            if (text == "^C")
+            {
+                HostCommandLine.Write("*Cancel*");
+                return;
+            }
+            int space = text.IndexOf(' ');
+            string name = space < 0 ? text : text.Substring(0, space);
+            m_pending = space < 0 ? null : text.Substring(space + 1).Trim();
+            HostDocument document = HostDocumentManager.Instance.Active;
+            if (string.Equals(name, "NETLOAD", StringComparison.OrdinalIgnoreCase))
+            {
+                RunCommand(document, "NETLOAD", NetLoad);
+                return;
+            }
+            HostCommandTable.Command command = HostCommandTable.Instance.Find(name);
+            if (command == null)
+            {
+                m_pending = null;
+                document.OnUnknownCommand(name.ToUpperInvariant());
+                HostCommandLine.Write("Unknown command \"" + name.ToUpperInvariant() + "\".");
+                return;
+            }
+            RunCommand(document, command.GlobalName, () => ((CommandInvokeHandler)command.Handler)());
+        }
+
+        private void RunCommand(HostDocument document, string globalName, Action run)
+        {
+            HostCommandTable.Instance.CommandFailed = false;
+            HostCommandLine.CommandActive = true;
+            document.OnCommandWillStart(globalName);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                HostCommandLine.CommandActive = false;
+                m_pending = null;
+            }
+            if (HostCommandTable.Instance.CommandFailed)
+            {
+                document.OnCommandFailed(globalName);
+            }
+            else
+            {
+                document.OnCommandEnded(globalName);
+            }
+        }
+
+        /// <summary>
+        /// Loads a plug-in assembly through the layer's extension loader.
+        /// </summary>
+        private void NetLoad()
+        {
+            HostCommandLine.Write("Assembly file name: ");
+            string fileName = NextLine();
+            if (string.IsNullOrEmpty(fileName))
+            {
+                return;
+            }
+            try
+            {
+                LayerExtensionLoader.Load(fileName.Trim('"'));
+            }
+            catch (Exception e) when (e is IOException || e is BadImageFormatException || e is ArgumentException)
+            {
+                HostCommandTable.Instance.CommandFailed = true;
+                HostCommandLine.Write("Cannot load assembly. Error details: " + e.Message);
+            }
+        }
+
+        /// <summary>
+        /// The host's quit: handlers may veto it; otherwise the documents close and the plug-ins
+        /// are terminated. False when vetoed.
+        /// </summary>
+        private bool Quit()
+        {
+            if (!HostApplication.OnBeginQuit())
+            {
+                HostApplication.OnQuitAborted();
+                HostCommandLine.Write("\n*Quit cancelled*\n");
+                return false;
+            }
+            HostApplication.OnQuitWillStart();
+            while (HostDocumentManager.Instance.Documents.Count > 0)
+            {
+                HostDocumentManager.Instance.Close(HostDocumentManager.Instance.Documents[0]);
+            }
+            LayerExtensionLoader.Terminate();
+            HostCommandLine.Write("\n");
+            return true;
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// The host's services to the drawing database.
+    /// </summary>
+    internal sealed class HostServices : EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices
+    {
+    }
+}
