@@ -327,6 +327,18 @@ namespace EvnoTec.ZaldeLix.GraphicsSystem
         }
 
         /// <summary>
+        /// Clears this event's flag on the shared reactor, so that callback is no longer passed on.
+        /// The reactor itself stays for later subscriptions.
+        /// </summary>
+        internal unsafe void reactorRelease ( int flag )
+        {
+            if ( mpGsRctrImp != null )
+            {
+                mpGsRctrImp->removeFlag ( flag );
+            }
+        }
+
+        /// <summary>
         /// This method allocates a graphics system (ObjectARX) kernel using
         ///  the given <see cref="KernelDescriptor"/> to determine which graphics
         /// system to acquire.

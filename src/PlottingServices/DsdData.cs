@@ -15,6 +15,12 @@ namespace EvnoTec.ZaldeLix.PlottingServices
 		internal DsdData(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.I1)] bool autoDelete) : base(unmanagedPointer, autoDelete) { }
 
 		/// <summary>
+		/// A new job description with default settings and no sheets, in a 16-byte native block
+		/// that this wrapper owns.
+		/// </summary>
+		public unsafe DsdData() : base(new IntPtr((void*)NativeMethods.ConstructDsdData((Internal.PlottingServices.ZcPlDSDData*)NativeMethods.zcHeapAlloc(0L, 16uL))), true) { }
+
+		/// <summary>
 		/// A deep copy through native assignment, giving separate native storage.
 		/// </summary>
 		public unsafe DsdData Copy()
@@ -48,6 +54,14 @@ namespace EvnoTec.ZaldeLix.PlottingServices
 		{
 			// Hands the collection's native object to the native setter.
 			NativeMethods.SetDsdEntries(this.GetImpObj(), entries.GetImpObj());
+		}
+
+		public unsafe DsdEntryCollection GetDsdEntryCollection()
+		{
+			// A new collection that holds its own copies of the sheets.
+			DsdEntryCollection entries = new DsdEntryCollection();
+			NativeMethods.GetDsdEntries(this.GetImpObj(), entries.GetImpObj());
+			return entries;
 		}
 
 		public unsafe string ProjectPath

@@ -21,6 +21,11 @@ namespace EvnoTec.ZaldeLix.PlottingServices
 		/// </summary>
 		internal DsdEntry(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.I1)] bool autoDelete) : base(unmanagedPointer, autoDelete) { }
 
+		/// <summary>
+		/// A new, empty entry in a 16-byte native block that this wrapper owns.
+		/// </summary>
+		public unsafe DsdEntry() : base(new IntPtr((void*)NativeMethods.ConstructDsdEntry((Internal.PlottingServices.ZcPlDSDEntry*)NativeMethods.zcHeapAlloc(0L, 16uL))), true) { }
+
 		public unsafe DsdEntry Copy()
 		{
 			DsdEntry dsdEntry = new DsdEntry();

@@ -14,6 +14,22 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         internal DsdEntryCollection(IntPtr unmanagedPointer, bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         { }
+        /// <summary>
+        /// A new, empty collection whose native array this wrapper owns.
+        /// </summary>
+        public unsafe DsdEntryCollection()
+            : base(new IntPtr(NativeMethods.ZcPlDSDEntries_ZcPlDSDEntries((ZcPlDSDEntries*)NativeMethods.zcHeapAlloc(0L, (ulong)sizeof(ZcPlDSDEntries)))), true)
+        { }
+        protected override unsafe void DeleteUnmanagedObject()
+        { NativeMethods.DeleteDsdEntries(GetImpObj()); }
+
+        public unsafe int  Count
+        { get { return GetImpObj()->length(); } }
+        /// <summary>
+        /// Stores the entries as the enumerator yields them, from index on.
+        /// </summary>
+        void  System.Collections.ICollection.CopyTo(Array arr, int index)
+        { foreach (object entry in this) { arr.SetValue(entry, index++); } }
 
         /// <summary>
         /// Forwards to the ICollection.CopyTo implementation. The second argument is passed on as

@@ -10,6 +10,13 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         internal PlotConfigInfo(IntPtr unmanagedPointer, bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         { }
+        /// <summary>
+        /// A new configuration entry with no device, in a 16-byte native block (the entry size of
+        /// the collection) that this wrapper owns.
+        /// </summary>
+        public unsafe PlotConfigInfo()
+            : base(new IntPtr(NativeMethods.ZcPlPlotConfigInfo_ZcPlPlotConfigInfo((ZcPlPlotConfigInfo*)NativeMethods.zcHeapAlloc(0L, 16uL))), true)
+        { }
 
         /// <summary>
         /// Runs the native copy constructor into a fresh wrapper's object, so the clone does not

@@ -21,6 +21,16 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         { }
         internal unsafe ZcPlPlotConfigInfoArray* GetImpObj()
         { return (ZcPlPlotConfigInfoArray*)UnmanagedObject.ToPointer(); }
+        protected override unsafe void DeleteUnmanagedObject()
+        { NativeMethods.DeletePlotConfigInfoArray(GetImpObj()); }
+
+        public unsafe int  Count
+        { get { return GetImpObj()->length(); } }
+        /// <summary>
+        /// Stores the entries as the enumerator yields them, from index on.
+        /// </summary>
+        void  System.Collections.ICollection.CopyTo(Array arr, int index)
+        { foreach (object info in this) { arr.SetValue(info, index++); } }
 
 	    public bool  IsSynchronized { get { return false; } }
 	    public object  SyncRoot { get { return null; } }

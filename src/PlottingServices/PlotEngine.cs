@@ -31,5 +31,10 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         }
         public void Destroy()
         { if (this != null) { ((System.IDisposable)this).Dispose(); } }
+        /// <summary>
+        /// Frees the 8-byte native block, the size CopyFromUnmanagedObject allocates.
+        /// </summary>
+        protected override unsafe void DeleteUnmanagedObject()
+        { NativeMethods.Delete(GetImpObj(), 8); }
     }//PlotEngine
 }

@@ -16,5 +16,7 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         internal PlotLogger(IntPtr unmanagedPointer, bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         { }
+        protected override unsafe void DeleteUnmanagedObject()
+        { NativeMethods.Delete(GetImpObj(), (ulong)sizeof(ZcPlPlotLogger)); }
     }
 }

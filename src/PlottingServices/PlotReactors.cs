@@ -45,6 +45,58 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         /// Shared handler count kept in step by every add and remove accessor above.
         /// </summary>
         static int m_nHandlers = 0;
+
+        /// <summary>
+        /// The native reactor that forwards the host's plot notifications to the raise_ methods.
+        /// It exists, registered with the host, while at least one handler is attached.
+        /// </summary>
+        static unsafe UnmanagedPlotReactor* m_pPlotReactor = null;
+
+        /// <summary>
+        /// For the first handler, creates the native reactor and registers it with the host's plot
+        /// reactor manager.
+        /// </summary>
+        static unsafe void IncrementHandlerCount()
+        {
+            if (m_pPlotReactor == null)
+            {
+                UnmanagedPlotReactor* ptr = (UnmanagedPlotReactor*)Module1.@new((ulong)sizeof(UnmanagedPlotReactor));
+                try
+                {
+                    m_pPlotReactor = ptr->Initialize();
+                }
+                catch
+                {
+                    Module1.delete((void*)ptr, (ulong)sizeof(UnmanagedPlotReactor));
+                    throw;
+                }
+                Module1.zcplPlotReactorMgrPtr()->addReactor((ZcPlPlotReactor*)m_pPlotReactor);
+            }
+            m_nHandlers++;
+        }
+
+        /// <summary>
+        /// The count is taken again from the handler lists, because remove also runs for a handler
+        /// that was never added. When no handler is left, the native reactor is unregistered and
+        /// destroyed.
+        /// </summary>
+        static unsafe void DecrementHandlerCount()
+        {
+            m_nHandlers = 0;
+            foreach (Delegate handlers in new Delegate[] { m_beginPlot, m_beginDocument, m_beginPage, m_endPage, m_endDocument, m_endPlot, m_plotCancelled, m_pageCancelled })
+            {
+                if (handlers != null)
+                {
+                    m_nHandlers += handlers.GetInvocationList().Length;
+                }
+            }
+            if (m_nHandlers == 0 && m_pPlotReactor != null)
+            {
+                Module1.zcplPlotReactorMgrPtr()->removeReactor((ZcPlPlotReactor*)m_pPlotReactor);
+                Module1.delete((void*)m_pPlotReactor, (ulong)sizeof(UnmanagedPlotReactor));
+                m_pPlotReactor = null;
+            }
+        }
     }
 
     /// <summary>

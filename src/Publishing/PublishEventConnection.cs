@@ -16,5 +16,17 @@ namespace EvnoTec.ZaldeLix.Publishing
             ModuleName = @"ZcPublish.crx";
             m_pPublishReactor = pPublishReactor;
         }
+
+        /// <summary>
+        /// Registers the publish reactor with the host's publish reactor manager once the module
+        /// is loaded.
+        /// </summary>
+        public override unsafe void ConnectToEventSource() {
+            Module1.zcplPublishReactorMgrPtr()->addReactor((ZcPublishReactor*)m_pPublishReactor);
+        }
+
+        public override unsafe void DisconnectFromEventSource() {
+            Module1.zcplPublishReactorMgrPtr()->removeReactor((ZcPublishReactor*)m_pPublishReactor);
+        }
     }
 }

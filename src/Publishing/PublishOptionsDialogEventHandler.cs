@@ -1,7 +1,6 @@
 using System.Windows;
 using EvnoTec.ZaldeLix.ApplicationServices;
 using EvnoTec.ZaldeLix.PlottingServices;
-using EvnoTec.ZaldeLix.PublishingExtension;
 
 namespace EvnoTec.ZaldeLix.Publishing
 {

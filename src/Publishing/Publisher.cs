@@ -7,11 +7,9 @@ using EvnoTec.ZaldeLix.EditorInput;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.PlottingServices;
-using EvnoTec.ZaldeLix.PlottingServices.Utility;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Windows;
 using System.Runtime.CompilerServices;
-using EvnoTec.ZaldeLix.Interop;
 
 namespace EvnoTec.ZaldeLix.Publishing
 {
@@ -214,9 +212,6 @@ namespace EvnoTec.ZaldeLix.Publishing
             {
                 if (this.m_pBeginSheetEvent == null)
                 {
-                    // BeginSheet and EndEntity both use flag 1 on the metadata reactor. If either
-                    // one loses its last subscriber, flag 1 is removed while the other may still
-                    // have handlers.
                     this.addDwfMetadataManagerReactorFlag(1);
                 }
                 this.m_pBeginSheetEvent = (BeginSheetEventHandler)Delegate.Combine(this.m_pBeginSheetEvent, value);
@@ -259,7 +254,7 @@ namespace EvnoTec.ZaldeLix.Publishing
             {
                 if (this.m_pEndEntityEvent == null)
                 {
-                    this.addDwfMetadataManagerReactorFlag(1);
+                    this.addDwfMetadataManagerReactorFlag(4);
                 }
                 this.m_pEndEntityEvent = (EndEntityEventHandler)Delegate.Combine(this.m_pEndEntityEvent, value);
             }
@@ -269,7 +264,7 @@ namespace EvnoTec.ZaldeLix.Publishing
                 this.m_pEndEntityEvent = value2;
                 if (value2 == null)
                 {
-                    this.removeDwfMetadataManagerReactorEvent(1);
+                    this.removeDwfMetadataManagerReactorEvent(4);
                 }
             }
         }
@@ -430,6 +425,37 @@ namespace EvnoTec.ZaldeLix.Publishing
                 }
             }
             Module1.ejb(this.m_publishUIReactor, Zwflag);
+        }
+        /// <summary>
+        /// Clears the flag on the metadata reactor, so that callback is no longer passed on. The
+        /// reactor itself stays for later subscriptions.
+        /// </summary>
+        private unsafe void removeDwfMetadataManagerReactorEvent(int Zwflag)
+        {
+            if (this.mDMMReactor != null)
+            {
+                this.mDMMReactor->removeFlag(Zwflag);
+            }
+        }
+        /// <summary>
+        /// Same as the metadata reactor, for the publish reactor.
+        /// </summary>
+        private unsafe void removePublishEvent(int Zwflag)
+        {
+            if (this.m_publishReactor != null)
+            {
+                this.m_publishReactor->removeFlag(Zwflag);
+            }
+        }
+        /// <summary>
+        /// Same as the metadata reactor, for the publish UI reactor.
+        /// </summary>
+        private unsafe void removePublishUIEvent(int Zwflag)
+        {
+            if (this.m_publishUIReactor != null)
+            {
+                this.m_publishUIReactor->removeFlag(Zwflag);
+            }
         }
         /// <summary>
         /// Called from the native side to raise the event. It does nothing when there are no

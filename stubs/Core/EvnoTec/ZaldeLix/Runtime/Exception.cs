@@ -16,5 +16,12 @@ namespace EvnoTec.ZaldeLix.Runtime
         }
 
         public ErrorStatus ErrorStatus { get; }
+
+        /// <summary>
+        /// An exception that carries no error status (ErrorStatus stays OK).
+        /// </summary>
+        public Exception()
+        {
+        }
     }
 }

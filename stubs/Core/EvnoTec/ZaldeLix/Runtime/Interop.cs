@@ -10,5 +10,16 @@ namespace EvnoTec.ZaldeLix.Runtime
                 throw new Exception((ErrorStatus)errorStatus);
             }
         }
+
+        /// <summary>
+        /// For native calls that report failure as false (0).
+        /// </summary>
+        public static void CheckBoolean(int result)
+        {
+            if (result == 0)
+            {
+                throw new Exception(ErrorStatus.InvalidInput);
+            }
+        }
     }
 }

@@ -34,9 +34,18 @@ namespace EvnoTec.ZaldeLix.Runtime
             return RXClass.For(type);
         }
 
-        protected override void DeleteUnmanagedObject()
+        protected override unsafe void DeleteUnmanagedObject()
         {
             NativeHeap.Free(UnmanagedObject.ToPointer());
+        }
+
+        /// <summary>
+        /// A copy of the native object in a new wrapper; each wrapped type that can be copied
+        /// overrides this.
+        /// </summary>
+        public virtual object Clone()
+        {
+            throw new Exception(ErrorStatus.NotApplicable);
         }
     }
 }

@@ -1,0 +1,59 @@
+// Stand-ins for the functions that the publishing services call: the constructors and flag setters
+// of the layer's native publish reactors, and the host's publish reactor manager.
+using System;
+using EvnoTec.ZaldeLix.Publishing;
+
+internal static unsafe partial class Module1
+{
+    /// <summary>
+    /// Constructs the DWF metadata reactor in place for the publisher and registers it with the
+    /// host's metadata manager.
+    /// </summary>
+    internal static MgDwfMetadataManagerReactor* eio(MgDwfMetadataManagerReactor* reactor, Publisher owner)
+    {
+        reactor = reactor->Initialize(owner);
+        HostPublisher.Instance.AddMetadataReactor((HostDwfMetadataReactor)NativeHeap.State(*(IntPtr*)reactor));
+        return reactor;
+    }
+
+    internal static void eir(MgDwfMetadataManagerReactor* reactor, int flag)
+    {
+        reactor->addFlag(flag);
+    }
+
+    /// <summary>
+    /// Constructs the publish reactor in place for the publisher and registers it with the host's
+    /// publish reactor manager.
+    /// </summary>
+    internal static MgPublishReactor* eit(MgPublishReactor* reactor, Publisher owner)
+    {
+        reactor = reactor->Initialize(owner);
+        zcplPublishReactorMgrPtr()->addReactor((ZcPublishReactor*)reactor);
+        return reactor;
+    }
+
+    internal static void eiw(MgPublishReactor* reactor, int flag)
+    {
+        reactor->addFlag(flag);
+    }
+
+    /// <summary>
+    /// Constructs the publish-UI reactor in place for the publisher and registers it with the host.
+    /// </summary>
+    internal static MgPublishUIReactor* eiy(MgPublishUIReactor* reactor, Publisher owner)
+    {
+        reactor = reactor->Initialize(owner);
+        HostPublisher.Instance.AddUIReactor((HostPublishUIReactor)NativeHeap.State(*(IntPtr*)reactor));
+        return reactor;
+    }
+
+    internal static void ejb(MgPublishUIReactor* reactor, int flag)
+    {
+        reactor->addFlag(flag);
+    }
+
+    internal static ZcPublishReactorMgr* zcplPublishReactorMgrPtr()
+    {
+        return HostPublisher.Instance.Native;
+    }
+}
