@@ -1,5 +1,4 @@
 using System;
-using ZcEdInputPointFilter;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.DatabaseServices;
@@ -46,6 +45,20 @@ namespace EvnoTec.ZaldeLix.EditorInput
                 m_custOsnapModeOverrieds = GetCustomObjectSnapModes(m_pInputPoint->GetCustomObjectSnapModeOverrides());
             }
             return m_custOsnapModeOverrieds;
+        }
+
+        /// <summary>
+        /// Copies the modes of a native mode list into a new array; a null list gives an empty one.
+        /// </summary>
+        private static unsafe CustomObjectSnapMode[] GetCustomObjectSnapModes(ZcDbCustomOsnapModeArray* modes)
+        {
+            int length = modes == null ? 0 : modes->length();
+            CustomObjectSnapMode[] result = new CustomObjectSnapMode[length];
+            for (int i = 0; i < length; i++)
+            {
+                result[i] = modes->at(i);
+            }
+            return result;
         }
 
         public EvnoTec.ZaldeLix.ApplicationServices.Document Document

@@ -1,6 +1,5 @@
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.EditorInput;
-using EvnoTec.ZaldeLix.Colors;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.DatabaseServices;
@@ -9,7 +8,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
 {
     /// <summary>
     /// Managed face of a native jig. Each subclass supplies its own native object through
-    /// CreateImpJig, and the pointer is only read here, never released.
+    /// CreateImpJig, made on first use; the pointer is never released.
     /// </summary>
     [Wrapper("ZcEdJig")]
     public abstract class Jig
@@ -19,6 +18,10 @@ namespace EvnoTec.ZaldeLix.EditorInput
 
         unsafe internal ZcEdJig * GetImpObj()
         {
+            if (m_pJigImp == null)
+            {
+                m_pJigImp = (ZcEdJig*)CreateImpJig();
+            }
             return m_pJigImp;
         }
 
@@ -77,6 +80,15 @@ namespace EvnoTec.ZaldeLix.EditorInput
         virtual protected internal void ViewportDraw(ViewportDraw draw) { }
 
         abstract protected internal bool WorldDraw(WorldDraw draw);
+
+        /// <summary>
+        /// The native draw jig calls back into WorldDraw and ViewportDraw.
+        /// </summary>
+        unsafe private protected sealed override ZcMgJig* CreateImpJig()
+        {
+            ZcMgDrawJig* memory = (ZcMgDrawJig*)Module1.@new((ulong)sizeof(ZcMgDrawJig));
+            return (ZcMgJig*)Module1.ZcMgDrawJig_Construct(memory, this);
+        }
     }
 
     public abstract class EntityJig : Jig
@@ -96,6 +108,15 @@ namespace EvnoTec.ZaldeLix.EditorInput
 
         // members variables
         Entity mEnt;
+
+        /// <summary>
+        /// The native entity jig calls back into Update and draws the entity.
+        /// </summary>
+        unsafe private protected sealed override ZcMgJig* CreateImpJig()
+        {
+            ZcMgJigEntity* memory = (ZcMgJigEntity*)Module1.@new((ulong)sizeof(ZcMgJigEntity));
+            return (ZcMgJig*)Module1.ZcMgJigEntity_Construct(memory, this);
+        }
     }
 
 }

@@ -18,6 +18,10 @@ namespace EvnoTec.ZaldeLix.EditorInput
         /// </summary>
         internal unsafe PromptSelectionOptions(char* pchr, int flags, char* pchrKeyWord, char* pchrSSet)
         {
+            if (pchr != null)
+            {
+                m_msgAdding = new String(pchr);
+            }
             if (pchrKeyWord != null)
             {
                 // With a null keyword pointer the collection stays unset, and the Keywords getter
@@ -361,6 +365,66 @@ namespace EvnoTec.ZaldeLix.EditorInput
 
                 return mKeywordCol;
             }
+        }
+
+        /// <summary>
+        /// The mode codes the native constructor reads, followed by the keyword changes of
+        /// AddKeywordsToMinimalList or RemoveKeywordsFromFullList ("+A+F" or "-A-D").
+        /// </summary>
+        internal string GetModeString()
+        {
+            System.Text.StringBuilder str = new System.Text.StringBuilder();
+            if (m_allowDuplicate)
+                str.Append(":D");
+            if (m_singlePickInSpace)
+                str.Append(":A");
+            if (m_everythingInAperture)
+                str.Append(":E");
+            if (m_prepareOptionalDetails)
+                str.Append(":N");
+            if (m_singleOnly)
+                str.Append(":S");
+            if (m_allowSubSelections)
+                str.Append(":U");
+            if (m_forceSubSelections)
+                str.Append(":V");
+            if (m_rejectObjectsOnLockedLayers)
+                str.Append(":L");
+            if (m_rejectObjectInNonCurrentSpace)
+                str.Append(":C");
+            if (m_rejectPaperspaceViewport)
+                str.Append(":P");
+            str.Append(m_keywordsToAdd).Append(m_keywordsToRemove);
+            return str.ToString();
+        }
+
+        /// <summary>
+        /// The native selection calls these when the user types one of the keywords, or text that
+        /// is neither a keyword nor a selection; null when no handler is subscribed, so that the
+        /// host treats such input as invalid.
+        /// </summary>
+        internal SelectionTextInputEventHandler GetKeywordInputRaiser()
+        {
+            return null == m_keywordInputEvent ? null : new SelectionTextInputEventHandler(RaiseKeywordInput);
+        }
+
+        internal SelectionTextInputEventHandler GetUnknownInputRaiser()
+        {
+            return null == m_unknownInputEvent ? null : new SelectionTextInputEventHandler(RaiseUnknownInput);
+        }
+
+        private void RaiseKeywordInput(object sender, SelectionTextInputEventArgs e)
+        {
+            SelectionTextInputEventHandler handler = m_keywordInputEvent;
+            if (null != handler)
+                handler(this, e);
+        }
+
+        private void RaiseUnknownInput(object sender, SelectionTextInputEventArgs e)
+        {
+            SelectionTextInputEventHandler handler = m_unknownInputEvent;
+            if (null != handler)
+                handler(this, e);
         }
     }
 

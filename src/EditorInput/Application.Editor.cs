@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.Colors;
 using EvnoTec.ZaldeLix.Internal;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.ApplicationServices;
@@ -20,14 +19,14 @@ namespace EvnoTec.ZaldeLix.EditorInput
         private InputPointContext mInputCtxt;
         private unsafe ZcEdInputPoint* mpInputPoint;
         private unsafe ZcEdInputPointMonitorResult* mpInputPointRet;
-        private unsafe EvnoTec.PointCloudObjMgd.MgPointMonitorImp* mpMgPtMonitor;
+        private unsafe MgPointMonitorImp* mpMgPtMonitor;
         #endregion
 
         #region signatures
         internal unsafe PointMonitorEventArgs(
             ZcEdInputPoint* pInputPoint,
             ZcEdInputPointMonitorResult* pInputPointRet,
-            EvnoTec.PointCloudObjMgd.MgPointMonitorImp* pMgPointMonitor
+            MgPointMonitorImp* pMgPointMonitor
             )
         {
             mpInputPointRet = pInputPointRet;

@@ -21,6 +21,21 @@ namespace EvnoTec.ZaldeLix.EditorInput
             // name refers to.
             mAdsName = selectionSet.Name;
         }
+        /// <summary>
+        /// Frees the native selection set the name refers to, once.
+        /// </summary>
+        private unsafe void Cleanup()
+        {
+            if (mAdsName.Name1 != 0)
+            {
+                long* name = stackalloc long[2];
+                name[0] = mAdsName.Name1;
+                name[1] = mAdsName.Name2;
+                mAdsName = new AdsName();
+                Module1.zcedSSFree(name);
+            }
+        }
+
         #region dispose
 
         protected void Dispose(bool disposing)

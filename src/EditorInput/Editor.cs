@@ -629,6 +629,227 @@ namespace EvnoTec.ZaldeLix.EditorInput
 			return new EditorUserInteraction (this, hWnd);
 		}
 
+		/// <summary>
+		/// Prints the message on the host's command line as it is; no newline is added.
+		/// </summary>
+		public void WriteMessage (string message)
+		{
+			Module1.zcutPrintf (message);
+		}
+
+		/// <summary>
+		/// The message is a composite format string that is filled in with the parameters first,
+		/// for example WriteMessage("\n{0} objects", 3).
+		/// </summary>
+		public void WriteMessage (string message, params object[] parameter)
+		{
+			Module1.zcutPrintf (string.Format (message, parameter));
+		}
+
+		/// <summary>
+		/// Every Get method except the file prompts ends here: the options run their own prompt on
+		/// the host's command line and build the matching result type.
+		/// </summary>
+		internal PromptResult DoPrompt (PromptOptions options)
+		{
+			if (options == null) {
+				throw new ArgumentNullException ("options");
+			}
+			return options.DoIt ();
+		}
+
+		/// <summary>
+		/// The counterpart of addInputContextEvent. While the reactor does not exist no flag was
+		/// ever set, so there is nothing to clear.
+		/// </summary>
+		private unsafe void removeInputContextEvent (ulong flag)
+		{
+			if (m_contextReactor != (MgInputContextReactorImp*)0) {
+				Module1.removeInputContextEvent (m_contextReactor, flag);
+			}
+		}
+
+		/// <summary>
+		/// Runs the jig: the host drags until the user answers the prompt of the jig's acquisition.
+		/// The result is the one that acquisition made; when the sampler acquired nothing, the result
+		/// only carries the drag's status.
+		/// </summary>
+		public unsafe PromptResult Drag (Jig jig)
+		{
+			if (jig == null) {
+				throw new ArgumentNullException ("jig");
+			}
+			jig.Prompts.ClearResult ();
+			ZcEdJig.DragStatus status = jig.GetImpObj ()->drag ();
+			PromptResult result = jig.Prompts.Result;
+			if (result == null) {
+				result = new PromptResult ();
+				switch (status) {
+					case ZcEdJig.DragStatus.kNormal:
+						result.SetStatus (PromptStatus.OK);
+						break;
+					case ZcEdJig.DragStatus.kNull:
+						result.SetStatus (PromptStatus.None);
+						break;
+					case ZcEdJig.DragStatus.kCancel:
+						result.SetStatus (PromptStatus.Cancel);
+						break;
+					case ZcEdJig.DragStatus.kModeless:
+						result.SetStatus (PromptStatus.Modeless);
+						break;
+					default:
+						result.SetStatus (PromptStatus.Other);
+						break;
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// With options the user selects interactively, under the options' messages, keywords and
+		/// mode flags; a null filter selects every kind of object.
+		/// </summary>
+		public PromptSelectionResult GetSelection (PromptSelectionOptions options, SelectionFilter filter)
+		{
+			if (options == null) {
+				throw new ArgumentNullException ("options");
+			}
+			return DoSelect (options.GetModeString (), null, filter, options);
+		}
+
+		public PromptSelectionResult GetSelection (SelectionFilter filter)
+		{
+			return DoSelect ("", null, filter, null);
+		}
+
+		/// <summary>
+		/// The non-interactive selections: every object of the drawing, or those inside or crossing
+		/// a window or polygon, or crossing a fence, that pass the filter.
+		/// </summary>
+		public PromptSelectionResult SelectAll (SelectionFilter filter)
+		{
+			return DoSelect ("X", null, filter, null);
+		}
+
+		public PromptSelectionResult SelectCrossingPolygon (Point3dCollection polygon, SelectionFilter filter)
+		{
+			return DoSelect ("CP", polygon.ToArray (), filter, null);
+		}
+
+		/// <summary>
+		/// forceSubEntitySelection selects the subentities inside the window rather than whole
+		/// objects.
+		/// </summary>
+		public PromptSelectionResult SelectCrossingWindow (Point3d pt1, Point3d pt2, SelectionFilter filter, bool forceSubEntitySelection)
+		{
+			return DoSelect (forceSubEntitySelection ? "C:V" : "C", new Point3d[] { pt1, pt2 }, filter, null);
+		}
+
+		public PromptSelectionResult SelectFence (Point3dCollection fence, SelectionFilter filter)
+		{
+			return DoSelect ("F", fence.ToArray (), filter, null);
+		}
+
+		public PromptSelectionResult SelectWindow (Point3d pt1, Point3d pt2, SelectionFilter filter)
+		{
+			return DoSelect ("W", new Point3d[] { pt1, pt2 }, filter, null);
+		}
+
+		public PromptSelectionResult SelectWindowPolygon (Point3dCollection polygon, SelectionFilter filter)
+		{
+			return DoSelect ("WP", polygon.ToArray (), filter, null);
+		}
+
+		/// <summary>
+		/// Runs the host's selection and marshals the selected ids into the result; the host's
+		/// selection set and the native filter are freed before returning.
+		/// </summary>
+		private unsafe PromptSelectionResult DoSelect (string mode, Point3d[] points, SelectionFilter filter, PromptSelectionOptions options)
+		{
+			TypedValue[] values = filter == null ? null : filter.GetFilter ();
+			resbuf* rbFilter = values == null ? (resbuf*)0 : (resbuf*)Runtime.Marshaler.TypedValuesToResbuf (values).ToPointer ();
+			ZdsName name = new ZdsName ();
+			int status;
+			try {
+				if (options != null) {
+					status = Module1.zcedSSGet (mode, PromptSelectionOptions.NormalizeMessage (options.MessageForAdding), PromptSelectionOptions.NormalizeMessage (options.MessageForRemoval),
+						options.Keywords.ToNativeList (), points, rbFilter, options.GetKeywordInputRaiser (), options.GetUnknownInputRaiser (), (long*)&name);
+				} else {
+					status = Module1.zcedSSGet (mode, null, null, "", points, rbFilter, null, null, (long*)&name);
+				}
+			} finally {
+				if (rbFilter != (resbuf*)0) {
+					Module1.zcutRelRb (rbFilter);
+				}
+			}
+
+			if (status != (int)PromptStatus.OK) {
+				return new PromptSelectionResult (status, (Cd_ObjectId*)0);
+			}
+			Cd_ObjectId* ids = Module1.zcedSSGetObjectIds ((long*)&name);
+			try {
+				return new PromptSelectionResult (status, ids);
+			} finally {
+				Module1.delete ((void*)ids, 16ul);
+				Module1.zcedSSFree ((long*)&name);
+			}
+		}
+
+		/// <summary>
+		/// Makes the objects the pickfirst selection, as if the user had selected them before a
+		/// command; a null set clears it.
+		/// </summary>
+		public unsafe void SetImpliedSelection (SelectionSet selectionSet)
+		{
+			if (selectionSet == null) {
+				Module1.zcedSSSetFirst ((long*)0, (long*)0);
+				return;
+			}
+			ZdsName name = selectionSet.GetZdsNameCopy ();
+			try {
+				if (Module1.zcedSSSetFirst ((long*)&name, (long*)0) != (int)PromptStatus.OK) {
+					throw new Runtime.Exception (ErrorStatus.InvalidInput);
+				}
+			} finally {
+				SelectionSet.FreeZdsName (selectionSet, name);
+			}
+		}
+
+		/// <summary>
+		/// The number of the viewport under the screen point, 0 for none.
+		/// </summary>
+		public int GetViewportNumber (System.Windows.Point point)
+		{
+			return Module1.zcedGetWinNum (point.X, point.Y);
+		}
+
+		public System.Windows.Point PointToScreen (Point3d pt, int viewportNumber)
+		{
+			double x;
+			double y;
+			if (!Module1.zcedCoordFromWorldToPixel (viewportNumber, pt, out x, out y)) {
+				throw new ArgumentException ("viewportNumber");
+			}
+			return new System.Windows.Point (x, y);
+		}
+
+		public Point3d PointToWorld (System.Windows.Point pt, int viewportNumber)
+		{
+			Point3d world;
+			if (!Module1.zcedCoordFromPixelToWorld (viewportNumber, pt.X, pt.Y, out world)) {
+				throw new ArgumentException ("viewportNumber");
+			}
+			return world;
+		}
+
+		/// <summary>
+		/// Uses the viewport under the screen point.
+		/// </summary>
+		public Point3d PointToWorld (System.Windows.Point pt)
+		{
+			return PointToWorld (pt, GetViewportNumber (pt));
+		}
+
 		// Events
 
 		public event DraggingEventHandler Dragging {

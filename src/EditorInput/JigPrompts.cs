@@ -1,4 +1,5 @@
 using EvnoTec.ZaldeLix.Runtime;
+using EvnoTec.ZaldeLix.Geometry;
 
 namespace EvnoTec.ZaldeLix.EditorInput
 {
@@ -140,6 +141,104 @@ namespace EvnoTec.ZaldeLix.EditorInput
         {
             return AcquireString(new JigPromptStringOptions());
         }
+
+        /// <summary>
+        /// To acquire angle
+        /// </summary>
+        /// <param name="options">options</param>
+        public unsafe PromptDoubleResult AcquireAngle(JigPromptAngleOptions options)
+        {
+            ZcEdJig* jig = BeginAcquire(options);
+            double value;
+            if (options.UseBasePoint)
+                mStatus = jig->acquireAngle(out value, options.BasePoint);
+            else
+                mStatus = jig->acquireAngle(out value);
+            return (PromptDoubleResult)EndAcquire(options, new PromptDoubleResult(PromptStatus.OK, value));
+        }
+
+        /// <summary>
+        /// To acquire distance
+        /// </summary>
+        /// <param name="options">options</param>
+        public unsafe PromptDoubleResult AcquireDistance(JigPromptDistanceOptions options)
+        {
+            ZcEdJig* jig = BeginAcquire(options);
+            double value;
+            if (options.UseBasePoint)
+                mStatus = jig->acquireDist(out value, options.BasePoint);
+            else
+                mStatus = jig->acquireDist(out value);
+            return (PromptDoubleResult)EndAcquire(options, new PromptDoubleResult(PromptStatus.OK, value));
+        }
+
+        /// <summary>
+        /// To acquire point
+        /// </summary>
+        /// <param name="options">options</param>
+        public unsafe PromptPointResult AcquirePoint(JigPromptPointOptions options)
+        {
+            ZcEdJig* jig = BeginAcquire(options);
+            Point3d value;
+            if (options.UseBasePoint)
+                mStatus = jig->acquirePoint(out value, options.BasePoint);
+            else
+                mStatus = jig->acquirePoint(out value);
+            return (PromptPointResult)EndAcquire(options, new PromptPointResult(PromptStatus.OK, value));
+        }
+
+        /// <summary>
+        /// To acquire string
+        /// </summary>
+        /// <param name="options">options</param>
+        public unsafe PromptResult AcquireString(JigPromptStringOptions options)
+        {
+            ZcEdJig* jig = BeginAcquire(options);
+            string value;
+            mStatus = jig->acquireString(out value);
+            return EndAcquire(options, new PromptResult(PromptStatus.OK, value));
+        }
+        #endregion
+
+        #region private local functions
+        /// <summary>
+        /// Hands the options' prompt, keywords, input controls and cursor to the native jig before
+        /// it acquires.
+        /// </summary>
+        private unsafe ZcEdJig* BeginAcquire(JigPromptOptions options)
+        {
+            ZcEdJig* jig = mpJig.GetImpObj();
+            jig->setDispPrompt(options.GetDisplayMessage());
+            jig->setKeywordList(options.Keywords.ToNativeList());
+            jig->setUserInputControls((int)options.UserInputControls);
+            jig->setSpecialCursorType((int)options.Cursor);
+            return jig;
+        }
+
+        /// <summary>
+        /// Maps the drag status of the acquisition onto the result and keeps the result as the
+        /// last one.
+        /// </summary>
+        private PromptResult EndAcquire(JigPromptOptions options, PromptResult result)
+        {
+            if (mStatus > ZcEdJig.DragStatus.kNormal)
+            {
+                // The native jig numbers only the enabled keywords it was given, while
+                // CalculateResult counts every keyword of the collection.
+                int enabled = (int)mStatus - 1;
+                for (int i = 0; i < options.Keywords.Count; i++)
+                {
+                    if (options.Keywords[i].Enabled && enabled-- == 0)
+                    {
+                        mStatus = (ZcEdJig.DragStatus)(i + 1);
+                        break;
+                    }
+                }
+            }
+            options.CalculateResult(mStatus, result);
+            mPromptRet = result;
+            return result;
+        }
         #endregion
 
         #region members exposed to internal
@@ -164,6 +263,14 @@ namespace EvnoTec.ZaldeLix.EditorInput
             {
                 return mPromptRet;
             }
+        }
+
+        /// <summary>
+        /// Forgets the last result, so that a new drag does not report an older acquisition.
+        /// </summary>
+        internal void ClearResult()
+        {
+            mPromptRet = null;
         }
         #endregion
     }

@@ -35,6 +35,23 @@ namespace EvnoTec.ZaldeLix.EditorInput
 
         #region private static methods
         /// <summary>
+        /// The first subscription to any of the static events builds the native reactor, which
+        /// from then on forwards the host's preview and recording notifications to the On*
+        /// methods below.
+        /// </summary>
+        private static unsafe void AddEventHandler(
+            ref EventHandler<LivePreviewEventArgs> source,
+            EventHandler<LivePreviewEventArgs> target)
+        {
+            if (null == mpReactor)
+            {
+                ZcMgdLivePreviewReactor* memory = (ZcMgdLivePreviewReactor*)Module1.@new((ulong)sizeof(ZcMgdLivePreviewReactor));
+                mpReactor = Module1.ZcMgdLivePreviewReactor_Construct(memory);
+            }
+            source = (EventHandler<LivePreviewEventArgs>)Delegate.Combine(source, target);
+        }
+
+        /// <summary>
         /// Delegate.Remove removes the last matching occurrence, and removing an unknown handler
         /// leaves the list unchanged.
         /// </summary>
@@ -232,6 +249,11 @@ namespace EvnoTec.ZaldeLix.EditorInput
         {
             return (ZcEdLivePreview*)UnmanagedObject.ToPointer();
         }
+
+        protected override unsafe void DeleteUnmanagedObject()
+        {
+            Module1.delete((void*)GetImpObj(), (ulong)sizeof(ZcEdLivePreview));
+        }
         #endregion
 
         #region static member functions
@@ -295,6 +317,36 @@ namespace EvnoTec.ZaldeLix.EditorInput
             LivePreviewEventArgs e = new LivePreviewEventArgs(pDoc);
             raise_RecordingWillStart(null, e);
             return (Cadgem.ErrorStatus)(e.AbortPreview ? 20117 : 0);
+        }
+
+        /// <summary>
+        /// The host runs the action at its next idle time, or calls its OnAborted when the preview
+        /// it belongs to ends first.
+        /// </summary>
+        public static void QueueAction(LivePreviewActionBase action)
+        {
+            if (null == action)
+                throw new ArgumentNullException("action");
+            Module1.zcedQueueLivePreviewAction(action);
+        }
+
+        /// <summary>
+        /// False for a null document, as when no document is active.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool IsPreviewRecording(Document document)
+        {
+            if (null == document)
+                return false;
+            return Module1.zcedIsLivePreviewRecording(document.GetImpObj());
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static unsafe bool IsPreviewStarted(Document document)
+        {
+            if (null == document)
+                return false;
+            return Module1.zcedIsLivePreviewStarted(document.GetImpObj());
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -10,6 +10,19 @@ namespace EvnoTec.ZaldeLix.EditorInput
         private Delegate m_method;
         #endregion
 
+        #region signatures
+        /// <summary>
+        /// Execute invokes the method with these arguments.
+        /// </summary>
+        public LivePreviewAction(Delegate method, params object[] args)
+        {
+            if (null == method)
+                throw new ArgumentNullException("method");
+            this.m_method = method;
+            this.m_args = args;
+        }
+        #endregion
+
         #region memebr functions
         /// <summary>
         /// To execute

@@ -32,6 +32,33 @@ namespace EvnoTec.ZaldeLix.EditorInput
             {
                 FinalClean();
             }
+
+            /// <summary>
+            /// Releases the native lock once; later calls find it gone.
+            /// </summary>
+            private unsafe void FinalClean()
+            {
+                if (null != m_pDocLock)
+                {
+                    ZcAxDocLock* pDocLock = m_pDocLock;
+                    m_pDocLock = null;
+                    Module1.ZcAxDocLock_Destruct(pDocLock);
+                    Module1.delete((void*)pDocLock, (ulong)sizeof(ZcAxDocLock));
+                }
+            }
+            #endregion
+
+            #region signatures
+            /// <summary>
+            /// Locks the document for writing until this object is disposed.
+            /// </summary>
+            internal unsafe LivePreviewDocLock(Document document)
+            {
+                if (null == document)
+                    throw new ArgumentNullException("document");
+                ZcAxDocLock* memory = (ZcAxDocLock*)Module1.@new((ulong)sizeof(ZcAxDocLock));
+                m_pDocLock = Module1.ZcAxDocLock_Construct(memory, document.GetImpObj());
+            }
             #endregion
 
             #region signatures

@@ -9,10 +9,9 @@ namespace EvnoTec.ZaldeLix.EditorInput
     public sealed class PickPointSelectedObject : SelectedObject
     {
         /// <summary>
-        /// Stays null unless a descriptor is passed in; ToString and PickPoint then show or return
-        /// null.
+        /// The descriptor passed to the constructor.
         /// </summary>
-        PickPointDescriptor mPickPtDesp = null;
+        PickPointDescriptor mPickPtDesp;
         public PickPointSelectedObject(ObjectId id, SelectionMethod method, IntPtr gsMarker, PickPointDescriptor descriptor) : base(id, method, gsMarker)
         {
             mPickPtDesp = descriptor;

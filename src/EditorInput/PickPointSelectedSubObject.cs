@@ -8,10 +8,9 @@ namespace EvnoTec.ZaldeLix.EditorInput
     public sealed class PickPointSelectedSubObject : SelectedSubObject
     {
         /// <summary>
-        /// Stays null unless a descriptor is passed in; ToString and PickPoint then show or return
-        /// null.
+        /// The descriptor passed to the constructor.
         /// </summary>
-        PickPointDescriptor mPickPtDesp = null;
+        PickPointDescriptor mPickPtDesp;
         public PickPointSelectedSubObject(EvnoTec.ZaldeLix.DatabaseServices.FullSubentityPath path, SelectionMethod method, IntPtr gsMarker, PickPointDescriptor descriptor) : base(path, method, gsMarker)
         {
             mPickPtDesp = descriptor;

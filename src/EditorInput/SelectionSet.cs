@@ -5,7 +5,6 @@ using System.Security.Permissions;
 using Microsoft.Win32.SafeHandles;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.Base;
 using System.Collections;
 
 namespace EvnoTec.ZaldeLix.EditorInput
@@ -147,6 +146,48 @@ namespace EvnoTec.ZaldeLix.EditorInput
         {
             this.Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Builds a new native selection set of this set's objects; the caller frees it. The host's
+        /// selection-set functions return the prompt status codes, OK on success.
+        /// </summary>
+        internal virtual unsafe ZdsName GetZdsName()
+        {
+            ZdsName name = new ZdsName();
+            if (Module1.zcedSSAdd((long*)0, (long*)0, (long*)&name) != (int)PromptStatus.OK)
+            {
+                throw new Runtime.Exception(ErrorStatus.InvalidInput);
+            }
+            ObjectId[] ids = GetObjectIds();
+            if (ids != null)
+            {
+                foreach (ObjectId id in ids)
+                {
+                    ZdsName entity = new ZdsName();
+                    if (Module1.zcdbGetZdsName((long*)&entity, id) != (int)ErrorStatus.OK ||
+                        Module1.zcedSSAdd((long*)&entity, (long*)&name, (long*)&name) != (int)PromptStatus.OK)
+                    {
+                        Module1.zcedSSFree((long*)&name);
+                        throw new Runtime.Exception(ErrorStatus.InvalidInput);
+                    }
+                }
+            }
+            return name;
+        }
+
+        /// <summary>
+        /// Frees a native set that GetZdsNameCopy built for a call, unless it is the set's own
+        /// stored name, which stays with the set until it is disposed.
+        /// </summary>
+        internal static unsafe void FreeZdsName(SelectionSet selectionSet, ZdsName name)
+        {
+            SelectionSetDelayMarshalled marshalled = selectionSet as SelectionSetDelayMarshalled;
+            if (name.name1 == 0 || (marshalled != null && marshalled.Name.Name1 == name.name1))
+            {
+                return;
+            }
+            Module1.zcedSSFree((long*)&name);
         }
     }
 }

@@ -12,6 +12,66 @@ namespace EvnoTec.ZaldeLix.EditorInput
         int mLenght;
         ObjectId[] mObjIds;
         ArrayList mArrList;
+        /// <summary>
+        /// The ids are copied, so a caller that changes its array afterwards does not change the
+        /// set. No native set exists until one is asked for.
+        /// </summary>
+        internal SelectionSetDelayMarshalled(ObjectId[] ids)
+        {
+            mObjIds = (ObjectId[])ids.Clone();
+            mLenght = mObjIds.Length;
+        }
+        /// <summary>
+        /// Copies the ids out of a native id array; a null array gives an empty set.
+        /// </summary>
+        internal unsafe SelectionSetDelayMarshalled(Cd_ObjectId* objectIds)
+        {
+            int length = objectIds == null ? 0 : objectIds->length();
+            mObjIds = new ObjectId[length];
+            for (int i = 0; i < length; i++)
+            {
+                mObjIds[i] = objectIds->at(i);
+            }
+            mLenght = length;
+        }
+        /// <summary>
+        /// A copy of the ids, in selection order.
+        /// </summary>
+        public sealed override ObjectId[] GetObjectIds()
+        {
+            return (ObjectId[])mObjIds.Clone();
+        }
+        /// <summary>
+        /// The selected objects are made on first access and kept. Only the ids are known, so each
+        /// is a non-graphical selection without a marker.
+        /// </summary>
+        public sealed override SelectedObject this[int index]
+        {
+            get {
+                if (mArrList == null)
+                {
+                    ArrayList list = new ArrayList(mLenght);
+                    for (int i = 0; i < mLenght; i++)
+                    {
+                        list.Add(new SelectedObject(mObjIds[i], SelectionMethod.NonGraphical, System.IntPtr.Zero));
+                    }
+                    mArrList = list;
+                }
+                return (SelectedObject)mArrList[index];
+            }
+        }
+        /// <summary>
+        /// Frees the native set stored with this set, if there is one.
+        /// </summary>
+        private unsafe void hoj()
+        {
+            if (mZdsName.name1 != 0)
+            {
+                ZdsName name = mZdsName;
+                mZdsName = new ZdsName();
+                Module1.zcedSSFree((long*)&name);
+            }
+        }
         internal sealed override ZdsName GetZdsName()
         {
             // A zero first word means no name was stored here, so the base class supplies one.

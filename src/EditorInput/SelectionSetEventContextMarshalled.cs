@@ -18,8 +18,35 @@ namespace EvnoTec.ZaldeLix.EditorInput
 	    /// The native service pointer is held here but is never released in Cleanup.
 	    /// </summary>
 	    unsafe ZcEdSelectionSetService *mSSetService;
+        /// <summary>
+        /// Copies the ids out of the native array the host reports; a null array stores no ids.
+        /// subSSet tells the set of objects just added or removed from the whole selection.
+        /// </summary>
+        internal unsafe SelectionSetEventContextMarshalled(Cd_ObjectId* objectIds, ZcEdSelectionSetService* ssetService, bool subSSet)
+        {
+            mbSubSSet = subSSet;
+            mSSetService = ssetService;
+            if (objectIds != null)
+            {
+                int length = objectIds->length();
+                mObjectIds = new ObjectId[length];
+                for (int i = 0; i < length; i++)
+                {
+                    mObjectIds[i] = objectIds->at(i);
+                }
+            }
+        }
         void Cleanup()
         {
+        }
+        /// <summary>
+        /// Only the ids are known, so the selection method is unavailable and there is no marker.
+        /// </summary>
+        public sealed override SelectedObject this[int index]
+        {
+            get {
+                return new SelectedObject(mObjectIds[index], SelectionMethod.Unavailable, System.IntPtr.Zero);
+            }
         }
         public sealed override IEnumerator GetEnumerator()
         {

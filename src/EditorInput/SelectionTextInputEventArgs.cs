@@ -41,5 +41,21 @@ namespace EvnoTec.ZaldeLix.EditorInput
                 return mStrInput;
             }
         }
+        /// <summary>
+        /// What the handler answered, read by the native selection after the handler returns: the
+        /// objects to add, or the message to show instead.
+        /// </summary>
+        internal ObjectId[] AddedObjects
+        {
+            get {
+                return mObjIds;
+            }
+        }
+        internal string ErrorMessage
+        {
+            get {
+                return mMessage;
+            }
+        }
     }
 }

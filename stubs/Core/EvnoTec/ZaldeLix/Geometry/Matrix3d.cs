@@ -67,5 +67,25 @@ namespace EvnoTec.ZaldeLix.Geometry
             }
             return "(" + sb + ")";
         }
+
+        /// <summary>
+        /// The same text as ToString, with each number formatted by the provider (the current
+        /// culture for null).
+        /// </summary>
+        public string ToString(System.IFormatProvider provider)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < 4; i++)
+            {
+                sb.Append('(');
+                for (int j = 0; j < 4; j++)
+                {
+                    if (j > 0) sb.Append(',');
+                    sb.Append(Data[i * 4 + j].ToString(provider));
+                }
+                sb.Append(')');
+            }
+            return "(" + sb + ")";
+        }
     }
 }

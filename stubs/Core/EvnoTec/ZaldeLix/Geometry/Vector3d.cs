@@ -26,5 +26,18 @@ namespace EvnoTec.ZaldeLix.Geometry
         {
             return string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", X, Y, Z);
         }
+
+        public bool IsEqualTo(Vector3d vector)
+        {
+            return IsEqualTo(vector, Tolerance.Global);
+        }
+
+        public bool IsEqualTo(Vector3d vector, Tolerance tolerance)
+        {
+            double dx = X - vector.X;
+            double dy = Y - vector.Y;
+            double dz = Z - vector.Z;
+            return Math.Sqrt(dx * dx + dy * dy + dz * dz) <= tolerance.EqualVector;
+        }
     }
 }

@@ -10,5 +10,13 @@ namespace EvnoTec.ZaldeLix.Runtime
                 throw new Exception((ErrorStatus)errorStatus);
             }
         }
+
+        /// <summary>
+        /// Throws the exception that carries the status; OK throws nothing.
+        /// </summary>
+        public static void ThrowExceptionForErrorStatus(int errorStatus)
+        {
+            Check(errorStatus);
+        }
     }
 }

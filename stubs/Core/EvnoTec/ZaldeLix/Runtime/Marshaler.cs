@@ -13,5 +13,13 @@ namespace EvnoTec.ZaldeLix.Runtime
         {
             return (IntPtr)resbuf.Create(values);
         }
+
+        /// <summary>
+        /// Copies the native full subentity path at the pointer; a null pointer gives an empty path.
+        /// </summary>
+        public static unsafe FullSubentityPath CopyToManagedFullSubentityPath(IntPtr unmanagedPointer)
+        {
+            return ZcDbFullSubentPath.Value((ZcDbFullSubentPath*)unmanagedPointer.ToPointer());
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace EvnoTec.ZaldeLix.Runtime
             return RXClass.For(type);
         }
 
-        protected override void DeleteUnmanagedObject()
+        protected override unsafe void DeleteUnmanagedObject()
         {
             NativeHeap.Free(UnmanagedObject.ToPointer());
         }

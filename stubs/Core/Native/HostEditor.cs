@@ -1,0 +1,1057 @@
+// Stand-in for the host CAD's command-line input. The prompts read the user's typed lines: numbers,
+// "x,y[,z]" points ("@dx,dy[,dz]" from the last point), angles in degrees, keywords (by name, by
+// their capital letters or by a unique beginning, "_" for a global name), entity handles in
+// hexadecimal; an empty line is Enter and "^C" cancels, as does the end of input. The input-context
+// notifications (prompt started and ended, objects added to a selection) reach the reactors
+// registered for them, and each point the user gives passes the point filters and monitors.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.EditorInput;
+using EvnoTec.ZaldeLix.Geometry;
+
+internal enum HostPromptKind
+{
+    Point,
+    Corner,
+    Angle,
+    Distance,
+    Double,
+    Integer,
+    String,
+    Keyword,
+    Entity,
+    NestedEntity,
+    Selection,
+    Drag,
+    FileName
+}
+
+/// <summary>
+/// One prompt as the notifications report it: what was asked, under which initget flags and
+/// keywords, and what was answered.
+/// </summary>
+internal sealed class HostPrompt
+{
+    public HostPrompt(HostPromptKind kind, HostDocument document, string message, int flags, string keywords)
+    {
+        Kind = kind;
+        Document = document;
+        Message = message;
+        Flags = flags;
+        Keywords = keywords;
+        Entity = ObjectId.Null;
+        Transform = Matrix3d.Identity;
+        Containers = new ObjectId[0];
+        SelectionMode = "";
+        SelectionPoints = new Point3d[0];
+        Selected = new List<ObjectId>();
+    }
+
+    public HostPromptKind Kind;
+    public HostDocument Document;
+    public string Message;
+    public int Flags;
+    public string Keywords;
+    public bool HasBasePoint;
+    public Point3d BasePoint;
+    public bool AllowSpaces;
+    public bool Cancelled;
+
+    public int Status;
+    public Point3d Point;
+    public double Real;
+    public int Integer;
+    public string Text;
+    public ObjectId Entity;
+    public Point3d PickedPoint;
+    public Matrix3d Transform;
+    public ObjectId[] Containers;
+    public Vector3d Offset;
+
+    public string SelectionMode;
+    public Point3d[] SelectionPoints;
+    public TypedValue[] Filter;
+    public List<ObjectId> Selected;
+}
+
+internal static class HostEditor
+{
+    public const int RTNORM = 5100;
+    public const int RTNONE = 5000;
+    public const int RTERROR = -5001;
+    public const int RTCAN = -5002;
+    public const int RTKWORD = -5005;
+
+    /// <summary>
+    /// The initget flags: what the next prompt refuses, and how it shows its rubber band.
+    /// </summary>
+    public const int NoNull = 1;
+    public const int NoZero = 2;
+    public const int NoNegative = 4;
+    public const int NoLimits = 8;
+    public const int DashedLine = 32;
+    public const int Only2d = 64;
+    public const int ArbitraryInput = 128;
+
+    private const int FromKeyboard = 0x80000;
+
+    private static int s_initFlags;
+    private static string s_initKeywords = "";
+
+    /// <summary>
+    /// The keyword or arbitrary text the last prompt returned, as zcedGetInput reads it.
+    /// </summary>
+    public static string LastInput = "";
+    public static Point3d LastPoint;
+    public static bool LastPromptCancelled;
+    public static int CommandVersion = 1;
+    public static int Regens;
+    public static int LayerTableUpdates;
+
+    public static readonly List<CustomObjectSnapMode> CustomObjectSnapModes = new List<CustomObjectSnapMode>();
+    public static readonly List<HostPointFilter> PointFilters = new List<HostPointFilter>();
+    public static readonly List<HostPointMonitor> PointMonitors = new List<HostPointMonitor>();
+
+    public static event Action<HostPrompt> PromptStarting;
+    public static event Action<HostPrompt> PromptEnded;
+    public static event Action<HostPrompt, ObjectId[]> SelectionAdded;
+
+    public static HostDocument Current
+    {
+        get { return HostDocumentManager.Instance.Active; }
+    }
+
+    /// <summary>
+    /// Governs the next prompt only.
+    /// </summary>
+    public static void InitGet(int flags, string keywords)
+    {
+        s_initFlags = flags;
+        s_initKeywords = keywords ?? "";
+    }
+
+    /// <summary>
+    /// A prompt in the current document, taking the pending initget.
+    /// </summary>
+    public static HostPrompt Begin(HostPromptKind kind, string message)
+    {
+        HostPrompt prompt = new HostPrompt(kind, Current, message ?? "", s_initFlags, s_initKeywords);
+        s_initFlags = 0;
+        s_initKeywords = "";
+        return prompt;
+    }
+
+    public static void Start(HostPrompt prompt)
+    {
+        PromptStarting?.Invoke(prompt);
+    }
+
+    public static int End(HostPrompt prompt, int status)
+    {
+        prompt.Status = status;
+        LastPromptCancelled = status == RTCAN;
+        PromptEnded?.Invoke(prompt);
+        return status;
+    }
+
+    /// <summary>
+    /// Prints the prompt, reads the next typed line and echoes it; null at the end of input.
+    /// </summary>
+    public static string ReadLine(string prompt)
+    {
+        HostCommandLine.Write(prompt ?? "");
+        Func<string> read = HostCommandLine.ReadLine;
+        string line = read == null ? null : read();
+        HostCommandLine.Write((line ?? "") + "\n");
+        return line;
+    }
+
+    /// <summary>
+    /// Asks until the answer is valid. An empty line gives RTNONE unless the initget flags refuse
+    /// it; a keyword gives RTKWORD with its global name in Text. Other answers go to parse, which
+    /// returns null when it took the answer, "" when it refused it silently, or the message to
+    /// show; with the arbitrary-input flag a refused answer is returned as RTKWORD instead. A parse
+    /// that sets Cancelled cancels the prompt.
+    /// </summary>
+    public static int Ask(HostPrompt prompt, Func<string, string> parse)
+    {
+        while (true)
+        {
+            string line = ReadLine(prompt.Message);
+            if (line == null)
+            {
+                return RTCAN;
+            }
+            string text = line.Trim();
+            if (text == "^C")
+            {
+                HostCommandLine.Write("*Cancel*\n");
+                return RTCAN;
+            }
+            if (text.Length == 0)
+            {
+                if ((prompt.Flags & NoNull) == 0)
+                {
+                    return RTNONE;
+                }
+                continue;
+            }
+            string keyword = MatchKeyword(prompt.Keywords, text);
+            if (keyword != null)
+            {
+                prompt.Text = keyword;
+                LastInput = keyword;
+                return RTKWORD;
+            }
+            string error = parse(text);
+            if (prompt.Cancelled)
+            {
+                return RTCAN;
+            }
+            if (error == null)
+            {
+                return RTNORM;
+            }
+            if (error.Length == 0)
+            {
+                continue;
+            }
+            if ((prompt.Flags & ArbitraryInput) != 0)
+            {
+                prompt.Text = text;
+                LastInput = text;
+                return RTKWORD;
+            }
+            HostCommandLine.Write(error);
+        }
+    }
+
+    #region keywords
+    /// <summary>
+    /// The local names of a native keyword list: the words before "_".
+    /// </summary>
+    private static string[] LocalNames(string list, out string[] globals)
+    {
+        string[] words = (list ?? "").Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        int separator = Array.IndexOf(words, "_");
+        int count = separator < 0 ? words.Length : separator;
+        string[] locals = new string[count];
+        globals = new string[count];
+        for (int i = 0; i < count; i++)
+        {
+            locals[i] = words[i];
+            globals[i] = separator >= 0 && separator + 1 + i < words.Length ? words[separator + 1 + i] : words[i];
+        }
+        return locals;
+    }
+
+    public static string MatchKeyword(string list, string text)
+    {
+        string[] globals;
+        LocalNames(list, out globals);
+        int index = MatchKeywordIndex(list, text);
+        return index < 0 ? null : globals[index];
+    }
+
+    /// <summary>
+    /// The position of the keyword the text names, or -1: "_" and a global name, a local name, the
+    /// capital letters of a local name ("X" for "eXit"), or the beginning of exactly one local name.
+    /// </summary>
+    public static int MatchKeywordIndex(string list, string text)
+    {
+        string[] globals;
+        string[] locals = LocalNames(list, out globals);
+        if (text.StartsWith("_", StringComparison.Ordinal))
+        {
+            return Array.FindIndex(globals, g => string.Equals(g, text.Substring(1), StringComparison.OrdinalIgnoreCase));
+        }
+        int index = Array.FindIndex(locals, l => string.Equals(l, text, StringComparison.OrdinalIgnoreCase));
+        if (index >= 0)
+        {
+            return index;
+        }
+        index = Array.FindIndex(locals, l => Capitals(l).Length > 0 && Capitals(l).Length < l.Length && string.Equals(Capitals(l), text, StringComparison.OrdinalIgnoreCase));
+        if (index >= 0)
+        {
+            return index;
+        }
+        int found = -1;
+        for (int i = 0; i < locals.Length; i++)
+        {
+            if (locals[i].StartsWith(text, StringComparison.OrdinalIgnoreCase))
+            {
+                if (found >= 0)
+                {
+                    return -1;
+                }
+                found = i;
+            }
+        }
+        return found;
+    }
+
+    private static string Capitals(string name)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (char c in name)
+        {
+            if (char.IsUpper(c))
+            {
+                sb.Append(c);
+            }
+        }
+        return sb.ToString();
+    }
+    #endregion
+
+    #region parsing
+    public static bool TryParseReal(string text, out double value)
+    {
+        return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) && !double.IsNaN(value) && !double.IsInfinity(value);
+    }
+
+    /// <summary>
+    /// "x,y" or "x,y,z"; a leading "@" makes the point relative to the last point.
+    /// </summary>
+    public static bool TryParsePoint(string text, out Point3d point)
+    {
+        point = new Point3d();
+        bool relative = text.StartsWith("@", StringComparison.Ordinal);
+        string[] parts = (relative ? text.Substring(1) : text).Split(',');
+        if (parts.Length < 2 || parts.Length > 3)
+        {
+            return false;
+        }
+        double[] xyz = new double[3];
+        for (int i = 0; i < parts.Length; i++)
+        {
+            if (!TryParseReal(parts[i].Trim(), out xyz[i]))
+            {
+                return false;
+            }
+        }
+        point = relative ? new Point3d(LastPoint.X + xyz[0], LastPoint.Y + xyz[1], LastPoint.Z + xyz[2]) : new Point3d(xyz[0], xyz[1], xyz[2]);
+        return true;
+    }
+
+    /// <summary>
+    /// An angle typed in degrees, in radians.
+    /// </summary>
+    public static bool TryParseAngle(string text, out double radians)
+    {
+        double degrees;
+        bool parsed = TryParseReal(text.StartsWith("<", StringComparison.Ordinal) ? text.Substring(1) : text, out degrees);
+        radians = parsed ? degrees * Math.PI / 180.0 : 0.0;
+        return parsed;
+    }
+
+    /// <summary>
+    /// The direction from one point to another in the XY plane, from 0 to 2 pi counterclockwise.
+    /// </summary>
+    public static double AngleFrom(Point3d from, Point3d to)
+    {
+        double angle = Math.Atan2(to.Y - from.Y, to.X - from.X);
+        return angle < 0.0 ? angle + 2.0 * Math.PI : angle;
+    }
+
+    private static string CheckNumber(HostPrompt prompt, double value)
+    {
+        if (value == 0.0 && (prompt.Flags & NoZero) != 0)
+        {
+            return "\nValue must be nonzero.\n";
+        }
+        if (value < 0.0 && (prompt.Flags & NoNegative) != 0)
+        {
+            return "\nValue must be positive.\n";
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Reads the second point of a two-point answer; a cancel cancels the prompt.
+    /// </summary>
+    private static bool ReadSecondPoint(HostPrompt prompt, out Point3d point)
+    {
+        point = new Point3d();
+        while (true)
+        {
+            string line = ReadLine("Specify second point: ");
+            if (line == null || line.Trim() == "^C")
+            {
+                prompt.Cancelled = true;
+                return false;
+            }
+            if (TryParsePoint(line.Trim(), out point) && FilterPoint(prompt, point))
+            {
+                return true;
+            }
+            HostCommandLine.Write("\nInvalid point.\n");
+        }
+    }
+    #endregion
+
+    #region prompts
+    /// <summary>
+    /// A point, or a corner of the rectangle whose first corner is the base point.
+    /// </summary>
+    public static int GetPoint(HostPromptKind kind, bool hasBasePoint, Point3d basePoint, string message, out Point3d result)
+    {
+        HostPrompt prompt = Begin(kind, message);
+        prompt.HasBasePoint = hasBasePoint;
+        prompt.BasePoint = basePoint;
+        Start(prompt);
+        Point3d value = new Point3d();
+        int status = Ask(prompt, text =>
+        {
+            Point3d point;
+            if (!TryParsePoint(text, out point))
+            {
+                return "\nPoint or option keyword required.\n";
+            }
+            if (!FilterPoint(prompt, point))
+            {
+                return "";
+            }
+            value = point;
+            return null;
+        });
+        if (status == RTNORM)
+        {
+            prompt.Point = value;
+            LastPoint = value;
+        }
+        result = value;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// A number, or a point: its distance from the base point, or from a second point asked for.
+    /// </summary>
+    public static int GetDistance(bool hasBasePoint, Point3d basePoint, string message, out double result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Distance, message);
+        prompt.HasBasePoint = hasBasePoint;
+        prompt.BasePoint = basePoint;
+        Start(prompt);
+        double value = 0.0;
+        int status = Ask(prompt, text =>
+        {
+            Point3d point;
+            if (TryParsePoint(text, out point))
+            {
+                if (!FilterPoint(prompt, point))
+                {
+                    return "";
+                }
+                Point3d from = basePoint;
+                if (!hasBasePoint)
+                {
+                    from = point;
+                    if (!ReadSecondPoint(prompt, out point))
+                    {
+                        return "";
+                    }
+                }
+                value = (prompt.Flags & Only2d) != 0 ? Math.Sqrt((point.X - from.X) * (point.X - from.X) + (point.Y - from.Y) * (point.Y - from.Y)) : from.DistanceTo(point);
+                return CheckNumber(prompt, value);
+            }
+            if (TryParseReal(text, out value))
+            {
+                return CheckNumber(prompt, value);
+            }
+            return "\nRequires numeric distance or two points.\n";
+        });
+        prompt.Real = value;
+        result = value;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// Degrees, or a point: the direction from the base point to it, or from it to a second point.
+    /// </summary>
+    public static int GetAngle(bool hasBasePoint, Point3d basePoint, string message, out double result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Angle, message);
+        prompt.HasBasePoint = hasBasePoint;
+        prompt.BasePoint = basePoint;
+        Start(prompt);
+        double value = 0.0;
+        int status = Ask(prompt, text =>
+        {
+            Point3d point;
+            if (TryParsePoint(text, out point))
+            {
+                if (!FilterPoint(prompt, point))
+                {
+                    return "";
+                }
+                Point3d from = basePoint;
+                if (!hasBasePoint)
+                {
+                    from = point;
+                    if (!ReadSecondPoint(prompt, out point))
+                    {
+                        return "";
+                    }
+                }
+                value = AngleFrom(from, point);
+                return CheckNumber(prompt, value);
+            }
+            if (TryParseAngle(text, out value))
+            {
+                return CheckNumber(prompt, value);
+            }
+            return "\nRequires valid numeric angle or second point.\n";
+        });
+        prompt.Real = value;
+        result = value;
+        return End(prompt, status);
+    }
+
+    public static int GetReal(string message, out double result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Double, message);
+        Start(prompt);
+        double value = 0.0;
+        int status = Ask(prompt, text => TryParseReal(text, out value) ? CheckNumber(prompt, value) : "\nRequires numeric value.\n");
+        prompt.Real = value;
+        result = value;
+        return End(prompt, status);
+    }
+
+    public static int GetInteger(string message, out int result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Integer, message);
+        Start(prompt);
+        int value = 0;
+        int status = Ask(prompt, text => int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? CheckNumber(prompt, value) : "\nRequires an integer value.\n");
+        prompt.Integer = value;
+        result = value;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// The text as typed; without spaces allowed, only the text up to the first blank. Keywords and
+    /// initget flags do not apply.
+    /// </summary>
+    public static int GetString(bool allowSpaces, string message, out string result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.String, message);
+        prompt.AllowSpaces = allowSpaces;
+        Start(prompt);
+        string line = ReadLine(prompt.Message);
+        int status;
+        if (line == null || line.Trim() == "^C")
+        {
+            status = RTCAN;
+        }
+        else
+        {
+            string text = line.TrimEnd('\r', '\n');
+            if (!allowSpaces)
+            {
+                text = text.Trim();
+                int blank = text.IndexOfAny(new char[] { ' ', '\t' });
+                if (blank >= 0)
+                {
+                    text = text.Substring(0, blank);
+                }
+            }
+            prompt.Text = text;
+            status = RTNORM;
+        }
+        result = prompt.Text;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// Only keywords are answers; the result is the keyword's global name, or the text typed with
+    /// the arbitrary-input flag.
+    /// </summary>
+    public static int GetKeyword(string message, out string result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Keyword, message);
+        Start(prompt);
+        int status = Ask(prompt, text => "\nInvalid option keyword.\n");
+        if (status == RTKWORD)
+        {
+            status = RTNORM;
+        }
+        result = prompt.Text;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// An entity, by its handle; nested picks find no containers, as the host's entities are all
+    /// at the top of their drawing.
+    /// </summary>
+    public static int GetEntity(HostPromptKind kind, string message, out ObjectId entity, out Point3d pickedPoint)
+    {
+        HostPrompt prompt = Begin(kind, message);
+        Start(prompt);
+        HostEntity picked = null;
+        int status = Ask(prompt, text =>
+        {
+            picked = HostEntities.FindByHandle(prompt.Document, text);
+            return picked == null ? "\n*Invalid selection*\n" : null;
+        });
+        if (status == RTNORM)
+        {
+            prompt.Entity = picked.Id;
+            prompt.PickedPoint = picked.Position;
+            LastPoint = picked.Position;
+        }
+        entity = prompt.Entity;
+        pickedPoint = prompt.PickedPoint;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// Drags the set: the sampler gets the point the user gives and answers with the transform; a
+    /// sampler that cancels cancels the drag. Offset is how far the transform moves the origin.
+    /// </summary>
+    public static int Drag(long selectionSet, string message, DragCallback sampler, out Point3d result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Drag, message);
+        List<ObjectId> set = HostSelectionSets.Get(selectionSet);
+        if (set == null || sampler == null)
+        {
+            result = new Point3d();
+            return RTERROR;
+        }
+        prompt.Selected.AddRange(set);
+        Start(prompt);
+        Point3d value = new Point3d();
+        Matrix3d transform = Matrix3d.Identity;
+        int status = Ask(prompt, text =>
+        {
+            Point3d point;
+            if (!TryParsePoint(text, out point))
+            {
+                return "\nPoint or option keyword required.\n";
+            }
+            if (!FilterPoint(prompt, point))
+            {
+                return "";
+            }
+            if (sampler(point, ref transform) == SamplerStatus.Cancel)
+            {
+                prompt.Cancelled = true;
+                return "";
+            }
+            value = point;
+            return null;
+        });
+        if (status == RTNORM)
+        {
+            prompt.Point = value;
+            prompt.Offset = (transform * Point3d.Origin) - Point3d.Origin;
+            LastPoint = value;
+        }
+        result = value;
+        return End(prompt, status);
+    }
+
+    /// <summary>
+    /// The file dialog on the command line: Enter takes the default name. Unless flag 1 (a file to
+    /// be written) is set, the file must exist.
+    /// </summary>
+    public static int GetFileName(string title, string defaultName, int flags, out string result)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.FileName, title);
+        Start(prompt);
+        string text = (title ?? "").TrimEnd(' ', ':');
+        if (!string.IsNullOrEmpty(defaultName))
+        {
+            text += " <" + defaultName + ">";
+        }
+        text += ": ";
+        int status;
+        result = null;
+        while (true)
+        {
+            string line = ReadLine(text);
+            if (line == null || line.Trim() == "^C")
+            {
+                status = RTCAN;
+                break;
+            }
+            string name = line.Trim().Trim('"');
+            if (name.Length == 0)
+            {
+                if (string.IsNullOrEmpty(defaultName))
+                {
+                    status = RTNONE;
+                    break;
+                }
+                name = defaultName;
+            }
+            if ((flags & 1) == 0 && !File.Exists(name))
+            {
+                HostCommandLine.Write("\nCan't find file \"" + name + "\".\n");
+                continue;
+            }
+            result = name;
+            status = RTNORM;
+            break;
+        }
+        prompt.Text = result;
+        return End(prompt, status);
+    }
+    #endregion
+
+    #region selection
+    /// <summary>
+    /// Selects objects into a new selection set. The mode's letters choose a non-interactive
+    /// selection: "X" all, "W" inside and "C" crossing a window of two points, "WP" inside and "CP"
+    /// crossing a polygon, "F" crossing a fence, "I" the pickfirst set; an objects's pick point
+    /// decides, so inside and crossing select alike. Without letters the user selects: each line
+    /// is an entity handle or a keyword, which goes to the keyword handler, other text to the
+    /// unknown-input handler, and an empty line ends the selection. Of the mode's ":" codes ":S"
+    /// (one pick only) and ":D" (duplicates allowed) apply. Only objects that pass the filter are
+    /// selected. An empty selection is an error.
+    /// </summary>
+    public static int Select(string mode, string messageForAdding, string keywords, Point3d[] points, TypedValue[] filter, SelectionTextInputEventHandler keywordInput, SelectionTextInputEventHandler unknownInput, out long selectionSet)
+    {
+        HostPrompt prompt = Begin(HostPromptKind.Selection, messageForAdding ?? "Select objects: ");
+        prompt.SelectionMode = mode ?? "";
+        prompt.SelectionPoints = points ?? new Point3d[0];
+        prompt.Filter = filter;
+        prompt.Keywords = keywords ?? "";
+        Start(prompt);
+
+        string letters = Regex.Match(prompt.SelectionMode, "^[A-Za-z]*").Value.ToUpperInvariant();
+        int status;
+        if (letters.Length == 0)
+        {
+            status = SelectInteractively(prompt, keywordInput, unknownInput);
+        }
+        else
+        {
+            List<HostEntity> candidates = Candidates(prompt, letters);
+            if (candidates == null)
+            {
+                status = RTERROR;
+            }
+            else
+            {
+                List<ObjectId> added = new List<ObjectId>();
+                foreach (HostEntity entity in candidates)
+                {
+                    if (Matches(entity, filter) && !added.Contains(entity.Id))
+                    {
+                        added.Add(entity.Id);
+                    }
+                }
+                prompt.Selected.AddRange(added);
+                if (added.Count > 0)
+                {
+                    SelectionAdded?.Invoke(prompt, added.ToArray());
+                }
+                status = RTNORM;
+            }
+        }
+        if (status == RTNORM && prompt.Selected.Count == 0)
+        {
+            status = RTERROR;
+        }
+        selectionSet = status == RTNORM ? HostSelectionSets.Create(prompt.Selected) : 0;
+        return End(prompt, status);
+    }
+
+    private static int SelectInteractively(HostPrompt prompt, SelectionTextInputEventHandler keywordInput, SelectionTextInputEventHandler unknownInput)
+    {
+        bool single = prompt.SelectionMode.Contains(":S");
+        bool duplicates = prompt.SelectionMode.Contains(":D");
+        while (!(single && prompt.Selected.Count > 0))
+        {
+            string line = ReadLine(prompt.Message);
+            if (line == null)
+            {
+                return RTCAN;
+            }
+            string text = line.Trim();
+            if (text == "^C")
+            {
+                HostCommandLine.Write("*Cancel*\n");
+                return RTCAN;
+            }
+            if (text.Length == 0)
+            {
+                break;
+            }
+            string keyword = MatchKeyword(prompt.Keywords, text);
+            HostEntity entity = keyword == null ? HostEntities.FindByHandle(prompt.Document, text) : null;
+            if (keyword != null && keywordInput != null)
+            {
+                RaiseTextInput(prompt, keywordInput, keyword, duplicates);
+            }
+            else if (entity != null)
+            {
+                List<ObjectId> added = new List<ObjectId>();
+                if (Matches(entity, prompt.Filter) && (duplicates || !prompt.Selected.Contains(entity.Id)))
+                {
+                    added.Add(entity.Id);
+                }
+                Add(prompt, added);
+            }
+            else if (keyword == null && unknownInput != null)
+            {
+                RaiseTextInput(prompt, unknownInput, text, duplicates);
+            }
+            else
+            {
+                HostCommandLine.Write("*Invalid selection*\n");
+            }
+        }
+        return RTNORM;
+    }
+
+    /// <summary>
+    /// The handler answers with objects to add or with a message to show.
+    /// </summary>
+    private static unsafe void RaiseTextInput(HostPrompt prompt, SelectionTextInputEventHandler handler, string input, bool duplicates)
+    {
+        SelectionTextInputEventArgs e;
+        fixed (char* text = input)
+        {
+            e = new SelectionTextInputEventArgs(text);
+        }
+        handler(null, e);
+        if (e.ErrorMessage != null)
+        {
+            HostCommandLine.Write(e.ErrorMessage + "\n");
+        }
+        else if (e.AddedObjects != null)
+        {
+            List<ObjectId> added = new List<ObjectId>();
+            foreach (ObjectId id in e.AddedObjects)
+            {
+                if (duplicates || (!prompt.Selected.Contains(id) && !added.Contains(id)))
+                {
+                    added.Add(id);
+                }
+            }
+            Add(prompt, added);
+        }
+    }
+
+    private static void Add(HostPrompt prompt, List<ObjectId> added)
+    {
+        HostCommandLine.Write(added.Count + " found\n");
+        if (added.Count > 0)
+        {
+            prompt.Selected.AddRange(added);
+            SelectionAdded?.Invoke(prompt, added.ToArray());
+        }
+    }
+
+    /// <summary>
+    /// The entities the non-interactive mode takes, before the filter; null for an unknown mode or
+    /// too few points.
+    /// </summary>
+    private static List<HostEntity> Candidates(HostPrompt prompt, string letters)
+    {
+        List<HostEntity> all = HostEntities.Of(prompt.Document);
+        Point3d[] points = prompt.SelectionPoints;
+        switch (letters)
+        {
+            case "X":
+                return all;
+            case "I":
+                List<HostEntity> implied = new List<HostEntity>();
+                foreach (ObjectId id in HostSelectionSets.GetPickFirst(prompt.Document))
+                {
+                    HostEntity entity = HostEntities.FromId(id);
+                    if (entity != null && !entity.IsErased)
+                    {
+                        implied.Add(entity);
+                    }
+                }
+                return implied;
+            case "W":
+            case "C":
+                if (points.Length < 2)
+                {
+                    return null;
+                }
+                double minX = Math.Min(points[0].X, points[1].X);
+                double maxX = Math.Max(points[0].X, points[1].X);
+                double minY = Math.Min(points[0].Y, points[1].Y);
+                double maxY = Math.Max(points[0].Y, points[1].Y);
+                return all.FindAll(e => e.Position.X >= minX && e.Position.X <= maxX && e.Position.Y >= minY && e.Position.Y <= maxY);
+            case "WP":
+            case "CP":
+                if (points.Length < 3)
+                {
+                    return null;
+                }
+                return all.FindAll(e => InPolygon(e.Position, points));
+            case "F":
+                if (points.Length < 2)
+                {
+                    return null;
+                }
+                return all.FindAll(e => OnFence(e.Position, points));
+            default:
+                return null;
+        }
+    }
+
+    private static bool InPolygon(Point3d point, Point3d[] polygon)
+    {
+        bool inside = false;
+        for (int i = 0, j = polygon.Length - 1; i < polygon.Length; j = i++)
+        {
+            if ((polygon[i].Y > point.Y) != (polygon[j].Y > point.Y) &&
+                point.X < (polygon[j].X - polygon[i].X) * (point.Y - polygon[i].Y) / (polygon[j].Y - polygon[i].Y) + polygon[i].X)
+            {
+                inside = !inside;
+            }
+        }
+        return inside;
+    }
+
+    private static bool OnFence(Point3d point, Point3d[] fence)
+    {
+        for (int i = 0; i + 1 < fence.Length; i++)
+        {
+            double dx = fence[i + 1].X - fence[i].X;
+            double dy = fence[i + 1].Y - fence[i].Y;
+            double length = dx * dx + dy * dy;
+            double t = length == 0.0 ? 0.0 : Math.Max(0.0, Math.Min(1.0, ((point.X - fence[i].X) * dx + (point.Y - fence[i].Y) * dy) / length));
+            double ex = fence[i].X + t * dx - point.X;
+            double ey = fence[i].Y + t * dy - point.Y;
+            if (Math.Sqrt(ex * ex + ey * ey) <= Tolerance.Global.EqualPoint)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Every filter item must match one of the entity's items with the same type code; text is
+    /// compared without case, with "*" and "?" wildcards and "," between alternatives. Conditional
+    /// operator items (code -4) are not understood and are skipped.
+    /// </summary>
+    public static bool Matches(HostEntity entity, TypedValue[] filter)
+    {
+        if (filter == null)
+        {
+            return true;
+        }
+        foreach (TypedValue item in filter)
+        {
+            if (item.TypeCode == -4)
+            {
+                continue;
+            }
+            bool found = false;
+            foreach (TypedValue value in entity.Values)
+            {
+                if (value.TypeCode == item.TypeCode && ValueMatches(value.Value, item.Value))
+                {
+                    found = true;
+                    break;
+                }
+            }
+            if (!found)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    private static bool ValueMatches(object value, object pattern)
+    {
+        string text = pattern as string;
+        if (text != null)
+        {
+            foreach (string alternative in text.Split(','))
+            {
+                string regex = "^" + Regex.Escape(alternative).Replace("\\*", ".*").Replace("\\?", ".") + "$";
+                if (Regex.IsMatch(Convert.ToString(value, CultureInfo.InvariantCulture) ?? "", regex, RegexOptions.IgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        if (value is IConvertible && pattern is IConvertible && !(value is string))
+        {
+            try
+            {
+                return Convert.ToDouble(value, CultureInfo.InvariantCulture) == Convert.ToDouble(pattern, CultureInfo.InvariantCulture);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+        }
+        return Equals(value, pattern);
+    }
+    #endregion
+
+    #region point filters and monitors
+    /// <summary>
+    /// Hands the point to the filters of its document, in the order they were registered, then to
+    /// the monitors. False when a filter asked for the point to be given again.
+    /// </summary>
+    public static bool FilterPoint(HostPrompt prompt, Point3d point)
+    {
+        object osmode;
+        int snapMask = HostSystemVariables.TryGet("OSMODE", out osmode) && osmode is IConvertible ? Convert.ToInt32(osmode, CultureInfo.InvariantCulture) : 0;
+        HostInputPoint input = new HostInputPoint(prompt.Document, point, point, FromKeyboard, snapMask);
+        try
+        {
+            foreach (HostPointFilter filter in PointFilters.ToArray())
+            {
+                if (filter.Document != prompt.Document)
+                {
+                    continue;
+                }
+                HostInputPointFilterResult result = new HostInputPointFilterResult();
+                try
+                {
+                    bool callNext = filter.Filter(input, result);
+                    if (result.Retry)
+                    {
+                        return false;
+                    }
+                    if (!callNext)
+                    {
+                        break;
+                    }
+                }
+                finally
+                {
+                    result.Free();
+                }
+            }
+            foreach (HostPointMonitor monitor in PointMonitors.ToArray())
+            {
+                if (monitor.Document == prompt.Document)
+                {
+                    monitor.Monitor(input);
+                }
+            }
+        }
+        finally
+        {
+            input.Free();
+        }
+        return true;
+    }
+    #endregion
+}
