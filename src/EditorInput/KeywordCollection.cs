@@ -80,7 +80,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
             {
                 if (string.Equals(existing.GlobalName, globalName, StringComparison.OrdinalIgnoreCase) ||
                     string.Equals(existing.LocalName, localName, StringComparison.OrdinalIgnoreCase))
-                    throw new ArgumentException("WKN_KEYWORD_ALREADY_DEFINED");
+                    throw new ArgumentException("A keyword with this name is already in the collection.");
             }
 
             Keyword keyword = new Keyword(this);
@@ -123,7 +123,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
                 {
                     Keyword keyword = Find(value);
                     if (keyword == null || !keyword.Enabled)
-                        throw new ArgumentException("WKN_DEFAULT_KEYWORD");
+                        throw new ArgumentException("The default must be an enabled keyword of the collection.");
                 }
                 mDefault = value;
             }

@@ -11,7 +11,8 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         }
 
         /// <summary>
-        /// Wraps the native entity at the pointer; with autoDelete the wrapper frees it when disposed.
+        /// Wraps the native entity at the pointer; with autoDelete the wrapper frees it when
+        /// disposed.
         /// </summary>
         protected internal Entity(IntPtr unmanagedPointer, bool autoDelete)
             : base(unmanagedPointer, autoDelete)
