@@ -21,5 +21,13 @@ namespace EvnoTec.ZaldeLix.Runtime
                 throw new Exception(ErrorStatus.InvalidInput);
             }
         }
+
+        /// <summary>
+        /// Throws the exception that carries the status; OK throws nothing.
+        /// </summary>
+        public static void ThrowExceptionForErrorStatus(int errorStatus)
+        {
+            Check(errorStatus);
+        }
     }
 }
