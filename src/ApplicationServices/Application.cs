@@ -37,5 +37,31 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
             Module1.zcutPrintf("\nUnhandled exception: " + e.GetType().FullName + ": " + e.Message + "\n");
         }
+
+        /// <summary>
+        /// The same coordinates as a WPF point; no scaling.
+        /// </summary>
+        public static System.Windows.Point ToSystemWindowsPoint(System.Drawing.Point point)
+        {
+            return new System.Windows.Point(point.X, point.Y);
+        }
+
+        /// <summary>
+        /// The same coordinates as a WinForms point, truncated to whole units.
+        /// </summary>
+        public static System.Drawing.Point ToSystemDrawingPoint(System.Windows.Point point)
+        {
+            return new System.Drawing.Point((int)point.X, (int)point.Y);
+        }
+
+        public static System.Windows.Size ToSystemWindowsSize(System.Drawing.Size size)
+        {
+            return new System.Windows.Size(size.Width, size.Height);
+        }
+
+        public static System.Drawing.Size ToSystemDrawingSize(System.Windows.Size size)
+        {
+            return new System.Drawing.Size((int)size.Width, (int)size.Height);
+        }
     }
 }

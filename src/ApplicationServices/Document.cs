@@ -935,6 +935,15 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         }
 
         /// <summary>
+        /// Locks the document for writing until the returned lock is disposed.
+        /// </summary>
+        public unsafe DocumentLock LockDocument()
+        {
+            Interop.Check(Module1.zcDocManagerPtr()->lockDocument(this.GetImpObj(), (int)DocumentLockMode.Write, null, null, true));
+            return new DocumentLock(this);
+        }
+
+        /// <summary>
         /// The document's lock mode; with includeMyLocks, locks held by the current context count.
         /// </summary>
         public unsafe DocumentLockMode LockMode(bool includeMyLocks)

@@ -43,6 +43,18 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
 
     #endregion Method to free the managed resources
 
+    #region Native unlock
+
+    /// <summary>
+    /// Gives back this lock; the document returns to the lock mode it had before.
+    /// </summary>
+    private unsafe void NativeApiUnlock()
+    {
+      Interop.Check(Module1.zcDocManagerPtr()->unlockDocument(this.mDocument.GetImpObj()));
+    }
+
+    #endregion Native unlock
+
     #region Dispose
 
     /// <summary>

@@ -40,7 +40,7 @@ namespace EvnoTec.ZaldeLix.Runtime
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
 	public delegate int LispInvokeHandler();
 
-	public delegate void ShowExceptionDialogHandler(Exception e);
+	public delegate void ShowExceptionDialogHandler(System.Exception e);
 
 	public interface ICommandLineCallable
 	{

@@ -137,7 +137,7 @@ namespace EvnoTec.ZaldeLix.Runtime
 		/// </summary>
 		internal static void UnhandledExceptionEventHandler(object sender, UnhandledExceptionEventArgs e)
 		{
-			UnhandledExceptionFilter.CerOrShowExceptionDialog((Exception)e.ExceptionObject);
+			UnhandledExceptionFilter.CerOrShowExceptionDialog((System.Exception)e.ExceptionObject);
 		}
 		
 		private static ShowExceptionDialogHandler m_pShowExceptionDialog;

@@ -99,7 +99,7 @@ namespace ZaldeLixHost
             {
                 CoreApplication.OnWinformsLoaded();
             }
-            if (wpfLoaded)
+            if (wpfLoaded && WpfAvailable())
             {
                 CoreApplication.OnWpfLoaded();
             }
@@ -115,10 +115,19 @@ namespace ZaldeLixHost
             {
                 CoreApplication.OnWinformsLoaded();
             }
-            else if (!CoreApplication.WpfLoaded && CoreApplication.IsWpfAssembly(e.LoadedAssembly))
+            else if (!CoreApplication.WpfLoaded && CoreApplication.IsWpfAssembly(e.LoadedAssembly) && WpfAvailable())
             {
                 CoreApplication.OnWpfLoaded();
             }
+        }
+
+        /// <summary>
+        /// WPF runs only where its presentation framework exists (not under Mono, which has
+        /// WindowsBase alone): only there does the host report it loaded.
+        /// </summary>
+        private static bool WpfAvailable()
+        {
+            return Type.GetType("System.Windows.Application, PresentationFramework", false) != null;
         }
 
         private static void OpenDrawings(string[] drawings)
@@ -246,7 +255,7 @@ namespace ZaldeLixHost
             {
                 LayerExtensionLoader.Load(fileName.Trim('"'));
             }
-            catch (Exception e) when (e is IOException || e is BadImageFormatException || e is ArgumentException)
+            catch (System.Exception e) when (e is IOException || e is BadImageFormatException || e is ArgumentException)
             {
                 HostCommandTable.Instance.CommandFailed = true;
                 HostCommandLine.Write("Cannot load assembly. Error details: " + e.Message);

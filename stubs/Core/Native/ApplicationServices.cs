@@ -65,6 +65,28 @@ public unsafe struct ZcApDocManager
         return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
+    /// <summary>
+    /// Locks are nested: each lock keeps the mode it replaced, and unlocking gives it back.
+    /// </summary>
+    public int lockDocument(ZcApDocument* doc, int lockMode, string globalCommandName, string localCommandName, bool prompt)
+    {
+        HostDocument document = HostDocument.From(doc);
+        document.LockStack.Push(document.LockMode);
+        document.LockMode = lockMode;
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
+
+    public int unlockDocument(ZcApDocument* doc)
+    {
+        HostDocument document = HostDocument.From(doc);
+        if (document.LockStack.Count == 0)
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.NotApplicable;
+        }
+        document.LockMode = document.LockStack.Pop();
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
+
     public ZcApDocumentIterator* newZcApDocumentIterator()
     {
         return (ZcApDocumentIterator*)NativeHeap.Alloc(new HostDocumentIterator(Host.Documents), (ulong)sizeof(ZcApDocumentIterator));

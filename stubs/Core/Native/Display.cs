@@ -9,7 +9,7 @@ internal static class HostDisplay
     public static int Dpi = 96;
 }
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
     internal static HDC__* GetDC(HWND__* hWnd)
     {

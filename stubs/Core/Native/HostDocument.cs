@@ -17,6 +17,7 @@ internal sealed unsafe class HostDocument
     public bool IsNamed { get; set; }
     public int LockMode { get; set; }
     public int DbmodDepth { get; set; }
+    public System.Collections.Generic.Stack<int> LockStack { get; } = new System.Collections.Generic.Stack<int>();
     public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; private set; }
     public bool IsClosed { get; set; }
     public ZcApDocument* Native { get; private set; }

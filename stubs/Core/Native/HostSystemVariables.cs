@@ -22,6 +22,8 @@ internal static class HostSystemVariables
         { "LUPREC", (short)4 },
         { "AUNITS", (short)0 },
         { "AUPREC", (short)0 },
+        { "ANGBASE", 0.0 },
+        { "ANGDIR", (short)0 },
     };
 
     public static event Action<string> Changing;

@@ -3,7 +3,7 @@
 using System;
 using System.Threading;
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
     private static ZcEdCommandStack* s_commandStack;
 
@@ -89,7 +89,7 @@ internal static unsafe partial class Module1
     }
 }
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
     internal static int zcedGetVar(string name, out object value)
     {

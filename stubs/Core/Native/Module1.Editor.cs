@@ -9,20 +9,8 @@ using EvnoTec.ZaldeLix.EditorInput;
 using EvnoTec.ZaldeLix.Geometry;
 using ErrorStatus = EvnoTec.ZaldeLix.Runtime.ErrorStatus;
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
-    #region memory
-    internal static void* @new(ulong size)
-    {
-        return NativeMethods.@new(size);
-    }
-
-    internal static void delete(void* p, ulong size)
-    {
-        NativeMethods.delete(p, size);
-    }
-    #endregion
-
     #region native bridge objects
     internal static MgInputContextReactorImp* MgInputContextReactorImp_Construct(MgInputContextReactorImp* memory, Editor editor)
     {

@@ -4,7 +4,7 @@ using System;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.GraphicsSystem;
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
     /// <summary>
     /// Constructs the reactor in place for the manager and registers it with the graphics system.

@@ -3,7 +3,7 @@
 using System;
 using EvnoTec.ZaldeLix.Publishing;
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
     /// <summary>
     /// Constructs the DWF metadata reactor in place for the publisher and registers it with the

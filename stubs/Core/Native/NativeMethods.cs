@@ -26,3 +26,19 @@ internal static unsafe partial class NativeMethods
         }
     }
 }
+
+/// <summary>
+/// The same operators, as the layer's Module1 calls them.
+/// </summary>
+internal unsafe partial class Module1
+{
+    internal static void* @new(ulong size)
+    {
+        return NativeMethods.@new(size);
+    }
+
+    internal static void delete(void* p, ulong size)
+    {
+        NativeMethods.delete(p, size);
+    }
+}

@@ -34,7 +34,7 @@ public unsafe struct HKEY__
     }
 }
 
-internal static unsafe partial class Module1
+internal unsafe partial class Module1
 {
     private const int ERROR_SUCCESS = 0;
     private const int ERROR_FILE_NOT_FOUND = 2;
