@@ -21,9 +21,28 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
 
         /// <summary>
         /// Every wrapper handed out by this class goes through here, so the autoDelete flag chosen
-        /// by the caller decides how the base class treats the native object.
+        /// by the caller decides how the base class treats the native object. The wrapper is of
+        /// the type the native item is, so a child, parent or root can be cast to Tool, Palette or
+        /// StockTool.
         /// </summary>
         internal static unsafe CatalogItem Create(IntPtr unmanagedPointer, bool bAutoDelete) {
+            ZcTcCatalogItem* pItem = (ZcTcCatalogItem*) unmanagedPointer.ToPointer();
+            if (pItem != null) {
+                switch (pItem->getType()) {
+                    case ZcTc.CatalogItemType.kItemTool:
+                        return Tool.Create(unmanagedPointer, bAutoDelete);
+                    case ZcTc.CatalogItemType.kItemStockTool:
+                        return StockTool.Create(unmanagedPointer, bAutoDelete);
+                    case ZcTc.CatalogItemType.kItemPalette:
+                        return Palette.Create(unmanagedPointer, bAutoDelete);
+                    case ZcTc.CatalogItemType.kItemPackage:
+                        return Package.Create(unmanagedPointer, bAutoDelete);
+                    case ZcTc.CatalogItemType.kItemCatalog:
+                        return Catalog.Create(unmanagedPointer, bAutoDelete);
+                    case ZcTc.CatalogItemType.kItemCategory:
+                        return Category.Create(unmanagedPointer, bAutoDelete);
+                }
+            }
             return new CatalogItem(unmanagedPointer, bAutoDelete);
         }
 
@@ -37,7 +56,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
         /// Left empty, so disposing a CatalogItem never frees the native item from this class; the
         /// native side keeps ownership of the tree.
         /// </summary>
-        protected internal override void DeleteUnmanagedObject() {
+        protected override void DeleteUnmanagedObject() {
         }
 
         /// <summary>
@@ -91,7 +110,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
         /// rejected.
         /// </summary>
         public unsafe CatalogItem GetChild(int index) {
-            if ((index < 0) || (index > this.ChildCount)) {
+            if ((index < 0) || (index >= this.ChildCount)) {
                 throw new ArgumentOutOfRangeException();
             }
             ZcTcCatalogItem* pT = (ZcTcCatalogItem*) Module1.goj(this.GetImpObj(), index);
@@ -117,13 +136,15 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
         }
 
         public unsafe string GetImageFilePath(int index) {
-            Interop.CheckBoolean((int)Module1.goh(this.GetImpObj(), index, 0L, 1024ul));
-            return new string((sbyte*) 0L);
+            sbyte* buffer = stackalloc sbyte[1024];
+            Interop.CheckBoolean((int)Module1.goh(this.GetImpObj(), index, buffer, 1024ul));
+            return new string(buffer);
         }
 
         public unsafe string GetReferencePath(int flag) {
-            Interop.CheckBoolean(Module1.gof(this.GetImpObj(), 0L, 1024, flag));
-            return new string((sbyte*) 0L);
+            sbyte* buffer = stackalloc sbyte[1024];
+            Interop.CheckBoolean(Module1.gof(this.GetImpObj(), buffer, 1024, flag));
+            return new string(buffer);
         }
 
         public void GetRevision(out int lMajorVersion, out int lMinorVersion, out int lUserVersion) {
@@ -133,8 +154,14 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
         }
 
         public unsafe string GetXml(SaveFlags flag) {
-            Interop.CheckBoolean(Module1.goc(this.GetImpObj(), 0L, 0, (uint) flag));
-            return new string((sbyte*) 0L);
+            // A first call without a buffer gives the size the XML needs.
+            int size = Module1.goc(this.GetImpObj(), null, 0, (uint) flag);
+            Interop.CheckBoolean(size);
+            sbyte[] buffer = new sbyte[size];
+            fixed (sbyte* addr = buffer) {
+                Interop.CheckBoolean(Module1.goc(this.GetImpObj(), addr, size, (uint) flag));
+                return new string(addr);
+            }
         }
 
         /// <summary>
@@ -178,8 +205,9 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
 
         public unsafe string OverlayImageFilePath {
             get {
-                Interop.CheckBoolean((int)Module1.gnp(this.GetImpObj(), 0L, 1024ul, 0));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean((int)Module1.gnp(this.GetImpObj(), buffer, 1024ul, 0));
+                return new string(buffer);
             }
         }
 
@@ -194,8 +222,9 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
 
         public unsafe string LinkFilePath {
             get {
-                Interop.CheckBoolean(Module1.gni(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gni(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
@@ -284,134 +313,153 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
 
         public unsafe string LocalFile {
             get {
-                Interop.CheckBoolean(Module1.gmt(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmt(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe Uri Url {
             get {
-                Interop.CheckBoolean(Module1.gms(this.GetImpObj(), 0L, 1024));
-                return new Uri(new string((sbyte*) 0L));
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gms(this.GetImpObj(), buffer, 1024));
+                return new Uri(new string(buffer));
             }
         }
 
         public unsafe Uri PublisherUrl {
             get {
-                Interop.CheckBoolean(Module1.gmr(this.GetImpObj(), 0L, 1024));
-                return new Uri(new string((sbyte*) 0L));
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmr(this.GetImpObj(), buffer, 1024));
+                return new Uri(new string(buffer));
             }
         }
 
         public unsafe string PublisherEmail {
             get {
-                Interop.CheckBoolean(Module1.gmp(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmp(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string PublisherCountry {
             get {
-                Interop.CheckBoolean(Module1.gmr(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmn(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string PublisherDescription {
             get {
-                Interop.CheckBoolean(Module1.gmm(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmm(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string PublisherName {
             get {
-                Interop.CheckBoolean(Module1.gmk(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmk(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe Uri ParentDocumentUrl {
             get {
-                Interop.CheckBoolean(Module1.gmi(this.GetImpObj(), 0L, 1024));
-                return new Uri(new string((sbyte*) 0L));
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmi(this.GetImpObj(), buffer, 1024));
+                return new Uri(new string(buffer));
             }
         }
 
         public unsafe string ParentDocumentDescription {
             get {
-                Interop.CheckBoolean(Module1.gmg(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmg(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string ParentDocumentName {
             get {
-                Interop.CheckBoolean(Module1.gme(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gme(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe Uri SourceUrl {
             get {
-                Interop.CheckBoolean(Module1.gmc(this.GetImpObj(), 0L, 1024));
-                return new Uri(new string((sbyte*) 0L));
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gmc(this.GetImpObj(), buffer, 1024));
+                return new Uri(new string(buffer));
             }
         }
 
         public unsafe Uri LinkUrl {
             get {
-                Interop.CheckBoolean(Module1.gma(this.GetImpObj(), 0L, 1024));
-                return new Uri(new string((sbyte*) 0L));
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gma(this.GetImpObj(), buffer, 1024));
+                return new Uri(new string(buffer));
             }
         }
 
         public unsafe string Keywords {
             get {
-                Interop.CheckBoolean(Module1.gly(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gly(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string HelpInfoData {
             get {
-                Interop.CheckBoolean(Module1.glw(this.GetImpObj(), 0L, 0L, 0L));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.glw(this.GetImpObj(), null, null, buffer));
+                return new string(buffer);
             }
         }
 
         public unsafe string HelpInfoCommand {
             get {
-                Interop.CheckBoolean(Module1.glw(this.GetImpObj(), 0L, 0L, 0L));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.glw(this.GetImpObj(), null, buffer, null));
+                return new string(buffer);
             }
         }
 
         public unsafe string HelpInfoFile {
             get {
-                Interop.CheckBoolean(Module1.glw(this.GetImpObj(), 0L, 0L, 0L));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.glw(this.GetImpObj(), buffer, null, null));
+                return new string(buffer);
             }
         }
 
         public unsafe string ToolTipText {
             get {
-                Interop.CheckBoolean(Module1.glv(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.glv(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string Description {
             get {
-                Interop.CheckBoolean(Module1.glt(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.glt(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
         public unsafe string Name {
             get {
-                Interop.CheckBoolean(Module1.glr(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.glr(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
 
@@ -429,6 +477,15 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
             }
             set {
                 Interop.CheckBoolean(Module1.gln(this.GetImpObj(), (ZcTc.AccessRight) value));
+            }
+        }
+
+        /// <summary>
+        /// The item's identity in the catalogs; AssignNewId gives it a new one.
+        /// </summary>
+        public unsafe Guid ID {
+            get {
+                return this.GetImpObj()->getID();
             }
         }
 

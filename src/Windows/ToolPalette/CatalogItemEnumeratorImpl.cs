@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 
 
@@ -75,7 +76,32 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
             m_index = -1;
         }
 
+        public unsafe object Current
+        {
+            get
+            {
+                if (m_index < 0 || m_index >= getCount())
+                {
+                    throw new InvalidOperationException();
+                }
+                return CatalogItem.Create(new IntPtr(getCatalogSet()->getCatalog(m_index)), false);
+            }
+        }
+
 
         #endregion
+
+        /// <summary>
+        /// This catalog set, or the manager's set of stock tool or user catalogs.
+        /// </summary>
+        private unsafe ZcTcCatalogSet* getCatalogSet()
+        {
+            return m_catSet != null ? m_catSet : m_mgr->getCatalogSet(m_bStockCatalog ? 2u : 1u);
+        }
+
+        private unsafe int getCount()
+        {
+            return getCatalogSet()->getCatalogCount();
+        }
     }
 }

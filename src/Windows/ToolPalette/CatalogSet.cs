@@ -44,7 +44,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
     /// <summary>
     /// Intentionally empty: catalog sets are not deleted by this wrapper whatever autoDelete says.
     /// </summary>
-    protected internal override void DeleteUnmanagedObject()
+    protected override void DeleteUnmanagedObject()
     {
     }
 

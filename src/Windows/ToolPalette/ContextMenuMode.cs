@@ -4,8 +4,6 @@ using EvnoTec.ZaldeLix.ApplicationServices;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Runtime;
-using ZcCui;
-using EvnoTec.ZaldeLix.Windows.Ribbon;
 
 namespace EvnoTec.ZaldeLix.Windows.ToolPalette
 {

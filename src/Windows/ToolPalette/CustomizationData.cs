@@ -6,10 +6,8 @@ using EvnoTec.ZaldeLix.DatabaseServices;
 
 using System.Windows;
 using System.Xml.Schema;
-using ZcCui;
 
 using EvnoTec.ZaldeLix.Colors;
-using EvnoTec.ZaldeLix.Windows.Ribbon;
 
 namespace EvnoTec.ZaldeLix.Windows.ToolPalette
 {

@@ -376,7 +376,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
     {
         Normal = 1,
         Flyout = 2,
-        Text = 1,
+        Text = 3,
         Separator = 4
     };
 

@@ -24,7 +24,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
         /// <summary>
         /// Empty, so disposing an Image never frees the native image from this class.
         /// </summary>
-        protected internal sealed override void DeleteUnmanagedObject() {
+        protected sealed override void DeleteUnmanagedObject() {
         }
 
         public unsafe void ConvertTo(ImageType convertToType, bool transparent) {

@@ -20,7 +20,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
         protected internal ImageList(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete) {
         }
 
-        protected internal sealed override void DeleteUnmanagedObject() {
+        protected sealed override void DeleteUnmanagedObject() {
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
             if ((index < 0) || (((uint) index) >= (long)Module1.gqq(this.GetImpObj()))) {
                 throw new ArgumentOutOfRangeException();
             }
-            return Image.Create(new IntPtr((void*)Module1.gqn(this.GetImpObj(), index, 0)), useDarkTheme);
+            return Image.Create(new IntPtr((void*)Module1.gqn(this.GetImpObj(), index, useDarkTheme ? 1 : 0)), false);
         }
 
         public unsafe void LoadImageW(int index, bool useDarkTheme) {

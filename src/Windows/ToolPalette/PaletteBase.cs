@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Interop;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Geometry;
-using EvnoTec.ZaldeLix.Windows.Ribbon;
 
 namespace EvnoTec.ZaldeLix.Windows.ToolPalette
 {

@@ -21,7 +21,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
             base(unmanagedObjPtr, autoDelete) {
         }
 
-        protected internal sealed override void DeleteUnmanagedObject() {
+        protected sealed override void DeleteUnmanagedObject() {
         }
 
         public unsafe CatalogSet GetCatalogSet(CatalogTypeFlags flags) {
@@ -60,8 +60,9 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette {
 
         public unsafe string Name {
             get {
-                Interop.CheckBoolean(Module1.gqs(this.GetImpObj(), 0L, 1024));
-                return new string((sbyte*) 0L);
+                sbyte* buffer = stackalloc sbyte[1024];
+                Interop.CheckBoolean(Module1.gqs(this.GetImpObj(), buffer, 1024));
+                return new string(buffer);
             }
         }
     }

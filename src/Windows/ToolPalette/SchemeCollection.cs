@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
+using EvnoTec.ZaldeLix.Runtime;
 
 namespace EvnoTec.ZaldeLix.Windows.ToolPalette
 {
@@ -67,6 +68,11 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
 		}
 
 		unsafe ZcTcManager* m_mgr;
+
+		internal unsafe SchemeCollection (ZcTcManager* mgr)
+		{
+			m_mgr = mgr;
+		}
 
 
 		#region IEnumerable Members
@@ -212,6 +218,18 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
 		public void Reset ()
 		{
 			m_index = -1;
+		}
+
+		public unsafe object Current
+		{
+			get
+			{
+				if (m_index < 0 || m_index >= m_mgr->getSchemes ().length ())
+				{
+					throw new InvalidOperationException ();
+				}
+				return Scheme.Create (new IntPtr (m_mgr->getSchemes ()[m_index]), false);
+			}
 		}
 		#endregion
 	}

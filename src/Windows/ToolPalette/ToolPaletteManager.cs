@@ -58,7 +58,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
         /// Left empty on purpose: the manager is an engine singleton and must never be deleted from
         /// managed code.
         /// </summary>
-        protected internal override sealed void DeleteUnmanagedObject()
+        protected override sealed void DeleteUnmanagedObject()
         {
         }
         /// <summary>
@@ -229,7 +229,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
             {
                 // Each call wraps the same engine pointer in a new non-owning wrapper, so
                 // instances are not reference-equal.
-                return ToolPaletteManager.Create(new IntPtr(ZcTcGetManager()), false);
+                return ToolPaletteManager.Create(new IntPtr(Module1.ZcTcGetManager()), false);
             }
         }
         #endregion

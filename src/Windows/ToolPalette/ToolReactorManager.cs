@@ -3,6 +3,7 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
     using System;
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
+    using EvnoTec.ZaldeLix.Runtime;
     using ZcTc;
     
     public class ToolReactorManager
@@ -12,8 +13,12 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
         /// instance.
         /// </summary>
         static ToolReactorManager mThis;
-		private ToolReactorManager()
+		private unsafe ToolReactorManager()
 		{
+			// The native reactor registers with the tool-catalog engine, which calls back the fire
+			// methods below when a tool is picked, dragged or dropped.
+			ZcTcToolReactorImpl* pReactorImpl = (ZcTcToolReactorImpl*)Module1.@new((ulong)sizeof(ZcTcToolReactorImpl));
+			m_reactor = pReactorImpl->Initialize(this);
 		}
 
 		public static ToolReactorManager Instance()
@@ -28,31 +33,54 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
         private unsafe ZcTcToolReactorImpl* m_reactor;
 
         /// <summary>
-        /// The fire methods have empty bodies, so subscribers to Pick, Drag and DropPoint are never
-        /// invoked from here.
+        /// Called by the native reactor; pToolInfo is a boxed ToolItemInfo of the tool.
         /// </summary>
         internal void firePickEvent(ValueType pToolInfo, uint dwKeyState, TPOperationFlag tpOperationFlag, int nIndex)
         {
+            if (m_Pick != null)
+            {
+                m_Pick(pToolInfo, dwKeyState, tpOperationFlag, nIndex);
+            }
         }
 
         internal void fireDragEvent(ValueType pToolInfo, uint dwKeyState, TPOperationFlag tpOperationFlag)
         {
+            if (m_Drag != null)
+            {
+                m_Drag(pToolInfo, dwKeyState, tpOperationFlag);
+            }
         }
 
         internal void fireDropPointEvent(Geometry.Point3d point)
         {
+            if (m_DropPoint != null)
+            {
+                m_DropPoint(point);
+            }
         }
 
-		public void invokeToolPick( Guid itemId, uint dwKeyState )
+		/// <summary>
+		/// Has the engine run the tool as a pick on its palette; an ID that names no tool fails.
+		/// </summary>
+		public unsafe void invokeToolPick( Guid itemId, uint dwKeyState )
 		{
+			Interop.CheckBoolean(m_reactor->invokeToolPick(itemId, dwKeyState));
 		}
 
-		public void invokeToolDrag( Guid itemId, uint dwKeyState, Geometry.Point3d point )
+		/// <summary>
+		/// Has the engine drag the tool into the drawing and drop it at the point.
+		/// </summary>
+		public unsafe void invokeToolDrag( Guid itemId, uint dwKeyState, Geometry.Point3d point )
 		{
+			Interop.CheckBoolean(m_reactor->invokeToolDrag(itemId, dwKeyState, point));
 		}
 
-		public void invokeToolContextMenu( Guid itemId, int nIndex )
+		/// <summary>
+		/// Has the engine run the entry nIndex of the tool's context menu.
+		/// </summary>
+		public unsafe void invokeToolContextMenu( Guid itemId, int nIndex )
 		{
+			Interop.CheckBoolean(m_reactor->invokeToolContextMenu(itemId, nIndex));
 		}
 
 		private PickHandler m_Pick;
