@@ -339,7 +339,7 @@ internal sealed unsafe class HostCatalogItem
 
     /// <summary>
     /// Reads the item again from its source: the element with the item's ID there, else the
-    /// source's root element.
+    /// source's root element. The item keeps its source.
     /// </summary>
     public bool Refresh()
     {
@@ -353,7 +353,12 @@ internal sealed unsafe class HostCatalogItem
         {
             XElement root = XDocument.Load(source).Root;
             XElement element = root.DescendantsAndSelf().FirstOrDefault(e => (string)e.Attribute("ID") != null && Guid.Parse((string)e.Attribute("ID")) == Id) ?? root;
+            string sourceUrl = Text("SourceUrl");
             ReadContent(element, Path.GetDirectoryName(source));
+            if (Text("SourceUrl").Length == 0 && sourceUrl.Length != 0)
+            {
+                m_texts["SourceUrl"] = sourceUrl;
+            }
         }
         catch (Exception e) when (e is System.Xml.XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException)
         {
@@ -659,8 +664,8 @@ internal sealed unsafe class HostCatalogItem
     }
 
     /// <summary>
-    /// An image entry names the images' files. When the flag asks for images, loaded images are
-    /// written to their files, those without one to Images/ next to the catalog.
+    /// An image entry names the images' files. When the flag asks for images, pictures that have no
+    /// file (set from a bitmap or converted) are written to Images/ next to the catalog.
     /// </summary>
     private XElement ImageXml(string name, HostToolImage light, HostToolImage dark, string suffix, string folder, SaveContext context, bool writeImages)
     {
@@ -672,9 +677,9 @@ internal sealed unsafe class HostCatalogItem
             {
                 continue;
             }
-            if (writeImages && context.WriteFiles && image.Bitmap != null)
+            if (writeImages && context.WriteFiles && image.Bitmap != null && image.File == null)
             {
-                string file = image.File ?? Path.Combine(folder, "Images", Id.ToString("N") + suffix + variant.Item3 + image.Extension);
+                string file = Path.Combine(folder, "Images", Id.ToString("N") + suffix + variant.Item3 + image.Extension);
                 context.Writes.Add(() => image.SaveTo(file));
                 element.Add(new XAttribute(variant.Item1, Relative(folder, file)));
             }

@@ -1,6 +1,7 @@
 // Stand-in for the tool-catalog engine's images and image lists: an image names its file and, once
-// loaded (from the file or from a bitmap handle), holds the picture; an image list holds entries of a
-// light image and an optional dark-theme one.
+// loaded (from the file or from a bitmap handle), holds the picture; a picture set from a bitmap or
+// converted no longer is its file's and has no file until a save writes it. An image list holds
+// entries of a light image and an optional dark-theme one.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -120,6 +121,7 @@ internal sealed unsafe class HostToolImage
             return false;
         }
         Type = ZcTc.ImageType.kImageTypeBitmap;
+        File = null;
         return true;
     }
 
@@ -155,6 +157,7 @@ internal sealed unsafe class HostToolImage
             Bitmap.MakeTransparent();
         }
         Type = type;
+        File = null;
         return true;
     }
 
