@@ -261,7 +261,7 @@ internal sealed unsafe class HostCatalogItem
         {
             ReadContent(XDocument.Load(Link).Root, Path.GetDirectoryName(Link));
         }
-        catch (Exception e) when (e is System.Xml.XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException)
+        catch (Exception e) when (e is System.Xml.XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException || e is ArgumentException)
         {
             return false;
         }
@@ -360,7 +360,7 @@ internal sealed unsafe class HostCatalogItem
                 m_texts["SourceUrl"] = sourceUrl;
             }
         }
-        catch (Exception e) when (e is System.Xml.XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException)
+        catch (Exception e) when (e is System.Xml.XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException || e is ArgumentException)
         {
             return false;
         }

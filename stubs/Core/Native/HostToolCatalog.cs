@@ -307,7 +307,7 @@ internal sealed unsafe class HostCatalogSet
                 }
                 catalog.AutoRefreshAll();
             }
-            catch (Exception e) when (e is XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException)
+            catch (Exception e) when (e is XmlException || e is IOException || e is UnauthorizedAccessException || e is FormatException || e is ArgumentException)
             {
                 ok = false;
             }
