@@ -61,9 +61,85 @@ namespace EvnoTec.ZaldeLix.EditorInput
             return result;
         }
 
-        public EvnoTec.ZaldeLix.ApplicationServices.Document Document
+        /// <summary>
+        /// The paths are copied once and cached, as the object snap modes are.
+        /// </summary>
+        public unsafe FullSubentityPath[] GetPickedEntities()
         {
-            get { return null; }
+            if (null == m_pickedEntities)
+            {
+                m_pickedEntities = GetFullSubentityPaths(m_pInputPoint->pickedEntities());
+            }
+            return m_pickedEntities;
+        }
+
+        public unsafe FullSubentityPath[] GetKeyPointEntities()
+        {
+            if (null == m_keyEntities)
+            {
+                m_keyEntities = GetFullSubentityPaths(m_pInputPoint->keyPointEntities());
+            }
+            return m_keyEntities;
+        }
+
+        public unsafe Curve3d[] GetAlignmentPaths()
+        {
+            if (null == m_alignmentPaths)
+            {
+                ZcGeCurve3dArray* paths = m_pInputPoint->alignmentPaths();
+                int length = paths == null ? 0 : paths->length();
+                m_alignmentPaths = new Curve3d[length];
+                for (int i = 0; i < length; i++)
+                {
+                    m_alignmentPaths[i] = paths->at(i);
+                }
+            }
+            return m_alignmentPaths;
+        }
+
+        private static unsafe FullSubentityPath[] GetFullSubentityPaths(ZcDbFullSubentPathArray* paths)
+        {
+            int length = paths == null ? 0 : paths->length();
+            FullSubentityPath[] result = new FullSubentityPath[length];
+            for (int i = 0; i < length; i++)
+            {
+                result[i] = paths->at(i);
+            }
+            return result;
+        }
+
+        public unsafe EvnoTec.ZaldeLix.ApplicationServices.Document Document
+        {
+            get { return EvnoTec.ZaldeLix.ApplicationServices.Document.Create(m_pInputPoint->document()); }
+        }
+
+        /// <summary>
+        /// The point the host computed from the input (after snaps and filters so far), and the raw
+        /// point the input gave.
+        /// </summary>
+        public unsafe Point3d ComputedPoint
+        {
+            get { return m_pInputPoint->computedPoint(); }
+        }
+
+        public unsafe Point3d RawPoint
+        {
+            get { return m_pInputPoint->rawPoint(); }
+        }
+
+        public unsafe Point3d LastPoint
+        {
+            get { return m_pInputPoint->lastPoint(); }
+        }
+
+        public unsafe Point3d GrippedPoint
+        {
+            get { return m_pInputPoint->grippedPoint(); }
+        }
+
+        public unsafe Point3d ObjectSnappedPoint
+        {
+            get { return m_pInputPoint->osnappedPoint(); }
         }
 
         public unsafe ViewportDraw DrawContext
@@ -166,9 +242,19 @@ namespace EvnoTec.ZaldeLix.EditorInput
             set { m_pFilterResult->SetRetry(value); }
         }
 
+        /// <summary>
+        /// The point the host takes instead of the computed one.
+        /// </summary>
+        unsafe public Point3d NewPoint
+        {
+            get { return m_pFilterResult->NewPoint(); }
+            set { m_pFilterResult->SetNewPoint(value); }
+        }
+
         unsafe public string ToolTipText
         {
             get { return new string(m_pFilterResult->ToolTipString()); }
+            set { m_pFilterResult->SetToolTipString(value); }
         }
 
         /// <summary>

@@ -71,6 +71,16 @@ namespace EvnoTec.ZaldeLix.EditorInput
         }
         #endregion
 
+        #region member functions
+        /// <summary>
+        /// Adds text after the tooltip the host shows for the point.
+        /// </summary>
+        public unsafe void AppendToolTipText(string value)
+        {
+            mpInputPointRet->appendToTooltipStr(value);
+        }
+        #endregion
+
         #region dispose pattern
         /// <summary>
         /// The finalizer path (disposing false) does nothing, because the pointers belong to the

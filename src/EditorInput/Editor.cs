@@ -670,9 +670,10 @@ namespace EvnoTec.ZaldeLix.EditorInput
 		}
 
 		/// <summary>
-		/// Runs the jig: the host drags until the user answers the prompt of the jig's acquisition.
-		/// The result is the one that acquisition made; when the sampler acquired nothing, the result
-		/// only carries the drag's status.
+		/// Runs the jig: the host drags, calling the jig's sampler, until the user picks or answers
+		/// otherwise. The result is the one the last acquisition made, cancelled when the sampler
+		/// cancelled the drag; when the sampler acquired nothing, the result only carries the drag's
+		/// status.
 		/// </summary>
 		public unsafe PromptResult Drag (Jig jig)
 		{
@@ -682,6 +683,9 @@ namespace EvnoTec.ZaldeLix.EditorInput
 			jig.Prompts.ClearResult ();
 			ZcEdJig.DragStatus status = jig.GetImpObj ()->drag ();
 			PromptResult result = jig.Prompts.Result;
+			if (result != null && status == ZcEdJig.DragStatus.kCancel) {
+				result.SetStatus (PromptStatus.Cancel);
+			}
 			if (result == null) {
 				result = new PromptResult ();
 				switch (status) {

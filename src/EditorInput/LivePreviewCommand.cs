@@ -11,5 +11,22 @@ namespace EvnoTec.ZaldeLix.EditorInput
         #region private member variables
         private string m_cmd;
         #endregion
+
+        #region signatures
+        public LivePreviewCommand(string cmd)
+        {
+            m_cmd = cmd;
+        }
+        #endregion
+
+        #region member functions
+        /// <summary>
+        /// Hands the command string to the host's command line, which runs it as if typed.
+        /// </summary>
+        public sealed override void Execute()
+        {
+            Module1.zcedPostCommand(m_cmd);
+        }
+        #endregion
     }
 }

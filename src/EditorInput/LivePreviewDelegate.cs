@@ -11,6 +11,11 @@ namespace EvnoTec.ZaldeLix.EditorInput
     {
         LivePreviewCallback m_actCallback;
         LivePreviewCallback m_abortedCallback;
+        public LivePreviewDelegate(LivePreviewCallback callback, LivePreviewCallback abortedCallback)
+        {
+            m_actCallback = callback;
+            m_abortedCallback = abortedCallback;
+        }
         public sealed override void Execute()
         {
             if (null != m_actCallback)

@@ -10,6 +10,12 @@ namespace EvnoTec.ZaldeLix.EditorInput
         PropertyDescriptor m_prop;
         object m_component;
         object m_value;
+        public LivePreviewPropertySetting(PropertyDescriptor prop, object component, object value)
+        {
+            m_prop = prop;
+            m_component = component;
+            m_value = value;
+        }
         public sealed override void Execute()
         {
             // The descriptor is not checked for null, so a setting without one throws here.

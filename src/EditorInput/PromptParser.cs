@@ -39,8 +39,10 @@ namespace EvnoTec.ZaldeLix.EditorInput
         }
 
         /// <summary>
-        /// Without brackets the whole text is prompt and there are no keywords. A global list whose
-        /// length differs from the number of keywords throws ArgumentException.
+        /// Without brackets the whole text is prompt and there are no keywords. A keyword named in
+        /// angle brackets after the list, as in "Pick [Undo/eXit] &lt;eXit&gt;: ", becomes the default;
+        /// that part is not prompt text. A global list whose length differs from the number of
+        /// keywords throws ArgumentException.
         /// </summary>
         internal void Parse(string keywords, string globalKeywords)
         {
@@ -55,7 +57,16 @@ namespace EvnoTec.ZaldeLix.EditorInput
                 return;
             }
 
-            mPrompt = (text.Substring(0, open) + text.Substring(close + 1)).Trim();
+            string after = text.Substring(close + 1);
+            string defaultName = null;
+            int less = after.IndexOf('<');
+            int greater = less < 0 ? -1 : after.IndexOf('>', less + 1);
+            if (greater > 0 && after.Substring(0, less).Trim().Length == 0)
+            {
+                defaultName = after.Substring(less + 1, greater - less - 1).Trim();
+                after = after.Substring(greater + 1);
+            }
+            mPrompt = (text.Substring(0, open) + after).Trim();
             string[] locals = text.Substring(open + 1, close - open - 1).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < locals.Length; i++)
                 locals[i] = locals[i].Trim();
@@ -67,6 +78,8 @@ namespace EvnoTec.ZaldeLix.EditorInput
             {
                 string global = globals.Length != 0 ? globals[i] : locals[i];
                 mKeywords.Add(global, locals[i], locals[i], true, true);
+                if (string.Equals(locals[i], defaultName, StringComparison.OrdinalIgnoreCase))
+                    mKeywords.Default = global;
             }
         }
         #endregion

@@ -146,8 +146,10 @@ namespace ZaldeLixHost
         }
 
         /// <summary>
-        /// The next typed line, echoed after the prompt; null at the end of input. While the host
-        /// waits it is idle: the layer gets its idle notification and windows get their messages.
+        /// The next typed line, echoed after the prompt; null at the end of input. Text posted to
+        /// the command line comes first. While the host waits it is idle: it runs the queued live
+        /// preview actions, the layer gets its idle notification and windows get their messages. A
+        /// typed line ends the live preview shown.
         /// </summary>
         private string NextLine()
         {
@@ -157,8 +159,18 @@ namespace ZaldeLixHost
                 line = m_pending;
                 m_pending = null;
             }
+            else if ((line = HostCommandLine.TakePosted()) != null)
+            {
+            }
             else
             {
+                HostLivePreview.ExecuteQueuedActions();
+                line = HostCommandLine.TakePosted();
+                if (line != null)
+                {
+                    HostCommandLine.Write(line + "\n");
+                    return line;
+                }
                 CoreApplication.OnIdle();
                 while (!m_lines.TryTake(out line, 20))
                 {
@@ -171,6 +183,7 @@ namespace ZaldeLixHost
                         PumpMessages();
                     }
                 }
+                HostLivePreview.EndAll();
             }
             HostCommandLine.Write(line + "\n");
             return line;
@@ -205,6 +218,11 @@ namespace ZaldeLixHost
                 RunCommand(document, "NETLOAD", NetLoad);
                 return;
             }
+            if (string.Equals(name, "PREVIEW", StringComparison.OrdinalIgnoreCase))
+            {
+                RunCommand(document, "PREVIEW", () => Preview(document));
+                return;
+            }
             HostCommandTable.Command command = HostCommandTable.Instance.Find(name);
             if (command == null)
             {
@@ -237,6 +255,36 @@ namespace ZaldeLixHost
             else
             {
                 document.OnCommandEnded(globalName);
+            }
+        }
+
+        /// <summary>
+        /// Runs a command line as a live preview in the document, as when the user hovers over a
+        /// choice: the preview starts unless a handler vetoes it, the command runs while the
+        /// preview records, and the preview stays shown, running the actions queued for it when
+        /// idle, until the user types the next line.
+        /// </summary>
+        private void Preview(HostDocument document)
+        {
+            HostCommandLine.Write("Command to preview: ");
+            string line = NextLine();
+            if (string.IsNullOrWhiteSpace(line))
+            {
+                return;
+            }
+            if (!HostLivePreview.StartPreview(document))
+            {
+                HostCommandLine.Write("*Preview cancelled*");
+                return;
+            }
+            HostLivePreview.StartRecording(document);
+            try
+            {
+                Execute(line);
+            }
+            finally
+            {
+                HostLivePreview.EndRecording(document);
             }
         }
 

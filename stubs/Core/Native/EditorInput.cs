@@ -172,8 +172,12 @@ internal sealed unsafe class HostInputPoint
         Document = document;
         RawPoint = rawPoint;
         ComputedPoint = computedPoint;
+        LastPoint = HostEditor.LastPoint;
         History = history;
         ObjectSnapMask = objectSnapMask;
+        PickedEntities = (ZcDbFullSubentPathArray*)NativeHeap.Alloc(new FullSubentityPath[0], (ulong)sizeof(ZcDbFullSubentPathArray));
+        KeyPointEntities = (ZcDbFullSubentPathArray*)NativeHeap.Alloc(new FullSubentityPath[0], (ulong)sizeof(ZcDbFullSubentPathArray));
+        AlignmentPaths = (ZcGeCurve3dArray*)NativeHeap.Alloc(new Curve3d[0], (ulong)sizeof(ZcGeCurve3dArray));
         ToolTip = Marshal.StringToHGlobalUni("");
         CustomModes = (ZcDbCustomOsnapModeArray*)NativeHeap.Alloc(HostEditor.CustomObjectSnapModes.ToArray(), (ulong)sizeof(ZcDbCustomOsnapModeArray));
         CustomModeOverrides = (ZcDbCustomOsnapModeArray*)NativeHeap.Alloc(new CustomObjectSnapMode[0], (ulong)sizeof(ZcDbCustomOsnapModeArray));
@@ -183,11 +187,15 @@ internal sealed unsafe class HostInputPoint
     public HostDocument Document;
     public Point3d RawPoint;
     public Point3d ComputedPoint;
+    public Point3d LastPoint;
     public int History;
     public int ObjectSnapMask;
     public IntPtr ToolTip;
     public ZcDbCustomOsnapModeArray* CustomModes;
     public ZcDbCustomOsnapModeArray* CustomModeOverrides;
+    public ZcDbFullSubentPathArray* PickedEntities;
+    public ZcDbFullSubentPathArray* KeyPointEntities;
+    public ZcGeCurve3dArray* AlignmentPaths;
     public void* DrawContext;
     public ZcEdInputPoint* Native;
 
@@ -197,6 +205,9 @@ internal sealed unsafe class HostInputPoint
         {
             NativeHeap.Free(DrawContext);
         }
+        NativeHeap.Free(PickedEntities);
+        NativeHeap.Free(KeyPointEntities);
+        NativeHeap.Free(AlignmentPaths);
         NativeHeap.Free(CustomModes);
         NativeHeap.Free(CustomModeOverrides);
         Marshal.FreeHGlobal(ToolTip);
@@ -238,6 +249,48 @@ public unsafe struct ZcEdInputPoint
     public char* ToolTipString() { return (char*)Host.ToolTip.ToPointer(); }
     public Point3d computedPoint() { return Host.ComputedPoint; }
     public Point3d rawPoint() { return Host.RawPoint; }
+    public Point3d lastPoint() { return Host.LastPoint; }
+
+    /// <summary>
+    /// A point typed on the command line is neither gripped nor snapped: both are the raw point.
+    /// </summary>
+    public Point3d grippedPoint() { return Host.RawPoint; }
+    public Point3d osnappedPoint() { return Host.RawPoint; }
+    public ZcApDocument* document() { return Host.Document.Native; }
+
+    /// <summary>
+    /// The command line picks no entity under a cursor and tracks no alignment paths, so these
+    /// lists are empty.
+    /// </summary>
+    public ZcDbFullSubentPathArray* pickedEntities() { return Host.PickedEntities; }
+    public ZcDbFullSubentPathArray* keyPointEntities() { return Host.KeyPointEntities; }
+    public ZcGeCurve3dArray* alignmentPaths() { return Host.AlignmentPaths; }
+}
+
+/// <summary>
+/// A native list of full subentity paths.
+/// </summary>
+public unsafe struct ZcDbFullSubentPathArray
+{
+    private IntPtr m_state;
+
+    private FullSubentityPath[] Paths { get { return (FullSubentityPath[])NativeHeap.State(m_state); } }
+
+    public int length() { return Paths.Length; }
+    public FullSubentityPath at(int index) { return Paths[index]; }
+}
+
+/// <summary>
+/// A native list of curves.
+/// </summary>
+public unsafe struct ZcGeCurve3dArray
+{
+    private IntPtr m_state;
+
+    private Curve3d[] Curves { get { return (Curve3d[])NativeHeap.State(m_state); } }
+
+    public int length() { return Curves.Length; }
+    public Curve3d at(int index) { return Curves[index]; }
 }
 
 /// <summary>
@@ -254,8 +307,20 @@ internal sealed unsafe class HostInputPointFilterResult
 
     public bool DisplayObjectSnapGlyph;
     public bool Retry;
+    public bool HasNewPoint;
+    public Point3d NewPoint;
     public IntPtr ToolTip;
     public ZcEdInputPointFilterResult* Native;
+
+    public string ToolTipText
+    {
+        get { return Marshal.PtrToStringUni(ToolTip); }
+        set
+        {
+            Marshal.FreeHGlobal(ToolTip);
+            ToolTip = Marshal.StringToHGlobalUni(value ?? "");
+        }
+    }
 
     public void Free()
     {
@@ -275,9 +340,37 @@ public unsafe struct ZcEdInputPointFilterResult
     public bool Retry() { return Host.Retry; }
     public void SetRetry(bool retry) { Host.Retry = retry; }
     public char* ToolTipString() { return (char*)Host.ToolTip.ToPointer(); }
+    public void SetToolTipString(string text) { Host.ToolTipText = text; }
+
+    /// <summary>
+    /// Until a filter sets a new point, the new point is the point computed so far.
+    /// </summary>
+    public Point3d NewPoint() { return Host.NewPoint; }
+
+    public void SetNewPoint(Point3d point)
+    {
+        Host.NewPoint = point;
+        Host.HasNewPoint = true;
+    }
 }
 
-public struct ZcEdInputPointMonitorResult { }
+/// <summary>
+/// The state of a native point monitor result: the text the monitors append to the tooltip.
+/// </summary>
+internal sealed class HostInputPointMonitorResult
+{
+    public string AdditionalToolTip = "";
+}
+
+public unsafe struct ZcEdInputPointMonitorResult
+{
+    private IntPtr m_state;
+
+    private HostInputPointMonitorResult Host { get { return (HostInputPointMonitorResult)NativeHeap.State(m_state); } }
+
+    public void appendToTooltipStr(string text) { Host.AdditionalToolTip += text; }
+    public string additionalTooltipString() { return Host.AdditionalToolTip; }
+}
 
 /// <summary>
 /// The state of the layer's native point filter: the editor it belongs to and the handlers it
@@ -341,18 +434,30 @@ internal sealed unsafe class HostPointMonitor
     public readonly MgPointMonitorImp* Native;
     public PointMonitorEventHandler Handlers;
 
-    public void Monitor(HostInputPoint point)
+    /// <summary>
+    /// Calls the handlers and returns the text they appended to the tooltip.
+    /// </summary>
+    public string Monitor(HostInputPoint point)
     {
         PointMonitorEventHandler handlers = Handlers;
         if (handlers == null)
         {
-            return;
+            return "";
         }
-        ZcEdInputPointMonitorResult result = new ZcEdInputPointMonitorResult();
-        using (PointMonitorEventArgs e = new PointMonitorEventArgs(point.Native, &result, Native))
+        HostInputPointMonitorResult state = new HostInputPointMonitorResult();
+        ZcEdInputPointMonitorResult* result = (ZcEdInputPointMonitorResult*)NativeHeap.Alloc(state, (ulong)sizeof(ZcEdInputPointMonitorResult));
+        try
         {
-            handlers(Editor, e);
+            using (PointMonitorEventArgs e = new PointMonitorEventArgs(point.Native, result, Native))
+            {
+                handlers(Editor, e);
+            }
         }
+        finally
+        {
+            NativeHeap.Free(result);
+        }
+        return state.AdditionalToolTip;
     }
 }
 
@@ -364,8 +469,8 @@ public unsafe struct MgPointMonitorImp
 }
 
 /// <summary>
-/// The state of a native jig: the managed jig it calls back into, and the prompt settings of the
-/// acquisition the jig's sampler makes.
+/// The state of a native jig: the managed jig it calls back into, the prompt settings of the
+/// acquisition the jig's sampler makes, and the drag in progress.
 /// </summary>
 internal sealed class HostJig
 {
@@ -384,106 +489,174 @@ internal sealed class HostJig
     public bool Acquired;
     public ZcEdJig.DragStatus Status;
 
+    private HostPrompt m_drag;
+    private bool m_picked;
+    private object m_cursor;
+
     /// <summary>
-    /// The command line has no cursor to follow, so one drag is one sample: the sampler acquires
-    /// the user's typed answer, then an entity jig updates its entity or a draw jig draws itself.
-    /// The drag ends with the status of that acquisition; kNull when the sampler acquired nothing.
+    /// One drag: the host calls the sampler for each typed input. A typed value moves the cursor:
+    /// the sampler acquires it, and when the sampler reports a change an entity jig updates its
+    /// entity and a draw jig draws itself. An empty line then picks the value under the cursor and
+    /// ends the drag with kNormal; a keyword, ^C, the end of input, an empty line before any value
+    /// and a sampler that cancels or acquires nothing end it with their status. The drag raises the
+    /// host's dragging notifications from the first acquisition on.
     /// </summary>
     public unsafe ZcEdJig.DragStatus Drag()
     {
-        Acquired = false;
-        Status = ZcEdJig.DragStatus.kNull;
-        SamplerStatus sampler = Owner.Sampler(Owner.Prompts);
-        if (!Acquired)
+        m_drag = null;
+        m_picked = false;
+        m_cursor = null;
+        ZcEdJig.DragStatus status;
+        while (true)
         {
-            return ZcEdJig.DragStatus.kNull;
-        }
-        if (Status != ZcEdJig.DragStatus.kNormal)
-        {
-            return Status;
-        }
-        if (sampler == SamplerStatus.Cancel)
-        {
-            return ZcEdJig.DragStatus.kCancel;
-        }
-        if (sampler == SamplerStatus.OK)
-        {
-            EntityJig entityJig = Owner as EntityJig;
-            DrawJig drawJig = Owner as DrawJig;
-            if (entityJig != null)
+            Acquired = false;
+            SamplerStatus sampler = Owner.Sampler(Owner.Prompts);
+            if (!Acquired)
             {
-                entityJig.Update();
+                status = ZcEdJig.DragStatus.kNull;
+                break;
             }
-            else if (drawJig != null)
+            if (Status != ZcEdJig.DragStatus.kNormal)
             {
-                void* world = NativeHeap.Alloc(typeof(WorldDraw), 8);
-                try
-                {
-                    if (!drawJig.WorldDraw((WorldDraw)RXObject.Create((IntPtr)world, false)))
-                    {
-                        void* viewport = NativeHeap.Alloc(typeof(ViewportDraw), 8);
-                        try
-                        {
-                            drawJig.ViewportDraw((ViewportDraw)RXObject.Create((IntPtr)viewport, false));
-                        }
-                        finally
-                        {
-                            NativeHeap.Free(viewport);
-                        }
-                    }
-                }
-                finally
-                {
-                    NativeHeap.Free(world);
-                }
+                status = Status;
+                break;
+            }
+            if (sampler == SamplerStatus.Cancel)
+            {
+                status = ZcEdJig.DragStatus.kCancel;
+                break;
+            }
+            if (sampler == SamplerStatus.OK)
+            {
+                Draw();
+            }
+            if (m_picked)
+            {
+                status = ZcEdJig.DragStatus.kNormal;
+                break;
             }
         }
-        return Status;
+        if (m_drag != null)
+        {
+            if (m_cursor is Point3d)
+            {
+                m_drag.Point = (Point3d)m_cursor;
+            }
+            HostEditor.End(m_drag, status == ZcEdJig.DragStatus.kNormal ? HostEditor.RTNORM : status == ZcEdJig.DragStatus.kCancel ? HostEditor.RTCAN :
+                status == ZcEdJig.DragStatus.kNull ? HostEditor.RTNONE : status > ZcEdJig.DragStatus.kNormal ? HostEditor.RTKWORD : HostEditor.RTERROR);
+        }
+        return status;
     }
 
     /// <summary>
-    /// Reads one answer under the jig's prompt and keywords: a keyword gives its position plus one
-    /// (kKW1...), an empty answer kNull when the input controls accept it, ^C or the end of input
-    /// kCancel; any other answer is handed to parse, which returns null when it took it, else the
-    /// message shown before asking again.
+    /// An entity jig updates its entity; a draw jig draws its world graphics, and its viewport
+    /// graphics when the world draw asks for them.
     /// </summary>
-    public ZcEdJig.DragStatus Acquire(Func<string, string> parse)
+    private unsafe void Draw()
+    {
+        EntityJig entityJig = Owner as EntityJig;
+        DrawJig drawJig = Owner as DrawJig;
+        if (entityJig != null)
+        {
+            entityJig.Update();
+        }
+        else if (drawJig != null)
+        {
+            void* world = NativeHeap.Alloc(typeof(WorldDraw), 8);
+            try
+            {
+                if (!drawJig.WorldDraw((WorldDraw)RXObject.Create((IntPtr)world, false)))
+                {
+                    void* viewport = NativeHeap.Alloc(typeof(ViewportDraw), 8);
+                    try
+                    {
+                        drawJig.ViewportDraw((ViewportDraw)RXObject.Create((IntPtr)viewport, false));
+                    }
+                    finally
+                    {
+                        NativeHeap.Free(viewport);
+                    }
+                }
+            }
+            finally
+            {
+                NativeHeap.Free(world);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The dragging prompt, started with the first acquisition's message.
+    /// </summary>
+    public HostPrompt DragPrompt
+    {
+        get
+        {
+            if (m_drag == null)
+            {
+                m_drag = HostEditor.Begin(HostPromptKind.Drag, Prompt);
+                m_drag.Keywords = Keywords;
+                HostEditor.Start(m_drag);
+            }
+            return m_drag;
+        }
+    }
+
+    /// <summary>
+    /// Reads one input under the jig's prompt and keywords: a keyword gives its position plus one
+    /// (kKW1...); ^C or the end of input kCancel; an empty line picks the value under the cursor
+    /// (kNormal, with value set to it), or before any value gives kNull when the input controls
+    /// accept it; any other input is handed to parse, which sets value and returns null when it
+    /// took it, else the message shown before reading again.
+    /// </summary>
+    public ZcEdJig.DragStatus Acquire<T>(ref T value, Func<string, string> parse, Func<T> parsed)
     {
         const int NullResponseAccepted = 2;
         Acquired = true;
+        HostPrompt prompt = DragPrompt;
         while (true)
         {
-            string line = HostEditor.ReadLine(Prompt);
-            if (line == null)
+            int status;
+            string text = HostEditor.ReadDragInput(Prompt, Keywords, out status);
+            if (text == null)
             {
-                return Status = ZcEdJig.DragStatus.kCancel;
-            }
-            string text = line.Trim();
-            if (text == "^C")
-            {
-                HostCommandLine.Write("*Cancel*\n");
-                return Status = ZcEdJig.DragStatus.kCancel;
+                return Status = status == HostEditor.RTKWORD ? (ZcEdJig.DragStatus)(HostEditor.MatchKeywordIndex(Keywords, "_" + HostEditor.LastInput) + 1) : ZcEdJig.DragStatus.kCancel;
             }
             if (text.Length == 0)
             {
+                if (m_cursor is T)
+                {
+                    m_picked = true;
+                    value = (T)m_cursor;
+                    return Status = ZcEdJig.DragStatus.kNormal;
+                }
                 if ((Controls & NullResponseAccepted) != 0)
                 {
                     return Status = ZcEdJig.DragStatus.kNull;
                 }
                 continue;
             }
-            int keyword = HostEditor.MatchKeywordIndex(Keywords, text);
-            if (keyword >= 0)
-            {
-                return Status = (ZcEdJig.DragStatus)(keyword + 1);
-            }
             string error = parse(text);
             if (error == null)
             {
+                value = parsed();
+                m_cursor = value;
                 return Status = ZcEdJig.DragStatus.kNormal;
             }
-            HostCommandLine.Write(error);
+            if (error.Length > 0)
+            {
+                HostCommandLine.Write(error);
+            }
         }
+    }
+
+    /// <summary>
+    /// A typed point passes the point filters of the drag's document; "" when a filter asked for
+    /// it again.
+    /// </summary>
+    public string FilterPoint(ref Point3d point)
+    {
+        return HostEditor.FilterPoint(DragPrompt, ref point) ? null : "";
     }
 
     /// <summary>
@@ -534,10 +707,10 @@ public unsafe struct ZcEdJig
 
     public DragStatus acquirePoint(out Point3d point)
     {
+        HostJig host = Host;
         Point3d value = new Point3d();
-        DragStatus status = Host.Acquire(text => HostEditor.TryParsePoint(text, out value) ? null : "\nPoint or option keyword required.\n");
-        point = value;
-        return status;
+        point = new Point3d();
+        return host.Acquire(ref point, text => HostEditor.TryParsePoint(text, out value) ? host.FilterPoint(ref value) : "\nPoint or option keyword required.\n", () => value);
     }
 
     /// <summary>
@@ -552,9 +725,8 @@ public unsafe struct ZcEdJig
     {
         HostJig host = Host;
         double value = 0.0;
-        DragStatus status = host.Acquire(text => HostEditor.TryParseReal(text, out value) ? host.CheckNumber(value) : "\nRequires numeric distance or two points.\n");
-        distance = value;
-        return status;
+        distance = 0.0;
+        return host.Acquire(ref distance, text => HostEditor.TryParseReal(text, out value) ? host.CheckNumber(value) : "\nRequires numeric distance or two points.\n", () => value);
     }
 
     /// <summary>
@@ -564,18 +736,18 @@ public unsafe struct ZcEdJig
     {
         HostJig host = Host;
         double value = 0.0;
-        DragStatus status = host.Acquire(text =>
+        distance = 0.0;
+        return host.Acquire(ref distance, text =>
         {
             Point3d point;
             if (HostEditor.TryParsePoint(text, out point))
             {
+                string error = host.FilterPoint(ref point);
                 value = basePoint.DistanceTo(point);
-                return host.CheckNumber(value);
+                return error ?? host.CheckNumber(value);
             }
             return HostEditor.TryParseReal(text, out value) ? host.CheckNumber(value) : "\nRequires numeric distance or second point.\n";
-        });
-        distance = value;
-        return status;
+        }, () => value);
     }
 
     /// <summary>
@@ -584,9 +756,8 @@ public unsafe struct ZcEdJig
     public DragStatus acquireAngle(out double angle)
     {
         double value = 0.0;
-        DragStatus status = Host.Acquire(text => HostEditor.TryParseAngle(text, out value) ? null : "\nRequires valid numeric angle or second point.\n");
-        angle = value;
-        return status;
+        angle = 0.0;
+        return Host.Acquire(ref angle, text => HostEditor.TryParseAngle(text, out value) ? null : "\nRequires valid numeric angle or second point.\n", () => value);
     }
 
     /// <summary>
@@ -594,27 +765,27 @@ public unsafe struct ZcEdJig
     /// </summary>
     public DragStatus acquireAngle(out double angle, Point3d basePoint)
     {
+        HostJig host = Host;
         double value = 0.0;
-        DragStatus status = Host.Acquire(text =>
+        angle = 0.0;
+        return host.Acquire(ref angle, text =>
         {
             Point3d point;
             if (HostEditor.TryParsePoint(text, out point))
             {
+                string error = host.FilterPoint(ref point);
                 value = HostEditor.AngleFrom(basePoint, point);
-                return null;
+                return error;
             }
             return HostEditor.TryParseAngle(text, out value) ? null : "\nRequires valid numeric angle or second point.\n";
-        });
-        angle = value;
-        return status;
+        }, () => value);
     }
 
     public DragStatus acquireString(out string text)
     {
         string value = null;
-        DragStatus status = Host.Acquire(answer => { value = answer; return null; });
-        text = value;
-        return status;
+        text = null;
+        return Host.Acquire(ref text, answer => { value = answer; return null; }, () => value);
     }
 }
 

@@ -38,6 +38,24 @@ internal static class HostCommandLine
     /// </summary>
     public static int DisplayUpdates { get; set; }
 
+    private static readonly System.Collections.Generic.Queue<string> s_posted = new System.Collections.Generic.Queue<string>();
+
+    /// <summary>
+    /// Text posted to the command line, read as input before the next typed line.
+    /// </summary>
+    public static void Post(string text)
+    {
+        s_posted.Enqueue(text ?? "");
+    }
+
+    /// <summary>
+    /// The next posted line, or null when none is waiting.
+    /// </summary>
+    public static string TakePosted()
+    {
+        return s_posted.Count > 0 ? s_posted.Dequeue() : null;
+    }
+
     public static void Write(string text)
     {
         s_output.Write(text);

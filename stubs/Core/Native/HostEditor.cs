@@ -160,15 +160,14 @@ internal static class HostEditor
     }
 
     /// <summary>
-    /// Prints the prompt, reads the next typed line and echoes it; null at the end of input.
+    /// Prints the prompt and reads the next typed line, which the command line echoes; null at the
+    /// end of input.
     /// </summary>
     public static string ReadLine(string prompt)
     {
         HostCommandLine.Write(prompt ?? "");
         Func<string> read = HostCommandLine.ReadLine;
-        string line = read == null ? null : read();
-        HostCommandLine.Write((line ?? "") + "\n");
-        return line;
+        return read == null ? null : read();
     }
 
     /// <summary>
@@ -386,7 +385,7 @@ internal static class HostEditor
                 prompt.Cancelled = true;
                 return false;
             }
-            if (TryParsePoint(line.Trim(), out point) && FilterPoint(prompt, point))
+            if (TryParsePoint(line.Trim(), out point) && FilterPoint(prompt, ref point))
             {
                 return true;
             }
@@ -413,7 +412,7 @@ internal static class HostEditor
             {
                 return "\nPoint or option keyword required.\n";
             }
-            if (!FilterPoint(prompt, point))
+            if (!FilterPoint(prompt, ref point))
             {
                 return "";
             }
@@ -444,7 +443,7 @@ internal static class HostEditor
             Point3d point;
             if (TryParsePoint(text, out point))
             {
-                if (!FilterPoint(prompt, point))
+                if (!FilterPoint(prompt, ref point))
                 {
                     return "";
                 }
@@ -486,7 +485,7 @@ internal static class HostEditor
             Point3d point;
             if (TryParsePoint(text, out point))
             {
-                if (!FilterPoint(prompt, point))
+                if (!FilterPoint(prompt, ref point))
                 {
                     return "";
                 }
@@ -612,8 +611,10 @@ internal static class HostEditor
     }
 
     /// <summary>
-    /// Drags the set: the sampler gets the point the user gives and answers with the transform; a
-    /// sampler that cancels cancels the drag. Offset is how far the transform moves the origin.
+    /// Drags the set. Each typed point moves the cursor there: it passes the point filters, and the
+    /// sampler answers with the transform the set is shown with; a sampler that cancels cancels the
+    /// drag. An empty line then picks the point under the cursor; before any point it is Enter.
+    /// Offset is how far the last transform moves the origin.
     /// </summary>
     public static int Drag(long selectionSet, string message, DragCallback sampler, out Point3d result)
     {
@@ -626,40 +627,90 @@ internal static class HostEditor
         }
         prompt.Selected.AddRange(set);
         Start(prompt);
-        Point3d value = new Point3d();
+        bool moved = false;
+        Point3d cursor = new Point3d();
         Matrix3d transform = Matrix3d.Identity;
-        int status = Ask(prompt, text =>
+        int status;
+        while (true)
         {
+            string text = ReadDragInput(prompt.Message, prompt.Keywords, out status);
+            if (text == null)
+            {
+                break;
+            }
+            if (text.Length == 0)
+            {
+                if (moved || (prompt.Flags & NoNull) == 0)
+                {
+                    status = moved ? RTNORM : RTNONE;
+                    break;
+                }
+                continue;
+            }
             Point3d point;
             if (!TryParsePoint(text, out point))
             {
-                return "\nPoint or option keyword required.\n";
+                HostCommandLine.Write("\nPoint or option keyword required.\n");
+                continue;
             }
-            if (!FilterPoint(prompt, point))
+            if (!FilterPoint(prompt, ref point))
             {
-                return "";
+                continue;
             }
             if (sampler(point, ref transform) == SamplerStatus.Cancel)
             {
-                prompt.Cancelled = true;
-                return "";
+                status = RTCAN;
+                break;
             }
-            value = point;
-            return null;
-        });
+            cursor = point;
+            moved = true;
+        }
+        if (status == RTKWORD)
+        {
+            prompt.Text = LastInput;
+        }
         if (status == RTNORM)
         {
-            prompt.Point = value;
+            prompt.Point = cursor;
             prompt.Offset = (transform * Point3d.Origin) - Point3d.Origin;
-            LastPoint = value;
+            LastPoint = cursor;
         }
-        result = value;
+        result = cursor;
         return End(prompt, status);
     }
 
     /// <summary>
+    /// The next input of a drag, trimmed; null when it ends the drag at once, with status RTCAN for
+    /// ^C or the end of input and RTKWORD for a keyword, whose global name LastInput then holds.
+    /// </summary>
+    public static string ReadDragInput(string message, string keywords, out int status)
+    {
+        status = RTNORM;
+        string line = ReadLine(message);
+        string text = line == null ? null : line.Trim();
+        if (text == null || text == "^C")
+        {
+            if (text != null)
+            {
+                HostCommandLine.Write("*Cancel*\n");
+            }
+            status = RTCAN;
+            return null;
+        }
+        string keyword = text.Length == 0 ? null : MatchKeyword(keywords, text);
+        if (keyword != null)
+        {
+            LastInput = keyword;
+            status = RTKWORD;
+            return null;
+        }
+        return text;
+    }
+
+    /// <summary>
     /// The file dialog on the command line: Enter takes the default name. Unless flag 1 (a file to
-    /// be written) is set, the file must exist.
+    /// be written) is set, the file must exist; unless flag 0x100 (no search path) is set too, a
+    /// relative name not found from the current folder is looked for in the drawing's folder.
     /// </summary>
     public static int GetFileName(string title, string defaultName, int flags, out string result)
     {
@@ -690,6 +741,11 @@ internal static class HostEditor
                     break;
                 }
                 name = defaultName;
+            }
+            if ((flags & 1) == 0 && !File.Exists(name) && (flags & 0x100) == 0 && !Path.IsPathRooted(name) && prompt.Document != null && prompt.Document.IsNamed)
+            {
+                string found = Path.Combine(Path.GetDirectoryName(prompt.Document.FileName), name);
+                name = File.Exists(found) ? found : name;
             }
             if ((flags & 1) == 0 && !File.Exists(name))
             {
@@ -1004,15 +1060,23 @@ internal static class HostEditor
     #endregion
 
     #region point filters and monitors
+    public static bool FilterPoint(HostPrompt prompt, Point3d point)
+    {
+        return FilterPoint(prompt, ref point);
+    }
+
     /// <summary>
     /// Hands the point to the filters of its document, in the order they were registered, then to
-    /// the monitors. False when a filter asked for the point to be given again.
+    /// the monitors. A filter may give a new point, which the next filters, the monitors and the
+    /// prompt get instead, and set the tooltip, to which the monitors append; the tooltip is shown
+    /// on the command line. False when a filter asked for the point to be given again.
     /// </summary>
-    public static bool FilterPoint(HostPrompt prompt, Point3d point)
+    public static bool FilterPoint(HostPrompt prompt, ref Point3d point)
     {
         object osmode;
         int snapMask = HostSystemVariables.TryGet("OSMODE", out osmode) && osmode is IConvertible ? Convert.ToInt32(osmode, CultureInfo.InvariantCulture) : 0;
         HostInputPoint input = new HostInputPoint(prompt.Document, point, point, FromKeyboard, snapMask);
+        string toolTip = "";
         try
         {
             foreach (HostPointFilter filter in PointFilters.ToArray())
@@ -1022,12 +1086,19 @@ internal static class HostEditor
                     continue;
                 }
                 HostInputPointFilterResult result = new HostInputPointFilterResult();
+                result.NewPoint = input.ComputedPoint;
                 try
                 {
                     bool callNext = filter.Filter(input, result);
+                    toolTip = result.ToolTipText.Length > 0 ? result.ToolTipText : toolTip;
                     if (result.Retry)
                     {
+                        ShowToolTip(toolTip);
                         return false;
+                    }
+                    if (result.HasNewPoint)
+                    {
+                        input.ComputedPoint = result.NewPoint;
                     }
                     if (!callNext)
                     {
@@ -1043,15 +1114,25 @@ internal static class HostEditor
             {
                 if (monitor.Document == prompt.Document)
                 {
-                    monitor.Monitor(input);
+                    toolTip += monitor.Monitor(input);
                 }
             }
+            point = input.ComputedPoint;
         }
         finally
         {
             input.Free();
         }
+        ShowToolTip(toolTip);
         return true;
+    }
+
+    private static void ShowToolTip(string toolTip)
+    {
+        if (toolTip.Length > 0)
+        {
+            HostCommandLine.Write(toolTip + "\n");
+        }
     }
     #endregion
 }

@@ -54,6 +54,21 @@ internal static class HostLivePreview
         PreviewEnded?.Invoke(document);
     }
 
+    /// <summary>
+    /// Ends every recording and preview, as when the user moves on.
+    /// </summary>
+    public static void EndAll()
+    {
+        foreach (HostDocument document in new List<HostDocument>(s_recording))
+        {
+            EndRecording(document);
+        }
+        foreach (HostDocument document in new List<HostDocument>(s_previewing))
+        {
+            EndPreview(document);
+        }
+    }
+
     public static bool StartRecording(HostDocument document)
     {
         if (s_recording.Contains(document) || Vetoed(RecordingWillStart, document))

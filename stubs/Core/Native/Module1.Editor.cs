@@ -325,6 +325,7 @@ internal unsafe partial class Module1
     internal static void zcedRegen()
     {
         HostEditor.Regens++;
+        HostCommandLine.Write("\nRegenerating model.");
     }
 
     /// <summary>
@@ -434,6 +435,15 @@ internal unsafe partial class Module1
     internal static void zcedQueueLivePreviewAction(LivePreviewActionBase action)
     {
         HostLivePreview.QueueAction(action);
+    }
+
+    /// <summary>
+    /// The command line reads the posted text before the next typed line.
+    /// </summary>
+    internal static int zcedPostCommand(string command)
+    {
+        HostCommandLine.Post(command);
+        return HostEditor.RTNORM;
     }
 
     internal static bool zcedIsLivePreviewStarted(ZcApDocument* document)
