@@ -659,6 +659,51 @@ namespace EvnoTec.ZaldeLix.EditorInput
 		}
 
 		/// <summary>
+		/// Runs a command asynchronously: the parameters are the command name and the answers to
+		/// its prompts (text, numbers, points, object ids). The host runs the command once the
+		/// calling command has handed control back, and then resumes the code awaiting the result.
+		/// </summary>
+		public unsafe CommandResult CommandAsync (params object[] parameter)
+		{
+			TypedValue[] values = new TypedValue[parameter.Length];
+			for (int i = 0; i < parameter.Length; i++) {
+				values[i] = ToCommandValue (parameter[i]);
+			}
+			CommandResult result = new CommandResult ();
+			resbuf* rb = (resbuf*)Runtime.Marshaler.TypedValuesToResbuf (values).ToPointer ();
+			try {
+				if (Module1.zcedCmdC (result.Callback, rb) != (int)PromptStatus.OK) {
+					throw new Runtime.Exception (ErrorStatus.InvalidInput);
+				}
+			} finally {
+				Module1.zcutRelRb (rb);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A command parameter as the result-buffer value the host reads.
+		/// </summary>
+		private static TypedValue ToCommandValue (object value)
+		{
+			if (value is string)
+				return new TypedValue (5005, value);
+			if (value is double || value is float)
+				return new TypedValue (5001, Convert.ToDouble (value));
+			if (value is short)
+				return new TypedValue (5003, value);
+			if (value is int)
+				return new TypedValue (5010, value);
+			if (value is Point3d)
+				return new TypedValue (5009, value);
+			if (value is Point2d)
+				return new TypedValue (5002, value);
+			if (value is ObjectId)
+				return new TypedValue (5006, value);
+			throw new ArgumentException ("parameter");
+		}
+
+		/// <summary>
 		/// The counterpart of addInputContextEvent. While the reactor does not exist no flag was
 		/// ever set, so there is nothing to clear.
 		/// </summary>

@@ -63,13 +63,15 @@ namespace EvnoTec.ZaldeLix.EditorInput
             m_result = result;
         }
         /// <summary>
-        /// Only the marker is taken from the native call; the point and filter result pointers are
-        /// not read, so Context and Result stay null.
+        /// The context and result wrap the native input point and filter result, which are valid
+        /// only during the callback.
         /// </summary>
         internal unsafe PointInputEventArgs(int gsMarker, ZcEdInputPoint *pt, ZcEdInputPointFilterResult *result)
         {
             // Widens the 32-bit native marker to pointer size.
             m_gsMarker = new IntPtr(gsMarker);
+            m_context = new InputPointContext(pt);
+            m_result = new PointFilterResult(result, null);
         }
     }
 }

@@ -24,15 +24,26 @@ namespace EvnoTec.ZaldeLix.EditorInput
             return (ZcGiDrawable *) h.ToPointer();
         }
         /// <summary>
-        /// The getter always returns null and the setter ignores its value.
+        /// The native drawable is the layer's transient bridge, through which the host draws the
+        /// transient and hands it input.
         /// </summary>
-        public static Drawable CapturedDrawable
+        protected unsafe Transient()
+        {
+            ZcMgTransient* memory = (ZcMgTransient*)Module1.@new((ulong)sizeof(ZcMgTransient));
+            Attach(new IntPtr(Module1.ZcMgTransient_Construct(memory, this)), true);
+        }
+        /// <summary>
+        /// The transient that gets the user's input before the prompts do; null when none has it.
+        /// Setting another drawable, or null, releases the capture.
+        /// </summary>
+        public static unsafe Drawable CapturedDrawable
         {
             get {
-                Drawable d = null;
-                return d;
+                ZcMgTransient* captured = (ZcMgTransient*)Module1.zcedGetCapturedDrawable();
+                return captured == null ? null : captured->owner();
             }
             set {
+                Module1.zcedSetCapturedDrawable(value == null ? null : (ZcGiDrawable*)value.UnmanagedObject.ToPointer());
             }
         }
         public event EventHandler Captured

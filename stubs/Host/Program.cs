@@ -256,6 +256,27 @@ namespace ZaldeLixHost
             {
                 document.OnCommandEnded(globalName);
             }
+            RunCommandCalls();
+        }
+
+        /// <summary>
+        /// Runs the command lines a command handed over to run asynchronously, once it has
+        /// returned: the first token names the command and the others answer its prompts. Each
+        /// call's callback then resumes the code that awaits it.
+        /// </summary>
+        private void RunCommandCalls()
+        {
+            HostEditor.CommandCall call;
+            while ((call = HostEditor.TakeCommandCall()) != null)
+            {
+                HostCommandLine.Write("\nCommand: " + call.Tokens[0] + "\n");
+                for (int i = 1; i < call.Tokens.Length; i++)
+                {
+                    HostCommandLine.Post(call.Tokens[i]);
+                }
+                Execute(call.Tokens[0]);
+                call.Callback();
+            }
         }
 
         /// <summary>

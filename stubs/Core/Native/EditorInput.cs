@@ -789,6 +789,18 @@ public unsafe struct ZcEdJig
     }
 }
 
+public unsafe struct ZcMgTransient
+{
+    private IntPtr m_state;
+
+    internal HostTransient Host { get { return (HostTransient)NativeHeap.State(m_state); } }
+
+    /// <summary>
+    /// The managed transient this bridge belongs to.
+    /// </summary>
+    public Transient owner() { return Host.Owner; }
+}
+
 public struct ZcMgJig
 {
     private IntPtr m_state;

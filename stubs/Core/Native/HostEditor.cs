@@ -121,6 +121,59 @@ internal static class HostEditor
     public static event Action<HostPrompt> PromptEnded;
     public static event Action<HostPrompt, ObjectId[]> SelectionAdded;
 
+    /// <summary>
+    /// A command line a command handed to the host to run asynchronously, and the callback that
+    /// resumes it.
+    /// </summary>
+    public sealed class CommandCall
+    {
+        public string[] Tokens;
+        public Func<int> Callback;
+    }
+
+    private static readonly Queue<CommandCall> s_commandCalls = new Queue<CommandCall>();
+
+    /// <summary>
+    /// The values become the typed tokens: text as it is, numbers in the invariant culture,
+    /// points as "x,y[,z]", object ids as their entities' handles.
+    /// </summary>
+    public static void QueueCommandCall(TypedValue[] values, Func<int> callback)
+    {
+        string[] tokens = new string[values.Length];
+        for (int i = 0; i < values.Length; i++)
+        {
+            object value = values[i].Value;
+            if (value is Point3d)
+            {
+                Point3d p = (Point3d)value;
+                tokens[i] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", p.X, p.Y, p.Z);
+            }
+            else if (value is Point2d)
+            {
+                Point2d p = (Point2d)value;
+                tokens[i] = string.Format(CultureInfo.InvariantCulture, "{0},{1}", p.X, p.Y);
+            }
+            else if (value is ObjectId)
+            {
+                HostEntity entity = HostEntities.FromId((ObjectId)value);
+                tokens[i] = entity == null ? "" : entity.Handle.ToString("X", CultureInfo.InvariantCulture);
+            }
+            else
+            {
+                tokens[i] = Convert.ToString(value, CultureInfo.InvariantCulture);
+            }
+        }
+        CommandCall call = new CommandCall();
+        call.Tokens = tokens;
+        call.Callback = callback;
+        s_commandCalls.Enqueue(call);
+    }
+
+    public static CommandCall TakeCommandCall()
+    {
+        return s_commandCalls.Count > 0 ? s_commandCalls.Dequeue() : null;
+    }
+
     public static HostDocument Current
     {
         get { return HostDocumentManager.Instance.Active; }
@@ -1079,6 +1132,10 @@ internal static class HostEditor
         string toolTip = "";
         try
         {
+            if (!HostTransients.Input(input))
+            {
+                return false;
+            }
             foreach (HostPointFilter filter in PointFilters.ToArray())
             {
                 if (filter.Document != prompt.Document)

@@ -89,6 +89,26 @@ internal unsafe partial class Module1
         return memory;
     }
 
+    internal static ZcMgTransient* ZcMgTransient_Construct(ZcMgTransient* memory, Transient transient)
+    {
+        NativeHeap.Construct(memory, new HostTransient(transient));
+        return memory;
+    }
+
+    /// <summary>
+    /// Only a transient's bridge can capture the input; any other drawable, or null, releases it.
+    /// </summary>
+    internal static void zcedSetCapturedDrawable(ZcGiDrawable* drawable)
+    {
+        ZcMgTransient* transient = (ZcMgTransient*)drawable;
+        HostTransients.SetCaptured(transient != null && NativeHeap.State(*(IntPtr*)transient) is HostTransient ? transient : null);
+    }
+
+    internal static ZcGiDrawable* zcedGetCapturedDrawable()
+    {
+        return HostTransients.Captured;
+    }
+
     internal static ZcMgdLivePreviewReactor* ZcMgdLivePreviewReactor_Construct(ZcMgdLivePreviewReactor* memory)
     {
         NativeHeap.Construct(memory, new HostLivePreviewReactor());
@@ -329,6 +349,21 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
+    /// Queues the command line for the host, which runs it once the calling command has returned
+    /// and then calls back.
+    /// </summary>
+    internal static int zcedCmdC(Func<int> callback, resbuf* parameters)
+    {
+        TypedValue[] values = resbuf.Values(parameters);
+        if (callback == null || values.Length == 0 || !(values[0].Value is string))
+        {
+            return HostEditor.RTERROR;
+        }
+        HostEditor.QueueCommandCall(values, callback);
+        return HostEditor.RTNORM;
+    }
+
+    /// <summary>
     /// True when the last prompt was cancelled.
     /// </summary>
     internal static bool zcedCmdCWasCancelled()
@@ -417,12 +452,31 @@ internal unsafe partial class Module1
             return (int)ErrorStatus.InvalidInput;
         }
         s_interactingWindows.Add((IntPtr)hWnd);
+        ShowDialogWindow(hWnd, false);
         return (int)ErrorStatus.OK;
     }
 
     internal static int zcedEndUserInteraction(HWND__* hWnd)
     {
-        return s_interactingWindows.Remove((IntPtr)hWnd) ? (int)ErrorStatus.OK : (int)ErrorStatus.InvalidInput;
+        if (!s_interactingWindows.Remove((IntPtr)hWnd))
+        {
+            return (int)ErrorStatus.InvalidInput;
+        }
+        ShowDialogWindow(hWnd, true);
+        return (int)ErrorStatus.OK;
+    }
+
+    /// <summary>
+    /// The dialog is hidden while the user works in the drawing; the host's windows are WinForms
+    /// windows.
+    /// </summary>
+    private static void ShowDialogWindow(HWND__* hWnd, bool visible)
+    {
+        System.Windows.Forms.Control window = System.Windows.Forms.Control.FromHandle((IntPtr)hWnd);
+        if (window != null)
+        {
+            window.Visible = visible;
+        }
     }
 
     internal static bool zcedIsInUserInteraction(HWND__* hWnd)
