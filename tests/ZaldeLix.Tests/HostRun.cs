@@ -39,6 +39,14 @@ namespace ZaldeLix.Tests
         /// </summary>
         public static string Plugin(string source)
         {
+            return Plugin(source, new string[0]);
+        }
+
+        /// <summary>
+        /// The same, with more assemblies referenced: names of the framework's assemblies, or paths.
+        /// </summary>
+        public static string Plugin(string source, params string[] references)
+        {
             string directory = Path.Combine(Path.GetTempPath(), "zaldelix-tests");
             Directory.CreateDirectory(directory);
             CompilerParameters parameters = new CompilerParameters();
@@ -46,6 +54,7 @@ namespace ZaldeLix.Tests
             parameters.ReferencedAssemblies.Add("System.dll");
             parameters.ReferencedAssemblies.Add("System.Core.dll");
             parameters.ReferencedAssemblies.Add(Path.Combine(BinDirectory, "ZaldeLix.dll"));
+            parameters.ReferencedAssemblies.AddRange(references);
             using (CSharpCodeProvider provider = new CSharpCodeProvider())
             {
                 CompilerResults results = provider.CompileAssemblyFromSource(parameters, source);
