@@ -839,6 +839,21 @@ internal sealed unsafe class HostInputContextReactor
         m_document.CommandEnded += n => OnQuiescent();
         m_document.CommandCancelled += n => OnQuiescent();
         m_document.CommandFailed += n => OnQuiescent();
+        HostDocumentManager.Instance.DocumentToBeDestroyed += OnDocumentToBeDestroyed;
+    }
+
+    /// <summary>
+    /// The reactor goes with its document's editor.
+    /// </summary>
+    private void OnDocumentToBeDestroyed(HostDocument document)
+    {
+        if (document == m_document)
+        {
+            HostEditor.PromptStarting -= OnPromptStarting;
+            HostEditor.PromptEnded -= OnPromptEnded;
+            HostEditor.SelectionAdded -= OnSelectionAdded;
+            HostDocumentManager.Instance.DocumentToBeDestroyed -= OnDocumentToBeDestroyed;
+        }
     }
 
     private bool Has(MgInputContextReactorEvents flag)

@@ -30,13 +30,14 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// The filter joins the host's chain of point filters at once; it calls nothing until it has
-    /// handlers.
+    /// handlers, and leaves the chain when its document closes.
     /// </summary>
     internal static ZcMgPointFilter* ZcMgPointFilter_Construct(ZcMgPointFilter* memory, Editor editor)
     {
         HostPointFilter filter = new HostPointFilter(editor, memory);
         NativeHeap.Construct(memory, filter);
         HostEditor.PointFilters.Add(filter);
+        HostDocumentManager.Instance.DocumentToBeDestroyed += d => HostEditor.PointFilters.RemoveAll(f => f.Document == d);
         return memory;
     }
 
@@ -61,6 +62,7 @@ internal unsafe partial class Module1
         HostPointMonitor monitor = new HostPointMonitor(editor, memory);
         NativeHeap.Construct(memory, monitor);
         HostEditor.PointMonitors.Add(monitor);
+        HostDocumentManager.Instance.DocumentToBeDestroyed += d => HostEditor.PointMonitors.RemoveAll(m => m.Document == d);
         return memory;
     }
 
