@@ -659,6 +659,51 @@ namespace EvnoTec.ZaldeLix.EditorInput
 		}
 
 		/// <summary>
+		/// Runs a command asynchronously: the parameters are the command name and the answers to
+		/// its prompts (text, numbers, points, object ids). The host runs the command once the
+		/// calling command has handed control back, and then resumes the code awaiting the result.
+		/// </summary>
+		public unsafe CommandResult CommandAsync (params object[] parameter)
+		{
+			TypedValue[] values = new TypedValue[parameter.Length];
+			for (int i = 0; i < parameter.Length; i++) {
+				values[i] = ToCommandValue (parameter[i]);
+			}
+			CommandResult result = new CommandResult ();
+			resbuf* rb = (resbuf*)Runtime.Marshaler.TypedValuesToResbuf (values).ToPointer ();
+			try {
+				if (Module1.zcedCmdC (result.Callback, rb) != (int)PromptStatus.OK) {
+					throw new Runtime.Exception (ErrorStatus.InvalidInput);
+				}
+			} finally {
+				Module1.zcutRelRb (rb);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A command parameter as the result-buffer value the host reads.
+		/// </summary>
+		private static TypedValue ToCommandValue (object value)
+		{
+			if (value is string)
+				return new TypedValue (5005, value);
+			if (value is double || value is float)
+				return new TypedValue (5001, Convert.ToDouble (value));
+			if (value is short)
+				return new TypedValue (5003, value);
+			if (value is int)
+				return new TypedValue (5010, value);
+			if (value is Point3d)
+				return new TypedValue (5009, value);
+			if (value is Point2d)
+				return new TypedValue (5002, value);
+			if (value is ObjectId)
+				return new TypedValue (5006, value);
+			throw new ArgumentException ("parameter");
+		}
+
+		/// <summary>
 		/// The counterpart of addInputContextEvent. While the reactor does not exist no flag was
 		/// ever set, so there is nothing to clear.
 		/// </summary>
@@ -670,9 +715,10 @@ namespace EvnoTec.ZaldeLix.EditorInput
 		}
 
 		/// <summary>
-		/// Runs the jig: the host drags until the user answers the prompt of the jig's acquisition.
-		/// The result is the one that acquisition made; when the sampler acquired nothing, the result
-		/// only carries the drag's status.
+		/// Runs the jig: the host drags, calling the jig's sampler, until the user picks or answers
+		/// otherwise. The result is the one the last acquisition made, cancelled when the sampler
+		/// cancelled the drag; when the sampler acquired nothing, the result only carries the drag's
+		/// status.
 		/// </summary>
 		public unsafe PromptResult Drag (Jig jig)
 		{
@@ -682,6 +728,9 @@ namespace EvnoTec.ZaldeLix.EditorInput
 			jig.Prompts.ClearResult ();
 			ZcEdJig.DragStatus status = jig.GetImpObj ()->drag ();
 			PromptResult result = jig.Prompts.Result;
+			if (result != null && status == ZcEdJig.DragStatus.kCancel) {
+				result.SetStatus (PromptStatus.Cancel);
+			}
 			if (result == null) {
 				result = new PromptResult ();
 				switch (status) {

@@ -30,13 +30,14 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// The filter joins the host's chain of point filters at once; it calls nothing until it has
-    /// handlers.
+    /// handlers, and leaves the chain when its document closes.
     /// </summary>
     internal static ZcMgPointFilter* ZcMgPointFilter_Construct(ZcMgPointFilter* memory, Editor editor)
     {
         HostPointFilter filter = new HostPointFilter(editor, memory);
         NativeHeap.Construct(memory, filter);
         HostEditor.PointFilters.Add(filter);
+        HostDocumentManager.Instance.DocumentToBeDestroyed += d => HostEditor.PointFilters.RemoveAll(f => f.Document == d);
         return memory;
     }
 
@@ -61,6 +62,7 @@ internal unsafe partial class Module1
         HostPointMonitor monitor = new HostPointMonitor(editor, memory);
         NativeHeap.Construct(memory, monitor);
         HostEditor.PointMonitors.Add(monitor);
+        HostDocumentManager.Instance.DocumentToBeDestroyed += d => HostEditor.PointMonitors.RemoveAll(m => m.Document == d);
         return memory;
     }
 
@@ -87,6 +89,26 @@ internal unsafe partial class Module1
     {
         NativeHeap.Construct(memory, new HostJig(jig));
         return memory;
+    }
+
+    internal static ZcMgTransient* ZcMgTransient_Construct(ZcMgTransient* memory, Transient transient)
+    {
+        NativeHeap.Construct(memory, new HostTransient(transient));
+        return memory;
+    }
+
+    /// <summary>
+    /// Only a transient's bridge can capture the input; any other drawable, or null, releases it.
+    /// </summary>
+    internal static void zcedSetCapturedDrawable(ZcGiDrawable* drawable)
+    {
+        ZcMgTransient* transient = (ZcMgTransient*)drawable;
+        HostTransients.SetCaptured(transient != null && NativeHeap.State(*(IntPtr*)transient) is HostTransient ? transient : null);
+    }
+
+    internal static ZcGiDrawable* zcedGetCapturedDrawable()
+    {
+        return HostTransients.Captured;
     }
 
     internal static ZcMgdLivePreviewReactor* ZcMgdLivePreviewReactor_Construct(ZcMgdLivePreviewReactor* memory)
@@ -325,6 +347,22 @@ internal unsafe partial class Module1
     internal static void zcedRegen()
     {
         HostEditor.Regens++;
+        HostCommandLine.Write("\nRegenerating model.");
+    }
+
+    /// <summary>
+    /// Queues the command line for the host, which runs it once the calling command has returned
+    /// and then calls back.
+    /// </summary>
+    internal static int zcedCmdC(Func<int> callback, resbuf* parameters)
+    {
+        TypedValue[] values = resbuf.Values(parameters);
+        if (callback == null || values.Length == 0 || !(values[0].Value is string))
+        {
+            return HostEditor.RTERROR;
+        }
+        HostEditor.QueueCommandCall(values, callback);
+        return HostEditor.RTNORM;
     }
 
     /// <summary>
@@ -416,12 +454,31 @@ internal unsafe partial class Module1
             return (int)ErrorStatus.InvalidInput;
         }
         s_interactingWindows.Add((IntPtr)hWnd);
+        ShowDialogWindow(hWnd, false);
         return (int)ErrorStatus.OK;
     }
 
     internal static int zcedEndUserInteraction(HWND__* hWnd)
     {
-        return s_interactingWindows.Remove((IntPtr)hWnd) ? (int)ErrorStatus.OK : (int)ErrorStatus.InvalidInput;
+        if (!s_interactingWindows.Remove((IntPtr)hWnd))
+        {
+            return (int)ErrorStatus.InvalidInput;
+        }
+        ShowDialogWindow(hWnd, true);
+        return (int)ErrorStatus.OK;
+    }
+
+    /// <summary>
+    /// The dialog is hidden while the user works in the drawing; the host's windows are WinForms
+    /// windows.
+    /// </summary>
+    private static void ShowDialogWindow(HWND__* hWnd, bool visible)
+    {
+        System.Windows.Forms.Control window = System.Windows.Forms.Control.FromHandle((IntPtr)hWnd);
+        if (window != null)
+        {
+            window.Visible = visible;
+        }
     }
 
     internal static bool zcedIsInUserInteraction(HWND__* hWnd)
@@ -434,6 +491,15 @@ internal unsafe partial class Module1
     internal static void zcedQueueLivePreviewAction(LivePreviewActionBase action)
     {
         HostLivePreview.QueueAction(action);
+    }
+
+    /// <summary>
+    /// The command line reads the posted text before the next typed line.
+    /// </summary>
+    internal static int zcedPostCommand(string command)
+    {
+        HostCommandLine.Post(command);
+        return HostEditor.RTNORM;
     }
 
     internal static bool zcedIsLivePreviewStarted(ZcApDocument* document)
