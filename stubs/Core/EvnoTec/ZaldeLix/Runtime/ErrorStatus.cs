@@ -15,7 +15,7 @@ namespace EvnoTec.ZaldeLix.Runtime
         NoDatabase = 96,
         WrongDatabase = 97,
         OnLockedLayer = 110,
-        UnableToParseFile = 180,
+        UnableToParseFile = 182,
         DataFileNotFound = 190,
         DataLinkDataFileErasedOrCorrupt = 191,
         eNotImplementedYet = 500
