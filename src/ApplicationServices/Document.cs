@@ -1002,6 +1002,27 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
             this.GetImpObj()->popDbmod();
         }
 
+        /// <summary>
+        /// The graphics system manager of this document's drawing window; null when the host has
+        /// none for the document.
+        /// </summary>
+        public unsafe Manager GraphicsManager
+        {
+            get
+            {
+                // Made on first use and kept, so the manager's event handlers stay with it.
+                if (mGsManager == null)
+                {
+                    ZcGsManager* pGsManager = Module1.zcgsGetGsManager(this.GetImpObj());
+                    if (pGsManager != null)
+                    {
+                        mGsManager = new Manager(new IntPtr(pGsManager));
+                    }
+                }
+                return mGsManager;
+            }
+        }
+
         #endregion
 
         #region Member variables

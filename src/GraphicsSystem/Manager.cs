@@ -477,7 +477,12 @@ namespace EvnoTec.ZaldeLix.GraphicsSystem
         {
             get
             {
-                return new System.Windows.Size ( 0, 0 );
+                // The display area's device pixels, in units of 1/96 inch on the display.
+                int width = 0;
+                int height = 0;
+                GetImpObj ( )->displaySize ( &width, &height );
+                System.Windows.Vector scale = EvnoTec.ZaldeLix.Windows.Window.GetDeviceIndependentScale ( IntPtr.Zero );
+                return new System.Windows.Size ( width / scale.X, height / scale.Y );
             }
         }
     }

@@ -554,14 +554,25 @@ namespace EvnoTec.ZaldeLix.Publishing
             }
         }
         /// <summary>
-        /// Performs no publishing and always returns 0.
+        /// Publishes the sheets the DSD file describes through the host's publisher, which reports
+        /// its progress on the dialog when one is given. Returns the host's status: 0 once the job
+        /// is done, else the error status of what stopped it.
         /// </summary>
-        public int PublishDsd(string dsdFile, PlotProgressDialog plotProgressDialog)
+        public unsafe int PublishDsd(string dsdFile, PlotProgressDialog plotProgressDialog)
         {
-            return 0;
+            ZcPlPlotProgressDialog* pProgress = (plotProgressDialog != null) ? plotProgressDialog.GetImpObj() : null;
+            fixed (char* pDsdFile = dsdFile)
+            {
+                return Module1.zcplPublishDsd(pDsdFile, pProgress);
+            }
         }
+        /// <summary>
+        /// Publishes the layouts selected in the active drawing's window; bOverride publishes them
+        /// to DWF instead of the devices of their page setups.
+        /// </summary>
         public void PublishSelectedLayouts([MarshalAs(UnmanagedType.U1)] bool bOverride)
         {
+            Runtime.Interop.Check(Module1.zcplPublishSelectedLayouts(bOverride));
         }
         /// <summary>
         /// Always returns the default value of the result struct.

@@ -5,7 +5,24 @@ using System;
 using System.Runtime.InteropServices;
 using EvnoTec.ZaldeLix.GraphicsSystem;
 
-public struct ZcGsManager { }
+/// <summary>
+/// The graphics system manager of a document's drawing window.
+/// </summary>
+public unsafe struct ZcGsManager
+{
+    private IntPtr m_state;
+
+    internal HostGraphicsSystem.GsManager Host { get { return (HostGraphicsSystem.GsManager)NativeHeap.State(m_state); } }
+
+    /// <summary>
+    /// The size in device pixels of the display area, the document's drawing window.
+    /// </summary>
+    public void displaySize(int* width, int* height)
+    {
+        *width = (int)HostViewport.Width;
+        *height = (int)HostViewport.Height;
+    }
+}
 public struct ZcGsManager2 { }
 public struct ZcGsReactor { }
 

@@ -1,5 +1,7 @@
 // Stand-in for the host CAD's graphics system: the viewports' view parameters, the views and
-// models it keeps per viewport, the graphics kernel, and the notifications it sends its reactors.
+// models it keeps per viewport of each document's drawing window (the viewport numbers the layer
+// passes are those of the current document), the graphics kernel, and the notifications it sends
+// its reactors. When a document closes, the graphics system drops the views of its window.
 // Views, models and kernels are reference counted: the graphics system holds one reference to each
 // view and model it keeps, and each caller that obtains one holds another until it releases it.
 using System;
@@ -32,8 +34,18 @@ internal sealed unsafe class HostGraphicsSystem
         }
     }
 
+    /// <summary>
+    /// A document's drawing window: its viewports and the views kept for them.
+    /// </summary>
+    internal sealed class DrawingWindow
+    {
+        public readonly Dictionary<int, ViewParameters> Viewports = new Dictionary<int, ViewParameters>();
+        public readonly Dictionary<int, GsView> Views = new Dictionary<int, GsView>();
+    }
+
     internal sealed class GsView
     {
+        public DrawingWindow Window;
         public int Viewport;
         public int References;
         public GsKernel Kernel;
@@ -55,6 +67,15 @@ internal sealed unsafe class HostGraphicsSystem
     }
 
     /// <summary>
+    /// The graphics system manager of one document.
+    /// </summary>
+    internal sealed class GsManager
+    {
+        public HostDocument Document;
+        public ZcGsManager* Native;
+    }
+
+    /// <summary>
     /// The state of a kernel descriptor; the one kernel of the host meets every requirement.
     /// </summary>
     internal sealed class KernelRequirements
@@ -62,11 +83,16 @@ internal sealed unsafe class HostGraphicsSystem
     }
 
     private static HostGraphicsSystem s_instance;
-    private readonly Dictionary<int, ViewParameters> m_viewports = new Dictionary<int, ViewParameters>();
-    private readonly Dictionary<int, GsView> m_views = new Dictionary<int, GsView>();
+    private readonly Dictionary<HostDocument, DrawingWindow> m_windows = new Dictionary<HostDocument, DrawingWindow>();
     private readonly Dictionary<string, GsModel> m_models = new Dictionary<string, GsModel>();
     private readonly List<HostGsReactor> m_reactors = new List<HostGsReactor>();
+    private readonly Dictionary<HostDocument, GsManager> m_managers = new Dictionary<HostDocument, GsManager>();
     private GsKernel m_kernel;
+
+    private HostGraphicsSystem()
+    {
+        HostDocumentManager.Instance.DocumentToBeDestroyed += OnDocumentToBeDestroyed;
+    }
 
     public static HostGraphicsSystem Instance
     {
@@ -78,6 +104,23 @@ internal sealed unsafe class HostGraphicsSystem
             }
             return s_instance;
         }
+    }
+
+    /// <summary>
+    /// The graphics system manager of the document, made with its first use; it lives as long as
+    /// the host.
+    /// </summary>
+    public ZcGsManager* Manager(HostDocument document)
+    {
+        GsManager manager;
+        if (!m_managers.TryGetValue(document, out manager))
+        {
+            manager = new GsManager();
+            manager.Document = document;
+            manager.Native = (ZcGsManager*)NativeHeap.Alloc(manager, (ulong)sizeof(ZcGsManager));
+            m_managers.Add(document, manager);
+        }
+        return manager.Native;
     }
 
     /// <summary>
@@ -102,20 +145,43 @@ internal sealed unsafe class HostGraphicsSystem
     }
 
     /// <summary>
-    /// The parameters of a viewport; viewports are numbered from 1 and come into being when first
-    /// used. Null for a number below 1.
+    /// The drawing window of the current document; null when no document is current.
+    /// </summary>
+    private DrawingWindow Current
+    {
+        get
+        {
+            HostDocument document = HostDocumentManager.Instance.Active;
+            if (document == null)
+            {
+                return null;
+            }
+            DrawingWindow window;
+            if (!m_windows.TryGetValue(document, out window))
+            {
+                window = new DrawingWindow();
+                m_windows.Add(document, window);
+            }
+            return window;
+        }
+    }
+
+    /// <summary>
+    /// The parameters of a viewport of the current document; viewports are numbered from 1 and
+    /// come into being when first used. Null for a number below 1 or without a current document.
     /// </summary>
     public ViewParameters Viewport(int viewportNumber)
     {
-        if (viewportNumber < 1)
+        DrawingWindow window = Current;
+        if (viewportNumber < 1 || window == null)
         {
             return null;
         }
         ViewParameters parameters;
-        if (!m_viewports.TryGetValue(viewportNumber, out parameters))
+        if (!window.Viewports.TryGetValue(viewportNumber, out parameters))
         {
             parameters = new ViewParameters();
-            m_viewports.Add(viewportNumber, parameters);
+            window.Viewports.Add(viewportNumber, parameters);
         }
         return parameters;
     }
@@ -157,8 +223,9 @@ internal sealed unsafe class HostGraphicsSystem
     /// </summary>
     public ZcGsView* CurrentView(int viewportNumber)
     {
+        DrawingWindow window = Current;
         GsView view;
-        return m_views.TryGetValue(viewportNumber, out view) ? view.Native : null;
+        return window != null && window.Views.TryGetValue(viewportNumber, out view) ? view.Native : null;
     }
 
     /// <summary>
@@ -167,21 +234,23 @@ internal sealed unsafe class HostGraphicsSystem
     /// </summary>
     public ZcGsView* ObtainView(int viewportNumber, ZcGsKernelDescriptor* descriptor)
     {
-        GsView view;
-        if (!m_views.TryGetValue(viewportNumber, out view))
+        ViewParameters parameters = Viewport(viewportNumber);
+        if (parameters == null)
         {
-            ViewParameters parameters = Viewport(viewportNumber);
-            if (parameters == null)
-            {
-                return null;
-            }
+            return null;
+        }
+        DrawingWindow window = Current;
+        GsView view;
+        if (!window.Views.TryGetValue(viewportNumber, out view))
+        {
             view = new GsView();
+            view.Window = window;
             view.Viewport = viewportNumber;
             view.Parameters.CopyFrom(parameters);
             view.Kernel = AcquireKernel(descriptor)->Host;
             view.References = 1;
             view.Native = (ZcGsView*)NativeHeap.Alloc(view, (ulong)sizeof(ZcGsView));
-            m_views.Add(viewportNumber, view);
+            window.Views.Add(viewportNumber, view);
             ZcGsView* created = view.Native;
             Notify(r => r.ViewWasCreated(created));
         }
@@ -199,9 +268,9 @@ internal sealed unsafe class HostGraphicsSystem
         {
             Notify(r => r.ViewToBeDestroyed(native));
             GsView kept;
-            if (m_views.TryGetValue(view.Viewport, out kept) && kept == view)
+            if (view.Window.Views.TryGetValue(view.Viewport, out kept) && kept == view)
             {
-                m_views.Remove(view.Viewport);
+                view.Window.Views.Remove(view.Viewport);
             }
             ReleaseKernel(view.Kernel.Native);
             NativeHeap.Free(native);
@@ -209,17 +278,21 @@ internal sealed unsafe class HostGraphicsSystem
     }
 
     /// <summary>
-    /// The viewport goes away: the graphics system drops its reference to the viewport's view.
+    /// The document's window goes away: the graphics system drops its references to the window's
+    /// views.
     /// </summary>
-    public void RemoveViewport(int viewportNumber)
+    private void OnDocumentToBeDestroyed(HostDocument document)
     {
-        GsView view;
-        if (m_views.TryGetValue(viewportNumber, out view))
+        DrawingWindow window;
+        if (m_windows.TryGetValue(document, out window))
         {
-            m_views.Remove(viewportNumber);
-            ReleaseView(view.Native);
+            m_windows.Remove(document);
+            foreach (GsView view in new List<GsView>(window.Views.Values))
+            {
+                window.Views.Remove(view.Viewport);
+                ReleaseView(view.Native);
+            }
         }
-        m_viewports.Remove(viewportNumber);
     }
 
     /// <summary>
@@ -280,7 +353,7 @@ internal sealed unsafe class HostGraphicsSystem
         }
         parameters.CopyFrom(view->Host.Parameters);
         GsView current;
-        if (m_views.TryGetValue(viewportNumber, out current) && current.Native != view)
+        if (Current.Views.TryGetValue(viewportNumber, out current) && current.Native != view)
         {
             ZcGsView* currentNative = current.Native;
             Notify(r => r.ViewToBeUpdated(currentNative, 1));

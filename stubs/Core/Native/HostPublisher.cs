@@ -1,8 +1,18 @@
 // Stand-in for the host CAD's publish engine: the publish, DWF metadata and publish-UI reactors
-// registered with it, and the notifications a publish job sends them, step by step.
+// registered with it, the notifications a publish job sends them, step by step, and the job itself:
+// it reads the job description (DSD file, see HostDsdFile), plots each sheet through the host's plot
+// manager into a file of its own and moves the files to their destination. A job in the background
+// (BACKGROUNDPLOT bit 2) is handed to the background publisher as a DSD file that carries the
+// applications' private sections.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Internal.PlottingServices;
+using EvnoTec.ZaldeLix.PlottingServices;
+using EvnoTec.ZaldeLix.Runtime;
 
 internal sealed unsafe class HostPublisher
 {
@@ -82,4 +92,304 @@ internal sealed unsafe class HostPublisher
     public void OnEndSheet() { Notify(m_metadataReactors, r => r.EndSheet()); }
 
     public void OnInitPublishOptionsDialog() { Notify(m_uiReactors, r => r.InitPublishOptionsDialog()); }
+
+    /// <summary>
+    /// Publishes the job the DSD file describes; FileNotFound when there is no such file,
+    /// UnableToParseFile when it is no job description, else the job's status.
+    /// </summary>
+    public int PublishDsd(string dsdFile, ZcPlPlotProgress* progress)
+    {
+        if (string.IsNullOrEmpty(dsdFile) || !File.Exists(dsdFile))
+        {
+            return (int)ErrorStatus.FileNotFound;
+        }
+        HostDsdData job;
+        try
+        {
+            job = HostDsdFile.Read(dsdFile);
+        }
+        catch (FormatException)
+        {
+            return (int)ErrorStatus.UnableToParseFile;
+        }
+        catch (OverflowException)
+        {
+            return (int)ErrorStatus.UnableToParseFile;
+        }
+        if (job.OutputFolder.Length == 0)
+        {
+            job.OutputFolder = Path.GetDirectoryName(Path.GetFullPath(dsdFile));
+        }
+        if (job.DestinationName.Value.Length == 0)
+        {
+            job.DestinationName.Value = Path.Combine(job.OutputFolder, Path.GetFileNameWithoutExtension(dsdFile) + Extension(job.SheetType));
+        }
+        return Publish(job, progress);
+    }
+
+    /// <summary>
+    /// The layouts selected in the active drawing's window (the host shows its model space, so
+    /// that is the selected layout). With bOverride they go to one multi-sheet DWF file named
+    /// after the drawing, overriding the device of their page setup; otherwise each goes to the
+    /// device of its page setup, a plot file next to the drawing.
+    /// </summary>
+    public int PublishSelectedLayouts(bool bOverride)
+    {
+        HostDocument document = HostDocumentManager.Instance.Active;
+        if (document == null)
+        {
+            return (int)ErrorStatus.NoDatabase;
+        }
+        string folder = Path.GetDirectoryName(document.FileName);
+        string name = Path.GetFileNameWithoutExtension(document.FileName);
+        HostDsdData job = new HostDsdData();
+        HostDsdEntry sheet = new HostDsdEntry();
+        sheet.DwgName.Value = document.FileName;
+        sheet.Layout.Value = "Model";
+        sheet.Title.Value = name + "-Model";
+        job.Entries.Add(sheet);
+        job.SheetType = bOverride ? ZcPlDSDEntry.SheetType.kMultiDWF : ZcPlDSDEntry.SheetType.kOriginalDevice;
+        job.DestinationName.Value = Path.Combine(folder, name + ".dwf");
+        job.OutputFolder = folder;
+        return Publish(job, null);
+    }
+
+    private static bool InBackground
+    {
+        get
+        {
+            object value;
+            return HostSystemVariables.TryGet("BACKGROUNDPLOT", out value) && (Convert.ToInt32(value, CultureInfo.InvariantCulture) & 2) != 0;
+        }
+    }
+
+    private int Publish(HostDsdData job, ZcPlPlotProgress* progress)
+    {
+        bool background = InBackground;
+        ZcPlDSDData* native = ZcPlDSDData.Create(job);
+        try
+        {
+            if (background)
+            {
+                OnAboutToBeginBackgroundPublishing(native);
+                string jobFile = Path.Combine(Path.GetTempPath(), "zcpublish-" + Guid.NewGuid().ToString("N") + ".dsd");
+                HostDsdFile.Write(job, jobFile);
+                job = HostDsdFile.Read(jobFile);
+                File.Delete(jobFile);
+                NativeHeap.Free(native);
+                native = ZcPlDSDData.Create(job);
+            }
+            OnAboutToBeginPublishing(native);
+            return Run(job, progress, background);
+        }
+        finally
+        {
+            NativeHeap.Free(native);
+        }
+    }
+
+    private static bool IsMultiSheet(ZcPlDSDEntry.SheetType type)
+    {
+        return type == ZcPlDSDEntry.SheetType.kMultiDWF || type == ZcPlDSDEntry.SheetType.kMultiDWFx || type == ZcPlDSDEntry.SheetType.kMultiPDF;
+    }
+
+    private static bool IsDwf(ZcPlDSDEntry.SheetType type)
+    {
+        return type == ZcPlDSDEntry.SheetType.kSingleDWF || type == ZcPlDSDEntry.SheetType.kMultiDWF
+            || type == ZcPlDSDEntry.SheetType.kSingleDWFx || type == ZcPlDSDEntry.SheetType.kMultiDWFx;
+    }
+
+    private static string Extension(ZcPlDSDEntry.SheetType type)
+    {
+        switch (type)
+        {
+            case ZcPlDSDEntry.SheetType.kSingleDWF:
+            case ZcPlDSDEntry.SheetType.kMultiDWF:
+                return ".dwf";
+            case ZcPlDSDEntry.SheetType.kSingleDWFx:
+            case ZcPlDSDEntry.SheetType.kMultiDWFx:
+                return ".dwfx";
+            case ZcPlDSDEntry.SheetType.kSinglePDF:
+            case ZcPlDSDEntry.SheetType.kMultiPDF:
+                return ".pdf";
+            default:
+                return ".plt";
+        }
+    }
+
+    /// <summary>
+    /// The open document of the drawing, or null.
+    /// </summary>
+    private static HostDocument OpenDocument(string drawing)
+    {
+        foreach (HostDocument document in HostDocumentManager.Instance.Documents)
+        {
+            if (string.Equals(Path.GetFullPath(document.FileName), Path.GetFullPath(drawing), StringComparison.OrdinalIgnoreCase))
+            {
+                return document;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Plots the sheets: each sheet is one page, written to a file of its own in a work folder. A
+    /// single-sheet job plots each sheet as a document of its own; a multi-sheet job plots one
+    /// document and then gathers the sheets' files into one. A sheet whose drawing is neither open
+    /// nor on disk cancels the page and the whole job.
+    /// </summary>
+    private int Run(HostDsdData job, ZcPlPlotProgress* progress, bool background)
+    {
+        HostPlotManager plot = HostPlotManager.Instance;
+        bool ownProgress = progress == null;
+        if (ownProgress)
+        {
+            progress = (ZcPlPlotProgress*)NativeHeap.Alloc(new object(), 8);
+        }
+        bool multi = IsMultiSheet(job.SheetType);
+        bool dwf = IsDwf(job.SheetType);
+        string work = Path.Combine(Path.GetTempPath(), "zcpublish-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(work);
+        List<KeyValuePair<string, string>> outputs = new List<KeyValuePair<string, string>>();
+        List<string> sheetFiles = new List<string>();
+        string destination = multi ? job.DestinationName.Value : null;
+        try
+        {
+            plot.OnBeginPlot(progress, background ? PlotType.BackgroundPlot : PlotType.Plot);
+            for (int i = 0; i < job.Entries.Count; i++)
+            {
+                HostDsdEntry sheet = job.Entries[i];
+                ZcPlDSDEntry* nativeSheet = (ZcPlDSDEntry*)NativeHeap.Alloc(sheet, (ulong)sizeof(ZcPlDSDEntry));
+                ZcPlPlotInfo* plotInfo = ZcPlPlotInfo.Create(new HostPlotInfo { LayoutName = sheet.Layout.Value, DeviceName = Extension(job.SheetType).Substring(1) });
+                ZcPlPlotPageInfo* pageInfo = null;
+                try
+                {
+                    OnBeginPublishingSheet(nativeSheet);
+                    bool firstPage = !multi || i == 0;
+                    bool lastPage = !multi || i == job.Entries.Count - 1;
+                    if (firstPage)
+                    {
+                        string fileName = multi ? destination : Path.Combine(job.OutputFolder, sheet.Title.Value + Extension(job.SheetType));
+                        string documentName = multi ? Path.GetFileNameWithoutExtension(destination) : sheet.DwgName.Value;
+                        plot.OnBeginDocument(plotInfo, documentName, (int)job.NoOfCopies, true, fileName);
+                        if (!multi)
+                        {
+                            destination = fileName;
+                        }
+                    }
+                    HostDocument document = OpenDocument(sheet.DwgName.Value);
+                    List<HostEntity> entities = document != null ? HostEntities.Of(document) : new List<HostEntity>();
+                    pageInfo = ZcPlPlotPageInfo.Create(new HostPlotPageInfo { EntityCount = entities.Count });
+                    plot.OnBeginPage(pageInfo, plotInfo, lastPage);
+                    if (document == null && !File.Exists(sheet.DwgName.Value))
+                    {
+                        plot.OnPageCancelled();
+                        plot.OnEndPage(ZcPlPlotProgress.SheetCancelStatus.kSheetCanceledByCaller);
+                        plot.OnPlotCancelled();
+                        plot.OnEndDocument(ZcPlPlotProgress.PlotCancelStatus.kPlotCanceledByCaller);
+                        plot.OnEndPlot(ZcPlPlotProgress.PlotCancelStatus.kPlotCanceledByCaller);
+                        OnCancelledOrFailedPublishing();
+                        return (int)ErrorStatus.FileNotFound;
+                    }
+                    sheetFiles.Add(PlotSheet(work, i, sheet, entities, dwf));
+                    plot.OnEndPage(ZcPlPlotProgress.SheetCancelStatus.kSheetContinue);
+                    if (lastPage)
+                    {
+                        plot.OnEndDocument(ZcPlPlotProgress.PlotCancelStatus.kPlotContinue);
+                        if (!multi)
+                        {
+                            outputs.Add(new KeyValuePair<string, string>(sheetFiles[sheetFiles.Count - 1], destination));
+                        }
+                    }
+                }
+                finally
+                {
+                    if (pageInfo != null)
+                    {
+                        NativeHeap.Free(pageInfo);
+                    }
+                    NativeHeap.Free(plotInfo);
+                    NativeHeap.Free(nativeSheet);
+                }
+            }
+            plot.OnEndPlot(ZcPlPlotProgress.PlotCancelStatus.kPlotContinue);
+            if (multi && sheetFiles.Count > 0)
+            {
+                OnBeginAggregation();
+                string aggregate = Path.Combine(work, "job" + Extension(job.SheetType));
+                StringBuilder text = new StringBuilder();
+                foreach (string sheetFile in sheetFiles)
+                {
+                    text.Append(File.ReadAllText(sheetFile));
+                }
+                File.WriteAllText(aggregate, text.ToString());
+                outputs.Add(new KeyValuePair<string, string>(aggregate, destination));
+            }
+            OnAboutToEndPublishing();
+            foreach (KeyValuePair<string, string> output in outputs)
+            {
+                OnAboutToMoveFile();
+                string folder = Path.GetDirectoryName(Path.GetFullPath(output.Value));
+                Directory.CreateDirectory(folder);
+                File.Copy(output.Key, output.Value, true);
+            }
+            OnEndPublish();
+            return (int)ErrorStatus.OK;
+        }
+        finally
+        {
+            Directory.Delete(work, true);
+            if (ownProgress)
+            {
+                NativeHeap.Free(progress);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes the sheet's page: what is plotted (drawing, layout) and one line per entity, handle,
+    /// type and position. Each entity of a DWF page is published with its metadata, between the
+    /// metadata manager's begin and end notifications.
+    /// </summary>
+    private string PlotSheet(string work, int index, HostDsdEntry sheet, List<HostEntity> entities, bool dwf)
+    {
+        if (dwf)
+        {
+            OnBeginSheet();
+        }
+        StringBuilder page = new StringBuilder();
+        page.Append("Sheet: ").Append(sheet.Title.Value).AppendLine();
+        page.Append("Drawing: ").Append(sheet.DwgName.Value).AppendLine();
+        page.Append("Layout: ").Append(sheet.Layout.Value).AppendLine();
+        foreach (HostEntity entity in entities)
+        {
+            if (dwf)
+            {
+                OnBeginEntity();
+            }
+            string type = "";
+            foreach (TypedValue value in entity.Values)
+            {
+                if (value.TypeCode == 0)
+                {
+                    type = Convert.ToString(value.Value, CultureInfo.InvariantCulture);
+                }
+            }
+            page.Append(entity.Handle.ToString("X", CultureInfo.InvariantCulture)).Append(' ').Append(type).Append(' ')
+                .Append(entity.Position.X.ToString(CultureInfo.InvariantCulture)).Append(',')
+                .Append(entity.Position.Y.ToString(CultureInfo.InvariantCulture)).Append(',')
+                .Append(entity.Position.Z.ToString(CultureInfo.InvariantCulture)).AppendLine();
+            if (dwf)
+            {
+                OnEndEntity();
+            }
+        }
+        if (dwf)
+        {
+            OnEndSheet();
+        }
+        string file = Path.Combine(work, "sheet" + index + ".txt");
+        File.WriteAllText(file, page.ToString());
+        return file;
+    }
 }

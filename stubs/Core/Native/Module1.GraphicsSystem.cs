@@ -69,4 +69,14 @@ internal unsafe partial class Module1
     {
         return HostGraphicsSystem.Instance.SetViewParameters(viewportNumber, view, regenRequired, rescaleRequired, syncRequired);
     }
+
+    /// <summary>
+    /// The graphics system manager of the document's drawing window; null for a document the
+    /// host has closed.
+    /// </summary>
+    internal static ZcGsManager* zcgsGetGsManager(ZcApDocument* document)
+    {
+        HostDocument host = HostDocument.From(document);
+        return host.IsClosed ? null : HostGraphicsSystem.Instance.Manager(host);
+    }
 }

@@ -56,4 +56,21 @@ internal unsafe partial class Module1
     {
         return HostPublisher.Instance.Native;
     }
+
+    /// <summary>
+    /// Publishes the job of the DSD file, reporting on the progress dialog when one is given;
+    /// returns the host's status (0 when the job is done).
+    /// </summary>
+    internal static int zcplPublishDsd(char* dsdFile, ZcPlPlotProgressDialog* progress)
+    {
+        return HostPublisher.Instance.PublishDsd(dsdFile == null ? null : new string(dsdFile), (ZcPlPlotProgress*)progress);
+    }
+
+    /// <summary>
+    /// Publishes the layouts selected in the active drawing's window.
+    /// </summary>
+    internal static int zcplPublishSelectedLayouts(bool bOverride)
+    {
+        return HostPublisher.Instance.PublishSelectedLayouts(bOverride);
+    }
 }

@@ -40,7 +40,7 @@ public struct ZcPlPlotProgress
 /// <summary>
 /// The native device kinds; PlotConfigInfo maps them to the managed DeviceType one by one.
 /// </summary>
-public enum DeviceType
+internal enum DeviceType
 {
     kUninitialized = -1,
     kSystemPrinter = 0,
@@ -431,6 +431,11 @@ internal sealed class HostDsdData
     public HostString SelectionSetName = new HostString(null);
     public HostString CategoryName = new HostString(null);
     public HostString LogFilePath = new HostString(null);
+
+    /// <summary>
+    /// The folder that receives the files of a single-sheet job.
+    /// </summary>
+    public string OutputFolder = string.Empty;
     public List<HostDsdEntry> Entries = new List<HostDsdEntry>();
 
     /// <summary>
@@ -459,6 +464,7 @@ internal sealed class HostDsdData
         SelectionSetName.Value = other.SelectionSetName.Value;
         CategoryName.Value = other.CategoryName.Value;
         LogFilePath.Value = other.LogFilePath.Value;
+        OutputFolder = other.OutputFolder;
         Entries = other.Entries.ConvertAll(e => e.Clone());
         PrivateSections = new Dictionary<string, List<KeyValuePair<string, string>>>();
         foreach (KeyValuePair<string, List<KeyValuePair<string, string>>> section in other.PrivateSections)
