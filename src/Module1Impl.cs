@@ -1220,6 +1220,20 @@ internal unsafe partial class Module1
     }
 
     /// <summary> 
+    /// Native function to forward the begin-plot notification as a managed event. 
+    /// </summary>
+    /// <returns>None</returns> 
+    internal static unsafe void eft(EvnoTec.ZaldeLix.PlottingServices.UnmanagedPlotReactor* pThis, ZcPlPlotProgress* pPlotProgress, EvnoTec.ZaldeLix.PlottingServices.PlotType type)
+    {
+        // The progress wraps the native pointer, and false is passed as the second argument, so
+        // the wrapper does not take over the native object.
+        var progress = new EvnoTec.ZaldeLix.PlottingServices.PlotProgress(new IntPtr((void*)pPlotProgress), false);
+        var r = new EvnoTec.ZaldeLix.PlottingServices.BeginPlotEventArgs(progress, type);
+        // Raise the event 
+        new EvnoTec.ZaldeLix.PlottingServices.PlotReactorManager().raise_BeginPlot(null, r);
+    }
+
+    /// <summary> 
     /// Native function to forward the begin-document notification as a managed event. 
     /// </summary>
     /// <returns>None</returns> 

@@ -1,5 +1,4 @@
 using EvnoTec.ZaldeLix.DatabaseServices;
-using EvnoTec.ZaldeLix.Internal.DatabaseServices;
 using System;
 /// <summary>
 /// Static registry of dialog and settings callbacks supplied by the host, read back later by

@@ -308,7 +308,8 @@ internal class HostPlotReactor
 
 /// <summary>
 /// The layer's plot reactor: raises each notification on PlotReactorManager. The wrappers it
-/// passes do not own the host's objects.
+/// passes do not own the host's objects. Its overrides are the layer's Module1Impl.cs callbacks
+/// (eft, efu…ega), which it does here itself while Module1Impl.cs is not built.
 /// </summary>
 internal sealed class LayerPlotReactor : HostPlotReactor
 {
