@@ -575,15 +575,40 @@ namespace EvnoTec.ZaldeLix.Publishing
             Runtime.Interop.Check(Module1.zcplPublishSelectedLayouts(bOverride));
         }
         /// <summary>
-        /// Always returns the default value of the result struct.
+        /// Shows the host's DWF options dialog over the job description, which the dialog edits
+        /// in place. The result struct carries nothing, so it is always the default value.
         /// </summary>
-        public OptionsDialogResult ShowDwfOptionsDialog(DsdData dsdData, PlotConfig plotConfig, string optionsDialogTitle)
+        public unsafe OptionsDialogResult ShowDwfOptionsDialog(DsdData dsdData, PlotConfig plotConfig, string optionsDialogTitle)
         {
             OptionsDialogResult result = default(OptionsDialogResult);
+            ZcPlPlotConfig* pConfig = (plotConfig != null) ? plotConfig.GetImpObj() : null;
+            fixed (char* pTitle = optionsDialogTitle)
+            {
+                Module1.zcplShowDwfOptionsDialog(dsdData.GetImpObj(), pConfig, pTitle);
+            }
             return result;
         }
-        public void ShowPublishDialog(DsdData dsdData, PlotConfig plotConfig, StringCollection namePageSetups, StringCollection namePageSetupPaths, string optionsDialogTitle, string optionsButtonText)
+        /// <summary>
+        /// Shows the host's publish dialog over the job description, offering the named page
+        /// setups (with the drawings they come from) for its sheets; the dialog publishes the job.
+        /// </summary>
+        public unsafe void ShowPublishDialog(DsdData dsdData, PlotConfig plotConfig, StringCollection namePageSetups, StringCollection namePageSetupPaths, string optionsDialogTitle, string optionsButtonText)
         {
+            string[] names = new string[(namePageSetups != null) ? namePageSetups.Count : 0];
+            string[] paths = new string[(namePageSetupPaths != null) ? namePageSetupPaths.Count : 0];
+            if (namePageSetups != null)
+            {
+                namePageSetups.CopyTo(names, 0);
+            }
+            if (namePageSetupPaths != null)
+            {
+                namePageSetupPaths.CopyTo(paths, 0);
+            }
+            ZcPlPlotConfig* pConfig = (plotConfig != null) ? plotConfig.GetImpObj() : null;
+            fixed (char* pTitle = optionsDialogTitle, pButton = optionsButtonText)
+            {
+                Module1.zcplShowPublishDialog(dsdData.GetImpObj(), pConfig, names, paths, pTitle, pButton);
+            }
         }
         /// <summary>
         /// Always null.

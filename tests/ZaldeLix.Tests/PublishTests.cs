@@ -58,6 +58,7 @@ public static class Commands
         pub.AboutToMoveFile += (o, e) => P(""Move"");
         pub.EndPublish += (o, e) => P(""End"");
         pub.CancelledOrFailedPublishing += (o, e) => P(""Failed"");
+        pub.InitPublishOptionsDialog += (o, e) => P(""InitOptions"");
     }
 
     [CommandMethod(""UNWATCH"")]
@@ -124,6 +125,29 @@ public static class Commands
             Assert.Contains("BAD\n|180", run);
             Assert.Contains("MISSING\n|Background 1|Sheet Gone a.dwg.gone|Failed|78", run);
             Assert.False(File.Exists(Path.Combine(folder, "missing.pdf")));
+        }
+    
+        [Fact]
+        public void ThePublishDialogPublishesTheJobAndItsOptionsButtonOpensTheOptionsDialog()
+        {
+            string a = HostRun.Drawing("a.dwg");
+            string folder = Path.GetDirectoryName(a);
+            string dsd = Path.Combine(folder, "job.dsd");
+            File.WriteAllText(dsd, "[DWF6Sheet:One]\nDWG=" + a + "\nLayout=Model\n[Target]\nType=1\nDWF=" + Path.Combine(folder, "first.dwf") + "\n");
+            string second = Path.Combine(folder, "second.dwf");
+            string run = HostRun.Run("NETLOAD " + Plugin(@"
+    static DsdData kept;
+    static void Keep(object o, AboutToBeginPublishingEventArgs e) { kept = e.DsdData.Copy(); }
+" + Command("KEEP", "Application.SetSystemVariable(\"BACKGROUNDPLOT\", 0); pub.AboutToBeginPublishing += Keep; pub.PublishDsd(@\"" + dsd + "\", null); pub.AboutToBeginPublishing -= Keep;")
+                + Command("DLG", "pub.ShowDwfOptionsDialog(kept, null, \"DWF options\"); P(System.IO.Path.GetFileName(kept.DestinationName));"
+                    + "System.Collections.Specialized.StringCollection names = new System.Collections.Specialized.StringCollection(); names.Add(\"Setup1\");"
+                    + "pub.ShowPublishDialog(kept, null, names, null, \"DWF options\", \"Options\"); P(\"done\");"))
+                + "\nKEEP\nWATCH\nDLG\n^C\no\n" + second + "\n\n");
+
+            Assert.Contains("|InitOptions\nDWF options\nDWF file name <" + Path.Combine(folder, "first.dwf") + ">: ^C\n|first.dwf", run);
+            Assert.Contains("\nPublish\n  One (" + a + ", Model)\nPage setups: Setup1\nEnter an option [Publish/Options/Cancel] <Publish>: o\n|InitOptions", run);
+            Assert.Contains("<Publish>: \n|Begin none=False|Sheet One a.dwg|BeginSheet|EndSheet|Aggregation|AboutToEnd|Move|End|done", run);
+            Assert.True(File.Exists(second));
         }
     }
 }

@@ -392,4 +392,87 @@ internal sealed unsafe class HostPublisher
         File.WriteAllText(file, page.ToString());
         return file;
     }
+
+    /// <summary>
+    /// The host's DWF options dialog over the job description, on the command line: the
+    /// publish-UI reactors hear that it is being set up, then it asks for the destination (the
+    /// file of a multi-sheet job, the folder of a single-sheet one), which Enter keeps. False when
+    /// it is cancelled (^C).
+    /// </summary>
+    public bool ShowDwfOptionsDialog(HostDsdData job, string title)
+    {
+        OnInitPublishOptionsDialog();
+        bool multi = IsMultiSheet(job.SheetType);
+        string current = multi ? job.DestinationName.Value : job.OutputFolder;
+        string line = Ask("\n" + title + "\n" + (multi ? "DWF file name" : "Output folder") + " <" + current + ">: ");
+        if (line == null || line.Trim() == "^C")
+        {
+            return false;
+        }
+        if (line.Trim().Length > 0)
+        {
+            if (multi)
+            {
+                job.DestinationName.Value = line.Trim();
+            }
+            else
+            {
+                job.OutputFolder = line.Trim();
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The host's publish dialog over the job description, on the command line: it lists the
+    /// sheets and the named page setups offered for them (with their drawings), and asks Publish (the default), the
+    /// options button (the DWF options dialog, with the given title) or Cancel (also ^C).
+    /// </summary>
+    public void ShowPublishDialog(HostDsdData job, string[] pageSetupNames, string[] pageSetupPaths, string optionsDialogTitle, string optionsButtonText)
+    {
+        string options = string.IsNullOrEmpty(optionsButtonText) ? "Options" : optionsButtonText;
+        StringBuilder text = new StringBuilder("\nPublish");
+        foreach (HostDsdEntry sheet in job.Entries)
+        {
+            text.Append("\n  ").Append(sheet.Title.Value).Append(" (").Append(sheet.DwgName.Value).Append(", ").Append(sheet.Layout.Value).Append(')');
+        }
+        for (int i = 0; i < pageSetupNames.Length; i++)
+        {
+            text.Append(i == 0 ? "\nPage setups: " : ", ").Append(pageSetupNames[i]);
+            if (i < pageSetupPaths.Length)
+            {
+                text.Append(" (").Append(pageSetupPaths[i]).Append(')');
+            }
+        }
+        HostCommandLine.Write(text.ToString());
+        while (true)
+        {
+            string line = Ask("\nEnter an option [Publish/" + options + "/Cancel] <Publish>: ");
+            string answer = line == null ? "^C" : line.Trim();
+            if (answer == "^C" || (answer.Length > 0 && "Cancel".StartsWith(answer, StringComparison.OrdinalIgnoreCase)))
+            {
+                return;
+            }
+            if (answer.Length == 0 || "Publish".StartsWith(answer, StringComparison.OrdinalIgnoreCase))
+            {
+                Publish(job.Clone(), null);
+                return;
+            }
+            if (options.StartsWith(answer, StringComparison.OrdinalIgnoreCase))
+            {
+                ShowDwfOptionsDialog(job, optionsDialogTitle);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Prints the prompt and reads the next typed line (the command line echoes it); null at the
+    /// end of input.
+    /// </summary>
+    private static string Ask(string prompt)
+    {
+        HostCommandLine.Write(prompt);
+        Func<string> read = HostCommandLine.ReadLine;
+        return read == null ? null : read();
+    }
 }

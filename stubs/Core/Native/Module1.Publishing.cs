@@ -1,6 +1,7 @@
 // Stand-ins for the functions that the publishing services call: the constructors and flag setters
 // of the layer's native publish reactors, and the host's publish reactor manager.
 using System;
+using EvnoTec.ZaldeLix.Internal.PlottingServices;
 using EvnoTec.ZaldeLix.Publishing;
 
 internal unsafe partial class Module1
@@ -72,5 +73,21 @@ internal unsafe partial class Module1
     internal static int zcplPublishSelectedLayouts(bool bOverride)
     {
         return HostPublisher.Instance.PublishSelectedLayouts(bOverride);
+    }
+
+    /// <summary>
+    /// Shows the host's DWF options dialog over the job description, which it edits in place.
+    /// </summary>
+    internal static void zcplShowDwfOptionsDialog(ZcPlDSDData* dsdData, ZcPlPlotConfig* plotConfig, char* title)
+    {
+        HostPublisher.Instance.ShowDwfOptionsDialog(dsdData->Host, title == null ? "" : new string(title));
+    }
+
+    /// <summary>
+    /// Shows the host's publish dialog over the job description, offering the named page setups.
+    /// </summary>
+    internal static void zcplShowPublishDialog(ZcPlDSDData* dsdData, ZcPlPlotConfig* plotConfig, string[] pageSetupNames, string[] pageSetupPaths, char* optionsDialogTitle, char* optionsButtonText)
+    {
+        HostPublisher.Instance.ShowPublishDialog(dsdData->Host, pageSetupNames, pageSetupPaths, optionsDialogTitle == null ? "" : new string(optionsDialogTitle), optionsButtonText == null ? null : new string(optionsButtonText));
     }
 }
