@@ -41,7 +41,7 @@ public static class Commands
         while (file.MoveNext()) P(""Begin "" + file.Key + ""="" + file.Value);
         P(""Begin none="" + e.ReadPrivateSection(""Nothing"").MoveNext());
     }
-    static void OnSheet(object o, BeginPublishingSheetEventArgs e) { P(""Sheet "" + e.DsdEntry.Title + "" "" + System.IO.Path.GetFileName(e.DsdEntry.DwgName)); }
+    static void OnSheet(object o, BeginPublishingSheetEventArgs e) { P(""Sheet "" + e.DsdEntry.Title + "" "" + System.IO.Path.GetFileName(e.DsdEntry.DwgName) + "" "" + PlotFactory.ProcessPlotState); }
 
     [CommandMethod(""WATCH"")]
     public static void Watch()
@@ -85,7 +85,7 @@ public static class Commands
             string run = HostRun.Run("NETLOAD " + Plugin(Command("PUB", "P(pub.PublishDsd(@\"" + dsd + "\", null));")) + "\nWATCH\nPUB\n");
 
             Assert.Contains("|Background 2|Begin Key=42|Begin A=1|Begin none=False"
-                + "|Sheet One a.dwg|BeginSheet|EndSheet|Sheet Two b.dwg|BeginSheet|EndSheet"
+                + "|Sheet One a.dwg BackgroundPlotting|BeginSheet|EndSheet|Sheet Two b.dwg BackgroundPlotting|BeginSheet|EndSheet"
                 + "|AboutToEnd|Move|Move|End|0", run);
             Assert.Equal("Sheet: One\nDrawing: " + a + "\nLayout: Model\n", File.ReadAllText(Path.Combine(output, "One.dwf")).Replace("\r", ""));
             Assert.Contains("Layout: Layout1", File.ReadAllText(Path.Combine(output, "Two.dwf")));
@@ -100,8 +100,8 @@ public static class Commands
                 + Command("SEL", "Application.SetSystemVariable(\"BACKGROUNDPLOT\", 0); pub.PublishSelectedLayouts(false);"))
                 + "\nWATCH\nSELOVER\nSEL\n", drawing);
 
-            Assert.Contains("SELOVER\n|Background 1|Begin Key=42|Begin none=False|Sheet plan-Model plan.dwg|BeginSheet|EndSheet|Aggregation|AboutToEnd|Move|End", run);
-            Assert.Contains("SEL\n|Begin none=False|Sheet plan-Model plan.dwg|AboutToEnd|Move|End", run);
+            Assert.Contains("SELOVER\n|Background 1|Begin Key=42|Begin none=False|Sheet plan-Model plan.dwg BackgroundPlotting|BeginSheet|EndSheet|Aggregation|AboutToEnd|Move|End", run);
+            Assert.Contains("SEL\n|Begin none=False|Sheet plan-Model plan.dwg ForegroundPlotting|AboutToEnd|Move|End", run);
             Assert.Contains("Sheet: plan-Model\nDrawing: " + drawing + "\nLayout: Model", File.ReadAllText(Path.Combine(folder, "plan.dwf")).Replace("\r", ""));
             Assert.True(File.Exists(Path.Combine(folder, "plan-Model.plt")));
         }
@@ -123,7 +123,7 @@ public static class Commands
 
             Assert.Contains("NOFILE\n|78", run);
             Assert.Contains("BAD\n|180", run);
-            Assert.Contains("MISSING\n|Background 1|Sheet Gone a.dwg.gone|Failed|78", run);
+            Assert.Contains("MISSING\n|Background 1|Sheet Gone a.dwg.gone BackgroundPlotting|Failed|78", run);
             Assert.False(File.Exists(Path.Combine(folder, "missing.pdf")));
         }
     
@@ -146,7 +146,7 @@ public static class Commands
 
             Assert.Contains("|InitOptions\nDWF options\nDWF file name <" + Path.Combine(folder, "first.dwf") + ">: ^C\n|first.dwf", run);
             Assert.Contains("\nPublish\n  One (" + a + ", Model)\nPage setups: Setup1\nEnter an option [Publish/Options/Cancel] <Publish>: o\n|InitOptions", run);
-            Assert.Contains("<Publish>: \n|Begin none=False|Sheet One a.dwg|BeginSheet|EndSheet|Aggregation|AboutToEnd|Move|End|done", run);
+            Assert.Contains("<Publish>: \n|Begin none=False|Sheet One a.dwg ForegroundPlotting|BeginSheet|EndSheet|Aggregation|AboutToEnd|Move|End|done", run);
             Assert.True(File.Exists(second));
         }
     }

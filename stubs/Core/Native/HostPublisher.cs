@@ -163,8 +163,16 @@ internal sealed unsafe class HostPublisher
         }
     }
 
+    /// <summary>
+    /// A multi-sheet job without the file to write fails before it starts.
+    /// </summary>
     private int Publish(HostDsdData job, ZcPlPlotProgress* progress)
     {
+        if (IsMultiSheet(job.SheetType) && job.DestinationName.Value.Length == 0)
+        {
+            OnCancelledOrFailedPublishing();
+            return (int)ErrorStatus.InvalidInput;
+        }
         bool background = InBackground;
         ZcPlDSDData* native = ZcPlDSDData.Create(job);
         try
