@@ -13,6 +13,8 @@ namespace ZaldeLix.Tests
     /// </summary>
     internal static class HostRun
     {
+        private static readonly object DomainLock = new object();
+
         public static readonly string BinDirectory = Path.GetDirectoryName(new Uri(typeof(HostRun).Assembly.CodeBase).LocalPath);
 
         /// <summary>
@@ -22,7 +24,12 @@ namespace ZaldeLix.Tests
         {
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = BinDirectory;
-            AppDomain domain = AppDomain.CreateDomain("host-" + Guid.NewGuid().ToString("N"), null, setup);
+            AppDomain domain;
+            // Mono's CreateDomain is not safe while test classes create domains in parallel.
+            lock (DomainLock)
+            {
+                domain = AppDomain.CreateDomain("host-" + Guid.NewGuid().ToString("N"), null, setup);
+            }
             try
             {
                 HostSession session = (HostSession)domain.CreateInstanceFromAndUnwrap(Path.Combine(BinDirectory, "Host.exe"), typeof(HostSession).FullName);
