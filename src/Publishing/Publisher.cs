@@ -554,25 +554,61 @@ namespace EvnoTec.ZaldeLix.Publishing
             }
         }
         /// <summary>
-        /// Performs no publishing and always returns 0.
+        /// Publishes the sheets the DSD file describes through the host's publisher, which reports
+        /// its progress on the dialog when one is given. Returns the host's status: 0 once the job
+        /// is done, else the error status of what stopped it.
         /// </summary>
-        public int PublishDsd(string dsdFile, PlotProgressDialog plotProgressDialog)
+        public unsafe int PublishDsd(string dsdFile, PlotProgressDialog plotProgressDialog)
         {
-            return 0;
-        }
-        public void PublishSelectedLayouts([MarshalAs(UnmanagedType.U1)] bool bOverride)
-        {
+            ZcPlPlotProgressDialog* pProgress = (plotProgressDialog != null) ? plotProgressDialog.GetImpObj() : null;
+            fixed (char* pDsdFile = dsdFile)
+            {
+                return Module1.zcplPublishDsd(pDsdFile, pProgress);
+            }
         }
         /// <summary>
-        /// Always returns the default value of the result struct.
+        /// Publishes the layouts selected in the active drawing's window; bOverride publishes them
+        /// to DWF instead of the devices of their page setups.
         /// </summary>
-        public OptionsDialogResult ShowDwfOptionsDialog(DsdData dsdData, PlotConfig plotConfig, string optionsDialogTitle)
+        public void PublishSelectedLayouts([MarshalAs(UnmanagedType.U1)] bool bOverride)
+        {
+            Runtime.Interop.Check(Module1.zcplPublishSelectedLayouts(bOverride));
+        }
+        /// <summary>
+        /// Shows the host's DWF options dialog over the job description, which the dialog edits
+        /// in place. The result struct carries nothing, so it is always the default value.
+        /// </summary>
+        public unsafe OptionsDialogResult ShowDwfOptionsDialog(DsdData dsdData, PlotConfig plotConfig, string optionsDialogTitle)
         {
             OptionsDialogResult result = default(OptionsDialogResult);
+            ZcPlPlotConfig* pConfig = (plotConfig != null) ? plotConfig.GetImpObj() : null;
+            fixed (char* pTitle = optionsDialogTitle)
+            {
+                Module1.zcplShowDwfOptionsDialog(dsdData.GetImpObj(), pConfig, pTitle);
+            }
             return result;
         }
-        public void ShowPublishDialog(DsdData dsdData, PlotConfig plotConfig, StringCollection namePageSetups, StringCollection namePageSetupPaths, string optionsDialogTitle, string optionsButtonText)
+        /// <summary>
+        /// Shows the host's publish dialog over the job description, offering the named page
+        /// setups (with the drawings they come from) for its sheets; the dialog publishes the job.
+        /// </summary>
+        public unsafe void ShowPublishDialog(DsdData dsdData, PlotConfig plotConfig, StringCollection namePageSetups, StringCollection namePageSetupPaths, string optionsDialogTitle, string optionsButtonText)
         {
+            string[] names = new string[(namePageSetups != null) ? namePageSetups.Count : 0];
+            string[] paths = new string[(namePageSetupPaths != null) ? namePageSetupPaths.Count : 0];
+            if (namePageSetups != null)
+            {
+                namePageSetups.CopyTo(names, 0);
+            }
+            if (namePageSetupPaths != null)
+            {
+                namePageSetupPaths.CopyTo(paths, 0);
+            }
+            ZcPlPlotConfig* pConfig = (plotConfig != null) ? plotConfig.GetImpObj() : null;
+            fixed (char* pTitle = optionsDialogTitle, pButton = optionsButtonText)
+            {
+                Module1.zcplShowPublishDialog(dsdData.GetImpObj(), pConfig, names, paths, pTitle, pButton);
+            }
         }
         /// <summary>
         /// Always null.

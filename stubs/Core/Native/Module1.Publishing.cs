@@ -1,6 +1,7 @@
 // Stand-ins for the functions that the publishing services call: the constructors and flag setters
 // of the layer's native publish reactors, and the host's publish reactor manager.
 using System;
+using EvnoTec.ZaldeLix.Internal.PlottingServices;
 using EvnoTec.ZaldeLix.Publishing;
 
 internal unsafe partial class Module1
@@ -55,5 +56,38 @@ internal unsafe partial class Module1
     internal static ZcPublishReactorMgr* zcplPublishReactorMgrPtr()
     {
         return HostPublisher.Instance.Native;
+    }
+
+    /// <summary>
+    /// Publishes the job of the DSD file, reporting on the progress dialog when one is given;
+    /// returns the host's status (0 when the job is done).
+    /// </summary>
+    internal static int zcplPublishDsd(char* dsdFile, ZcPlPlotProgressDialog* progress)
+    {
+        return HostPublisher.Instance.PublishDsd(dsdFile == null ? null : new string(dsdFile), (ZcPlPlotProgress*)progress);
+    }
+
+    /// <summary>
+    /// Publishes the layouts selected in the active drawing's window.
+    /// </summary>
+    internal static int zcplPublishSelectedLayouts(bool bOverride)
+    {
+        return HostPublisher.Instance.PublishSelectedLayouts(bOverride);
+    }
+
+    /// <summary>
+    /// Shows the host's DWF options dialog over the job description, which it edits in place.
+    /// </summary>
+    internal static void zcplShowDwfOptionsDialog(ZcPlDSDData* dsdData, ZcPlPlotConfig* plotConfig, char* title)
+    {
+        HostPublisher.Instance.ShowDwfOptionsDialog(dsdData->Host, title == null ? "" : new string(title));
+    }
+
+    /// <summary>
+    /// Shows the host's publish dialog over the job description, offering the named page setups.
+    /// </summary>
+    internal static void zcplShowPublishDialog(ZcPlDSDData* dsdData, ZcPlPlotConfig* plotConfig, string[] pageSetupNames, string[] pageSetupPaths, char* optionsDialogTitle, char* optionsButtonText)
+    {
+        HostPublisher.Instance.ShowPublishDialog(dsdData->Host, pageSetupNames, pageSetupPaths, optionsDialogTitle == null ? "" : new string(optionsDialogTitle), optionsButtonText == null ? null : new string(optionsButtonText));
     }
 }
