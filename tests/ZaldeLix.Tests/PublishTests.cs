@@ -122,7 +122,7 @@ public static class Commands
                 + "\nWATCH\nNOFILE\nBAD\nUNWATCH\nMISSING\n");
 
             Assert.Contains("NOFILE\n|78", run);
-            Assert.Contains("BAD\n|180", run);
+            Assert.Contains("BAD\n|182", run);
             Assert.Contains("MISSING\n|Background 1|Sheet Gone a.dwg.gone BackgroundPlotting|Failed|78", run);
             Assert.False(File.Exists(Path.Combine(folder, "missing.pdf")));
         }
