@@ -37,6 +37,37 @@ public abstract partial class FloatingWindowsHook : IDisposable
 		GC.SuppressFinalize(this);
 	}
 	
+	/// <summary>
+	/// Turns the host's floating windows back on, once, if this hook turned them off.
+	/// </summary>
+	protected void Enable()
+	{
+		if (!this.m_bEnabled)
+		{
+			this.m_bEnabled = true;
+			Module1.zcedEnableFloatingWindows(true);
+		}
+	}
+	/// <summary>
+	/// Turns the host's floating windows off while the target window is open.
+	/// </summary>
+	protected void Disable()
+	{
+		if (this.m_bEnabled)
+		{
+			this.m_bEnabled = false;
+			Module1.zcedEnableFloatingWindows(false);
+		}
+	}
+	/// <summary>
+	/// Disposal stops listening to the target window and leaves the floating windows on.
+	/// </summary>
+	private void gte()
+	{
+		this.UnhookEvents();
+		this.Enable();
+	}
+
 	private bool m_bEnabled;
 	private object m_form;
 }

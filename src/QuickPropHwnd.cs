@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using EvnoTec.ZaldeLix.DatabaseServices;
-using ZcCui;
 
 /// <summary>
 /// Hosts a native window inside WPF through HwndHost.

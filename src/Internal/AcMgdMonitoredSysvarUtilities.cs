@@ -1,4 +1,5 @@
 using System;
+using EvnoTec.ZaldeLix.Runtime;
 
 
 #pragma warning disable 1591
@@ -29,7 +30,7 @@ namespace EvnoTec.ZaldeLix.Internal
             base(p, false)
         { }
 
-        protected internal override void DeleteUnmanagedObject()
+        protected override void DeleteUnmanagedObject()
         {
         }
     }
@@ -52,7 +53,7 @@ namespace EvnoTec.ZaldeLix.Internal
             base(p, true)
         { }
 
-        protected internal override void DeleteUnmanagedObject()
+        protected override void DeleteUnmanagedObject()
         {
         }
 
@@ -76,7 +77,7 @@ namespace EvnoTec.ZaldeLix.Internal
             base(p, true)
         { }
 
-        protected internal override void DeleteUnmanagedObject()
+        protected override void DeleteUnmanagedObject()
         {
         }
     }

@@ -1,8 +1,5 @@
 using System;
 
-using ZcCui;
-using ZcCui.Win;
-using ZdWindows;
 using EvnoTec.ZaldeLix;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.EditorInput;

@@ -4,7 +4,6 @@ using EvnoTec.ZaldeLix;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.EditorInput;
 using System.Windows.Forms;
-using ZcCui.Win;
 using EvnoTec.ZaldeLix.Runtime;
 using Microsoft.Win32;
 

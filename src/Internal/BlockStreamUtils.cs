@@ -108,6 +108,25 @@ namespace EvnoTec.ZaldeLix.Internal
 			string accountEmail = recent_item["provider_identifier"];
 			return getAbsolutePath(recent_item["provider"], accountEmail, relativePath);
 		}
+		/// <summary>
+		/// A provider's blocks are kept in the block sync folder, under the provider and the
+		/// account; a path with no provider, or already rooted, is returned as it is, and so is
+		/// every path while the host gives no sync folder.
+		/// </summary>
+		public static string getAbsolutePath(string provider, string accountEmail, string relativePath)
+		{
+			if (string.IsNullOrEmpty(provider) || string.IsNullOrEmpty(relativePath) || Path.IsPathRooted(relativePath))
+			{
+				return relativePath;
+			}
+			string syncFolder = OnBoardingStateContextBase.getBlockSyncFolder();
+			if (string.IsNullOrEmpty(syncFolder))
+			{
+				return relativePath;
+			}
+			return Path.Combine(syncFolder, provider, accountEmail ?? string.Empty, relativePath);
+		}
+
 		public static void makeTransparentImage(string srcPngPath, string targetTransparentPngPath)
 		{
 			// A missing source file is silently ignored and no target file is written.

@@ -5,8 +5,6 @@ using EvnoTec.ZaldeLix;
 using EvnoTec.ZaldeLix.PlottingServices;
 using Microsoft.Win32;
 using System.IO.Compression;
-using ZcCui.Win;
-using VeldaRen.Block;
 using System.Windows.Forms;
 namespace EvnoTec.ZaldeLix.Internal
 {

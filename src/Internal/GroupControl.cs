@@ -186,6 +186,37 @@ namespace EvnoTec.ZaldeLix.Internal
       }
     }
 
+    /// <summary>
+    /// The native group control this control hosts; null until one is attached.
+    /// </summary>
+    internal unsafe ZcMgGroupControl* GetImpObj()
+    {
+      return m_pControl;
+    }
+
+    /// <summary>
+    /// A chevron click folds the group to its header, keeping its height to restore, or unfolds
+    /// it to that height again.
+    /// </summary>
+    private void SetHeight()
+    {
+      if (!m_bMinimized)
+      {
+        m_iRestoreHeight = Height;
+        Height = m_iHeaderHeight;
+      }
+      else
+      {
+        Height = m_iRestoreHeight;
+      }
+      m_bMinimized = !m_bMinimized;
+    }
+
+    private unsafe void ReleaseResources()
+    {
+      m_pControl = null;
+    }
+
     private string m_sTitle;
 
     private FocusChangedEventHandler m_pFocusChangedEvent;

@@ -1,9 +1,6 @@
 using EvnoTec.ZaldeLix.Colors;
 using EvnoTec.ZaldeLix.DatabaseServices;
-using EvnoTec.ZaldeLix.DatabaseServices.Filters;
 using EvnoTec.ZaldeLix.GraphicsInterface;
-using EvnoTec.ZaldeLix.Interop;
-using EvnoTec.ZaldeLix.LayerManager;
 using EvnoTec.ZaldeLix.Runtime;
 
 namespace EvnoTec.ZaldeLix.Internal

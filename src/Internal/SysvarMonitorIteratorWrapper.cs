@@ -17,7 +17,7 @@ namespace EvnoTec.ZaldeLix.Internal
         /// <summary>
         /// Left empty, so disposing this wrapper never frees the native iterator.
         /// </summary>
-        protected internal override void DeleteUnmanagedObject()
+        protected override void DeleteUnmanagedObject()
         {
         }
 

@@ -21,7 +21,7 @@ namespace EvnoTec.ZaldeLix.Internal
         /// <summary>
         /// Left empty, so disposing this wrapper never frees the native monitor.
         /// </summary>
-        protected internal override void DeleteUnmanagedObject()
+        protected override void DeleteUnmanagedObject()
         {
         }
     }

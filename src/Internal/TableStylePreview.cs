@@ -22,7 +22,7 @@ namespace EvnoTec.ZaldeLix.Internal
             // A new brush is made on each paint and disposed once the fill ends.
             using (System.Drawing.Brush brBlack = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
             {
-                e.Graphics.FillRectangle(brBlack, Location.X, Location.Y, Width, Height);
+                e.Graphics.FillRectangle(brBlack, 0, 0, Width, Height);
             }
         }
     }

@@ -10,6 +10,21 @@ namespace EvnoTec.ZaldeLix.Internal
         private static ThumbnailGenerateTaskQueue mThis;
 
         /// <summary>
+        /// Drops the tasks still queued; the queue is no longer the shared one.
+        /// </summary>
+        private void Destroy()
+        {
+            if (null != mQueue)
+            {
+                mQueue.Clear();
+            }
+            if (this == mThis)
+            {
+                mThis = null;
+            }
+        }
+
+        /// <summary>
         /// Destroy runs only when disposing is true. When called with false, nothing is released
         /// here.
         /// </summary>

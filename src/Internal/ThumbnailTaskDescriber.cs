@@ -4,8 +4,7 @@ using System.Runtime.InteropServices;
 namespace EvnoTec.ZaldeLix.Internal
 {
     /// <summary>
-    /// Completion, size and state all use the display item's tooltip image members, so this task
-    /// shares that slot with TooltipTaskDescriber.
+    /// Completion, size and state all use the display item's thumbnail image members.
     /// </summary>
     public class ThumbnailTaskDescriber : TaskDescriber
     {
@@ -16,8 +15,8 @@ namespace EvnoTec.ZaldeLix.Internal
 
         public override void onTaskCompleted(ImageSource imageSource)
         {
-            // The finished image is handed to the display item's tooltip image source.
-            mDisplayItem.setToolTipImageSource(imageSource);
+            // The finished image is handed to the display item's thumbnail image source.
+            mDisplayItem.setThumbnailImageSource(imageSource);
         }
         public override bool UseLocalServer
         {
@@ -39,7 +38,7 @@ namespace EvnoTec.ZaldeLix.Internal
             {
                 // The size is read from the display item each time, so a change to the item shows
                 // up in tasks that are already queued.
-                return mDisplayItem.ToolTipImageSize;
+                return mDisplayItem.ThumbnailImageSize;
             }
         }
 
@@ -47,13 +46,13 @@ namespace EvnoTec.ZaldeLix.Internal
         {
             get
             {
-                return mDisplayItem.ToolTipImageState;
+                return mDisplayItem.ThumbnailImageState;
             }
             set
             {
                 // Writes through to the display item, so the item and the task never hold separate
                 // states.
-                mDisplayItem.ToolTipImageState = value;
+                mDisplayItem.ThumbnailImageState = value;
             }
         }
     }

@@ -1,7 +1,6 @@
 using System.Windows;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Colors;
-using EvnoTec.ZaldeLix.Customization;
 
 namespace EvnoTec.ZaldeLix.Internal
 {

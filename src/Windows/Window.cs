@@ -16,6 +16,26 @@ namespace EvnoTec.ZaldeLix.Windows
         }
 
         /// <summary>
+        /// Wraps a host window the layer does not own, such as the application's main frame.
+        /// </summary>
+        internal Window(IntPtr unmanagedPointer)
+            : base(unmanagedPointer, false)
+        {
+        }
+
+        /// <summary>
+        /// The native window's handle; zero when no native window is wrapped.
+        /// </summary>
+        public unsafe IntPtr Handle
+        {
+            get
+            {
+                CWnd* wnd = (CWnd*)UnmanagedObject.ToPointer();
+                return wnd == null ? IntPtr.Zero : new IntPtr(wnd->GetSafeHwnd());
+            }
+        }
+
+        /// <summary>
         /// Device pixels per device-independent unit on the window's display, for each axis: 1.0 at
         /// 96 dots per inch, 1.5 at 144.
         /// </summary>

@@ -396,6 +396,25 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
             return Module1.zcedCurDocRTQuiescent();
          }
       }
+      /// <summary>
+      /// The application's main frame window, wrapped on first access; null when the host has no
+      /// main frame.
+      /// </summary>
+      public static unsafe EvnoTec.ZaldeLix.Windows.Window MainWindow
+      {
+         get
+         {
+             if (m_mainWindow == null)
+             {
+                 CWnd* frame = Module1.zcedGetZcadFrame();
+                 if (frame != null)
+                 {
+                     m_mainWindow = new EvnoTec.ZaldeLix.Windows.Window(new System.IntPtr(frame));
+                 }
+             }
+             return m_mainWindow;
+         }
+      }
       public static DocumentCollection DocumentManager
       {
          get
@@ -1147,6 +1166,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
 
       private static bool m_winformsLoaded;
       private static bool m_wpfLoaded;
+      private static EvnoTec.ZaldeLix.Windows.Window m_mainWindow;
 
       private static EvnoTec.ZaldeLix.Runtime.SynchronizationContext.Scope m_syncScope;
 

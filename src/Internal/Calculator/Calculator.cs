@@ -10,14 +10,30 @@ namespace EvnoTec.ZaldeLix.Internal.Calculator
 		public CalcContext()
 		{
 		}
+
+		/// <summary>
+		/// Deletes the native object this wrapper owns.
+		/// </summary>
+		protected override unsafe void DeleteUnmanagedObject()
+		{
+			NativeHeap.Free(UnmanagedObject.ToPointer());
+		}
 	}
 	public partial class CalcEngine : DisposableWrapper
 	{
 		/// <summary>
 		/// Takes a native pointer, and autoDelete states whether this wrapper owns it.
 		/// </summary>
-		internal CalcEngine(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(default(IntPtr), false)
+		internal CalcEngine(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete)
 		{
+		}
+
+		/// <summary>
+		/// Deletes the native object this wrapper owns.
+		/// </summary>
+		protected override unsafe void DeleteUnmanagedObject()
+		{
+			NativeHeap.Free(UnmanagedObject.ToPointer());
 		}
 	}
 	public sealed partial class CalcGlobalVariableServices : DisposableWrapper
@@ -25,11 +41,27 @@ namespace EvnoTec.ZaldeLix.Internal.Calculator
 		public CalcGlobalVariableServices()
 		{
 		}
+
+		/// <summary>
+		/// Deletes the native object this wrapper owns.
+		/// </summary>
+		protected override unsafe void DeleteUnmanagedObject()
+		{
+			NativeHeap.Free(UnmanagedObject.ToPointer());
+		}
 	}
 	public sealed partial class CalcHostServices : DisposableWrapper
 	{
 		public CalcHostServices()
 		{
+		}
+
+		/// <summary>
+		/// Deletes the native object this wrapper owns.
+		/// </summary>
+		protected override unsafe void DeleteUnmanagedObject()
+		{
+			NativeHeap.Free(UnmanagedObject.ToPointer());
 		}
 	}
 	[Wrapper("ZcCalResult")]
@@ -37,6 +69,14 @@ namespace EvnoTec.ZaldeLix.Internal.Calculator
 	{
 		public CalcResult(CalcValueType value) : base(default(IntPtr), false)
 		{
+		}
+
+		/// <summary>
+		/// Deletes the native object this wrapper owns.
+		/// </summary>
+		protected override unsafe void DeleteUnmanagedObject()
+		{
+			NativeHeap.Free(UnmanagedObject.ToPointer());
 		}
 	}
 	/// <summary>
@@ -48,6 +88,8 @@ namespace EvnoTec.ZaldeLix.Internal.Calculator
 		public CalcResult Result;
 		public FuncPrologEpilogEventArgs(string funcName, CalcResult result)
 		{
+			FuncName = funcName;
+			Result = result;
 		}
 	}
 }

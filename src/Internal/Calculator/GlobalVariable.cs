@@ -14,10 +14,18 @@ namespace EvnoTec.ZaldeLix.Internal.Calculator
 
     public class GlobalVariable : EvnoTec.ZaldeLix.Runtime.DisposableWrapper
     {
+        /// <summary>
+        /// The global variables table owns its variables, so nothing is deleted here.
+        /// </summary>
+        protected override void DeleteUnmanagedObject()
+        {
+        }
+
         //////////////////////////////////////////////////////////////////////
         // Changed the signature because we need the ability to pass
         // the unmanaged pointer from Calculator into GlobalVariable. 
         unsafe public GlobalVariable (ZcCalGlobalVar * umgd)
+            : base(new System.IntPtr(umgd), false)
         {
         }
     }

@@ -7,13 +7,14 @@ namespace EvnoTec.ZaldeLix.Internal.Calculator
         private String m_IOString;
 
         /// <summary>
-        /// The constructor ignores its argument, so IOString stays null until the setter runs.
+        /// The constructor keeps its argument as the first IOString.
         /// </summary>
         public IOStringEventArgs(String IOString)
         {
             // Calculator seems to expect only one IOStringEventArgs object 
             // throughout the whole session. Since its value changes for 
             // different events, a member method is necessary
+            m_IOString = IOString;
         }
 
         /// <summary>

@@ -197,6 +197,24 @@ namespace EvnoTec.ZaldeLix.Internal.IFC
             mIFCDocDBDic = new Dictionary<IntPtr, Document>();
         }
 
+        /// <summary>
+        /// Starts keeping data for the document whose database is pDb and returns it; a document
+        /// already kept keeps its data. Nothing is kept before InitDocDataManager.
+        /// </summary>
+        public static IFCDocData AddIFCDocData(IntPtr pDb, Document doc)
+        {
+            if (null == mIFCDocDataDic || null == doc)
+            {
+                return null;
+            }
+            mIFCDocDBDic[pDb] = doc;
+            if (!mIFCDocDataDic.ContainsKey(doc))
+            {
+                mIFCDocDataDic[doc] = new IFCDocData();
+            }
+            return mIFCDocDataDic[doc];
+        }
+
         public static void UnInitDocDataManager()
         {
             ClearIFCDocData();

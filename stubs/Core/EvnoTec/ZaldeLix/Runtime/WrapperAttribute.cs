@@ -3,7 +3,7 @@ using System;
 
 namespace EvnoTec.ZaldeLix.Runtime
 {
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum, AllowMultiple = false)]
     public sealed class WrapperAttribute : Attribute
     {
         public WrapperAttribute(string wrappedClass)
