@@ -30,10 +30,10 @@ namespace EvnoTec.ZaldeLix.Internal
         }
 
         /// <summary>
-        /// Creating any instance resets every static callback to null. Handlers assigned before
-        /// that point are lost and must be assigned again afterwards.
+        /// Every static callback starts out null, once; creating an instance leaves the handlers
+        /// already assigned in place.
         /// </summary>
-        public OnBoardingStateContextBase() // Constructor
+        static OnBoardingStateContextBase() // Constructor
         {
             blockSyncFolderFromServerGetter = null;
             consentStatusGetter = null;

@@ -9,23 +9,8 @@ namespace EvnoTec.ZaldeLix.Internal {
         public string productRootKey { get; set; }
         public string info { get; set; }
         public ValueType update { get; set; }
-        public string version {
-            get {
-                // Version and name share the info field, so setting one changes the other.
-                return this.info;
-            }
-            set {
-                this.info = value;
-            }
-        }
-        public string name {
-            get {
-                return this.info;
-            }
-            set {
-                this.info = value;
-            }
-        }
+        public string version { get; set; }
+        public string name { get; set; }
 
     }
 }

@@ -49,8 +49,8 @@ namespace EvnoTec.ZaldeLix.Internal
 
 
         /// <summary>
-        /// Compares only vsId; GetHashCode is not overridden to match, so hashed collections may
-        /// not treat equal styles as one key.
+        /// Compares only vsId; GetHashCode hashes the same, so hashed collections treat equal
+        /// styles as one key.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -58,6 +58,11 @@ namespace EvnoTec.ZaldeLix.Internal
             if (info != null)
                 return m_vsId == info.m_vsId;
             return false;
+        }
+
+        public override int GetHashCode()
+        {
+            return m_vsId.GetHashCode();
         }
 
         public override string ToString()

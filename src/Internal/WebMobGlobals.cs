@@ -25,10 +25,10 @@ namespace EvnoTec.ZaldeLix.Internal
     public static Assembly _zcwindows;
 
     /// <summary>
-    /// Every construction resets the shared assembly reference to null, so creating an instance
-    /// clears whatever another component stored there.
+    /// The shared assembly reference starts out null, once; creating an instance leaves what
+    /// another component stored there.
     /// </summary>
-    public WebMobGlobals()
+    static WebMobGlobals()
     {
       _zcwindows = null;
     }

@@ -106,6 +106,7 @@ namespace ZaldeLixHost
             AppDomain.CurrentDomain.AssemblyLoad += OnToolkitLoad;
             LayerExtensionLoader.Initialize();
             EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.Current = new HostServices();
+            HostColorTheme.Start();
             new Application();
         }
 

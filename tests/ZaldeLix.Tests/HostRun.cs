@@ -58,6 +58,31 @@ namespace ZaldeLix.Tests
         }
 
         /// <summary>
+        /// Compiles a plug-in that also references the named framework assemblies (for instance
+        /// "System.Windows.Forms.dll").
+        /// </summary>
+        public static string Plugin(string source, params string[] references)
+        {
+            string directory = Path.Combine(Path.GetTempPath(), "zaldelix-tests");
+            Directory.CreateDirectory(directory);
+            CompilerParameters parameters = new CompilerParameters();
+            parameters.OutputAssembly = Path.Combine(directory, "Plugin" + Guid.NewGuid().ToString("N") + ".dll");
+            parameters.ReferencedAssemblies.Add("System.dll");
+            parameters.ReferencedAssemblies.Add("System.Core.dll");
+            parameters.ReferencedAssemblies.AddRange(references);
+            parameters.ReferencedAssemblies.Add(Path.Combine(BinDirectory, "ZaldeLix.dll"));
+            using (CSharpCodeProvider provider = new CSharpCodeProvider())
+            {
+                CompilerResults results = provider.CompileAssemblyFromSource(parameters, source);
+                if (results.Errors.HasErrors)
+                {
+                    throw new InvalidOperationException(string.Join("\n", results.Errors.Cast<CompilerError>().Select(e => e.ToString())));
+                }
+            }
+            return parameters.OutputAssembly;
+        }
+
+        /// <summary>
         /// A drawing file in the host's format, with no entities.
         /// </summary>
         public static string Drawing(string name)

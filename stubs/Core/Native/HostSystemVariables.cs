@@ -24,6 +24,7 @@ internal static class HostSystemVariables
         { "AUPREC", (short)0 },
         { "ANGBASE", 0.0 },
         { "ANGDIR", (short)0 },
+        { "COLORTHEME", (short)0 },
     };
 
     public static event Action<string> Changing;
