@@ -25,6 +25,7 @@ internal static class HostSystemVariables
         { "ANGBASE", 0.0 },
         { "ANGDIR", (short)0 },
         { "BACKGROUNDPLOT", (short)2 },
+        { "COLORTHEME", (short)0 },
     };
 
     public static event Action<string> Changing;
