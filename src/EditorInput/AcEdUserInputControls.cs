@@ -534,6 +534,19 @@ namespace EvnoTec.ZaldeLix.EditorInput
         }
 
         /// <summary>
+        /// The set keeps the host's selection set of that name, from which it marshals how each
+        /// object was selected.
+        /// </summary>
+        internal unsafe PromptSelectionResult(int result, Cd_ObjectId *objectIds, ZdsName name)
+        {
+            CommonInit(result);
+            if (result == (int)PromptStatus.OK)
+            {
+                mSSet = new SelectionSetDelayMarshalled(objectIds, name);
+            }
+        }
+
+        /// <summary>
         /// Cancel, None, Modeless and OK are kept as they are. Any other native code, including
         /// unknown ones, becomes Error.
         /// </summary>
@@ -637,6 +650,33 @@ namespace EvnoTec.ZaldeLix.EditorInput
         public SelectionSet Selection
         {
             get { return this.mSSetEventCtxt; }
+        }
+
+        /// <summary>
+        /// Adds the object to those being added, as selected by name; an object on a locked layer
+        /// or outside the current space is refused.
+        /// </summary>
+        public unsafe void Add(SelectedObject value)
+        {
+            if (mSSetService == null)
+            {
+                throw new System.InvalidOperationException();
+            }
+            ZdsName name = new ZdsName();
+            Runtime.Interop.Check(Module1.zcdbGetZdsName((long*)&name, value.ObjectId));
+            Runtime.Interop.Check(mSSetService->add((long*)&name, true, true));
+        }
+
+        /// <summary>
+        /// Takes the object at the index of AddedObjects out of those being added.
+        /// </summary>
+        public unsafe void Remove(int index)
+        {
+            if (mSSetService == null)
+            {
+                throw new System.InvalidOperationException();
+            }
+            Runtime.Interop.Check(mSSetService->remove(index));
         }
 
         // Member variables...

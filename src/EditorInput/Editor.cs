@@ -761,8 +761,9 @@ namespace EvnoTec.ZaldeLix.EditorInput
 		}
 
 		/// <summary>
-		/// Runs the host's selection and marshals the selected ids into the result; the host's
-		/// selection set and the native filter are freed before returning.
+		/// Runs the host's selection and marshals the selected ids into the result, which keeps the
+		/// host's selection set (freed when the result's set is disposed); the native filter is
+		/// freed before returning.
 		/// </summary>
 		private unsafe PromptSelectionResult DoSelect (string mode, Point3d[] points, SelectionFilter filter, PromptSelectionOptions options)
 		{
@@ -788,11 +789,19 @@ namespace EvnoTec.ZaldeLix.EditorInput
 			}
 			Cd_ObjectId* ids = Module1.zcedSSGetObjectIds ((long*)&name);
 			try {
-				return new PromptSelectionResult (status, ids);
+				return new PromptSelectionResult (status, ids, name);
 			} finally {
 				Module1.delete ((void*)ids, 16ul);
-				Module1.zcedSSFree ((long*)&name);
 			}
+		}
+
+		/// <summary>
+		/// The objects of the pickfirst (implied) selection, those the user selected before the
+		/// command; Error when there are none.
+		/// </summary>
+		public PromptSelectionResult SelectImplied ()
+		{
+			return DoSelect ("I", null, null, null);
 		}
 
 		/// <summary>

@@ -40,14 +40,14 @@ namespace EvnoTec.ZaldeLix.EditorInput
         #region member overrides
         /// <summary>
         /// The output is the base text followed by each descriptor, all inside one pair of
-        /// parentheses. A null descriptor array throws here.
+        /// parentheses; a null descriptor array adds none.
         /// </summary>
-        public String ToString(IFormatProvider provider)
+        public override String ToString(IFormatProvider provider)
         {
             StringBuilder tmp = new StringBuilder();
             tmp.Append("(");
             tmp.Append(base.ToString(provider));
-            foreach (PickPointDescriptor pptd in m_descriptor)
+            foreach (PickPointDescriptor pptd in m_descriptor ?? new PickPointDescriptor[0])
                 tmp.Append(pptd.ToString(provider));
             tmp.Append(")");
             return tmp.ToString();

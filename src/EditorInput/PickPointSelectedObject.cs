@@ -24,7 +24,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
         {
             mPickPtDesp = descriptor;
         }
-        public string ToString(System.IFormatProvider provider)
+        public override string ToString(System.IFormatProvider provider)
         {
             // Produces "(base,pick)", the base object's text followed by the pick descriptor.
             return string.Format(provider, "({0},{1})", base.ToString(provider), mPickPtDesp);

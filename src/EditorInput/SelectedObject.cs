@@ -119,7 +119,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
         /// </summary>
         /// <param name="provider"></param>
         /// <returns></returns>
-        public string ToString(IFormatProvider provider)
+        public virtual string ToString(IFormatProvider provider)
         {
             StringBuilder st = new StringBuilder();
             // The opening parenthesis has no matching close until after the sub-objects have been

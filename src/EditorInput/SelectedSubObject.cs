@@ -34,7 +34,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
         /// <summary>
         /// Writes "(path ids,method,marker)", the ids one after another.
         /// </summary>
-        public string ToString(IFormatProvider provider)
+        public virtual string ToString(IFormatProvider provider)
         {
             System.Text.StringBuilder ids = new System.Text.StringBuilder();
             foreach (ObjectId id in mPath.GetObjectIds())

@@ -12,6 +12,15 @@ namespace EvnoTec.ZaldeLix.EditorInput
     {
         ObjectId[] mObjIds;
         Matrix3d mMatrix3d;
+        /// <summary>
+        /// The transform of the nested entity under the pick and its containers, as the host's
+        /// selection reports them for the optional details.
+        /// </summary>
+        internal SelectionDetails(Matrix3d transform, ObjectId[] containers)
+        {
+            mMatrix3d = transform;
+            mObjIds = containers;
+        }
         public ObjectId[] GetContainers()
         {
             return mObjIds;
@@ -21,8 +30,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
             StringBuilder sb = new StringBuilder();
             sb.Append("(");
             sb.Append(mMatrix3d.ToString(provider));
-            // Throws when no containers were stored, because the loop reads the array directly.
-            foreach (ObjectId objId in mObjIds)
+            foreach (ObjectId objId in mObjIds ?? new ObjectId[0])
             {
                 // Ids are written one after another with no separator, and without the format
                 // provider.

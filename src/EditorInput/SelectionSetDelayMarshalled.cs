@@ -35,6 +35,15 @@ namespace EvnoTec.ZaldeLix.EditorInput
             mLenght = length;
         }
         /// <summary>
+        /// A set made by a selection keeps the host's selection set under its name, so that how
+        /// each object was selected can be marshalled when it is first asked for; Dispose frees it.
+        /// </summary>
+        internal unsafe SelectionSetDelayMarshalled(Cd_ObjectId* objectIds, ZdsName name)
+            : this(objectIds)
+        {
+            mZdsName = name;
+        }
+        /// <summary>
         /// A copy of the ids, in selection order.
         /// </summary>
         public sealed override ObjectId[] GetObjectIds()
@@ -42,8 +51,10 @@ namespace EvnoTec.ZaldeLix.EditorInput
             return (ObjectId[])mObjIds.Clone();
         }
         /// <summary>
-        /// The selected objects are made on first access and kept. Only the ids are known, so each
-        /// is a non-graphical selection without a marker.
+        /// The selected objects are made on first access and kept. With the host's set, each tells
+        /// how it was selected (a pick with its pick point, a window or crossing with the polygon's
+        /// corners, a fence with its crossings, and the optional details); without it only the ids
+        /// are known, so each is a non-graphical selection without a marker.
         /// </summary>
         public sealed override SelectedObject this[int index]
         {
@@ -53,12 +64,91 @@ namespace EvnoTec.ZaldeLix.EditorInput
                     ArrayList list = new ArrayList(mLenght);
                     for (int i = 0; i < mLenght; i++)
                     {
-                        list.Add(new SelectedObject(mObjIds[i], SelectionMethod.NonGraphical, System.IntPtr.Zero));
+                        list.Add(MarshalSelectedObject(i) ?? new SelectedObject(mObjIds[i], SelectionMethod.NonGraphical, System.IntPtr.Zero));
                     }
                     mArrList = list;
                 }
                 return (SelectedObject)mArrList[index];
             }
+        }
+        /// <summary>
+        /// Reads the host's description of the entry (see zcedSSNameX); null when the host's set is
+        /// gone or says nothing of the entry.
+        /// </summary>
+        private unsafe SelectedObject MarshalSelectedObject(int index)
+        {
+            if (mZdsName.name1 == 0)
+            {
+                return null;
+            }
+            ZdsName name = mZdsName;
+            resbuf* details;
+            if (Module1.zcedSSNameX((long*)&name, index, out details) != (int)PromptStatus.OK)
+            {
+                return null;
+            }
+            TypedValue[] values;
+            try
+            {
+                values = ResultBuffer.Create(new System.IntPtr(details), false).AsArray();
+            }
+            finally
+            {
+                Module1.zcutRelRb(details);
+            }
+            SelectionMethod method = (SelectionMethod)System.Convert.ToInt32(values[1].Value);
+            ObjectId id = (ObjectId)values[2].Value;
+            System.IntPtr marker = new System.IntPtr(System.Convert.ToInt64(values[3].Value));
+            System.Collections.Generic.List<PickPointDescriptor> points = new System.Collections.Generic.List<PickPointDescriptor>();
+            SelectionDetails optional = null;
+            int at = 4;
+            while (at < values.Length && values[at].TypeCode == 5016)
+            {
+                if (values[at + 1].TypeCode == 5003)
+                {
+                    Point3d point = (Point3d)values[at + 2].Value;
+                    Point3d direction = (Point3d)values[at + 3].Value;
+                    points.Add(new PickPointDescriptor((PickPointKind)System.Convert.ToInt32(values[at + 1].Value), point, new Vector3d(direction.X, direction.Y, direction.Z)));
+                    at += 5;
+                }
+                else
+                {
+                    double[] matrix = new double[16];
+                    for (int i = 0; i < 16; i++)
+                    {
+                        matrix[i] = System.Convert.ToDouble(values[at + 1 + i].Value);
+                    }
+                    at += 17;
+                    System.Collections.Generic.List<ObjectId> containers = new System.Collections.Generic.List<ObjectId>();
+                    while (values[at].TypeCode == 5006)
+                    {
+                        containers.Add((ObjectId)values[at++].Value);
+                    }
+                    at++;
+                    optional = new SelectionDetails(new Matrix3d(matrix), containers.ToArray());
+                }
+            }
+            SelectedObject selected;
+            switch (method)
+            {
+                case SelectionMethod.PickPoint:
+                    selected = new PickPointSelectedObject(id, method, marker, points.Count > 0 ? points[0] : new PickPointDescriptor());
+                    break;
+                case SelectionMethod.Window:
+                case SelectionMethod.Crossing:
+                    CrossingOrWindowSelectedObject polygon = new CrossingOrWindowSelectedObject(id, method, marker);
+                    polygon.SetPickPoints(points.ToArray());
+                    selected = polygon;
+                    break;
+                case SelectionMethod.Fence:
+                    selected = new FenceSelectedObject(id, method, marker, points.ToArray());
+                    break;
+                default:
+                    selected = new SelectedObject(id, method, marker);
+                    break;
+            }
+            selected.OptionalDetails = optional;
+            return selected;
         }
         /// <summary>
         /// Frees the native set stored with this set, if there is one.

@@ -121,7 +121,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
         /// Descriptors follow the base text with no separator: base "B" with two descriptors gives
         /// "(B(k,p,d)(k,p,d))"; a null array gives "(B)".
         /// </summary>
-        public string ToString(System.IFormatProvider provider)
+        public override string ToString(System.IFormatProvider provider)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("(");
@@ -157,7 +157,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
         /// </summary>
         public PickPointDescriptor[] GetPickPoints() { return mPickPtDesp; }
 
-        public string ToString(System.IFormatProvider provider)
+        public override string ToString(System.IFormatProvider provider)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("(");

@@ -134,9 +134,16 @@ namespace ZaldeLixHost
         {
             foreach (string drawing in drawings)
             {
-                if (HostDocumentManager.Instance.Open(drawing) == null)
+                try
                 {
-                    HostCommandLine.Write("\nCannot find the drawing file \"" + drawing + "\".");
+                    if (HostDocumentManager.Instance.Open(drawing) == null)
+                    {
+                        HostCommandLine.Write("\nCannot find the drawing file \"" + drawing + "\".");
+                    }
+                }
+                catch (HostDrawingFile.FormatException e)
+                {
+                    HostCommandLine.Write("\nCannot read the drawing file \"" + drawing + "\": " + e.Message);
                 }
             }
             if (HostDocumentManager.Instance.Documents.Count == 0)

@@ -19,3 +19,23 @@ public unsafe struct resbuf
         return chain == null ? new TypedValue[0] : (TypedValue[])NativeHeap.State(chain->m_state);
     }
 }
+
+/// <summary>
+/// A database's native transaction manager: its state is the database's HostTransactionManager.
+/// </summary>
+public unsafe struct ZcTransactionManager
+{
+    private IntPtr m_state;
+
+    internal HostTransactionManager Host { get { return (HostTransactionManager)NativeHeap.State(m_state); } }
+}
+
+/// <summary>
+/// A native transaction: its state is a HostTransaction.
+/// </summary>
+public unsafe struct ZcTransaction
+{
+    private IntPtr m_state;
+
+    internal HostTransaction Host { get { return (HostTransaction)NativeHeap.State(m_state); } }
+}

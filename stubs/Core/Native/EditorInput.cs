@@ -39,7 +39,6 @@ namespace Zcad
     }
 }
 
-public struct ZcEdSelectionSetService { }
 public struct ZcGiDrawable { }
 public struct ZcDbCamera { }
 public struct ZcEdLivePreviewContext { }
@@ -652,6 +651,7 @@ internal sealed unsafe class HostInputContextReactor
         HostEditor.PromptStarting += OnPromptStarting;
         HostEditor.PromptEnded += OnPromptEnded;
         HostEditor.SelectionAdded += OnSelectionAdded;
+        HostEditor.SelectionRemoved += OnSelectionRemoved;
         m_document.CommandWillStart += n => { if (Has(MgInputContextReactorEvents.LeavingQuiescent)) m_editor.FireLeavingQuiescentState(EventArgs.Empty); };
         m_document.CommandEnded += n => OnQuiescent();
         m_document.CommandCancelled += n => OnQuiescent();
@@ -940,17 +940,23 @@ internal sealed unsafe class HostInputContextReactor
         }
     }
 
-    private void OnSelectionAdded(HostPrompt p, ObjectId[] added)
+    /// <summary>
+    /// The handlers see the whole selection with the objects being added, and may change what is
+    /// added through the service.
+    /// </summary>
+    private void OnSelectionAdded(HostPrompt p, HostSelectionService service)
     {
         if (p.Document != m_document || !Has(MgInputContextReactorEvents.SelectionAdded))
         {
             return;
         }
-        Cd_ObjectId* selection = Cd_ObjectId.Create(p.Selected.ToArray());
-        Cd_ObjectId* addedIds = Cd_ObjectId.Create(added);
+        List<ObjectId> all = new List<ObjectId>(p.Selected);
+        all.AddRange(service.Changed.ConvertAll(e => e.Id));
+        Cd_ObjectId* selection = Cd_ObjectId.Create(all.ToArray());
+        Cd_ObjectId* addedIds = Cd_ObjectId.Create(service.Changed.ConvertAll(e => e.Id).ToArray());
         try
         {
-            using (SelectionAddedEventArgs e = new SelectionAddedEventArgs(0, null, selection, addedIds))
+            using (SelectionAddedEventArgs e = new SelectionAddedEventArgs(service.Flags, service.Native, selection, addedIds))
             {
                 m_editor.FireSelectionAdded(e);
             }
@@ -959,6 +965,31 @@ internal sealed unsafe class HostInputContextReactor
         {
             NativeHeap.Free(selection);
             NativeHeap.Free(addedIds);
+        }
+    }
+
+    /// <summary>
+    /// The handlers see the selection that is left and the objects removed.
+    /// </summary>
+    private void OnSelectionRemoved(HostPrompt p, HostSelectionService service)
+    {
+        if (p.Document != m_document || !Has(MgInputContextReactorEvents.SelectionRemoved))
+        {
+            return;
+        }
+        Cd_ObjectId* selection = Cd_ObjectId.Create(p.Selected.ToArray());
+        Cd_ObjectId* removedIds = Cd_ObjectId.Create(service.Changed.ConvertAll(e => e.Id).ToArray());
+        try
+        {
+            using (SelectionRemovedEventArgs e = new SelectionRemovedEventArgs(service.Flags, service.Native, selection, removedIds))
+            {
+                m_editor.FireSelectionRemoved(e);
+            }
+        }
+        finally
+        {
+            NativeHeap.Free(selection);
+            NativeHeap.Free(removedIds);
         }
     }
 }

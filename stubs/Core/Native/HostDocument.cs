@@ -9,7 +9,7 @@ internal sealed unsafe class HostDocument
         FileName = fileName;
         IsNamed = isNamed;
         LockMode = 2; // NotLocked
-        Database = new EvnoTec.ZaldeLix.DatabaseServices.Database(false, false);
+        Database = new EvnoTec.ZaldeLix.DatabaseServices.Database(true, false);
         Native = (ZcApDocument*)NativeHeap.Alloc(this, (ulong)sizeof(ZcApDocument));
     }
 
@@ -18,7 +18,7 @@ internal sealed unsafe class HostDocument
     public int LockMode { get; set; }
     public int DbmodDepth { get; set; }
     public System.Collections.Generic.Stack<int> LockStack { get; } = new System.Collections.Generic.Stack<int>();
-    public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; private set; }
+    public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; set; }
     public bool IsClosed { get; set; }
     public ZcApDocument* Native { get; private set; }
 

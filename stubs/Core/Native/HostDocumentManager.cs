@@ -51,7 +51,8 @@ internal sealed unsafe class HostDocumentManager
 
     /// <summary>
     /// Opens the drawing file in a new document, which becomes the active one; null when the file
-    /// does not exist.
+    /// does not exist. A file that is no drawing (see HostDrawingFile) throws
+    /// HostDrawingFile.FormatException.
     /// </summary>
     public HostDocument Open(string fileName)
     {
@@ -60,12 +61,19 @@ internal sealed unsafe class HostDocumentManager
         {
             return null;
         }
-        return Create(fullPath, true);
+        return Create(fullPath, true, HostDrawingFile.Read(fullPath));
     }
 
-    private HostDocument Create(string fileName, bool isNamed)
+    /// <summary>
+    /// A new drawing gets a new database with its default tables and layer "0".
+    /// </summary>
+    private HostDocument Create(string fileName, bool isNamed, EvnoTec.ZaldeLix.DatabaseServices.Database database = null)
     {
         HostDocument document = new HostDocument(fileName, isNamed);
+        if (database != null)
+        {
+            document.Database = database;
+        }
         DocumentCreateStarted?.Invoke(document);
         m_documents.Add(document);
         DocumentCreated?.Invoke(document);
@@ -85,6 +93,7 @@ internal sealed unsafe class HostDocumentManager
         }
         DocumentToBeActivated?.Invoke(document);
         Active = document;
+        EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase = document.Database;
         DocumentActivated?.Invoke(document);
         DocumentBecameCurrent?.Invoke(document);
     }
@@ -97,6 +106,7 @@ internal sealed unsafe class HostDocumentManager
         if (Active == document)
         {
             Active = null;
+            EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase = null;
             if (m_documents.Count > 0)
             {
                 Activate(m_documents[m_documents.Count - 1]);

@@ -154,18 +154,18 @@ internal unsafe partial class Module1
 
     internal static int zcedEntSel(string prompt, out ObjectId entity, out Point3d pickedPoint)
     {
-        return HostEditor.GetEntity(HostPromptKind.Entity, prompt, out entity, out pickedPoint);
+        Matrix3d transform;
+        ObjectId[] containers;
+        return HostEditor.GetEntity(HostPromptKind.Entity, prompt, out entity, out pickedPoint, out transform, out containers);
     }
 
     /// <summary>
-    /// The transform is the identity and there are no containers: the host's entities are all at
-    /// the top of their drawing.
+    /// The entity under the point inside block references, the transform from its block to the
+    /// drawing, and the references that hold it, innermost first.
     /// </summary>
     internal static int zcedNEntSelP(string prompt, out ObjectId entity, out Point3d pickedPoint, out Matrix3d transform, out ObjectId[] containers)
     {
-        transform = Matrix3d.Identity;
-        containers = new ObjectId[0];
-        return HostEditor.GetEntity(HostPromptKind.NestedEntity, prompt, out entity, out pickedPoint);
+        return HostEditor.GetEntity(HostPromptKind.NestedEntity, prompt, out entity, out pickedPoint, out transform, out containers);
     }
 
     /// <summary>
@@ -187,14 +187,13 @@ internal unsafe partial class Module1
 
     #region selection sets
     /// <summary>
-    /// See HostEditor.Select for the modes. The removal message is not used: the host's selection
-    /// only adds objects.
+    /// See HostEditor.Select for the modes; the removal message is the prompt after "Remove".
     /// </summary>
     internal static int zcedSSGet(string mode, string messageForAdding, string messageForRemoval, string keywordList, Point3d[] points, resbuf* filter,
         SelectionTextInputEventHandler keywordInput, SelectionTextInputEventHandler unknownInput, long* selectionSet)
     {
         long name;
-        int status = HostEditor.Select(mode, messageForAdding, keywordList, points, filter == null ? null : resbuf.Values(filter), keywordInput, unknownInput, out name);
+        int status = HostEditor.Select(mode, messageForAdding, messageForRemoval, keywordList, points, filter == null ? null : resbuf.Values(filter), keywordInput, unknownInput, out name);
         selectionSet[0] = name;
         selectionSet[1] = 0;
         return status;
@@ -207,6 +206,53 @@ internal unsafe partial class Module1
     {
         List<ObjectId> set = HostSelectionSets.Get(selectionSet[0]);
         return set == null ? null : Cd_ObjectId.Create(set.ToArray());
+    }
+
+    /// <summary>
+    /// How the entry at the index of the set was selected, as a resbuf chain: RTLB, the method
+    /// (RTSHORT), the object (RTENAME, an ObjectId), the marker (RTLONG), each point as RTLB, its
+    /// kind (RTSHORT), the point and the direction (RT3DPOINT), RTLE; with details (":N"), RTLB,
+    /// the transform's 16 numbers (RTREAL), the containers (RTENAME), RTLE; then RTLE. RTNORM, or
+    /// RTERROR for a set or an index that is not there.
+    /// </summary>
+    internal static int zcedSSNameX(long* selectionSet, int index, out resbuf* details)
+    {
+        details = null;
+        List<HostSelected> set = HostSelectionSets.GetEntries(selectionSet[0]);
+        if (set == null || index < 0 || index >= set.Count)
+        {
+            return HostEditor.RTERROR;
+        }
+        HostSelected entry = set[index];
+        List<TypedValue> values = new List<TypedValue>();
+        values.Add(new TypedValue(5016));
+        values.Add(new TypedValue(5003, (short)entry.Method));
+        values.Add(new TypedValue(5006, entry.Id));
+        values.Add(new TypedValue(5010, 0));
+        foreach (HostPickPoint point in entry.Points)
+        {
+            values.Add(new TypedValue(5016));
+            values.Add(new TypedValue(5003, (short)point.Kind));
+            values.Add(new TypedValue(5009, point.Point));
+            values.Add(new TypedValue(5009, new Point3d(point.Direction.X, point.Direction.Y, point.Direction.Z)));
+            values.Add(new TypedValue(5017));
+        }
+        if (entry.HasDetails)
+        {
+            values.Add(new TypedValue(5016));
+            for (int i = 0; i < 16; i++)
+            {
+                values.Add(new TypedValue(5001, entry.DetailsTransform[i / 4, i % 4]));
+            }
+            foreach (ObjectId container in entry.DetailsContainers)
+            {
+                values.Add(new TypedValue(5006, container));
+            }
+            values.Add(new TypedValue(5017));
+        }
+        values.Add(new TypedValue(5017));
+        details = resbuf.Create(values.ToArray());
+        return HostEditor.RTNORM;
     }
 
     /// <summary>
@@ -226,17 +272,13 @@ internal unsafe partial class Module1
             result[1] = 0;
             return HostEditor.RTNORM;
         }
-        List<ObjectId> set = HostSelectionSets.Get(selectionSet[0]);
-        if (set == null)
+        if (HostSelectionSets.Get(selectionSet[0]) == null)
         {
             return HostEditor.RTERROR;
         }
         foreach (ObjectId id in ids)
         {
-            if (!set.Contains(id))
-            {
-                set.Add(id);
-            }
+            HostSelectionSets.Add(selectionSet[0], id);
         }
         result[0] = selectionSet[0];
         result[1] = selectionSet[1];

@@ -18,5 +18,17 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         {
             get { return @"Software\EvnoTec\ZaldeLix"; }
         }
+
+        private static Database s_workingDatabase;
+
+        /// <summary>
+        /// The database commands work on: the host sets the active document's when a document
+        /// becomes active.
+        /// </summary>
+        public static Database WorkingDatabase
+        {
+            get { return s_workingDatabase; }
+            set { s_workingDatabase = value; }
+        }
     }
 }

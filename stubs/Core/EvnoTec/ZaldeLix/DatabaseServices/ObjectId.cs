@@ -56,5 +56,99 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         {
             return "(" + m_id.ToInt64() + ")";
         }
+
+        /// <summary>
+        /// Names an object that is in its database.
+        /// </summary>
+        public bool IsValid
+        {
+            get
+            {
+                DBObject obj = Database.ObjectFromId(this);
+                return obj != null && obj.Database != null;
+            }
+        }
+
+        /// <summary>
+        /// The object is erased, or was taken out of its database.
+        /// </summary>
+        public bool IsErased
+        {
+            get
+            {
+                DBObject obj = Database.ObjectFromId(this);
+                return obj != null && obj.IsErased;
+            }
+        }
+
+        public bool IsEffectivelyErased
+        {
+            get
+            {
+                DBObject obj = Database.ObjectFromId(this);
+                return obj != null && obj.IsEffectivelyErased;
+            }
+        }
+
+        /// <summary>
+        /// The objects of a database stay in memory while it is open.
+        /// </summary>
+        public bool IsResident
+        {
+            get { return Database.ObjectFromId(this) != null; }
+        }
+
+        /// <summary>
+        /// The runtime class of the object's kind; null for a null id.
+        /// </summary>
+        public Runtime.RXClass ObjectClass
+        {
+            get
+            {
+                DBObject obj = Database.ObjectFromId(this);
+                return obj == null ? null : Runtime.RXObject.GetClass(obj.GetType());
+            }
+        }
+
+        public Handle Handle
+        {
+            get
+            {
+                DBObject obj = Database.ObjectFromId(this);
+                return obj == null ? new Handle(0) : obj.Handle;
+            }
+        }
+
+        public Database Database
+        {
+            get
+            {
+                DBObject obj = Database.ObjectFromId(this);
+                return obj == null ? null : obj.Database;
+            }
+        }
+
+        /// <summary>
+        /// Opens the object in the innermost transaction of its database.
+        /// </summary>
+        public DBObject GetObject(OpenMode mode)
+        {
+            return GetObject(mode, false, false);
+        }
+
+        public DBObject GetObject(OpenMode mode, bool openErased)
+        {
+            return GetObject(mode, openErased, false);
+        }
+
+        public DBObject GetObject(OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+        {
+            Database database = Database;
+            if (database == null)
+            {
+                throw new Runtime.Exception(IsNull ? Runtime.ErrorStatus.NullObjectId : Runtime.ErrorStatus.WasErased);
+            }
+            return database.TransactionManager.GetObject(this, mode, openErased, forceOpenOnLockedLayer);
+        }
     }
 }

@@ -18,6 +18,7 @@ namespace EvnoTec.ZaldeLix.Runtime
 
         /// <summary>
         /// Wraps the native object in the managed type it was created for; null for a null pointer.
+        /// A database object's native object gives the object itself.
         /// </summary>
         public static RXObject Create(IntPtr unmanagedPointer, bool autoDelete)
         {
@@ -25,7 +26,13 @@ namespace EvnoTec.ZaldeLix.Runtime
             {
                 return null;
             }
-            Type type = (Type)NativeHeap.State(System.Runtime.InteropServices.Marshal.ReadIntPtr(unmanagedPointer));
+            object state = NativeHeap.State(System.Runtime.InteropServices.Marshal.ReadIntPtr(unmanagedPointer));
+            if (state is RXObject)
+            {
+                // A drawing database object: its native object's state is the object itself.
+                return (RXObject)state;
+            }
+            Type type = (Type)state;
             return (RXObject)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { unmanagedPointer, autoDelete }, null);
         }
 

@@ -1,0 +1,37 @@
+// Stand-in for the host's drawing database: walks the ids of a symbol table's records.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace EvnoTec.ZaldeLix.DatabaseServices
+{
+    public sealed class SymbolTableEnumerator : IEnumerator
+    {
+        private readonly List<ObjectId> m_ids;
+        private int m_index = -1;
+
+        internal SymbolTableEnumerator(List<ObjectId> ids)
+        {
+            m_ids = ids;
+        }
+
+        public ObjectId Current
+        {
+            get { return m_ids[m_index]; }
+        }
+
+        object IEnumerator.Current
+        {
+            get { return Current; }
+        }
+
+        public bool MoveNext()
+        {
+            return ++m_index < m_ids.Count;
+        }
+
+        public void Reset()
+        {
+            m_index = -1;
+        }
+    }
+}

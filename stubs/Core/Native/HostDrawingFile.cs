@@ -1,0 +1,718 @@
+// Stand-in for the host CAD's drawing file: a plain XML file that Read loads into a new database
+// and Write writes a database to. The format (angles in degrees, handles in hexadecimal, points as
+// "x,y" or "x,y,z"):
+//   <drawing clayer="0">                     the current layer is optional ("0")
+//     <layer name="Walls" color="1" off="false" frozen="false" locked="false" plottable="true"
+//            description="" handle="10"/>    layer "0" is added when the file has none
+//     <blockdef name="DOOR" origin="0,0,0" handle="11"> entities, and
+//       <attdef tag="WIDTH" prompt="Width" value="900" position=".." height="1" rotation="0"
+//               invisible="false" constant="false"/>
+//     </blockdef>
+//     <line start="0,0" end="10,0"/>  <circle center="5,5" radius="2"/>
+//     <text position="0,10" height="2.5" rotation="0" widthfactor="1" value="Hello"/>
+//     <insert name="DOOR" position="20,0" scale="1" rotation="90">   scale: "s" or "x,y,z"
+//       <attribute tag="WIDTH" value="800" position=".." height=".." rotation=".." invisible="false"/>
+//     </insert>
+//     <paperspace> entities </paperspace>
+//   </drawing>
+// Entities directly under <drawing> are in model space. Every entity (and <attribute>) may have
+// handle, layer (default "0"; a layer the file does not list is added), color ("bylayer", the
+// default, "byblock", a palette index 1-255 or "r,g,b"), linetype ("ByLayer") and visible
+// ("true"). An attribute's placement defaults to its definition's under the insert's transform.
+// Objects without a handle get free handles above the highest one in the file.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
+using EvnoTec.ZaldeLix.Colors;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.Geometry;
+
+internal static class HostDrawingFile
+{
+    private static readonly string[] EntityAttributes = { "handle", "layer", "color", "linetype", "visible" };
+
+    /// <summary>
+    /// A drawing file that cannot be read; the message tells where and why.
+    /// </summary>
+    internal sealed class FormatException : System.Exception
+    {
+        public FormatException(XObject node, string message)
+            : base(Where(node) + message)
+        {
+        }
+
+        private static string Where(XObject node)
+        {
+            IXmlLineInfo info = node;
+            return info != null && info.HasLineInfo() ? "line " + info.LineNumber + ": " : "";
+        }
+    }
+
+    #region reading
+    /// <summary>
+    /// A new database holding the drawing in the file; a file not in the format throws
+    /// FormatException.
+    /// </summary>
+    public static Database Read(string path)
+    {
+        XDocument document;
+        try
+        {
+            document = XDocument.Load(path, LoadOptions.SetLineInfo);
+        }
+        catch (XmlException e)
+        {
+            throw new FormatException(null, e.Message);
+        }
+        XElement root = document.Root;
+        if (root.Name != "drawing")
+        {
+            throw new FormatException(root, "the root element must be <drawing>");
+        }
+        CheckAttributes(root, "clayer");
+
+        long highest = 0;
+        HashSet<long> handles = new HashSet<long>();
+        foreach (XElement element in root.DescendantsAndSelf())
+        {
+            if (element.Attribute("handle") != null)
+            {
+                long handle = ParseHandle(element.Attribute("handle"));
+                if (!handles.Add(handle))
+                {
+                    throw new FormatException(element, "handle " + element.Attribute("handle").Value + " is used twice");
+                }
+                highest = Math.Max(highest, handle);
+            }
+        }
+
+        Database db = new Database(false, false);
+        db.SetHandseed(highest + 1);
+        db.CreateTables();
+        foreach (XElement element in root.Elements("layer"))
+        {
+            ReadLayer(db, element);
+        }
+        if (db.FindLayer("0") == null)
+        {
+            AddLayer(db, "0", 0);
+        }
+        BlockTableRecord modelSpace = AddBlock(db, BlockTableRecord.ModelSpace, 0);
+        BlockTableRecord paperSpace = AddBlock(db, BlockTableRecord.PaperSpace, 0);
+        List<KeyValuePair<XElement, BlockTableRecord>> blocks = new List<KeyValuePair<XElement, BlockTableRecord>>();
+        foreach (XElement element in root.Elements("blockdef"))
+        {
+            CheckAttributes(element, "name", "origin", "handle");
+            string name = Required(element, "name");
+            if (BlockTableRecord.IsLayoutName(name) || db.FindBlock(name) != null)
+            {
+                throw new FormatException(element, "block \"" + name + "\" is defined twice");
+            }
+            BlockTableRecord block = AddBlock(db, name, OptionalHandle(element));
+            block.Origin = OptionalPoint(element, "origin", Point3d.Origin);
+            blocks.Add(new KeyValuePair<XElement, BlockTableRecord>(element, block));
+        }
+        foreach (KeyValuePair<XElement, BlockTableRecord> block in blocks)
+        {
+            ReadEntities(db, block.Key, block.Value, true);
+        }
+        foreach (XElement element in root.Elements())
+        {
+            string kind = element.Name.LocalName;
+            if (kind == "paperspace")
+            {
+                CheckAttributes(element);
+                ReadEntities(db, element, paperSpace, false);
+            }
+            else if (kind != "layer" && kind != "blockdef")
+            {
+                ReadEntity(db, element, modelSpace, false);
+            }
+        }
+        XAttribute clayer = root.Attribute("clayer");
+        if (clayer != null)
+        {
+            LayerTableRecord layer = db.FindLayer(clayer.Value);
+            if (layer == null)
+            {
+                throw new FormatException(clayer, "no layer named \"" + clayer.Value + "\"");
+            }
+            db.SetClayer(layer.ObjectId);
+        }
+        else
+        {
+            db.SetClayer(db.FindLayer("0").ObjectId);
+        }
+        foreach (DBObject obj in db.Objects())
+        {
+            obj.SetClosed();
+        }
+        db.Filename = path;
+        return db;
+    }
+
+    private static void ReadLayer(Database db, XElement element)
+    {
+        CheckAttributes(element, "name", "color", "off", "frozen", "locked", "plottable", "description", "handle");
+        string name = Required(element, "name");
+        try
+        {
+            SymbolTableRecord.CheckName(name);
+        }
+        catch (EvnoTec.ZaldeLix.Runtime.Exception e)
+        {
+            throw new FormatException(element, e.Message);
+        }
+        if (db.FindLayer(name) != null)
+        {
+            throw new FormatException(element, "layer \"" + name + "\" is listed twice");
+        }
+        LayerTableRecord layer = AddLayer(db, name, OptionalHandle(element));
+        XAttribute color = element.Attribute("color");
+        if (color != null)
+        {
+            Color value = ParseColor(color);
+            if (value.IsByLayer || value.IsByBlock)
+            {
+                throw new FormatException(color, "a layer's color is an index or \"r,g,b\"");
+            }
+            layer.Color = value;
+        }
+        layer.IsOff = OptionalBool(element, "off", false);
+        layer.IsFrozen = OptionalBool(element, "frozen", false);
+        layer.IsLocked = OptionalBool(element, "locked", false);
+        layer.IsPlottable = OptionalBool(element, "plottable", true);
+        layer.Description = (string)element.Attribute("description") ?? "";
+    }
+
+    /// <summary>
+    /// The record is written while it is still outside the database, then added.
+    /// </summary>
+    private static LayerTableRecord AddLayer(Database db, string name, long handle)
+    {
+        LayerTableRecord layer = new LayerTableRecord();
+        layer.SetName(name);
+        db.LayerTable.AddRecord(layer, handle);
+        layer.SetOpen(OpenMode.ForWrite);
+        return layer;
+    }
+
+    private static BlockTableRecord AddBlock(Database db, string name, long handle)
+    {
+        BlockTableRecord block = new BlockTableRecord();
+        block.SetName(name);
+        db.BlockTable.AddRecord(block, handle);
+        block.SetOpen(OpenMode.ForWrite);
+        return block;
+    }
+
+    private static void ReadEntities(Database db, XElement parent, BlockTableRecord block, bool inBlock)
+    {
+        foreach (XElement element in parent.Elements())
+        {
+            ReadEntity(db, element, block, inBlock);
+        }
+    }
+
+    private static void ReadEntity(Database db, XElement element, BlockTableRecord block, bool inBlock)
+    {
+        Entity entity;
+        switch (element.Name.LocalName)
+        {
+            case "line":
+                CheckAttributes(element, EntityAttributes, "start", "end");
+                entity = new Line(RequiredPoint(element, "start"), RequiredPoint(element, "end"));
+                break;
+            case "circle":
+                CheckAttributes(element, EntityAttributes, "center", "radius");
+                Circle circle = new Circle();
+                circle.Center = RequiredPoint(element, "center");
+                circle.Radius = Positive(element, "radius", null);
+                entity = circle;
+                break;
+            case "text":
+                CheckAttributes(element, EntityAttributes, "position", "height", "rotation", "widthfactor", "value");
+                DBText text = new DBText();
+                ReadText(element, text, null);
+                entity = text;
+                break;
+            case "attdef":
+                if (!inBlock)
+                {
+                    throw new FormatException(element, "<attdef> belongs in a <blockdef>");
+                }
+                CheckAttributes(element, EntityAttributes, "tag", "prompt", "value", "position", "height", "rotation", "widthfactor", "invisible", "constant");
+                AttributeDefinition definition = new AttributeDefinition();
+                definition.Tag = Required(element, "tag");
+                definition.Prompt = (string)element.Attribute("prompt") ?? "";
+                ReadText(element, definition, null);
+                definition.Invisible = OptionalBool(element, "invisible", false);
+                definition.Constant = OptionalBool(element, "constant", false);
+                entity = definition;
+                break;
+            case "insert":
+                CheckAttributes(element, EntityAttributes, "name", "position", "scale", "rotation");
+                ReadInsert(db, element, block);
+                return;
+            default:
+                throw new FormatException(element, "unknown element <" + element.Name + ">");
+        }
+        if (element.HasElements)
+        {
+            throw new FormatException(element, "<" + element.Name + "> has no child elements");
+        }
+        ReadCommon(db, element, entity);
+        block.AddEntity(entity, OptionalHandle(element));
+        entity.SetOpen(OpenMode.ForWrite);
+    }
+
+    private static void ReadInsert(Database db, XElement element, BlockTableRecord owner)
+    {
+        string name = Required(element, "name");
+        BlockTableRecord block = db.FindBlock(name);
+        if (block == null || block.IsLayout)
+        {
+            throw new FormatException(element, "no block named \"" + name + "\"");
+        }
+        if (block == owner)
+        {
+            throw new FormatException(element, "block \"" + name + "\" cannot hold a reference to itself");
+        }
+        BlockReference reference = new BlockReference(RequiredPoint(element, "position"), block.ObjectId);
+        XAttribute scale = element.Attribute("scale");
+        if (scale != null)
+        {
+            double[] factors = ParseNumbers(scale, 1, 3);
+            reference.ScaleFactors = factors.Length == 1 ? new Scale3d(factors[0]) : new Scale3d(factors[0], factors[1], factors.Length > 2 ? factors[2] : 1.0);
+        }
+        reference.Rotation = OptionalAngle(element, "rotation");
+        ReadCommon(db, element, reference);
+        owner.AddEntity(reference, OptionalHandle(element));
+        reference.SetOpen(OpenMode.ForWrite);
+        foreach (XElement child in element.Elements())
+        {
+            if (child.Name != "attribute")
+            {
+                throw new FormatException(child, "an <insert> holds only <attribute> elements");
+            }
+            CheckAttributes(child, EntityAttributes, "tag", "value", "position", "height", "rotation", "widthfactor", "invisible");
+            AttributeReference attribute = new AttributeReference();
+            string tag = Required(child, "tag");
+            AttributeDefinition definition = block.Entities().OfType<AttributeDefinition>().FirstOrDefault(d => string.Equals(d.Tag, tag, StringComparison.OrdinalIgnoreCase));
+            if (definition != null)
+            {
+                attribute.SetAttributeFromBlock(definition, reference.BlockTransform);
+            }
+            else
+            {
+                attribute.Position = reference.Position;
+            }
+            attribute.Tag = tag;
+            attribute.SetLayerName(reference.Layer);
+            ReadText(child, attribute, attribute);
+            attribute.Invisible = OptionalBool(child, "invisible", attribute.Invisible);
+            ReadCommon(db, child, attribute);
+            reference.AttributeCollection.Append(attribute, OptionalHandle(child));
+            attribute.SetOpen(OpenMode.ForWrite);
+        }
+    }
+
+    /// <summary>
+    /// The text's attributes; those not given keep the defaults' values (or the text's own).
+    /// </summary>
+    private static void ReadText(XElement element, DBText text, DBText defaults)
+    {
+        text.TextString = (string)element.Attribute("value") ?? (defaults == null ? "" : defaults.TextString);
+        text.Position = element.Attribute("position") != null || defaults == null ? RequiredPoint(element, "position") : defaults.Position;
+        text.Height = Positive(element, "height", defaults == null ? 1.0 : defaults.Height);
+        text.Rotation = element.Attribute("rotation") != null || defaults == null ? OptionalAngle(element, "rotation") : defaults.Rotation;
+        text.WidthFactor = Positive(element, "widthfactor", defaults == null ? 1.0 : defaults.WidthFactor);
+    }
+
+    private static void ReadCommon(Database db, XElement element, Entity entity)
+    {
+        XAttribute layer = element.Attribute("layer");
+        if (layer != null)
+        {
+            try
+            {
+                SymbolTableRecord.CheckName(layer.Value);
+            }
+            catch (EvnoTec.ZaldeLix.Runtime.Exception e)
+            {
+                throw new FormatException(layer, e.Message);
+            }
+            LayerTableRecord record = db.FindLayer(layer.Value) ?? AddLayer(db, layer.Value, 0);
+            entity.SetLayerName(record.Name);
+        }
+        else if (!entity.HasLayer)
+        {
+            entity.SetLayerName("0");
+        }
+        XAttribute color = element.Attribute("color");
+        if (color != null)
+        {
+            entity.Color = ParseColor(color);
+        }
+        entity.Linetype = (string)element.Attribute("linetype") ?? "ByLayer";
+        entity.Visible = OptionalBool(element, "visible", true);
+    }
+    #endregion
+
+    #region values
+    private static void CheckAttributes(XElement element, params string[] allowed)
+    {
+        CheckAttributes(element, new string[0], allowed);
+    }
+
+    private static void CheckAttributes(XElement element, string[] common, params string[] allowed)
+    {
+        foreach (XAttribute attribute in element.Attributes())
+        {
+            string name = attribute.Name.LocalName;
+            if (Array.IndexOf(common, name) < 0 && Array.IndexOf(allowed, name) < 0)
+            {
+                throw new FormatException(attribute, "<" + element.Name + "> has no attribute \"" + name + "\"");
+            }
+        }
+    }
+
+    private static string Required(XElement element, string name)
+    {
+        XAttribute attribute = element.Attribute(name);
+        if (attribute == null || attribute.Value.Length == 0)
+        {
+            throw new FormatException(element, "<" + element.Name + "> needs " + name + "=\"...\"");
+        }
+        return attribute.Value;
+    }
+
+    private static long ParseHandle(XAttribute attribute)
+    {
+        long handle;
+        if (!long.TryParse(attribute.Value, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out handle) || handle <= 0)
+        {
+            throw new FormatException(attribute, "a handle is a hexadecimal number above 0, not \"" + attribute.Value + "\"");
+        }
+        return handle;
+    }
+
+    private static long OptionalHandle(XElement element)
+    {
+        XAttribute attribute = element.Attribute("handle");
+        return attribute == null ? 0 : ParseHandle(attribute);
+    }
+
+    private static double[] ParseNumbers(XAttribute attribute, int min, int max)
+    {
+        string[] parts = attribute.Value.Split(',');
+        double[] values = new double[parts.Length];
+        bool valid = parts.Length >= min && parts.Length <= max;
+        for (int i = 0; valid && i < parts.Length; i++)
+        {
+            valid = double.TryParse(parts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out values[i]) && !double.IsNaN(values[i]) && !double.IsInfinity(values[i]);
+        }
+        if (!valid)
+        {
+            throw new FormatException(attribute, attribute.Name + "=\"" + attribute.Value + "\" is not " + (max == 1 ? "a number" : min == 1 ? "a number or \"x,y,z\"" : "a point \"x,y\" or \"x,y,z\""));
+        }
+        return values;
+    }
+
+    private static Point3d RequiredPoint(XElement element, string name)
+    {
+        Required(element, name);
+        return OptionalPoint(element, name, Point3d.Origin);
+    }
+
+    private static Point3d OptionalPoint(XElement element, string name, Point3d defaultValue)
+    {
+        XAttribute attribute = element.Attribute(name);
+        if (attribute == null)
+        {
+            return defaultValue;
+        }
+        double[] xyz = ParseNumbers(attribute, 2, 3);
+        return new Point3d(xyz[0], xyz[1], xyz.Length > 2 ? xyz[2] : 0.0);
+    }
+
+    private static double Positive(XElement element, string name, double? defaultValue)
+    {
+        XAttribute attribute = element.Attribute(name);
+        if (attribute == null && defaultValue.HasValue)
+        {
+            return defaultValue.Value;
+        }
+        Required(element, name);
+        double value = ParseNumbers(attribute, 1, 1)[0];
+        if (!(value > 0.0))
+        {
+            throw new FormatException(attribute, name + " must be above 0");
+        }
+        return value;
+    }
+
+    /// <summary>
+    /// Degrees in the file, radians in the database.
+    /// </summary>
+    private static double OptionalAngle(XElement element, string name)
+    {
+        XAttribute attribute = element.Attribute(name);
+        return attribute == null ? 0.0 : ParseNumbers(attribute, 1, 1)[0] * Math.PI / 180.0;
+    }
+
+    private static bool OptionalBool(XElement element, string name, bool defaultValue)
+    {
+        XAttribute attribute = element.Attribute(name);
+        if (attribute == null)
+        {
+            return defaultValue;
+        }
+        switch (attribute.Value.Trim().ToLowerInvariant())
+        {
+            case "true":
+            case "yes":
+            case "1":
+                return true;
+            case "false":
+            case "no":
+            case "0":
+                return false;
+            default:
+                throw new FormatException(attribute, name + " is \"true\" or \"false\", not \"" + attribute.Value + "\"");
+        }
+    }
+
+    private static Color ParseColor(XAttribute attribute)
+    {
+        string text = attribute.Value.Trim();
+        if (string.Equals(text, "bylayer", StringComparison.OrdinalIgnoreCase))
+        {
+            return Color.FromColorIndex(ColorMethod.ByLayer, 256);
+        }
+        if (string.Equals(text, "byblock", StringComparison.OrdinalIgnoreCase))
+        {
+            return Color.FromColorIndex(ColorMethod.ByBlock, 0);
+        }
+        string[] parts = text.Split(',');
+        byte[] rgb = new byte[3];
+        short index;
+        if (parts.Length == 1 && short.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out index) && index >= 1 && index <= 255)
+        {
+            return Color.FromColorIndex(ColorMethod.ByAci, index);
+        }
+        if (parts.Length == 3 && byte.TryParse(parts[0].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out rgb[0]) &&
+            byte.TryParse(parts[1].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out rgb[1]) &&
+            byte.TryParse(parts[2].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out rgb[2]))
+        {
+            return Color.FromRgb(rgb[0], rgb[1], rgb[2]);
+        }
+        throw new FormatException(attribute, "a color is \"bylayer\", \"byblock\", 1-255 or \"r,g,b\", not \"" + attribute.Value + "\"");
+    }
+    #endregion
+
+    #region writing
+    /// <summary>
+    /// Writes the database to the file in the format Read reads (erased objects are left out),
+    /// and makes the file the database's.
+    /// </summary>
+    public static void Write(Database db, string path)
+    {
+        XElement root = new XElement("drawing");
+        LayerTableRecord clayer = Database.ObjectFromId(db.Clayer) as LayerTableRecord;
+        if (clayer != null && clayer.Name != "0")
+        {
+            root.Add(new XAttribute("clayer", clayer.Name));
+        }
+        foreach (ObjectId id in db.LayerTable.Records())
+        {
+            LayerTableRecord layer = (LayerTableRecord)Database.ObjectFromId(id);
+            XElement element = new XElement("layer", new XAttribute("name", layer.Name), new XAttribute("handle", layer.Handle.ToString()), new XAttribute("color", ColorText(layer.Color)));
+            AddFlag(element, "off", layer.IsOff, false);
+            AddFlag(element, "frozen", layer.IsFrozen, false);
+            AddFlag(element, "locked", layer.IsLocked, false);
+            AddFlag(element, "plottable", layer.IsPlottable, true);
+            if (layer.Description.Length > 0)
+            {
+                element.Add(new XAttribute("description", layer.Description));
+            }
+            root.Add(element);
+        }
+        foreach (ObjectId id in db.BlockTable.Records())
+        {
+            BlockTableRecord block = (BlockTableRecord)Database.ObjectFromId(id);
+            if (!block.IsLayout)
+            {
+                XElement element = new XElement("blockdef", new XAttribute("name", block.Name), new XAttribute("handle", block.Handle.ToString()));
+                if (block.Origin != Point3d.Origin)
+                {
+                    element.Add(new XAttribute("origin", PointText(block.Origin)));
+                }
+                WriteEntities(block, element);
+                root.Add(element);
+            }
+        }
+        WriteEntities(db.ModelSpace, root);
+        BlockTableRecord paperSpace = db.FindBlock(BlockTableRecord.PaperSpace);
+        if (paperSpace != null && paperSpace.Entities().Any())
+        {
+            XElement element = new XElement("paperspace");
+            WriteEntities(paperSpace, element);
+            root.Add(element);
+        }
+        new XDocument(root).Save(path);
+        db.Filename = path;
+    }
+
+    private static void WriteEntities(BlockTableRecord block, XElement parent)
+    {
+        foreach (Entity entity in block.Entities())
+        {
+            XElement element = WriteEntity(entity);
+            if (element != null)
+            {
+                parent.Add(element);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Null for a kind the format does not have.
+    /// </summary>
+    private static XElement WriteEntity(Entity entity)
+    {
+        XElement element;
+        if (entity is Line)
+        {
+            Line line = (Line)entity;
+            element = new XElement("line", new XAttribute("start", PointText(line.StartPoint)), new XAttribute("end", PointText(line.EndPoint)));
+        }
+        else if (entity is Circle)
+        {
+            Circle circle = (Circle)entity;
+            element = new XElement("circle", new XAttribute("center", PointText(circle.Center)), new XAttribute("radius", Number(circle.Radius)));
+        }
+        else if (entity is AttributeDefinition)
+        {
+            AttributeDefinition definition = (AttributeDefinition)entity;
+            element = new XElement("attdef", new XAttribute("tag", definition.Tag));
+            if (definition.Prompt.Length > 0)
+            {
+                element.Add(new XAttribute("prompt", definition.Prompt));
+            }
+            WriteText(element, definition);
+            AddFlag(element, "invisible", definition.Invisible, false);
+            AddFlag(element, "constant", definition.Constant, false);
+        }
+        else if (entity is DBText)
+        {
+            element = new XElement("text");
+            WriteText(element, (DBText)entity);
+        }
+        else if (entity is BlockReference)
+        {
+            BlockReference reference = (BlockReference)entity;
+            element = new XElement("insert", new XAttribute("name", reference.Name), new XAttribute("position", PointText(reference.Position)));
+            Scale3d scale = reference.ScaleFactors;
+            if (scale.X != 1.0 || scale.Y != 1.0 || scale.Z != 1.0)
+            {
+                element.Add(new XAttribute("scale", scale.X == scale.Y && scale.Y == scale.Z ? Number(scale.X) : Number(scale.X) + "," + Number(scale.Y) + "," + Number(scale.Z)));
+            }
+            if (reference.Rotation != 0.0)
+            {
+                element.Add(new XAttribute("rotation", Degrees(reference.Rotation)));
+            }
+            foreach (AttributeReference attribute in reference.Attributes())
+            {
+                XElement child = new XElement("attribute", new XAttribute("tag", attribute.Tag));
+                WriteText(child, attribute);
+                AddFlag(child, "invisible", attribute.Invisible, false);
+                WriteCommon(child, attribute);
+                element.Add(child);
+            }
+        }
+        else
+        {
+            return null;
+        }
+        WriteCommon(element, entity);
+        return element;
+    }
+
+    private static void WriteText(XElement element, DBText text)
+    {
+        element.Add(new XAttribute("value", text.TextString), new XAttribute("position", PointText(text.Position)), new XAttribute("height", Number(text.Height)));
+        if (text.Rotation != 0.0)
+        {
+            element.Add(new XAttribute("rotation", Degrees(text.Rotation)));
+        }
+        if (text.WidthFactor != 1.0)
+        {
+            element.Add(new XAttribute("widthfactor", Number(text.WidthFactor)));
+        }
+    }
+
+    /// <summary>
+    /// The handle and layer come first.
+    /// </summary>
+    private static void WriteCommon(XElement element, Entity entity)
+    {
+        List<XAttribute> attributes = element.Attributes().ToList();
+        element.RemoveAttributes();
+        element.Add(new XAttribute("handle", entity.Handle.ToString()), new XAttribute("layer", entity.Layer));
+        element.Add(attributes);
+        if (!entity.Color.IsByLayer)
+        {
+            element.Add(new XAttribute("color", ColorText(entity.Color)));
+        }
+        if (!string.Equals(entity.Linetype, "ByLayer", StringComparison.OrdinalIgnoreCase))
+        {
+            element.Add(new XAttribute("linetype", entity.Linetype));
+        }
+        AddFlag(element, "visible", entity.Visible, true);
+    }
+
+    private static void AddFlag(XElement element, string name, bool value, bool defaultValue)
+    {
+        if (value != defaultValue)
+        {
+            element.Add(new XAttribute(name, value ? "true" : "false"));
+        }
+    }
+
+    private static string ColorText(Color color)
+    {
+        if (color.IsByLayer)
+        {
+            return "bylayer";
+        }
+        if (color.IsByBlock)
+        {
+            return "byblock";
+        }
+        return color.IsByAci ? color.ColorIndex.ToString(CultureInfo.InvariantCulture) : color.Red + "," + color.Green + "," + color.Blue;
+    }
+
+    private static string Number(double value)
+    {
+        return value.ToString("R", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Rounded to 10 decimals, so that an angle read in degrees is written back as it was.
+    /// </summary>
+    private static string Degrees(double radians)
+    {
+        return Number(Math.Round(radians * 180.0 / Math.PI, 10));
+    }
+
+    private static string PointText(Point3d point)
+    {
+        return Number(point.X) + "," + Number(point.Y) + "," + Number(point.Z);
+    }
+    #endregion
+}
