@@ -77,9 +77,11 @@ internal sealed class HostPrompt
     public Point3d[] SelectionPoints;
     public TypedValue[] Filter;
     public List<ObjectId> Selected;
+    public string MessageForRemoval;
+    public List<HostSelected> Entries = new List<HostSelected>();
 }
 
-internal static class HostEditor
+internal static partial class HostEditor
 {
     public const int RTNORM = 5100;
     public const int RTNONE = 5000;
@@ -119,7 +121,8 @@ internal static class HostEditor
 
     public static event Action<HostPrompt> PromptStarting;
     public static event Action<HostPrompt> PromptEnded;
-    public static event Action<HostPrompt, ObjectId[]> SelectionAdded;
+    public static event Action<HostPrompt, HostSelectionService> SelectionAdded;
+    public static event Action<HostPrompt, HostSelectionService> SelectionRemoved;
 
     /// <summary>
     /// A command line a command handed to the host to run asynchronously, and the callback that
@@ -155,8 +158,8 @@ internal static class HostEditor
             }
             else if (value is ObjectId)
             {
-                HostEntity entity = HostEntities.FromId((ObjectId)value);
-                tokens[i] = entity == null ? "" : entity.Handle.ToString("X", CultureInfo.InvariantCulture);
+                Entity entity = HostEntities.FromId((ObjectId)value);
+                tokens[i] = entity == null ? "" : entity.Handle.Value.ToString("X", CultureInfo.InvariantCulture);
             }
             else
             {
@@ -639,31 +642,6 @@ internal static class HostEditor
     }
 
     /// <summary>
-    /// An entity, by its handle; nested picks find no containers, as the host's entities are all
-    /// at the top of their drawing.
-    /// </summary>
-    public static int GetEntity(HostPromptKind kind, string message, out ObjectId entity, out Point3d pickedPoint)
-    {
-        HostPrompt prompt = Begin(kind, message);
-        Start(prompt);
-        HostEntity picked = null;
-        int status = Ask(prompt, text =>
-        {
-            picked = HostEntities.FindByHandle(prompt.Document, text);
-            return picked == null ? "\n*Invalid selection*\n" : null;
-        });
-        if (status == RTNORM)
-        {
-            prompt.Entity = picked.Id;
-            prompt.PickedPoint = picked.Position;
-            LastPoint = picked.Position;
-        }
-        entity = prompt.Entity;
-        pickedPoint = prompt.PickedPoint;
-        return End(prompt, status);
-    }
-
-    /// <summary>
     /// Drags the set. Each typed point moves the cursor there: it passes the point filters, and the
     /// sampler answers with the transform the set is shown with; a sampler that cancels cancels the
     /// drag. An empty line then picks the point under the cursor; before any point it is Enter.
@@ -811,304 +789,6 @@ internal static class HostEditor
         }
         prompt.Text = result;
         return End(prompt, status);
-    }
-    #endregion
-
-    #region selection
-    /// <summary>
-    /// Selects objects into a new selection set. The mode's letters choose a non-interactive
-    /// selection: "X" all, "W" inside and "C" crossing a window of two points, "WP" inside and "CP"
-    /// crossing a polygon, "F" crossing a fence, "I" the pickfirst set; an objects's pick point
-    /// decides, so inside and crossing select alike. Without letters the user selects: each line
-    /// is an entity handle or a keyword, which goes to the keyword handler, other text to the
-    /// unknown-input handler, and an empty line ends the selection. Of the mode's ":" codes ":S"
-    /// (one pick only) and ":D" (duplicates allowed) apply. Only objects that pass the filter are
-    /// selected. An empty selection is an error.
-    /// </summary>
-    public static int Select(string mode, string messageForAdding, string keywords, Point3d[] points, TypedValue[] filter, SelectionTextInputEventHandler keywordInput, SelectionTextInputEventHandler unknownInput, out long selectionSet)
-    {
-        HostPrompt prompt = Begin(HostPromptKind.Selection, messageForAdding ?? "Select objects: ");
-        prompt.SelectionMode = mode ?? "";
-        prompt.SelectionPoints = points ?? new Point3d[0];
-        prompt.Filter = filter;
-        prompt.Keywords = keywords ?? "";
-        Start(prompt);
-
-        string letters = Regex.Match(prompt.SelectionMode, "^[A-Za-z]*").Value.ToUpperInvariant();
-        int status;
-        if (letters.Length == 0)
-        {
-            status = SelectInteractively(prompt, keywordInput, unknownInput);
-        }
-        else
-        {
-            List<HostEntity> candidates = Candidates(prompt, letters);
-            if (candidates == null)
-            {
-                status = RTERROR;
-            }
-            else
-            {
-                List<ObjectId> added = new List<ObjectId>();
-                foreach (HostEntity entity in candidates)
-                {
-                    if (Matches(entity, filter) && !added.Contains(entity.Id))
-                    {
-                        added.Add(entity.Id);
-                    }
-                }
-                prompt.Selected.AddRange(added);
-                if (added.Count > 0)
-                {
-                    SelectionAdded?.Invoke(prompt, added.ToArray());
-                }
-                status = RTNORM;
-            }
-        }
-        if (status == RTNORM && prompt.Selected.Count == 0)
-        {
-            status = RTERROR;
-        }
-        selectionSet = status == RTNORM ? HostSelectionSets.Create(prompt.Selected) : 0;
-        return End(prompt, status);
-    }
-
-    private static int SelectInteractively(HostPrompt prompt, SelectionTextInputEventHandler keywordInput, SelectionTextInputEventHandler unknownInput)
-    {
-        bool single = prompt.SelectionMode.Contains(":S");
-        bool duplicates = prompt.SelectionMode.Contains(":D");
-        while (!(single && prompt.Selected.Count > 0))
-        {
-            string line = ReadLine(prompt.Message);
-            if (line == null)
-            {
-                return RTCAN;
-            }
-            string text = line.Trim();
-            if (text == "^C")
-            {
-                HostCommandLine.Write("*Cancel*\n");
-                return RTCAN;
-            }
-            if (text.Length == 0)
-            {
-                break;
-            }
-            string keyword = MatchKeyword(prompt.Keywords, text);
-            HostEntity entity = keyword == null ? HostEntities.FindByHandle(prompt.Document, text) : null;
-            if (keyword != null && keywordInput != null)
-            {
-                RaiseTextInput(prompt, keywordInput, keyword, duplicates);
-            }
-            else if (entity != null)
-            {
-                List<ObjectId> added = new List<ObjectId>();
-                if (Matches(entity, prompt.Filter) && (duplicates || !prompt.Selected.Contains(entity.Id)))
-                {
-                    added.Add(entity.Id);
-                }
-                Add(prompt, added);
-            }
-            else if (keyword == null && unknownInput != null)
-            {
-                RaiseTextInput(prompt, unknownInput, text, duplicates);
-            }
-            else
-            {
-                HostCommandLine.Write("*Invalid selection*\n");
-            }
-        }
-        return RTNORM;
-    }
-
-    /// <summary>
-    /// The handler answers with objects to add or with a message to show.
-    /// </summary>
-    private static unsafe void RaiseTextInput(HostPrompt prompt, SelectionTextInputEventHandler handler, string input, bool duplicates)
-    {
-        SelectionTextInputEventArgs e;
-        fixed (char* text = input)
-        {
-            e = new SelectionTextInputEventArgs(text);
-        }
-        handler(null, e);
-        if (e.ErrorMessage != null)
-        {
-            HostCommandLine.Write(e.ErrorMessage + "\n");
-        }
-        else if (e.AddedObjects != null)
-        {
-            List<ObjectId> added = new List<ObjectId>();
-            foreach (ObjectId id in e.AddedObjects)
-            {
-                if (duplicates || (!prompt.Selected.Contains(id) && !added.Contains(id)))
-                {
-                    added.Add(id);
-                }
-            }
-            Add(prompt, added);
-        }
-    }
-
-    private static void Add(HostPrompt prompt, List<ObjectId> added)
-    {
-        HostCommandLine.Write(added.Count + " found\n");
-        if (added.Count > 0)
-        {
-            prompt.Selected.AddRange(added);
-            SelectionAdded?.Invoke(prompt, added.ToArray());
-        }
-    }
-
-    /// <summary>
-    /// The entities the non-interactive mode takes, before the filter; null for an unknown mode or
-    /// too few points.
-    /// </summary>
-    private static List<HostEntity> Candidates(HostPrompt prompt, string letters)
-    {
-        List<HostEntity> all = HostEntities.Of(prompt.Document);
-        Point3d[] points = prompt.SelectionPoints;
-        switch (letters)
-        {
-            case "X":
-                return all;
-            case "I":
-                List<HostEntity> implied = new List<HostEntity>();
-                foreach (ObjectId id in HostSelectionSets.GetPickFirst(prompt.Document))
-                {
-                    HostEntity entity = HostEntities.FromId(id);
-                    if (entity != null && !entity.IsErased)
-                    {
-                        implied.Add(entity);
-                    }
-                }
-                return implied;
-            case "W":
-            case "C":
-                if (points.Length < 2)
-                {
-                    return null;
-                }
-                double minX = Math.Min(points[0].X, points[1].X);
-                double maxX = Math.Max(points[0].X, points[1].X);
-                double minY = Math.Min(points[0].Y, points[1].Y);
-                double maxY = Math.Max(points[0].Y, points[1].Y);
-                return all.FindAll(e => e.Position.X >= minX && e.Position.X <= maxX && e.Position.Y >= minY && e.Position.Y <= maxY);
-            case "WP":
-            case "CP":
-                if (points.Length < 3)
-                {
-                    return null;
-                }
-                return all.FindAll(e => InPolygon(e.Position, points));
-            case "F":
-                if (points.Length < 2)
-                {
-                    return null;
-                }
-                return all.FindAll(e => OnFence(e.Position, points));
-            default:
-                return null;
-        }
-    }
-
-    private static bool InPolygon(Point3d point, Point3d[] polygon)
-    {
-        bool inside = false;
-        for (int i = 0, j = polygon.Length - 1; i < polygon.Length; j = i++)
-        {
-            if ((polygon[i].Y > point.Y) != (polygon[j].Y > point.Y) &&
-                point.X < (polygon[j].X - polygon[i].X) * (point.Y - polygon[i].Y) / (polygon[j].Y - polygon[i].Y) + polygon[i].X)
-            {
-                inside = !inside;
-            }
-        }
-        return inside;
-    }
-
-    private static bool OnFence(Point3d point, Point3d[] fence)
-    {
-        for (int i = 0; i + 1 < fence.Length; i++)
-        {
-            double dx = fence[i + 1].X - fence[i].X;
-            double dy = fence[i + 1].Y - fence[i].Y;
-            double length = dx * dx + dy * dy;
-            double t = length == 0.0 ? 0.0 : Math.Max(0.0, Math.Min(1.0, ((point.X - fence[i].X) * dx + (point.Y - fence[i].Y) * dy) / length));
-            double ex = fence[i].X + t * dx - point.X;
-            double ey = fence[i].Y + t * dy - point.Y;
-            if (Math.Sqrt(ex * ex + ey * ey) <= Tolerance.Global.EqualPoint)
-            {
-                return true;
-            }
-        }
-        return false;
-    }
-
-    /// <summary>
-    /// Every filter item must match one of the entity's items with the same type code; text is
-    /// compared without case, with "*" and "?" wildcards and "," between alternatives. Conditional
-    /// operator items (code -4) are not understood and are skipped.
-    /// </summary>
-    public static bool Matches(HostEntity entity, TypedValue[] filter)
-    {
-        if (filter == null)
-        {
-            return true;
-        }
-        foreach (TypedValue item in filter)
-        {
-            if (item.TypeCode == -4)
-            {
-                continue;
-            }
-            bool found = false;
-            foreach (TypedValue value in entity.Values)
-            {
-                if (value.TypeCode == item.TypeCode && ValueMatches(value.Value, item.Value))
-                {
-                    found = true;
-                    break;
-                }
-            }
-            if (!found)
-            {
-                return false;
-            }
-        }
-        return true;
-    }
-
-    private static bool ValueMatches(object value, object pattern)
-    {
-        string text = pattern as string;
-        if (text != null)
-        {
-            foreach (string alternative in text.Split(','))
-            {
-                string regex = "^" + Regex.Escape(alternative).Replace("\\*", ".*").Replace("\\?", ".") + "$";
-                if (Regex.IsMatch(Convert.ToString(value, CultureInfo.InvariantCulture) ?? "", regex, RegexOptions.IgnoreCase))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-        if (value is IConvertible && pattern is IConvertible && !(value is string))
-        {
-            try
-            {
-                return Convert.ToDouble(value, CultureInfo.InvariantCulture) == Convert.ToDouble(pattern, CultureInfo.InvariantCulture);
-            }
-            catch (FormatException)
-            {
-                return false;
-            }
-            catch (InvalidCastException)
-            {
-                return false;
-            }
-        }
-        return Equals(value, pattern);
     }
     #endregion
 

@@ -10,6 +10,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Internal.PlottingServices;
 using EvnoTec.ZaldeLix.PlottingServices;
 using EvnoTec.ZaldeLix.Runtime;
@@ -286,7 +287,7 @@ internal sealed unsafe class HostPublisher
                         }
                     }
                     HostDocument document = OpenDocument(sheet.DwgName.Value);
-                    List<HostEntity> entities = document != null ? HostEntities.Of(document) : new List<HostEntity>();
+                    List<Entity> entities = document != null ? HostEntities.Of(document) : new List<Entity>();
                     pageInfo = ZcPlPlotPageInfo.Create(new HostPlotPageInfo { EntityCount = entities.Count });
                     plot.OnBeginPage(pageInfo, plotInfo, lastPage);
                     if (document == null && !File.Exists(sheet.DwgName.Value))
@@ -359,7 +360,7 @@ internal sealed unsafe class HostPublisher
     /// type and position. Each entity of a DWF page is published with its metadata, between the
     /// metadata manager's begin and end notifications.
     /// </summary>
-    private string PlotSheet(string work, int index, HostDsdEntry sheet, List<HostEntity> entities, bool dwf)
+    private string PlotSheet(string work, int index, HostDsdEntry sheet, List<Entity> entities, bool dwf)
     {
         if (dwf)
         {
@@ -369,24 +370,31 @@ internal sealed unsafe class HostPublisher
         page.Append("Sheet: ").Append(sheet.Title.Value).AppendLine();
         page.Append("Drawing: ").Append(sheet.DwgName.Value).AppendLine();
         page.Append("Layout: ").Append(sheet.Layout.Value).AppendLine();
-        foreach (HostEntity entity in entities)
+        foreach (Entity entity in entities)
         {
             if (dwf)
             {
                 OnBeginEntity();
             }
             string type = "";
-            foreach (TypedValue value in entity.Values)
+            Point3d position = Point3d.Origin;
+            bool positioned = false;
+            foreach (TypedValue value in HostEntities.DxfValues(entity))
             {
                 if (value.TypeCode == 0)
                 {
                     type = Convert.ToString(value.Value, CultureInfo.InvariantCulture);
                 }
+                else if (value.TypeCode == 10 && !positioned && value.Value is Point3d)
+                {
+                    position = (Point3d)value.Value;
+                    positioned = true;
+                }
             }
-            page.Append(entity.Handle.ToString("X", CultureInfo.InvariantCulture)).Append(' ').Append(type).Append(' ')
-                .Append(entity.Position.X.ToString(CultureInfo.InvariantCulture)).Append(',')
-                .Append(entity.Position.Y.ToString(CultureInfo.InvariantCulture)).Append(',')
-                .Append(entity.Position.Z.ToString(CultureInfo.InvariantCulture)).AppendLine();
+            page.Append(entity.Handle.Value.ToString("X", CultureInfo.InvariantCulture)).Append(' ').Append(type).Append(' ')
+                .Append(position.X.ToString(CultureInfo.InvariantCulture)).Append(',')
+                .Append(position.Y.ToString(CultureInfo.InvariantCulture)).Append(',')
+                .Append(position.Z.ToString(CultureInfo.InvariantCulture)).AppendLine();
             if (dwf)
             {
                 OnEndEntity();
