@@ -960,6 +960,48 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         }
 
         /// <summary>
+        /// The document's drawing database.
+        /// </summary>
+        public EvnoTec.ZaldeLix.DatabaseServices.Database Database
+        {
+            get
+            {
+                EvnoTec.ZaldeLix.DatabaseServices.Database database = this.TryGetDatabase();
+                if (database == null)
+                {
+                    throw new EvnoTec.ZaldeLix.Runtime.Exception(ErrorStatus.NoDatabase);
+                }
+                return database;
+            }
+        }
+
+        /// <summary>
+        /// The application's transaction manager over this document's database; the host owns it.
+        /// </summary>
+        public unsafe TransactionManager TransactionManager
+        {
+            get
+            {
+                return new TransactionManager((IntPtr)this.GetImpObj()->transactionManager(), false);
+            }
+        }
+
+        /// <summary>
+        /// The graphics system manager of the document's views, created on first use and kept.
+        /// </summary>
+        public unsafe Manager GraphicsManager
+        {
+            get
+            {
+                if (mGsManager == null)
+                {
+                    mGsManager = new Manager((IntPtr)this.GetImpObj()->graphicsManager());
+                }
+                return mGsManager;
+            }
+        }
+
+        /// <summary>
         /// The drawing's file name; for a drawing never saved, the name the host gave it.
         /// </summary>
         public unsafe string Name

@@ -444,6 +444,81 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         }
 
         /// <summary>
+        /// Starts a new drawing from the template (none when null or empty) in a new document,
+        /// which becomes the active one.
+        /// </summary>
+        public unsafe Document Add(string templateFileName)
+        {
+            Interop.Check(Module1.zcDocManagerPtr()->appContextNewDocument(templateFileName));
+            return this.MdiActiveDocument;
+        }
+
+        /// <summary>
+        /// While false, no other document can be made active; changing it raises
+        /// DocumentActivationChanged.
+        /// </summary>
+        public unsafe bool DocumentActivationEnabled
+        {
+            get
+            {
+                return Module1.zcDocManagerPtr()->isDocumentActivationEnabled();
+            }
+            set
+            {
+                if (value)
+                {
+                    Module1.zcDocManagerPtr()->enableDocumentActivation();
+                }
+                else
+                {
+                    Module1.zcDocManagerPtr()->disableDocumentActivation();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The host calls this with the GCHandle of the MyCallbackData it was given.
+        /// </summary>
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private delegate void ApplicationContextProc(IntPtr pData);
+
+        private static readonly ApplicationContextProc s_applicationContextProc = new ApplicationContextProc(ApplicationContextCallback);
+
+        /// <summary>
+        /// Runs the callback with the data in the application context: at once when no command
+        /// runs, else when the host is back at its command prompt. An exception from the callback
+        /// goes to the unhandled exception filter.
+        /// </summary>
+        public unsafe void ExecuteInApplicationContext(ExecuteInApplicationContextCallback callback, object data)
+        {
+            System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.Alloc(new MyCallbackData(callback, data));
+            try
+            {
+                Interop.Check(Module1.zcDocManagerPtr()->executeInApplicationContext(s_applicationContextProc, System.Runtime.InteropServices.GCHandle.ToIntPtr(handle).ToPointer()));
+            }
+            catch
+            {
+                handle.Free();
+                throw;
+            }
+        }
+
+        private static void ApplicationContextCallback(IntPtr pData)
+        {
+            System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(pData);
+            MyCallbackData cbData = (MyCallbackData)handle.Target;
+            handle.Free();
+            try
+            {
+                ((ExecuteInApplicationContextCallback)cbData.callback)(cbData.userData);
+            }
+            catch (System.Exception exception1)
+            {
+                UnhandledExceptionFilter.CerOrShowExceptionDialog(exception1);
+            }
+        }
+
+        /// <summary>
         /// Opens the drawing in a new document, which becomes the active one.
         /// </summary>
         public unsafe Document Open(string fileName, bool forReadOnly, string password)
@@ -651,7 +726,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
             get
             {
-                return null;
+                return this;
             }
         }
 

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices; 
 using System.Runtime.InteropServices; 
 using EvnoTec.ZaldeLix.Internal; 
-using EvnoTec.ZaldeLix.Interop.Common; 
 using EvnoTec.ZaldeLix.Runtime; 
 namespace EvnoTec.ZaldeLix.ApplicationServices
 {

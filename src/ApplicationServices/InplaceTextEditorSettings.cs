@@ -17,6 +17,19 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         }
 
         /// <summary>
+        /// Settings with the host's defaults.
+        /// </summary>
+        public unsafe InplaceTextEditorSettings()
+            : this((IntPtr)ZcEdInplaceTextEditorSettings.create(), true)
+        {
+        }
+
+        protected override unsafe void DeleteUnmanagedObject()
+        {
+            NativeMethods.delete(GetImpObj(), (ulong)sizeof(ZcEdInplaceTextEditorSettings));
+        }
+
+        /// <summary>
         /// KeepAlive keeps this wrapper reachable until the raw pointer has been read, so a
         /// finalizer cannot free the native object in the middle of the call.
         /// </summary>

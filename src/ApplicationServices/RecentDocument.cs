@@ -28,6 +28,104 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
             return m_pImpObj;
         }
+
+        /// <summary>
+        /// The values are read from the host once, on first use, and kept.
+        /// </summary>
+        public unsafe string Path
+        {
+            get
+            {
+                if (m_sPath == null)
+                {
+                    m_sPath = GetImpObj()->path();
+                }
+                return m_sPath;
+            }
+        }
+
+        public unsafe string Version
+        {
+            get
+            {
+                if (m_sVersion == null)
+                {
+                    m_sVersion = GetImpObj()->version();
+                }
+                return m_sVersion;
+            }
+        }
+
+        public unsafe DateTime LastOpenedTime
+        {
+            get
+            {
+                if (m_lastOpenedTime == null)
+                {
+                    m_lastOpenedTime = GetImpObj()->lastOpenedTime();
+                }
+                return (DateTime)m_lastOpenedTime;
+            }
+        }
+
+        public unsafe string LastSavedBy
+        {
+            get
+            {
+                if (m_sLastSavedBy == null)
+                {
+                    m_sLastSavedBy = GetImpObj()->lastSavedBy();
+                }
+                return m_sLastSavedBy;
+            }
+        }
+
+        public unsafe string CurrentlyOpenBy
+        {
+            get
+            {
+                if (m_sCurrentlyOpenBy == null)
+                {
+                    m_sCurrentlyOpenBy = GetImpObj()->currentlyOpenBy();
+                }
+                return m_sCurrentlyOpenBy;
+            }
+        }
+
+        /// <summary>
+        /// The drawing's preview image; null when the host has none.
+        /// </summary>
+        public unsafe BitmapSource Preview
+        {
+            get
+            {
+                if (m_preview == null)
+                {
+                    IntPtr hBitmap = GetImpObj()->preview();
+                    if (hBitmap != IntPtr.Zero)
+                    {
+                        m_preview = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    }
+                }
+                return m_preview;
+            }
+        }
+
+        /// <summary>
+        /// A pinned document stays in the list; changing the pin state raises the collection's
+        /// DocumentPinStateChanged.
+        /// </summary>
+        public unsafe bool IsPinned
+        {
+            get
+            {
+                return GetImpObj()->isPinned();
+            }
+            set
+            {
+                GetImpObj()->setPinned(value);
+            }
+        }
     }
 
     [Wrapper("ZcApRecentDocumentIterator")]
@@ -40,6 +138,45 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         }
 
         bool m_bBeforeFirst;
+
+        internal unsafe RecentDocumentIterator()
+            : base((IntPtr)Module1.zcapRecentDocumentsPtr()->newIterator(), true)
+        {
+            m_bBeforeFirst = true;
+        }
+
+        /// <summary>
+        /// The first call stays on the first document; each later call steps once.
+        /// </summary>
+        public unsafe bool MoveNext()
+        {
+            if (m_bBeforeFirst)
+            {
+                m_bBeforeFirst = false;
+            }
+            else
+            {
+                GetImpObj()->step();
+            }
+            return !GetImpObj()->done();
+        }
+
+        public unsafe object Current
+        {
+            get
+            {
+                if (m_bBeforeFirst || GetImpObj()->done())
+                {
+                    throw new InvalidOperationException();
+                }
+                return new RecentDocument(GetImpObj()->document());
+            }
+        }
+
+        protected override unsafe void DeleteUnmanagedObject()
+        {
+            NativeMethods.delete(GetImpObj(), (ulong)sizeof(ZcApRecentDocumentIterator));
+        }
 
         /// <summary>
         /// Enumeration is forward-only; calling Reset always throws.

@@ -32,6 +32,14 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         protected sealed override void DeleteUnmanagedObject ( )
         { }
 
+        /// <summary>
+        /// Transactions started here report this manager as their owner.
+        /// </summary>
+        public override unsafe EvnoTec.ZaldeLix.DatabaseServices.Transaction StartTransaction ( )
+        {
+            return new AppTransaction ( ( IntPtr ) this.GetImpObj ( )->startTransaction ( ), true, this );
+        }
+
 
     }
 

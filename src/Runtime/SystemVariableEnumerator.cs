@@ -41,6 +41,19 @@ namespace EvnoTec.ZaldeLix.Runtime
             }
         }
 
+        /// <summary>
+        /// Enumerates the host's system variables, before the first one.
+        /// </summary>
+        public unsafe SystemVariableEnumerator()
+            : this((IntPtr)Module1.zcedCreateSysVarIterator(), true)
+        {
+        }
+
+        protected override unsafe void DeleteUnmanagedObject()
+        {
+            NativeMethods.delete(GetImpObj(), (ulong)sizeof(ZcEdSysVarIterator));
+        }
+
         internal unsafe ZcEdSysVarIterator* GetImpObj()
         {
             IntPtr objPtr = UnmanagedObject;

@@ -178,7 +178,7 @@ namespace ZaldeLixHost
 
         private static void PumpMessages()
         {
-            System.Windows.Forms.Application.DoEvents();
+            HostApplication.PumpMessages();
         }
 
         /// <summary>
@@ -200,6 +200,12 @@ namespace ZaldeLixHost
             string name = space < 0 ? text : text.Substring(0, space);
             m_pending = space < 0 ? null : text.Substring(space + 1).Trim();
             HostDocument document = HostDocumentManager.Instance.Active;
+            if (text.StartsWith("(", StringComparison.Ordinal) && document != null)
+            {
+                m_pending = null;
+                HostLisp.Evaluate(document, text);
+                return;
+            }
             if (string.Equals(name, "NETLOAD", StringComparison.OrdinalIgnoreCase))
             {
                 RunCommand(document, "NETLOAD", NetLoad);
@@ -209,7 +215,7 @@ namespace ZaldeLixHost
             if (command == null)
             {
                 m_pending = null;
-                document.OnUnknownCommand(name.ToUpperInvariant());
+                document?.OnUnknownCommand(name.ToUpperInvariant());
                 HostCommandLine.Write("Unknown command \"" + name.ToUpperInvariant() + "\".");
                 return;
             }
@@ -220,7 +226,7 @@ namespace ZaldeLixHost
         {
             HostCommandTable.Instance.CommandFailed = false;
             HostCommandLine.CommandActive = true;
-            document.OnCommandWillStart(globalName);
+            document?.OnCommandWillStart(globalName);
             try
             {
                 run();
@@ -232,12 +238,13 @@ namespace ZaldeLixHost
             }
             if (HostCommandTable.Instance.CommandFailed)
             {
-                document.OnCommandFailed(globalName);
+                document?.OnCommandFailed(globalName);
             }
             else
             {
-                document.OnCommandEnded(globalName);
+                document?.OnCommandEnded(globalName);
             }
+            HostApplication.RunApplicationContext();
         }
 
         /// <summary>
@@ -263,22 +270,21 @@ namespace ZaldeLixHost
         }
 
         /// <summary>
-        /// The host's quit: handlers may veto it; otherwise the documents close and the plug-ins
-        /// are terminated. False when vetoed.
+        /// The host's quit: handlers may veto it, and so may the handlers of closing all documents;
+        /// otherwise the documents close, the current profile is saved and the plug-ins are
+        /// terminated. False when vetoed.
         /// </summary>
         private bool Quit()
         {
-            if (!HostApplication.OnBeginQuit())
+            if (!HostApplication.OnBeginQuit() || !HostDocumentManager.Instance.MayCloseAll())
             {
                 HostApplication.OnQuitAborted();
                 HostCommandLine.Write("\n*Quit cancelled*\n");
                 return false;
             }
             HostApplication.OnQuitWillStart();
-            while (HostDocumentManager.Instance.Documents.Count > 0)
-            {
-                HostDocumentManager.Instance.Close(HostDocumentManager.Instance.Documents[0]);
-            }
+            HostDocumentManager.Instance.CloseAll();
+            HostProfiles.Save(HostProfiles.Current);
             LayerExtensionLoader.Terminate();
             HostCommandLine.Write("\n");
             return true;

@@ -23,6 +23,8 @@ public unsafe struct ZcApDocument
     public void pushDbmod() { Host.DbmodDepth++; }
     public void popDbmod() { Host.DbmodDepth--; }
     public EvnoTec.ZaldeLix.DatabaseServices.Database database() { return Host.Database; }
+    public ZcTransactionManager* transactionManager() { return Host.TransactionManager; }
+    public ZcGsManager* graphicsManager() { return Host.GraphicsManager; }
 }
 
 public unsafe struct ZcApDocManager
@@ -46,7 +48,7 @@ public unsafe struct ZcApDocManager
     public int activateDocument(ZcApDocument* doc)
     {
         HostDocument document = HostDocument.From(doc);
-        if (document.IsClosed)
+        if (document.IsClosed || (!Host.ActivationEnabled && document != Host.Active))
         {
             return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput;
         }
@@ -59,20 +61,60 @@ public unsafe struct ZcApDocManager
         return (int)(Host.Open(fileName) == null ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound : EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK);
     }
 
+    /// <summary>
+    /// A new drawing from the template; FileNotFound when the template does not exist.
+    /// </summary>
+    public int appContextNewDocument(string templateName)
+    {
+        return (int)(Host.New(templateName) == null ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound : EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK);
+    }
+
+    /// <summary>
+    /// Closes the document, first saving it to the file named (or its own file) unless discarded.
+    /// </summary>
     public int closeDocument(ZcApDocument* doc, bool discard, string fileName)
     {
-        Host.Close(HostDocument.From(doc));
+        HostDocument document = HostDocument.From(doc);
+        if (document.IsClosed)
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput;
+        }
+        if (!discard)
+        {
+            Host.Save(document, fileName);
+        }
+        Host.Close(document);
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
+
+    public bool isDocumentActivationEnabled() { return Host.ActivationEnabled; }
+    public void enableDocumentActivation() { Host.ActivationEnabled = true; }
+    public void disableDocumentActivation() { Host.ActivationEnabled = false; }
+
+    /// <summary>
+    /// Calls the function with the data in the application context: at once when no command runs,
+    /// else once the host is back at its command prompt.
+    /// </summary>
+    public int executeInApplicationContext(Delegate procAddr, void* pData)
+    {
+        IntPtr data = (IntPtr)pData;
+        HostApplication.ExecuteInApplicationContext(() => procAddr.DynamicInvoke(data));
         return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
     /// <summary>
-    /// Locks are nested: each lock keeps the mode it replaced, and unlocking gives it back.
+    /// Locks are nested: each lock keeps the mode it replaced, and unlocking gives it back. A lock
+    /// that a handler vetoes fails with LockViolation.
     /// </summary>
     public int lockDocument(ZcApDocument* doc, int lockMode, string globalCommandName, string localCommandName, bool prompt)
     {
         HostDocument document = HostDocument.From(doc);
-        document.LockStack.Push(document.LockMode);
-        document.LockMode = lockMode;
+        int previous = document.LockMode;
+        if (!Host.ChangeLockMode(document, lockMode, globalCommandName, true))
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.LockViolation;
+        }
+        document.LockStack.Push(previous);
         return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
@@ -83,7 +125,7 @@ public unsafe struct ZcApDocManager
         {
             return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.NotApplicable;
         }
-        document.LockMode = document.LockStack.Pop();
+        Host.ChangeLockMode(document, document.LockStack.Pop(), null, false);
         return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
@@ -193,6 +235,15 @@ internal sealed class HostDocCollReactor : HostReactor
         manager.DocumentToBeActivated += d => { if (Has(512)) Forward(() => owner.FireDocumentToBeActivated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
         manager.DocumentActivated += d => { if (Has(4096)) Forward(() => owner.FireDocumentActivated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
         manager.DocumentBecameCurrent += d => { if (Has(256)) Forward(() => owner.FireDocumentBecameCurrent(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentActivationChanged += v => { if (Has(2048)) Forward(() => owner.FireDocumentActivationChanged(new DocumentActivationChangedEventArgs(v))); };
+        manager.DocumentLockModeWillChange += (d, myCurrent, myNew, current, name) => { if (Has(2)) Forward(() => owner.FireDocumentLockModeWillChange(new DocumentLockModeWillChangeEventArgs((DocumentLockMode)myCurrent, (DocumentLockMode)myNew, (DocumentLockMode)current, Document.Create(d.Native), name))); };
+        manager.DocumentLockModeChanged += (d, myCurrent, myNew, current, name) =>
+        {
+            DocumentLockModeChangedEventArgs args = new DocumentLockModeChangedEventArgs((DocumentLockMode)myCurrent, (DocumentLockMode)myNew, (DocumentLockMode)current, Document.Create(d.Native), name);
+            if (Has(1)) Forward(() => owner.FireDocumentLockModeChanged(args));
+            return args.IsVetoed;
+        };
+        manager.DocumentLockModeChangeVetoed += (d, name) => { if (Has(4)) Forward(() => owner.FireDocumentLockModeChangeVetoed(new DocumentLockModeChangeVetoedEventArgs(name, Document.Create(d.Native)))); };
     }
 }
 
@@ -228,6 +279,20 @@ internal sealed class HostEditorReactor : HostReactor
         document.CommandEnded += n => { if (Has(0x0004)) Forward(() => owner.FireCommandEnded(new CommandEventArgs(n))); };
         document.CommandCancelled += n => { if (Has(0x0008)) Forward(() => owner.FireCommandCancelled(new CommandEventArgs(n))); };
         document.CommandFailed += n => { if (Has(0x0010)) Forward(() => owner.FireCommandFailed(new CommandEventArgs(n))); };
+        document.LispWillStart += l => { if (Has(0x0020)) Forward(() => owner.FireLispWillStart(new LispWillStartEventArgs(l))); };
+        document.LispEnded += () => { if (Has(0x0040)) Forward(() => owner.FireLispEnded(EventArgs.Empty)); };
+        document.LispCancelled += () => { if (Has(0x0080)) Forward(() => owner.FireLispCancelled(EventArgs.Empty)); };
+        document.BeginDocumentClose += () =>
+        {
+            DocumentBeginCloseEventArgs args = new DocumentBeginCloseEventArgs();
+            if (Has(0x0100)) Forward(() => owner.FireBeginDocumentClose(args));
+            return args.IsVetoed;
+        };
+        document.CloseAborted += () => { if (Has(0x0200)) Forward(() => owner.FireCloseAborted(EventArgs.Empty)); };
+        document.CloseWillStart += () => { if (Has(0x0400)) Forward(() => owner.FireCloseWillStart(EventArgs.Empty)); };
+        document.ImpliedSelectionChanged += () => { if (Has(0x0800)) Forward(() => owner.FireImpliedSelectionChanged(EventArgs.Empty)); };
+        document.BeginDwgOpen += f => { if (Has(0x2000)) Forward(() => owner.FireBeginDwgOpen(new DrawingOpenEventArgs(owner, f))); };
+        document.EndDwgOpen += f => { if (Has(0x4000)) Forward(() => owner.FireEndDwgOpen(new DrawingOpenEventArgs(owner, f))); };
     }
 }
 
@@ -273,7 +338,8 @@ public unsafe struct CDocumentReactorImpl
 }
 
 /// <summary>
-/// The application reactor: forwards the host's quit notifications to Core.Application's raise_*.
+/// The application reactor: forwards the host's quit, close-all, double-click and system variable
+/// notifications to Core.Application's raise_*.
 /// </summary>
 internal sealed class HostApplicationReactor : HostReactor
 {
@@ -287,6 +353,13 @@ internal sealed class HostApplicationReactor : HostReactor
         };
         HostApplication.QuitWillStart += () => { if (Has(8)) Forward(() => CoreApplication.raise_QuitWillStart(null, EventArgs.Empty)); };
         HostApplication.QuitAborted += () => { if (Has(16)) Forward(() => CoreApplication.raise_QuitAborted(null, EventArgs.Empty)); };
+        HostApplication.BeginCloseAll += () =>
+        {
+            BeginCloseAllEventArgs args = new BeginCloseAllEventArgs();
+            if (Has(64)) Forward(() => CoreApplication.raise_BeginCloseAll(null, args));
+            return args.IsVetoed;
+        };
+        HostApplication.BeginDoubleClick += p => { if (Has(32)) Forward(() => CoreApplication.raise_BeginDoubleClick(null, new BeginDoubleClickEventArgs(p))); };
         HostSystemVariables.Changing += n => { if (Has(2)) Forward(() => CoreApplication.raise_SystemVariableChanging(null, new SystemVariableChangingEventArgs(n))); };
         HostSystemVariables.Changed += (n, changed) => { if (Has(1)) Forward(() => CoreApplication.raise_SystemVariableChanged(null, new SystemVariableChangedEventArgs(n, changed))); };
     }
@@ -311,6 +384,18 @@ public unsafe struct CApplicationReactorImpl
     public void removeFlag(int flag) { Host.Flags &= ~flag; }
 }
 
+/// <summary>
+/// The extraction reactor: forwards the host's data extraction notifications.
+/// </summary>
+internal sealed class HostExtractorReactor : HostReactor
+{
+    public HostExtractorReactor()
+    {
+        HostApplication.BeginExtraction += () => { if (Has(1)) Forward(() => CoreApplication.raise_BeginExtraction(null, new BeginExtractionEventArgs())); };
+        HostApplication.EndExtraction += () => { if (Has(2)) Forward(() => CoreApplication.raise_EndExtraction(null, new EndExtractionEventArgs())); };
+    }
+}
+
 public unsafe struct ExtractorReactorImpl
 {
     private IntPtr m_state;
@@ -321,7 +406,7 @@ public unsafe struct ExtractorReactorImpl
     {
         fixed (ExtractorReactorImpl* self = &this)
         {
-            NativeHeap.Construct(self, new HostReactor());
+            NativeHeap.Construct(self, new HostExtractorReactor());
             return self;
         }
     }
@@ -331,8 +416,26 @@ public unsafe struct ExtractorReactorImpl
 }
 
 /// <summary>
-/// The profile manager's reactor; the host raises no profile notifications yet.
+/// The profile manager's reactor: forwards the host's profile notifications to the
+/// UserConfigurationManager's Fire* methods.
 /// </summary>
+internal sealed class HostProfileReactor : HostReactor
+{
+    public HostProfileReactor(UserConfigurationManager owner)
+    {
+        HostProfiles.CurrentProfileChanged += n => { if (Has(1)) Forward(() => owner.FireCurrentProfileChanged(new ProfileEventArgs(n))); };
+        HostProfiles.CurrentProfileReset += n => { if (Has(2)) Forward(() => owner.FireCurrentProfileReset(new ProfileEventArgs(n))); };
+        HostProfiles.CurrentProfileSaved += n => { if (Has(4)) Forward(() => owner.FireCurrentProfileSaved(new ProfileEventArgs(n))); };
+        HostProfiles.CurrentProfileResetting += n => { if (Has(8)) Forward(() => owner.FireCurrentProfileResetting(new ProfileEventArgs(n))); };
+        HostProfiles.CurrentProfileSaving += n => { if (Has(16)) Forward(() => owner.FireCurrentProfileSaving(new ProfileEventArgs(n))); };
+        HostProfiles.CurrentProfileChanging += n => { if (Has(32)) Forward(() => owner.FireCurrentProfileChanging(new ProfileEventArgs(n))); };
+        HostProfiles.ProfileReset += n => { if (Has(64)) Forward(() => owner.FireProfileReset(new ProfileEventArgs(n))); };
+        HostProfiles.ProfileSaved += n => { if (Has(128)) Forward(() => owner.FireProfileSaved(new ProfileEventArgs(n))); };
+        HostProfiles.ProfileSaving += n => { if (Has(256)) Forward(() => owner.FireProfileSaving(new ProfileEventArgs(n))); };
+        HostProfiles.ProfileResetting += n => { if (Has(512)) Forward(() => owner.FireProfileResetting(new ProfileEventArgs(n))); };
+    }
+}
+
 public unsafe struct CProfileMgrReactorImpl
 {
     private IntPtr m_state;
@@ -343,7 +446,7 @@ public unsafe struct CProfileMgrReactorImpl
     {
         fixed (CProfileMgrReactorImpl* self = &this)
         {
-            NativeHeap.Construct(self, new HostReactor());
+            NativeHeap.Construct(self, new HostProfileReactor(owner));
             return self;
         }
     }

@@ -24,6 +24,7 @@ internal sealed class HostCommandTable
             if (s_instance == null)
             {
                 s_instance = new HostCommandTable();
+                HostCommands.Register(s_instance);
             }
             return s_instance;
         }

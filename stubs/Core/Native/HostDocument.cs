@@ -20,6 +20,11 @@ internal sealed unsafe class HostDocument
     public System.Collections.Generic.Stack<int> LockStack { get; } = new System.Collections.Generic.Stack<int>();
     public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; private set; }
     public bool IsClosed { get; set; }
+
+    /// <summary>
+    /// The template drawing a new drawing was started from; null for none.
+    /// </summary>
+    public string TemplateFileName { get; set; }
     public ZcApDocument* Native { get; private set; }
 
     public event Action<string> CommandWillStart;
@@ -33,6 +38,80 @@ internal sealed unsafe class HostDocument
     public void OnCommandFailed(string name) { CommandFailed?.Invoke(name); }
     public void OnCommandCancelled(string name) { CommandCancelled?.Invoke(name); }
     public void OnUnknownCommand(string name) { UnknownCommand?.Invoke(name); }
+
+    /// <summary>
+    /// Each handler returns true to veto the close.
+    /// </summary>
+    public event Func<bool> BeginDocumentClose;
+    public event Action CloseAborted;
+    public event Action CloseWillStart;
+    public event Action<string> LispWillStart;
+    public event Action LispEnded;
+    public event Action LispCancelled;
+    public event Action ImpliedSelectionChanged;
+    public event Action<string> BeginDwgOpen;
+    public event Action<string> EndDwgOpen;
+
+    /// <summary>
+    /// True when no handler vetoed.
+    /// </summary>
+    public bool OnBeginDocumentClose()
+    {
+        bool vetoed = false;
+        if (BeginDocumentClose != null)
+        {
+            foreach (Func<bool> handler in BeginDocumentClose.GetInvocationList())
+            {
+                vetoed |= handler();
+            }
+        }
+        return !vetoed;
+    }
+
+    public void OnCloseAborted() { CloseAborted?.Invoke(); }
+    public void OnCloseWillStart() { CloseWillStart?.Invoke(); }
+    public void OnLispWillStart(string firstLine) { LispWillStart?.Invoke(firstLine); }
+    public void OnLispEnded() { LispEnded?.Invoke(); }
+    public void OnLispCancelled() { LispCancelled?.Invoke(); }
+    public void OnImpliedSelectionChanged() { ImpliedSelectionChanged?.Invoke(); }
+    public void OnBeginDwgOpen(string fileName) { BeginDwgOpen?.Invoke(fileName); }
+    public void OnEndDwgOpen(string fileName) { EndDwgOpen?.Invoke(fileName); }
+
+    /// <summary>
+    /// The application's transaction manager of this document's database.
+    /// </summary>
+    public ZcTransactionManager* TransactionManager
+    {
+        get
+        {
+            if (m_transactionManager == null)
+            {
+                HostTransactionManager manager = new HostTransactionManager();
+                m_transactionManager = (ZcTransactionManager*)NativeHeap.Alloc(manager, (ulong)sizeof(ZcTransactionManager));
+                manager.Native = m_transactionManager;
+            }
+            return m_transactionManager;
+        }
+    }
+
+    private ZcTransactionManager* m_transactionManager;
+
+    /// <summary>
+    /// The graphics system manager of the document's views.
+    /// </summary>
+    public ZcGsManager* GraphicsManager
+    {
+        get
+        {
+            if (m_graphicsManager == null)
+            {
+                m_graphicsManager = (ZcGsManager*)NativeHeap.Alloc(this, (ulong)IntPtr.Size);
+            }
+            return m_graphicsManager;
+        }
+    }
+
+    private ZcGsManager* m_graphicsManager;
 
     public static HostDocument From(ZcApDocument* doc)
     {

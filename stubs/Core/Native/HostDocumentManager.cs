@@ -1,5 +1,6 @@
-// Stand-in for the host CAD's document manager: the open documents, the active one, and the
-// notifications the CAD raises when documents are created, activated and destroyed.
+// Stand-in for the host CAD's document manager: the open documents, the active one, their locks,
+// and the notifications the CAD raises when documents are created, activated, locked, closed and
+// destroyed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,15 +40,63 @@ internal sealed unsafe class HostDocumentManager
     public event Action<HostDocument> DocumentToBeActivated;
     public event Action<HostDocument> DocumentActivated;
     public event Action<HostDocument> DocumentBecameCurrent;
+    public event Action<bool> DocumentActivationChanged;
+
+    /// <summary>
+    /// A lock-mode change: the document, the requester's current and new modes, the document's
+    /// current mode and the command name.
+    /// </summary>
+    public delegate void LockModeChange(HostDocument document, int myCurrentMode, int myNewMode, int currentMode, string globalCommandName);
+
+    public event LockModeChange DocumentLockModeWillChange;
+
+    /// <summary>
+    /// Each handler returns true to veto the change.
+    /// </summary>
+    public event Func<HostDocument, int, int, int, string, bool> DocumentLockModeChanged;
+    public event Action<HostDocument, string> DocumentLockModeChangeVetoed;
 
     /// <summary>
     /// A new, unnamed drawing; it becomes the active document.
     /// </summary>
     public HostDocument New()
     {
-        m_untitled++;
-        return Create(Path.Combine(Directory.GetCurrentDirectory(), "Drawing" + m_untitled + ".dwg"), false);
+        return New(null);
     }
+
+    /// <summary>
+    /// A new, unnamed drawing started from the template drawing, if one is named; null when the
+    /// template does not exist.
+    /// </summary>
+    public HostDocument New(string templateFileName)
+    {
+        if (!string.IsNullOrEmpty(templateFileName) && !File.Exists(templateFileName))
+        {
+            return null;
+        }
+        m_untitled++;
+        HostDocument document = Create(Path.Combine(Directory.GetCurrentDirectory(), "Drawing" + m_untitled + ".dwg"), false);
+        document.TemplateFileName = templateFileName;
+        return document;
+    }
+
+    /// <summary>
+    /// While document activation is disabled, no other document can be made active.
+    /// </summary>
+    public bool ActivationEnabled
+    {
+        get { return m_activationEnabled; }
+        set
+        {
+            if (m_activationEnabled != value)
+            {
+                m_activationEnabled = value;
+                DocumentActivationChanged?.Invoke(value);
+            }
+        }
+    }
+
+    private bool m_activationEnabled = true;
 
     /// <summary>
     /// Opens the drawing file in a new document, which becomes the active one; null when the file
@@ -60,7 +109,18 @@ internal sealed unsafe class HostDocumentManager
         {
             return null;
         }
-        return Create(fullPath, true);
+        HostDocument current = Active;
+        if (current != null)
+        {
+            current.OnBeginDwgOpen(fullPath);
+        }
+        HostDocument document = Create(fullPath, true);
+        HostRecentDocuments.Opened(fullPath);
+        if (current != null)
+        {
+            current.OnEndDwgOpen(fullPath);
+        }
+        return document;
     }
 
     private HostDocument Create(string fileName, bool isNamed)
@@ -89,8 +149,87 @@ internal sealed unsafe class HostDocumentManager
         DocumentBecameCurrent?.Invoke(document);
     }
 
+    /// <summary>
+    /// Asks the document's handlers whether it may close; a veto aborts the close.
+    /// </summary>
+    public bool MayClose(HostDocument document)
+    {
+        if (!document.OnBeginDocumentClose())
+        {
+            document.OnCloseAborted();
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The user's close of all documents: the application's handlers, then each document's, may
+    /// veto it; false when one did, and then no document closes.
+    /// </summary>
+    public bool MayCloseAll()
+    {
+        if (!HostApplication.OnBeginCloseAll())
+        {
+            return false;
+        }
+        foreach (HostDocument document in m_documents.ToArray())
+        {
+            if (!MayClose(document))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    public void CloseAll()
+    {
+        while (m_documents.Count > 0)
+        {
+            Close(m_documents[0]);
+        }
+    }
+
+    /// <summary>
+    /// Closes the document, saving its drawing first to the file named (its own file when none
+    /// is).
+    /// </summary>
+    public void Save(HostDocument document, string fileName)
+    {
+        string path = Path.GetFullPath(string.IsNullOrEmpty(fileName) ? document.FileName : fileName);
+        HostDrawingFile.Write(document.Database, path);
+        HostRecentDocuments.Saved(path);
+    }
+
+    /// <summary>
+    /// Changes the lock of a document: the handlers hear of the change before and after it; where
+    /// the change may be vetoed, a veto after it puts the old mode back, and false is returned.
+    /// </summary>
+    public bool ChangeLockMode(HostDocument document, int newMode, string globalCommandName, bool mayVeto)
+    {
+        int current = document.LockMode;
+        string name = globalCommandName ?? "";
+        DocumentLockModeWillChange?.Invoke(document, current, newMode, current, name);
+        document.LockMode = newMode;
+        bool vetoed = false;
+        if (DocumentLockModeChanged != null)
+        {
+            foreach (Func<HostDocument, int, int, int, string, bool> handler in DocumentLockModeChanged.GetInvocationList())
+            {
+                vetoed |= handler(document, current, newMode, current, name);
+            }
+        }
+        if (vetoed && mayVeto)
+        {
+            document.LockMode = current;
+            DocumentLockModeChangeVetoed?.Invoke(document, name);
+        }
+        return !(vetoed && mayVeto);
+    }
+
     public void Close(HostDocument document)
     {
+        document.OnCloseWillStart();
         DocumentToBeDestroyed?.Invoke(document);
         m_documents.Remove(document);
         document.IsClosed = true;
@@ -103,5 +242,9 @@ internal sealed unsafe class HostDocumentManager
             }
         }
         DocumentDestroyed?.Invoke(document.FileName);
+        if (document.IsNamed)
+        {
+            HostRecentDocuments.Closed(document.FileName);
+        }
     }
 }

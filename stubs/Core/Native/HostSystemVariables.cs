@@ -29,6 +29,23 @@ internal static class HostSystemVariables
     public static event Action<string> Changing;
     public static event Action<string, bool> Changed;
 
+    /// <summary>
+    /// The names in capitals, in alphabetical order.
+    /// </summary>
+    public static string[] Names
+    {
+        get
+        {
+            List<string> names = new List<string>();
+            foreach (string name in s_values.Keys)
+            {
+                names.Add(name.ToUpperInvariant());
+            }
+            names.Sort(StringComparer.Ordinal);
+            return names.ToArray();
+        }
+    }
+
     public static bool TryGet(string name, out object value)
     {
         return s_values.TryGetValue(name, out value);

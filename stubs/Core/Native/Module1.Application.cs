@@ -101,3 +101,71 @@ internal unsafe partial class Module1
         return (int)(HostSystemVariables.Set(name, value) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK : EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
     }
 }
+
+/// <summary>
+/// The state of a system-variable iterator: the names when it was made and a position.
+/// </summary>
+internal sealed class HostSysVarIterator
+{
+    public string[] Names = HostSystemVariables.Names;
+    public int Position;
+}
+
+public struct ZcEdSysVarIterator
+{
+    private IntPtr m_state;
+}
+
+/// <summary>
+/// A system variable, as the iterator hands it out: a copy the caller deletes.
+/// </summary>
+public unsafe struct ZcRxVariable
+{
+    private IntPtr m_state;
+
+    public string name() { return (string)NativeHeap.State(m_state); }
+}
+
+internal unsafe partial class Module1
+{
+    private static HostSysVarIterator SysVarIterator(ZcEdSysVarIterator* iterator)
+    {
+        return (HostSysVarIterator)NativeHeap.State(*(IntPtr*)iterator);
+    }
+
+    internal static ZcEdSysVarIterator* zcedCreateSysVarIterator()
+    {
+        return (ZcEdSysVarIterator*)NativeHeap.Alloc(new HostSysVarIterator(), (ulong)sizeof(ZcEdSysVarIterator));
+    }
+
+    /// <summary>
+    /// The variable at the position, as a new object.
+    /// </summary>
+    internal static ZcRxVariable* gei(ZcEdSysVarIterator* iterator)
+    {
+        HostSysVarIterator host = SysVarIterator(iterator);
+        return (ZcRxVariable*)NativeHeap.Alloc(host.Names[host.Position], (ulong)sizeof(ZcRxVariable));
+    }
+
+    /// <summary>
+    /// Back to the first variable.
+    /// </summary>
+    internal static void gej(ZcEdSysVarIterator* iterator)
+    {
+        SysVarIterator(iterator).Position = 0;
+    }
+
+    /// <summary>
+    /// True past the last variable.
+    /// </summary>
+    internal static bool gek(ZcEdSysVarIterator* iterator)
+    {
+        HostSysVarIterator host = SysVarIterator(iterator);
+        return host.Position >= host.Names.Length;
+    }
+
+    internal static void gel(ZcEdSysVarIterator* iterator)
+    {
+        SysVarIterator(iterator).Position++;
+    }
+}

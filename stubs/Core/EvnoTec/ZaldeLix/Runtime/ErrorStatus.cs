@@ -15,6 +15,7 @@ namespace EvnoTec.ZaldeLix.Runtime
         NoDatabase = 96,
         WrongDatabase = 97,
         OnLockedLayer = 110,
+        LockViolation = 135,
         UnableToParseFile = 180,
         DataFileNotFound = 190,
         DataLinkDataFileErasedOrCorrupt = 191,

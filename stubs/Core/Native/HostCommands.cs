@@ -1,0 +1,136 @@
+// Stand-in for the host CAD's own commands, in its command table from the start: NEW, OPEN, CLOSE,
+// CLOSEALL, OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION and
+// DOUBLECLICK (a double-click in the drawing at the point typed).
+using System;
+using EvnoTec.ZaldeLix.Runtime;
+
+internal static class HostCommands
+{
+    public static void Register(HostCommandTable table)
+    {
+        Add(table, "NEW", New);
+        Add(table, "OPEN", Open);
+        Add(table, "CLOSE", Close);
+        Add(table, "CLOSEALL", CloseAll);
+        Add(table, "OPTIONS", Options);
+        Add(table, "DATAEXTRACTION", DataExtraction);
+        Add(table, "DOUBLECLICK", DoubleClick);
+    }
+
+    private static void Add(HostCommandTable table, string name, CommandInvokeHandler handler)
+    {
+        HostCommandTable.Command command = new HostCommandTable.Command();
+        command.GroupName = "ACAD_MAIN";
+        command.GlobalName = name;
+        command.LocalName = name;
+        command.Handler = handler;
+        table.Add(command);
+    }
+
+    /// <summary>
+    /// Prints the prompt and reads the answer; null at the end of input.
+    /// </summary>
+    private static string Ask(string prompt)
+    {
+        HostCommandLine.Write(prompt);
+        return HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
+    }
+
+    private static void New()
+    {
+        string template = Ask("Template file name <none>: ");
+        if (template != null && HostDocumentManager.Instance.New(template.Trim('"')) == null)
+        {
+            HostCommandLine.Write("Cannot find the template file \"" + template + "\".");
+        }
+    }
+
+    private static void Open()
+    {
+        string fileName = Ask("File name: ");
+        if (!string.IsNullOrEmpty(fileName) && HostDocumentManager.Instance.Open(fileName.Trim('"')) == null)
+        {
+            HostCommandLine.Write("Cannot find the drawing file \"" + fileName + "\".");
+        }
+    }
+
+    private static void Close()
+    {
+        HostDocument document = HostDocumentManager.Instance.Active;
+        if (document != null && HostDocumentManager.Instance.MayClose(document))
+        {
+            HostDocumentManager.Instance.Close(document);
+        }
+    }
+
+    private static void CloseAll()
+    {
+        if (HostDocumentManager.Instance.MayCloseAll())
+        {
+            HostDocumentManager.Instance.CloseAll();
+        }
+    }
+
+    /// <summary>
+    /// The Options dialog's Profiles tab: make a profile current, reset it or save it, until eXit.
+    /// </summary>
+    private static void Options()
+    {
+        HostApplication.RunModal(() =>
+        {
+            while (true)
+            {
+                string option = Ask("Profiles [Current/Reset/Save/eXit] <eXit>: ");
+                if (string.IsNullOrEmpty(option) || option == "^C" || "EXIT".StartsWith(option.ToUpperInvariant(), StringComparison.Ordinal) || option.ToUpperInvariant() == "X")
+                {
+                    return;
+                }
+                string keyword = option.ToUpperInvariant();
+                string profile = Ask("Profile name <" + HostProfiles.Current + ">: ");
+                if (profile == null)
+                {
+                    return;
+                }
+                profile = profile.Length == 0 ? HostProfiles.Current : profile;
+                if ("CURRENT".StartsWith(keyword, StringComparison.Ordinal))
+                {
+                    HostProfiles.SetCurrent(profile);
+                }
+                else if ("RESET".StartsWith(keyword, StringComparison.Ordinal))
+                {
+                    HostProfiles.Reset(profile);
+                }
+                else if ("SAVE".StartsWith(keyword, StringComparison.Ordinal))
+                {
+                    HostProfiles.Save(profile);
+                }
+                else
+                {
+                    HostCommandLine.Write("Invalid option keyword.\n");
+                }
+            }
+        });
+    }
+
+    /// <summary>
+    /// The data extraction wizard: the stand-in has no wizard pages, so it raises the extraction's
+    /// begin and end notifications around nothing.
+    /// </summary>
+    private static void DataExtraction()
+    {
+        HostApplication.OnBeginExtraction();
+        HostApplication.OnEndExtraction();
+    }
+
+    private static void DoubleClick()
+    {
+        string text = Ask("Double-click point: ");
+        EvnoTec.ZaldeLix.Geometry.Point3d point;
+        if (text == null || !HostEditor.TryParsePoint(text.Trim(), out point))
+        {
+            HostCommandLine.Write("Invalid point.");
+            return;
+        }
+        HostApplication.OnBeginDoubleClick(point);
+    }
+}
