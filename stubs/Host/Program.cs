@@ -160,6 +160,10 @@ namespace ZaldeLixHost
             else
             {
                 CoreApplication.OnIdle();
+                if (CoreApplication.WinformsLoaded)
+                {
+                    PumpMessages();
+                }
                 while (!m_lines.TryTake(out line, 20))
                 {
                     if (m_lines.IsCompleted)

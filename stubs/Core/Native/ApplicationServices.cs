@@ -20,8 +20,23 @@ public unsafe struct ZcApDocument
     public int lockMode(bool includeMyLocks) { return Host.LockMode; }
     public void upgradeDocOpen() { Host.LockMode = 4; }
     public void downgradeDocOpen(bool promptForSave) { Host.LockMode = 32; }
-    public void pushDbmod() { Host.DbmodDepth++; }
-    public void popDbmod() { Host.DbmodDepth--; }
+    /// <summary>
+    /// Keeps the DBMOD value, which popDbmod puts back.
+    /// </summary>
+    public void pushDbmod()
+    {
+        object dbmod;
+        HostSystemVariables.TryGet("DBMOD", out dbmod);
+        Host.DbmodStack.Push((short)dbmod);
+    }
+
+    public void popDbmod()
+    {
+        if (Host.DbmodStack.Count > 0)
+        {
+            HostSystemVariables.Set("DBMOD", Host.DbmodStack.Pop());
+        }
+    }
     public EvnoTec.ZaldeLix.DatabaseServices.Database database() { return Host.Database; }
     public ZcTransactionManager* transactionManager() { return Host.TransactionManager; }
     public ZcGsManager* graphicsManager() { return Host.GraphicsManager; }

@@ -62,17 +62,26 @@ internal static class HostApplication
 
     /// <summary>
     /// Runs one of the host's modal dialogs: the layer hears that a modal state begins and ends.
+    /// The layer's modal handling tells WPF's dispatcher too, so it is notified only where WPF's
+    /// presentation framework exists (not under Mono).
     /// </summary>
     public static void RunModal(Action dialog)
     {
-        EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(true);
+        bool notify = Type.GetType("System.Windows.Window, PresentationFramework", false) != null;
+        if (notify)
+        {
+            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(true);
+        }
         try
         {
             dialog();
         }
         finally
         {
-            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(false);
+            if (notify)
+            {
+                EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(false);
+            }
         }
     }
 

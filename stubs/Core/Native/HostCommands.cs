@@ -1,6 +1,7 @@
 // Stand-in for the host CAD's own commands, in its command table from the start: NEW, OPEN, CLOSE,
-// CLOSEALL, OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION and
-// DOUBLECLICK (a double-click in the drawing at the point typed).
+// CLOSEALL, OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
+// DOUBLECLICK (a double-click in the drawing at the point typed), REFEDIT and REFCLOSE (editing a
+// block in place, in a long transaction).
 using System;
 using EvnoTec.ZaldeLix.Runtime;
 
@@ -15,6 +16,8 @@ internal static class HostCommands
         Add(table, "OPTIONS", Options);
         Add(table, "DATAEXTRACTION", DataExtraction);
         Add(table, "DOUBLECLICK", DoubleClick);
+        Add(table, "REFEDIT", RefEdit);
+        Add(table, "REFCLOSE", RefClose);
     }
 
     private static void Add(HostCommandTable table, string name, CommandInvokeHandler handler)
@@ -132,5 +135,32 @@ internal static class HostCommands
             return;
         }
         HostApplication.OnBeginDoubleClick(point);
+    }
+
+    private static void RefEdit()
+    {
+        string block = Ask("Block name: ");
+        if (string.IsNullOrEmpty(block))
+        {
+            return;
+        }
+        if (!HostLongTransactions.CheckOut(block))
+        {
+            HostCommandLine.Write("** A reference is already being edited **");
+        }
+    }
+
+    private static void RefClose()
+    {
+        string option = Ask("Enter option [Save/Discard reference changes] <Save>: ");
+        if (option == null || option == "^C")
+        {
+            return;
+        }
+        bool save = option.Length == 0 || "SAVE".StartsWith(option.ToUpperInvariant(), StringComparison.Ordinal);
+        if (!HostLongTransactions.Close(save))
+        {
+            HostCommandLine.Write("** No reference is being edited **");
+        }
     }
 }

@@ -16,7 +16,7 @@ internal sealed unsafe class HostDocument
     public string FileName { get; set; }
     public bool IsNamed { get; set; }
     public int LockMode { get; set; }
-    public int DbmodDepth { get; set; }
+    public System.Collections.Generic.Stack<short> DbmodStack { get; } = new System.Collections.Generic.Stack<short>();
     public System.Collections.Generic.Stack<int> LockStack { get; } = new System.Collections.Generic.Stack<int>();
     public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; private set; }
     public bool IsClosed { get; set; }

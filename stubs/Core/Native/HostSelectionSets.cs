@@ -53,9 +53,21 @@ internal static class HostSelectionSets
     }
 
     /// <summary>
-    /// An empty or null set clears the document's pickfirst selection.
+    /// An empty or null set clears the document's pickfirst selection; a change is notified to the
+    /// document.
     /// </summary>
     public static void SetPickFirst(HostDocument document, ObjectId[] ids)
+    {
+        if (document != null && !System.Linq.Enumerable.SequenceEqual(GetPickFirst(document), ids ?? new ObjectId[0]))
+        {
+            SetPickFirstSilently(document, ids);
+            document.OnImpliedSelectionChanged();
+            return;
+        }
+        SetPickFirstSilently(document, ids);
+    }
+
+    private static void SetPickFirstSilently(HostDocument document, ObjectId[] ids)
     {
         if (ids == null || ids.Length == 0)
         {

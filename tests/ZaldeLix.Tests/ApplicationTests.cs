@@ -1,0 +1,155 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace ZaldeLix.Tests
+{
+    public class ApplicationTests
+    {
+        /// <summary>
+        /// The plug-ins' usings and Out.W, which writes on the command line even when no document
+        /// is open any more.
+        /// </summary>
+        internal const string Prelude = Usings + Out;
+
+        internal const string Usings = @"
+using System;
+using EvnoTec.ZaldeLix.ApplicationServices;
+using EvnoTec.ZaldeLix.Runtime;
+";
+
+        internal const string Out = @"
+public static class Out
+{
+    private static EvnoTec.ZaldeLix.EditorInput.Editor s_editor = Application.DocumentManager.MdiActiveDocument.Editor;
+    public static void W(object text) { s_editor.WriteMessage(""|"" + text); }
+}
+";
+
+        [Fact]
+        public void SystemVariablesAreReadAndSetWithChangingAndChangedUntilTheHandlersAreRemoved()
+        {
+            string plugin = HostRun.Plugin(Prelude + @"
+public static class Commands
+{
+    static void Changing(object s, SystemVariableChangingEventArgs e) { Out.W(""changing "" + e.Name); }
+    static void Changed(object s, SystemVariableChangedEventArgs e) { Out.W(""changed "" + e.Name + "" "" + e.Changed); }
+
+    [CommandMethod(""SYSVARS"")]
+    public static void SysVars()
+    {
+        Out.W(""version "" + (Application.Version == typeof(Application).Assembly.GetName().Version) + "" quiescent "" + Application.IsQuiescent + "" background "" + Application.IsInBackgroundMode);
+        Application.UpdateScreen();
+        Application.SystemVariableChanging += Changing;
+        Application.SystemVariableChanged += Changed;
+        Application.SetSystemVariable(""luprec"", 2);
+        object value = Application.GetSystemVariable(""LUPREC"");
+        Out.W(""luprec "" + value + "" "" + value.GetType().Name);
+        Application.SystemVariableChanging -= Changing;
+        Application.SystemVariableChanged -= Changed;
+        Application.SetSystemVariable(""LUPREC"", 3);
+        Out.W(""luprec "" + Application.GetSystemVariable(""LUPREC""));
+        try { Application.GetSystemVariable(""NOSUCHVAR""); }
+        catch (EvnoTec.ZaldeLix.Runtime.Exception e) { Out.W(""unknown "" + e.ErrorStatus); }
+    }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nSYSVARS\n");
+
+            Assert.Contains("|version True quiescent False background False|changing LUPREC|changed LUPREC True|luprec 2 Int16|luprec 3|unknown InvalidInput", output);
+        }
+
+        [Fact]
+        public void AQuitThatBeginQuitVetoesIsAbortedAndTheNextOneEndsTheHost()
+        {
+            string plugin = HostRun.Plugin(Prelude + @"
+public class App : IExtensionApplication
+{
+    static int s_quits;
+    public void Initialize()
+    {
+        Application.BeginQuit += (s, e) => { Out.W(""begin quit""); if (++s_quits == 1) e.Veto(); };
+        Application.QuitAborted += (s, e) => Out.W(""quit aborted"");
+        Application.QuitWillStart += (s, e) => Out.W(""quit will start "" + Application.DocumentManager.Count);
+        Application.DocumentManager.DocumentDestroyed += (s, e) => Out.W(""destroyed"");
+    }
+    public void Terminate() { Out.W(""terminated""); }
+
+    [CommandMethod(""BYE"")]
+    public static void Bye() { Application.Quit(); Out.W(""quit posted""); }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nBYE\nBYE\nBYE\n");
+
+            Assert.Contains("|quit posted|begin quit|quit aborted", output);
+            Assert.Contains("|quit posted|begin quit|quit will start 1|destroyed", output);
+            Assert.EndsWith("|terminated\n", output);
+            Assert.Single(Regex.Matches(output, @"quit will start").Cast<Match>());
+        }
+
+        [Fact]
+        public void CloseAllDoubleClickAndExtractionReachTheirHandlersUntilRemoved()
+        {
+            string plugin = HostRun.Plugin(Prelude + @"
+public static class Commands
+{
+    static void Extraction(object s, BeginExtractionEventArgs e) { Out.W(""begin extraction""); }
+    static void VetoCloseAll(object s, BeginCloseAllEventArgs e) { Out.W(""close all vetoed""); e.Veto(); }
+
+    [CommandMethod(""WATCH"")]
+    public static void Watch()
+    {
+        Application.BeginCloseAll += VetoCloseAll;
+        Application.BeginDoubleClick += (s, e) => Out.W(""double click "" + e.Location.X + "","" + e.Location.Y);
+        Application.BeginExtraction += Extraction;
+        Application.EndExtraction += (s, e) => Out.W(""end extraction"");
+    }
+
+    [CommandMethod(""UNWATCH"")]
+    public static void Unwatch()
+    {
+        Application.BeginCloseAll -= VetoCloseAll;
+        Application.BeginExtraction -= Extraction;
+    }
+
+    [CommandMethod(""COUNT"")]
+    public static void Count() { Out.W(""count "" + Application.DocumentManager.Count); }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nDOUBLECLICK 3,4\nDATAEXTRACTION\nCLOSEALL\nCOUNT\nUNWATCH\nDATAEXTRACTION\nCLOSEALL\nCOUNT\n");
+
+            Assert.Contains("|double click 3,4", output);
+            Assert.Contains("|begin extraction|end extraction", output);
+            Assert.Contains("|close all vetoed", output);
+            Assert.Contains("|count 1", output);
+            Assert.Single(Regex.Matches(output, @"begin extraction").Cast<Match>());
+            Assert.Equal(2, Regex.Matches(output, @"end extraction").Count);
+            Assert.Single(Regex.Matches(output, @"close all vetoed").Cast<Match>());
+            Assert.Contains("|count 0", output);
+        }
+
+        /// <summary>
+        /// EnterModal and LeaveModal are not tried here: the layer's modal handling needs WPF.
+        /// </summary>
+        [Fact]
+        public void IdleAndPreTranslateMessageReachTheirHandlers()
+        {
+            string plugin = HostRun.Plugin(Prelude + @"
+public static class Commands
+{
+    static int s_idle, s_messages;
+
+    [CommandMethod(""WATCH"")]
+    public static void Watch()
+    {
+        Application.Idle += (s, e) => s_idle++;
+        Application.PreTranslateMessage += (s, e) => s_messages++;
+        new System.Windows.Forms.Form().Show();
+    }
+
+    [CommandMethod(""REPORT"")]
+    public static void Report() { Out.W(""idle "" + (s_idle > 0) + "" messages "" + (s_messages > 0)); }
+}", "System.Windows.Forms.dll");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nREPORT\n");
+
+            Assert.Contains("|idle True messages True", output);
+        }
+    }
+}
