@@ -151,5 +151,91 @@ public static class Commands
 
             Assert.Contains("|idle True messages True", output);
         }
+    
+
+        [Fact]
+        public void TheInplaceTextEditorEditsAnMTextWithClipboardUndoAndItsDialogs()
+        {
+            string plugin = HostRun.Plugin(Prelude + @"
+public static class Commands
+{
+    [CommandMethod(""EDIT"")]
+    public static void Edit()
+    {
+        EvnoTec.ZaldeLix.DatabaseServices.MText text = new EvnoTec.ZaldeLix.DatabaseServices.MText();
+        text.Contents = ""Hello"";
+        InplaceTextEditorSettings settings = new InplaceTextEditorSettings();
+        settings.Flags = InplaceTextEditorSettings.EditFlags.SelectAll;
+        InplaceTextEditor.Invoke(text, settings);
+        Out.W(""contents "" + text.Contents);
+    }
+
+    [CommandMethod(""COPYIT"")]
+    public static void CopyIt()
+    {
+        InplaceTextEditor editor = InplaceTextEditor.Current;
+        Out.W(""can copy "" + editor.CanCopy + "" can paste "" + editor.CanPaste);
+        editor.Copy();
+        editor.Wysiwyg = false;
+        editor.Wysiwyg = false;
+        Out.W(""wysiwyg "" + editor.Wysiwyg + "" can paste "" + editor.CanPaste);
+    }
+
+    [CommandMethod(""PASTEIT"")]
+    public static void PasteIt()
+    {
+        InplaceTextEditor editor = InplaceTextEditor.Current;
+        editor.Paste();
+        editor.Undo();
+        Out.W(""can redo "" + editor.CanRedo);
+        editor.FindAndReplaceDialog();
+        try { editor.Redo(); editor.Redo(); }
+        catch (EvnoTec.ZaldeLix.Runtime.Exception e) { Out.W(""nothing to redo "" + e.ErrorStatus); }
+    }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nEDIT\n'COPYIT\nWorld\n'PASTEIT\no\n0\n\n");
+
+            Assert.Contains("|can copy True can paste False|wysiwyg False can paste True", output);
+            Assert.Contains("|can redo True[Find and Replace]", output);
+            Assert.Contains("|nothing to redo NotApplicable", output);
+            Assert.Contains("|contents W0rld", output);
+        }
+
+        [Fact]
+        public void EditingABlockInPlaceRaisesTheLongTransactionEvents()
+        {
+            string plugin = HostRun.Plugin(Prelude + @"
+public static class Commands
+{
+    [CommandMethod(""WATCH"")]
+    public static void Watch()
+    {
+        LongTransactionManager m = Application.LongTransactionManager;
+        m.CheckingOut += (s, e) => Out.W(""checking out"");
+        m.CheckedOut += (s, e) => Out.W(""checked out "" + (e.Transaction != null));
+        m.CheckingIn += (s, e) => Out.W(""checking in"");
+        m.CheckedIn += (s, e) => Out.W(""checked in"");
+        m.Aborted += (s, e) => Out.W(""aborted"");
+    }
+
+    [CommandMethod(""XREF"")]
+    public static void Xref()
+    {
+        using (XrefFileLock xrefLock = new XrefFileLock())
+        {
+            try { xrefLock.ReleaseFile(); }
+            catch (EvnoTec.ZaldeLix.Runtime.Exception e) { Out.W(""nothing locked "" + e.ErrorStatus); }
+            try { XrefFileLock.ConsistencyCheckLocal(EvnoTec.ZaldeLix.DatabaseServices.ObjectId.Null); }
+            catch (EvnoTec.ZaldeLix.Runtime.Exception e) { Out.W(""no xref "" + e.ErrorStatus); }
+        }
+    }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nREFEDIT B1\nREFCLOSE S\nREFEDIT B1\nREFCLOSE D\nXREF\n");
+
+            Assert.Contains("|checking out|checked out True", output);
+            Assert.Contains("|checking in|checked in", output);
+            Assert.Contains("|aborted", output);
+            Assert.Contains("|nothing locked NotApplicable|no xref InvalidInput", output);
+        }
     }
 }
