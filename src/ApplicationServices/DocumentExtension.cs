@@ -1,8 +1,8 @@
 using System; 
+using System.Runtime.InteropServices; 
 using EvnoTec.ZaldeLix.DatabaseServices; 
 using EvnoTec.ZaldeLix.Runtime; 
 using EvnoTec.ZaldeLix.Windows; 
-using EvnoTec.ZaldeLix.DatabaseServices.Filters; 
 namespace EvnoTec.ZaldeLix.ApplicationServices
 {
  public static partial class DocumentExtension
@@ -22,6 +22,14 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
   public static void CloseAndSave(Document doc, string fileName)
   {
    CloseInternal(doc, false, fileName);
+  }
+  
+  /// <summary>
+  /// The same close as the document's own CloseAndDiscard and CloseAndSave.
+  /// </summary>
+  internal static void CloseInternal(Document doc, [MarshalAs(UnmanagedType.U1)] bool discard, string fileName)
+  {
+   doc.CloseInternal(discard, fileName);
   }
   
   /// <summary>

@@ -209,6 +209,32 @@ public static class Commands
         }
 
         [Fact]
+        public void SettingCtabSwitchesLayoutsAndALockOutsideACommandIsAModelessOperation()
+        {
+            string plugin = HostRun.Plugin(ApplicationTests.Prelude + @"
+public static class Commands
+{
+    [CommandMethod(""LAYOUTS"")]
+    public static void Layouts()
+    {
+        Document d = Application.DocumentManager.MdiActiveDocument;
+        d.LayoutSwitching += (s, e) => Out.W(""switching "" + e.OldLayout + ""->"" + e.NewLayout);
+        d.LayoutSwitched += (s, e) => Out.W(""switched "" + e.NewLayout);
+        d.ModelessOperationWillStart += (s, e) => Out.W(""modeless "" + e.Context);
+        d.ModelessOperationEnded += (s, e) => Out.W(""modeless ended"");
+        Application.SetSystemVariable(""CTAB"", ""layout1"");
+        try { Application.SetSystemVariable(""CTAB"", ""Nope""); }
+        catch (EvnoTec.ZaldeLix.Runtime.Exception e) { Out.W(""no layout "" + e.ErrorStatus + "" "" + Application.GetSystemVariable(""CTAB"")); }
+        using (d.LockDocument()) { Out.W(""locked in command""); }
+        Application.DocumentManager.ExecuteInApplicationContext(data => { using (d.LockDocument()) using (d.LockDocument()) Out.W(""locked""); }, null);
+    }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nLAYOUTS\n");
+
+            Assert.Contains("|switching Model->Layout1|switched Layout1|no layout InvalidInput Layout1|locked in command|modeless |locked|modeless ended", output);
+        }
+
+        [Fact]
         public void APerDocumentObjectIsDisposedWithItsDocument()
         {
             string plugin = HostRun.Plugin(ApplicationTests.Usings + @"

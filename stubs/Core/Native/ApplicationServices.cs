@@ -119,14 +119,25 @@ public unsafe struct ZcApDocManager
 
     /// <summary>
     /// Locks are nested: each lock keeps the mode it replaced, and unlocking gives it back. A lock
-    /// that a handler vetoes fails with LockViolation.
+    /// that a handler vetoes fails with LockViolation. A lock taken outside any command is a
+    /// modeless operation on the document, which ends when its last lock is given back.
     /// </summary>
     public int lockDocument(ZcApDocument* doc, int lockMode, string globalCommandName, string localCommandName, bool prompt)
     {
         HostDocument document = HostDocument.From(doc);
         int previous = document.LockMode;
+        bool modeless = !HostCommandLine.CommandActive && document.LockStack.Count == 0;
+        if (modeless)
+        {
+            document.ModelessContext = globalCommandName ?? "";
+            document.OnModelessOperationWillStart(document.ModelessContext);
+        }
         if (!Host.ChangeLockMode(document, lockMode, globalCommandName, true))
         {
+            if (modeless)
+            {
+                document.OnModelessOperationEnded(document.ModelessContext);
+            }
             return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.LockViolation;
         }
         document.LockStack.Push(previous);
@@ -141,6 +152,12 @@ public unsafe struct ZcApDocManager
             return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.NotApplicable;
         }
         Host.ChangeLockMode(document, document.LockStack.Pop(), null, false);
+        if (document.LockStack.Count == 0 && document.ModelessContext != null)
+        {
+            string context = document.ModelessContext;
+            document.ModelessContext = null;
+            document.OnModelessOperationEnded(context);
+        }
         return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
@@ -333,6 +350,18 @@ public unsafe struct CEditorReactorImpl
 /// <summary>
 /// A document's reactor for the layout and modeless-operation notifications.
 /// </summary>
+internal sealed class HostDocumentReactor : HostReactor
+{
+    public unsafe HostDocumentReactor(Document owner)
+    {
+        HostDocument document = HostDocument.From(owner.GetImpObj());
+        document.LayoutSwitched += l => { if (Has(0x8000)) Forward(() => owner.FireLayoutSwitched(new LayoutSwitchedEventArgs(l))); };
+        document.LayoutSwitching += (o, l) => { if (Has(0x10000)) Forward(() => owner.FireLayoutSwitching(new LayoutSwitchingEventArgs(o, l))); };
+        document.ModelessOperationWillStart += c => { if (Has(0x20000)) Forward(() => owner.FireModelessOperationWillStart(new ModelessOperationEventArgs(c))); };
+        document.ModelessOperationEnded += c => { if (Has(0x40000)) Forward(() => owner.FireModelessOperationEnded(new ModelessOperationEventArgs(c))); };
+    }
+}
+
 public unsafe struct CDocumentReactorImpl
 {
     private IntPtr m_state;
@@ -343,7 +372,7 @@ public unsafe struct CDocumentReactorImpl
     {
         fixed (CDocumentReactorImpl* self = &this)
         {
-            NativeHeap.Construct(self, new HostReactor());
+            NativeHeap.Construct(self, new HostDocumentReactor(owner));
             return self;
         }
     }

@@ -51,6 +51,10 @@ internal sealed unsafe class HostDocument
     public event Action ImpliedSelectionChanged;
     public event Action<string> BeginDwgOpen;
     public event Action<string> EndDwgOpen;
+    public event Action<string, string> LayoutSwitching;
+    public event Action<string> LayoutSwitched;
+    public event Action<string> ModelessOperationWillStart;
+    public event Action<string> ModelessOperationEnded;
 
     /// <summary>
     /// True when no handler vetoed.
@@ -76,6 +80,36 @@ internal sealed unsafe class HostDocument
     public void OnImpliedSelectionChanged() { ImpliedSelectionChanged?.Invoke(); }
     public void OnBeginDwgOpen(string fileName) { BeginDwgOpen?.Invoke(fileName); }
     public void OnEndDwgOpen(string fileName) { EndDwgOpen?.Invoke(fileName); }
+    public void OnModelessOperationWillStart(string context) { ModelessOperationWillStart?.Invoke(context); }
+    public void OnModelessOperationEnded(string context) { ModelessOperationEnded?.Invoke(context); }
+
+    /// <summary>
+    /// The drawing's layouts, and the current one (CTAB).
+    /// </summary>
+    public System.Collections.Generic.List<string> Layouts { get; } = new System.Collections.Generic.List<string> { "Model", "Layout1", "Layout2" };
+    public string CurrentLayout { get; private set; } = "Model";
+
+    /// <summary>
+    /// Makes the layout current, as its name is kept; false for a name that is no layout.
+    /// </summary>
+    public bool SwitchLayout(string name)
+    {
+        string layout = Layouts.Find(l => string.Equals(l, name, StringComparison.OrdinalIgnoreCase));
+        if (layout == null)
+        {
+            return false;
+        }
+        LayoutSwitching?.Invoke(CurrentLayout, layout);
+        CurrentLayout = layout;
+        LayoutSwitched?.Invoke(layout);
+        return true;
+    }
+
+    /// <summary>
+    /// The context of a modeless operation: the command name of the lock taken outside any
+    /// command, while it is held.
+    /// </summary>
+    public string ModelessContext { get; set; }
 
     /// <summary>
     /// The application's transaction manager of this document's database.

@@ -17,6 +17,7 @@ internal static class HostSystemVariables
         { "PCMSTATE", 0 },
         { "POINTCLOUDBOUNDARY", (short)1 },
         { "CLAYER", "0" },
+        { "CTAB", "Model" },
         { "OSMODE", (short)4133 },
         { "LUNITS", (short)2 },
         { "LUPREC", (short)4 },
@@ -46,8 +47,17 @@ internal static class HostSystemVariables
         }
     }
 
+    /// <summary>
+    /// CTAB is the active document's current layout.
+    /// </summary>
     public static bool TryGet(string name, out object value)
     {
+        HostDocument active = HostDocumentManager.Instance.Active;
+        if (string.Equals(name, "CTAB", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = active.CurrentLayout;
+            return true;
+        }
         return s_values.TryGetValue(name, out value);
     }
 
@@ -57,6 +67,18 @@ internal static class HostSystemVariables
     public static bool Set(string name, object value)
     {
         object current;
+        if (string.Equals(name, "CTAB", StringComparison.OrdinalIgnoreCase))
+        {
+            HostDocument active = HostDocumentManager.Instance.Active;
+            if (active == null || !active.Layouts.Exists(l => string.Equals(l, Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase)))
+            {
+                return false;
+            }
+            Changing?.Invoke("CTAB");
+            active.SwitchLayout(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+            Changed?.Invoke("CTAB", true);
+            return true;
+        }
         if (!s_values.TryGetValue(name, out current))
         {
             return false;
