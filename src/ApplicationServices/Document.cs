@@ -241,7 +241,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
                     // If Initialize throws, the block is freed and the field stays null, so the
                     // next subscription tries again from scratch.
                     NativeMethods.delete((void*)pReactorImpl, (ulong)sizeof(CEditorReactorImpl));
-                    throw ex;
+                    throw;
                 }
             }
             this.mDocEditorReactor->addFlag(flag);

@@ -160,7 +160,7 @@ namespace ZaldeLixHost
             else
             {
                 CoreApplication.OnIdle();
-                if (CoreApplication.WinformsLoaded)
+                if (CoreApplication.WinformsLoaded && System.Windows.Forms.Application.OpenForms.Count > 0)
                 {
                     PumpMessages();
                 }

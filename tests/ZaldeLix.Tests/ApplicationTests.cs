@@ -141,11 +141,14 @@ public static class Commands
     {
         Application.Idle += (s, e) => s_idle++;
         Application.PreTranslateMessage += (s, e) => s_messages++;
-        new System.Windows.Forms.Form().Show();
+        s_form = new System.Windows.Forms.Form();
+        s_form.Show();
     }
 
+    static System.Windows.Forms.Form s_form;
+
     [CommandMethod(""REPORT"")]
-    public static void Report() { Out.W(""idle "" + (s_idle > 0) + "" messages "" + (s_messages > 0)); }
+    public static void Report() { Out.W(""idle "" + (s_idle > 0) + "" messages "" + (s_messages > 0)); s_form.Close(); }
 }", "System.Windows.Forms.dll");
             string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nREPORT\n");
 

@@ -25,7 +25,10 @@ public static class Commands
         DocumentCollection docs = Application.DocumentManager;
         Document first = docs.MdiActiveDocument;
         Document added = docs.Add(null);
+        added.BeginDwgOpen += (s, e) => Out.W(""begin open "" + System.IO.Path.GetFileName(e.FileName));
+        added.EndDwgOpen += (s, e) => Out.W(""end open "" + System.IO.Path.GetFileName(e.FileName));
         Document opened = DocumentCollectionExtension.Open(docs, " + Quote(drawing) + @", false);
+        Out.W(""recent "" + Application.RecentDocuments.Count);
         Out.W(""added "" + N(added) + "" "" + added.IsNamedDrawing + "" opened "" + N(opened) + "" "" + opened.IsNamedDrawing + "" count "" + docs.Count);
         docs.DocumentToBeDeactivated += (s, e) => Out.W(""to be deactivated "" + N(e.Document));
         docs.DocumentToBeActivated += (s, e) => Out.W(""to be activated "" + N(e.Document));
@@ -49,7 +52,7 @@ public static class Commands
 }");
             string output = HostRun.Run("NETLOAD " + plugin + "\nDOCS\n");
 
-            Assert.Contains("|added Drawing2.dwg False opened opened.dwg True count 3", output);
+            Assert.Contains("|begin open opened.dwg|end open opened.dwg|recent 1|added Drawing2.dwg False opened opened.dwg True count 3", output);
             Assert.Contains("|to be deactivated opened.dwg|to be activated Drawing1.dwg|activated Drawing1.dwg|became current Drawing1.dwg", output);
             Assert.Contains("|copied True Drawing1.dwg Drawing2.dwg opened.dwg|doc Drawing1.dwg|doc Drawing2.dwg|doc opened.dwg", output);
             Assert.Contains("|activation enabled False|not activated InvalidInput Drawing1.dwg|activation enabled True", output);

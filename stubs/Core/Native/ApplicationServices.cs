@@ -18,8 +18,11 @@ public unsafe struct ZcApDocument
     public bool isNamedDrawing() { return Host.IsNamed; }
     public string fileName() { return Host.FileName; }
     public int lockMode(bool includeMyLocks) { return Host.LockMode; }
-    public void upgradeDocOpen() { Host.LockMode = 4; }
-    public void downgradeDocOpen(bool promptForSave) { Host.LockMode = 32; }
+    /// <summary>
+    /// A drawing opened read-only becomes writable, and back.
+    /// </summary>
+    public void upgradeDocOpen() { Host.ReadOnly = false; }
+    public void downgradeDocOpen(bool promptForSave) { Host.ReadOnly = true; }
     /// <summary>
     /// Keeps the DBMOD value, which popDbmod puts back.
     /// </summary>
@@ -73,7 +76,13 @@ public unsafe struct ZcApDocManager
 
     public int appContextOpenDocument(string fileName, bool readOnly, string password)
     {
-        return (int)(Host.Open(fileName) == null ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound : EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK);
+        HostDocument document = Host.Open(fileName);
+        if (document == null)
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound;
+        }
+        document.ReadOnly = readOnly;
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
     /// <summary>

@@ -20,6 +20,7 @@ internal sealed unsafe class HostDocument
     public System.Collections.Generic.Stack<int> LockStack { get; } = new System.Collections.Generic.Stack<int>();
     public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; private set; }
     public bool IsClosed { get; set; }
+    public bool ReadOnly { get; set; }
 
     /// <summary>
     /// The template drawing a new drawing was started from; null for none.
