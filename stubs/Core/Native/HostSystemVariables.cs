@@ -1,5 +1,6 @@
 // Stand-in for the host CAD's system variables: each has a value of a fixed type; setting one
-// converts the value to that type and raises the changing and changed notifications.
+// converts the value to that type and raises the changing and changed notifications. CTAB is the
+// active document's current layout: setting it switches to another of the document's layouts.
 using System;
 using System.Collections.Generic;
 

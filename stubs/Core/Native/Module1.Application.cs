@@ -1,5 +1,6 @@
 // Stand-ins for the host CAD's functions that the application services call: the document manager,
-// the command table, the command line's print, and the Win32 calls of Core.Application.
+// the command table, the command line's print, the system variables and their iterator, and the
+// Win32 calls of Core.Application.
 using System;
 using System.Threading;
 
