@@ -241,7 +241,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
                     // If Initialize throws, the block is freed and the field stays null, so the
                     // next subscription tries again from scratch.
                     NativeMethods.delete((void*)pReactorImpl, (ulong)sizeof(CEditorReactorImpl));
-                    throw ex;
+                    throw;
                 }
             }
             this.mDocEditorReactor->addFlag(flag);
@@ -957,6 +957,33 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         internal unsafe EvnoTec.ZaldeLix.DatabaseServices.Database TryGetDatabase()
         {
             return this.GetImpObj()->database();
+        }
+
+        /// <summary>
+        /// The document's drawing database.
+        /// </summary>
+        public EvnoTec.ZaldeLix.DatabaseServices.Database Database
+        {
+            get
+            {
+                EvnoTec.ZaldeLix.DatabaseServices.Database database = this.TryGetDatabase();
+                if (database == null)
+                {
+                    throw new EvnoTec.ZaldeLix.Runtime.Exception(ErrorStatus.NoDatabase);
+                }
+                return database;
+            }
+        }
+
+        /// <summary>
+        /// The application's transaction manager over this document's database; the host owns it.
+        /// </summary>
+        public unsafe TransactionManager TransactionManager
+        {
+            get
+            {
+                return new TransactionManager((IntPtr)this.GetImpObj()->transactionManager(), false);
+            }
         }
 
         /// <summary>

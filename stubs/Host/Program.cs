@@ -180,6 +180,10 @@ namespace ZaldeLixHost
                     return line;
                 }
                 CoreApplication.OnIdle();
+                if (CoreApplication.WinformsLoaded && System.Windows.Forms.Application.OpenForms.Count > 0)
+                {
+                    PumpMessages();
+                }
                 while (!m_lines.TryTake(out line, 20))
                 {
                     if (m_lines.IsCompleted)
@@ -199,7 +203,7 @@ namespace ZaldeLixHost
 
         private static void PumpMessages()
         {
-            System.Windows.Forms.Application.DoEvents();
+            HostApplication.PumpMessages();
         }
 
         /// <summary>
@@ -221,6 +225,12 @@ namespace ZaldeLixHost
             string name = space < 0 ? text : text.Substring(0, space);
             m_pending = space < 0 ? null : text.Substring(space + 1).Trim();
             HostDocument document = HostDocumentManager.Instance.Active;
+            if (text.StartsWith("(", StringComparison.Ordinal) && document != null)
+            {
+                m_pending = null;
+                HostLisp.Evaluate(document, text);
+                return;
+            }
             if (string.Equals(name, "NETLOAD", StringComparison.OrdinalIgnoreCase))
             {
                 RunCommand(document, "NETLOAD", NetLoad);
@@ -235,7 +245,7 @@ namespace ZaldeLixHost
             if (command == null)
             {
                 m_pending = null;
-                document.OnUnknownCommand(name.ToUpperInvariant());
+                document?.OnUnknownCommand(name.ToUpperInvariant());
                 HostCommandLine.Write("Unknown command \"" + name.ToUpperInvariant() + "\".");
                 return;
             }
@@ -246,7 +256,7 @@ namespace ZaldeLixHost
         {
             HostCommandTable.Instance.CommandFailed = false;
             HostCommandLine.CommandActive = true;
-            document.OnCommandWillStart(globalName);
+            document?.OnCommandWillStart(globalName);
             try
             {
                 run();
@@ -258,13 +268,14 @@ namespace ZaldeLixHost
             }
             if (HostCommandTable.Instance.CommandFailed)
             {
-                document.OnCommandFailed(globalName);
+                document?.OnCommandFailed(globalName);
             }
             else
             {
-                document.OnCommandEnded(globalName);
+                document?.OnCommandEnded(globalName);
             }
             RunCommandCalls();
+            HostApplication.RunApplicationContext();
         }
 
         /// <summary>
@@ -340,22 +351,21 @@ namespace ZaldeLixHost
         }
 
         /// <summary>
-        /// The host's quit: handlers may veto it; otherwise the documents close and the plug-ins
-        /// are terminated. False when vetoed.
+        /// The host's quit: handlers may veto it, and so may the handlers of closing all documents;
+        /// otherwise the documents close, the current profile is saved and the plug-ins are
+        /// terminated. False when vetoed.
         /// </summary>
         private bool Quit()
         {
-            if (!HostApplication.OnBeginQuit())
+            if (!HostApplication.OnBeginQuit() || !HostDocumentManager.Instance.MayCloseAll())
             {
                 HostApplication.OnQuitAborted();
                 HostCommandLine.Write("\n*Quit cancelled*\n");
                 return false;
             }
             HostApplication.OnQuitWillStart();
-            while (HostDocumentManager.Instance.Documents.Count > 0)
-            {
-                HostDocumentManager.Instance.Close(HostDocumentManager.Instance.Documents[0]);
-            }
+            HostDocumentManager.Instance.CloseAll();
+            HostProfiles.Save(HostProfiles.Current);
             LayerExtensionLoader.Terminate();
             HostCommandLine.Write("\n");
             return true;

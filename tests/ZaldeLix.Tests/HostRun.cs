@@ -42,15 +42,8 @@ namespace ZaldeLix.Tests
         }
 
         /// <summary>
-        /// Compiles a plug-in from C# source against the layer and returns the assembly's path.
-        /// </summary>
-        public static string Plugin(string source)
-        {
-            return Plugin(source, new string[0]);
-        }
-
-        /// <summary>
-        /// The same, with more assemblies referenced: names of the framework's assemblies, or paths.
+        /// Compiles a plug-in from C# source against the layer (and the assemblies named: the
+        /// framework's by name, others by path) and returns the assembly's path.
         /// </summary>
         public static string Plugin(string source, params string[] references)
         {

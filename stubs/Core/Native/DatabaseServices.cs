@@ -28,6 +28,10 @@ public unsafe struct ZcTransactionManager
     private IntPtr m_state;
 
     internal HostTransactionManager Host { get { return (HostTransactionManager)NativeHeap.State(m_state); } }
+
+    public ZcTransaction* startTransaction() { return (ZcTransaction*)Host.Start().Native; }
+    public int numActiveTransactions() { return Host.Count; }
+    public ZcTransaction* topTransaction() { return Host.Top == null ? null : (ZcTransaction*)Host.Top.Native; }
 }
 
 /// <summary>
@@ -38,4 +42,22 @@ public unsafe struct ZcTransaction
     private IntPtr m_state;
 
     internal HostTransaction Host { get { return (HostTransaction)NativeHeap.State(m_state); } }
+
+    /// <summary>
+    /// NotApplicable when the transaction is not the innermost active one.
+    /// </summary>
+    public int commit() { return End(true); }
+    public int abort() { return End(false); }
+    public bool isActive() { return !Host.Ended; }
+    public ZcTransactionManager* transactionManager() { return Host.Manager.Native; }
+
+    private int End(bool commit)
+    {
+        if (Host.Ended || Host.Manager.Top != Host)
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.NotApplicable;
+        }
+        Host.End(commit);
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
+    }
 }

@@ -16,10 +16,16 @@ internal sealed unsafe class HostDocument
     public string FileName { get; set; }
     public bool IsNamed { get; set; }
     public int LockMode { get; set; }
-    public int DbmodDepth { get; set; }
+    public System.Collections.Generic.Stack<short> DbmodStack { get; } = new System.Collections.Generic.Stack<short>();
     public System.Collections.Generic.Stack<int> LockStack { get; } = new System.Collections.Generic.Stack<int>();
     public EvnoTec.ZaldeLix.DatabaseServices.Database Database { get; set; }
     public bool IsClosed { get; set; }
+    public bool ReadOnly { get; set; }
+
+    /// <summary>
+    /// The template drawing a new drawing was started from; null for none.
+    /// </summary>
+    public string TemplateFileName { get; set; }
     public ZcApDocument* Native { get; private set; }
 
     public event Action<string> CommandWillStart;
@@ -33,6 +39,86 @@ internal sealed unsafe class HostDocument
     public void OnCommandFailed(string name) { CommandFailed?.Invoke(name); }
     public void OnCommandCancelled(string name) { CommandCancelled?.Invoke(name); }
     public void OnUnknownCommand(string name) { UnknownCommand?.Invoke(name); }
+
+    /// <summary>
+    /// Each handler returns true to veto the close.
+    /// </summary>
+    public event Func<bool> BeginDocumentClose;
+    public event Action CloseAborted;
+    public event Action CloseWillStart;
+    public event Action<string> LispWillStart;
+    public event Action LispEnded;
+    public event Action LispCancelled;
+    public event Action ImpliedSelectionChanged;
+    public event Action<string> BeginDwgOpen;
+    public event Action<string> EndDwgOpen;
+    public event Action<string, string> LayoutSwitching;
+    public event Action<string> LayoutSwitched;
+    public event Action<string> ModelessOperationWillStart;
+    public event Action<string> ModelessOperationEnded;
+
+    /// <summary>
+    /// True when no handler vetoed.
+    /// </summary>
+    public bool OnBeginDocumentClose()
+    {
+        bool vetoed = false;
+        if (BeginDocumentClose != null)
+        {
+            foreach (Func<bool> handler in BeginDocumentClose.GetInvocationList())
+            {
+                vetoed |= handler();
+            }
+        }
+        return !vetoed;
+    }
+
+    public void OnCloseAborted() { CloseAborted?.Invoke(); }
+    public void OnCloseWillStart() { CloseWillStart?.Invoke(); }
+    public void OnLispWillStart(string firstLine) { LispWillStart?.Invoke(firstLine); }
+    public void OnLispEnded() { LispEnded?.Invoke(); }
+    public void OnLispCancelled() { LispCancelled?.Invoke(); }
+    public void OnImpliedSelectionChanged() { ImpliedSelectionChanged?.Invoke(); }
+    public void OnBeginDwgOpen(string fileName) { BeginDwgOpen?.Invoke(fileName); }
+    public void OnEndDwgOpen(string fileName) { EndDwgOpen?.Invoke(fileName); }
+    public void OnModelessOperationWillStart(string context) { ModelessOperationWillStart?.Invoke(context); }
+    public void OnModelessOperationEnded(string context) { ModelessOperationEnded?.Invoke(context); }
+
+    /// <summary>
+    /// The drawing's layouts, and the current one (CTAB).
+    /// </summary>
+    public System.Collections.Generic.List<string> Layouts { get; } = new System.Collections.Generic.List<string> { "Model", "Layout1", "Layout2" };
+    public string CurrentLayout { get; private set; } = "Model";
+
+    /// <summary>
+    /// Makes the layout current, as its name is kept; false for a name that is no layout.
+    /// </summary>
+    public bool SwitchLayout(string name)
+    {
+        string layout = Layouts.Find(l => string.Equals(l, name, StringComparison.OrdinalIgnoreCase));
+        if (layout == null)
+        {
+            return false;
+        }
+        LayoutSwitching?.Invoke(CurrentLayout, layout);
+        CurrentLayout = layout;
+        LayoutSwitched?.Invoke(layout);
+        return true;
+    }
+
+    /// <summary>
+    /// The context of a modeless operation: the command name of the lock taken outside any
+    /// command, while it is held.
+    /// </summary>
+    public string ModelessContext { get; set; }
+
+    /// <summary>
+    /// The application's transaction manager of this document's database.
+    /// </summary>
+    public ZcTransactionManager* TransactionManager
+    {
+        get { return Database.TransactionState.Native; }
+    }
 
     public static HostDocument From(ZcApDocument* doc)
     {

@@ -1,5 +1,6 @@
 // Stand-in for the host CAD's system variables: each has a value of a fixed type; setting one
-// converts the value to that type and raises the changing and changed notifications.
+// converts the value to that type and raises the changing and changed notifications. CTAB is the
+// active document's current layout: setting it switches to another of the document's layouts.
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +18,7 @@ internal static class HostSystemVariables
         { "PCMSTATE", 0 },
         { "POINTCLOUDBOUNDARY", (short)1 },
         { "CLAYER", "0" },
+        { "CTAB", "Model" },
         { "OSMODE", (short)4133 },
         { "LUNITS", (short)2 },
         { "LUPREC", (short)4 },
@@ -31,8 +33,34 @@ internal static class HostSystemVariables
     public static event Action<string> Changing;
     public static event Action<string, bool> Changed;
 
+    /// <summary>
+    /// The names in capitals, in alphabetical order.
+    /// </summary>
+    public static string[] Names
+    {
+        get
+        {
+            List<string> names = new List<string>();
+            foreach (string name in s_values.Keys)
+            {
+                names.Add(name.ToUpperInvariant());
+            }
+            names.Sort(StringComparer.Ordinal);
+            return names.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// CTAB is the active document's current layout.
+    /// </summary>
     public static bool TryGet(string name, out object value)
     {
+        HostDocument active = HostDocumentManager.Instance.Active;
+        if (string.Equals(name, "CTAB", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = active.CurrentLayout;
+            return true;
+        }
         return s_values.TryGetValue(name, out value);
     }
 
@@ -42,6 +70,18 @@ internal static class HostSystemVariables
     public static bool Set(string name, object value)
     {
         object current;
+        if (string.Equals(name, "CTAB", StringComparison.OrdinalIgnoreCase))
+        {
+            HostDocument active = HostDocumentManager.Instance.Active;
+            if (active == null || !active.Layouts.Exists(l => string.Equals(l, Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase)))
+            {
+                return false;
+            }
+            Changing?.Invoke("CTAB");
+            active.SwitchLayout(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+            Changed?.Invoke("CTAB", true);
+            return true;
+        }
         if (!s_values.TryGetValue(name, out current))
         {
             return false;

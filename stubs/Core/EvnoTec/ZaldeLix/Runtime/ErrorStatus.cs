@@ -20,6 +20,7 @@ namespace EvnoTec.ZaldeLix.Runtime
         NoDatabase = 96,
         WrongDatabase = 97,
         OnLockedLayer = 110,
+        LockViolation = 135,
         UnableToParseFile = 182,
         DataFileNotFound = 190,
         DataLinkDataFileErasedOrCorrupt = 191,
