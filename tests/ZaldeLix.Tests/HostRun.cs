@@ -68,5 +68,15 @@ namespace ZaldeLix.Tests
             File.WriteAllText(path, "<drawing />\n");
             return path;
         }
+
+        /// <summary>
+        /// A drawing file in the host's format with the given content.
+        /// </summary>
+        public static string Drawing(string name, string content)
+        {
+            string path = Drawing(name);
+            File.WriteAllText(path, content);
+            return path;
+        }
     }
 }
