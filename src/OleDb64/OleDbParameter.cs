@@ -11,11 +11,11 @@ namespace EvnoTec.ZaldeLix.OleDb64
 		{
 			get
 			{
-				return this.Value;
+				return this.m_Self.Value;
 			}
 			set
 			{
-				this.Value = value;
+				this.m_Self.Value = value;
 			}
 		}
 
