@@ -63,5 +63,102 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
             return new System.Drawing.Size((int)size.Width, (int)size.Height);
         }
+
+        /// <summary>
+        /// The CAD's main window.
+        /// </summary>
+        public static unsafe EvnoTec.ZaldeLix.Windows.Window MainWindow
+        {
+            get
+            {
+                return EvnoTec.ZaldeLix.Windows.Window.Create(Module1.zcedGetZcadFrame());
+            }
+        }
+
+        /// <summary>
+        /// The application's status bar, with its panes and tray items.
+        /// </summary>
+        public static unsafe EvnoTec.ZaldeLix.Windows.StatusBar StatusBar
+        {
+            get
+            {
+                return EvnoTec.ZaldeLix.Windows.StatusBar.Create(Module1.zcedGetApplicationStatusBar());
+            }
+        }
+
+        /// <summary>
+        /// Adds the extension's items to the shortcut menu the CAD shows when nothing is selected.
+        /// An extension already added throws.
+        /// </summary>
+        public static unsafe void AddDefaultContextMenuExtension(EvnoTec.ZaldeLix.Windows.ContextMenuExtension extension)
+        {
+            if (extension == null)
+            {
+                throw new ArgumentNullException("extension");
+            }
+            ContextMenuExtImpl* context = extension.AddRegistration();
+            if (!Module1.zcedAddDefaultContextMenu((ZcEdUIContext*)context, null, extension.Title))
+            {
+                extension.RemoveRegistration();
+                throw new EvnoTec.ZaldeLix.Runtime.Exception(EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+            }
+        }
+
+        /// <summary>
+        /// Takes the extension out of the default shortcut menu; one that was not added throws.
+        /// </summary>
+        public static unsafe void RemoveDefaultContextMenuExtension(EvnoTec.ZaldeLix.Windows.ContextMenuExtension extension)
+        {
+            if (extension == null)
+            {
+                throw new ArgumentNullException("extension");
+            }
+            ContextMenuExtImpl* context = extension.GetImpObj();
+            if (context == null || !Module1.zcedRemoveDefaultContextMenu((ZcEdUIContext*)context))
+            {
+                throw new EvnoTec.ZaldeLix.Runtime.Exception(EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+            }
+            extension.RemoveRegistration();
+        }
+
+        /// <summary>
+        /// Adds the extension's items to the shortcut menu the CAD shows when objects of the class
+        /// (or of a class derived from it) are selected.
+        /// </summary>
+        public static unsafe void AddObjectContextMenuExtension(EvnoTec.ZaldeLix.Runtime.RXClass runtimeClass, EvnoTec.ZaldeLix.Windows.ContextMenuExtension extension)
+        {
+            if (runtimeClass == null)
+            {
+                throw new ArgumentNullException("runtimeClass");
+            }
+            if (extension == null)
+            {
+                throw new ArgumentNullException("extension");
+            }
+            ContextMenuExtImpl* context = extension.AddRegistration();
+            if (!Module1.zcedAddObjectContextMenu(runtimeClass, (ZcEdUIContext*)context, null))
+            {
+                extension.RemoveRegistration();
+                throw new EvnoTec.ZaldeLix.Runtime.Exception(EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+            }
+        }
+
+        public static unsafe void RemoveObjectContextMenuExtension(EvnoTec.ZaldeLix.Runtime.RXClass runtimeClass, EvnoTec.ZaldeLix.Windows.ContextMenuExtension extension)
+        {
+            if (runtimeClass == null)
+            {
+                throw new ArgumentNullException("runtimeClass");
+            }
+            if (extension == null)
+            {
+                throw new ArgumentNullException("extension");
+            }
+            ContextMenuExtImpl* context = extension.GetImpObj();
+            if (context == null || !Module1.zcedRemoveObjectContextMenu(runtimeClass, (ZcEdUIContext*)context))
+            {
+                throw new EvnoTec.ZaldeLix.Runtime.Exception(EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+            }
+            extension.RemoveRegistration();
+        }
     }
 }

@@ -62,6 +62,19 @@ namespace EvnoTec.ZaldeLix.Windows
             return dialogResult;
         }
         /// <summary>
+        /// Runs the host's colour dialog with the tabs set, starting from Color; ByLayer and
+        /// ByBlock are offered when IncludeByBlockByLayer is set. On OK the chosen colour is in
+        /// Color.
+        /// </summary>
+        private System.Nullable<bool> ShowModal()
+        {
+            EvnoTec.ZaldeLix.Colors.Color color = m_Ccolor;
+            if (Module1.zcedSetColorDialogTrueColor(ref color, m_BIncludeByBlockByLayer, (int)m_CTtabs) == 0)
+                return false;
+            m_Ccolor = color;
+            return true;
+        }
+        /// <summary>
         /// Gets and Sets the Color
         /// </summary>
         public EvnoTec.ZaldeLix.Colors.Color Color

@@ -91,5 +91,43 @@ namespace EvnoTec.ZaldeLix.Windows
         }
 		private string m_title;
         unsafe private ContextMenuExtImpl* m_imp;
+
+        /// <summary>
+        /// How many shortcut menus of the host the extension is registered with; the native
+        /// context lives while there is one.
+        /// </summary>
+        private int m_registrations;
+
+        internal unsafe ContextMenuExtImpl* GetImpObj()
+        {
+            return this.m_imp;
+        }
+
+        /// <summary>
+        /// The native context the host shows, created for the first registration.
+        /// </summary>
+        internal unsafe ContextMenuExtImpl* AddRegistration()
+        {
+            if (this.m_imp == null)
+            {
+                ContextMenuExtImpl* imp = (ContextMenuExtImpl*)Module1.@new(16ul);
+                this.m_imp = imp != null ? Module1.ContextMenuExtImpl_Construct(imp, this) : null;
+            }
+            this.m_registrations++;
+            return this.m_imp;
+        }
+
+        /// <summary>
+        /// After the last registration is removed, the native context is released, so the
+        /// extension can be disposed.
+        /// </summary>
+        internal unsafe void RemoveRegistration()
+        {
+            if (--this.m_registrations > 0 || this.m_imp == null)
+                return;
+            Module1.ContextMenuExtImpl_Destruct(this.m_imp);
+            Module1.delete(this.m_imp, 16ul);
+            this.m_imp = null;
+        }
 	}
 }

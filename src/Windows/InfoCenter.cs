@@ -1,6 +1,5 @@
 using EvnoTec.ZaldeLix;
 using EvnoTec.ZaldeLix.Runtime;
-using MFCMIFC80;
 using Microsoft.VisualC.MFC;
 using System.Windows.Interop;
 using EvnoTec.ZaldeLix.ApplicationServices;
@@ -110,6 +109,49 @@ namespace EvnoTec.ZaldeLix.Windows
 					}
 				}
 			}
+		}
+
+		private const int WS_CHILD = 0x40000000;
+		private const int WS_CLIPCHILDREN = 0x02000000;
+
+		/// <summary>
+		/// Hosts the info-center toolbar in a child window of the CAD's main window, hidden until
+		/// Visible is set. The host reports the main window's moves and widths to the toolbar
+		/// through InvokeToolbarMoveEvent and InvokeToolbarResizeEvent.
+		/// </summary>
+		public InfoCenter(System.Windows.Media.Visual toolbar)
+		{
+			HwndSourceParameters parameters = new HwndSourceParameters("InfoCenter");
+			parameters.ParentWindow = new System.IntPtr(zdsw_zcadMainWnd());
+			parameters.WindowStyle = WS_CHILD | WS_CLIPCHILDREN;
+			this.mInfoCenterHost = new HwndSource(parameters);
+			this.mInfoCenterHost.RootVisual = toolbar;
+			Module1.zcedRegisterInfoCenter(this);
+		}
+
+		private static HWND__* zdsw_zcadMainWnd()
+		{
+			return Module1.zdsw_zcadMainWnd();
+		}
+
+		private static int IsWindowEnabled(HWND__* hWnd)
+		{
+			return Module1.IsWindowEnabled(hWnd);
+		}
+
+		private static int EnableWindow(HWND__* hWnd, int enable)
+		{
+			return Module1.EnableWindow(hWnd, enable);
+		}
+
+		private static int SetFocus(HWND__* hWnd)
+		{
+			return Module1.SetFocus(hWnd);
+		}
+
+		private static int ShowWindow(HWND__* hWnd, int command)
+		{
+			return Module1.ShowWindow(hWnd, command);
 		}
 
 		private HwndSource mInfoCenterHost = null;

@@ -33,6 +33,21 @@ namespace EvnoTec.ZaldeLix.Windows
 		}
 
 		/// <summary>
+		/// Runs the host's transparency dialog starting from Percent. On OK the chosen value (0 to
+		/// 90) is in Percent.
+		/// </summary>
+		private bool? ShowModal()
+		{
+			uint percent = m_percent;
+			if (Module1.zcedLayerTransparencyDialog(ref percent) == 0)
+			{
+				return false;
+			}
+			m_percent = percent;
+			return true;
+		}
+
+		/// <summary>
 		/// Maps the nullable result of ShowModal to a Forms result; a null result makes .Value
 		/// throw rather than count as cancel.
 		/// </summary>

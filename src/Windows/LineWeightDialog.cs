@@ -48,6 +48,21 @@ namespace EvnoTec.ZaldeLix.Windows
 		}
 
 		/// <summary>
+		/// Runs the host's lineweight dialog starting from LineWeight. On OK the chosen line
+		/// weight is in LineWeight.
+		/// </summary>
+		private bool? ShowModal()
+		{
+			int lineWeight = (int)m_lineWeight;
+			if (Module1.zcedLineWeightDialog(ref lineWeight, m_bIncludeByBlockByLayer) == 0)
+			{
+				return false;
+			}
+			m_lineWeight = (LineWeight)lineWeight;
+			return true;
+		}
+
+		/// <summary>
 		/// The same mapping as the other dialogs: true is OK, false is Cancel, null throws.
 		/// </summary>
 		public DialogResult ShowDialog()

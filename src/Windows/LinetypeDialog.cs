@@ -50,6 +50,21 @@ namespace EvnoTec.ZaldeLix.Windows
 		}
 
 		/// <summary>
+		/// Runs the host's linetype dialog over the active drawing's linetypes, starting from
+		/// Linetype. On OK the chosen linetype's id is in Linetype.
+		/// </summary>
+		private bool? ShowModal()
+		{
+			ObjectId linetype = m_linetype;
+			if (Module1.zcedLinetypeDialog(ref linetype, m_bIncludeByBlockByLayer) == 0)
+			{
+				return false;
+			}
+			m_linetype = linetype;
+			return true;
+		}
+
+		/// <summary>
 		/// A true result from ShowModal maps to OK, false to Cancel; a null result throws on
 		/// .Value.
 		/// </summary>

@@ -18,7 +18,8 @@ namespace EvnoTec.ZaldeLix.Windows
 		private bool m_checked;
 		private Icon m_icon;
 		/// <summary>
-		/// Compared with the id given to OnCommand; both constructors set it to 0.
+		/// Compared with the id given to OnCommand; both constructors set it to 0, and the owner
+		/// issues the item its id (MenuID) when the host builds the menu.
 		/// </summary>
 		private uint m_id;//for command menu item
 
@@ -103,6 +104,15 @@ namespace EvnoTec.ZaldeLix.Windows
 		}
 
 	    #region Properties
+
+		/// <summary>
+		/// The command id the owner menu issued to the item when the host last built the menu.
+		/// </summary>
+		internal uint MenuID
+		{
+			get { return m_id; }
+			set { m_id = value; }
+		}
 
         IEnumerable<IMenuItem> IMenuItem.Items
         {

@@ -120,11 +120,10 @@ namespace EvnoTec.ZaldeLix.Windows
 			return m_owner.m_menuItems.Contains(p);
 		}
 
-		/// <summary>
-		/// Does nothing: the array is left unchanged and no exception is raised.
-		/// </summary>
 		void ICollection.CopyTo(Array a, int index)
 		{
+			for (int i = 0; i < Count; i++)
+				a.SetValue(m_owner.m_menuItems[i], i + index);
 		}
 
 		public void CopyTo(MenuItem[] a, int index)

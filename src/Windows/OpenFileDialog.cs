@@ -95,6 +95,21 @@ namespace EvnoTec.ZaldeLix.Windows
 		}
 
 		/// <summary>
+		/// Runs the host's file dialog with the title, default name, extensions, dialog name and
+		/// flags given. On OK the chosen files are stored for Filename and GetFilenames.
+		/// </summary>
+		private bool? ShowModal()
+		{
+			string[] files;
+			if (Module1.zcedGetFileNavDialog(m_title, m_defaultName, m_ext, m_dialogName, (int)m_flags, out files) == 0)
+			{
+				return false;
+			}
+			m_files = files;
+			return true;
+		}
+
+		/// <summary>
 		/// A null result from ShowModal throws on .Value instead of mapping to Cancel.
 		/// </summary>
 		public System.Windows.Forms.DialogResult ShowDialog()

@@ -9,8 +9,6 @@ using EvnoTec.ZaldeLix.Colors;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.DatabaseServices;
 
-using EvnoTec.ZaldeLix.Runtime.IPE;
-using EvnoTec.ZaldeLix.Windows.Ribbon;
 using EvnoTec.ZaldeLix.Windows.Data;
 using EvnoTec.ZaldeLix.ApplicationServices;
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.Interop.Common;
 namespace EvnoTec.ZaldeLix.Windows
 {
     internal class PaletteSetMenuIdGenerator : Menu

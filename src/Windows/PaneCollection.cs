@@ -2,6 +2,7 @@ namespace EvnoTec.ZaldeLix.Windows {
 
 using System;
 using System.Collections;
+using EvnoTec.ZaldeLix.Runtime;
 
 /// <summary>
 /// Represents a collection of Pane objects.
@@ -29,6 +30,11 @@ public sealed partial class PaneCollection : IList {
 
 	// Gets the number of Panes in this collection.
 	public int Count {
+		get {
+			unsafe {
+				return m_ZcAstatusbarImpl->GetPaneCount();
+			}
+		}
 		// The setter always throws, so the count can only change by adding or removing panes.
 		set {
 			throw new InvalidOperationException();
@@ -108,6 +114,9 @@ public sealed partial class PaneCollection : IList {
 
 	// Sets the element at the specified index.
 	object IList.this[int index] {
+		get {
+			return this[index];
+		}
 		set {
 			if( value == null ) {
 				throw new ArgumentNullException();
@@ -159,6 +168,75 @@ public sealed partial class PaneCollection : IList {
 			throw new InvalidCastException();
 		}
 		this.Remove(pane);
+	}
+
+	// Gets or sets the pane at the index. Setting removes (and deletes) the pane that was
+	// there and puts the new one in its place.
+	public unsafe Pane this[int index] {
+		get {
+			ZcPane* pane = m_ZcAstatusbarImpl->GetPane(index);
+			if( pane == null ) {
+				throw new ArgumentOutOfRangeException("index");
+			}
+			return (Pane)StatusBarItem.FromNative((ZcStatusBarItem*)pane, p => Pane.Create(p, false));
+		}
+		set {
+			RemoveAt(index);
+			Insert(index, value);
+		}
+	}
+
+	// Adds the pane at the end and returns its index. The status bar takes the pane
+	// over: the wrapper no longer deletes it.
+	public unsafe int Add(Pane value) {
+		if( value == null ) {
+			throw new ArgumentNullException("value");
+		}
+		int index = m_ZcAstatusbarImpl->Add(value.GetImpObj());
+		if( index < 0 ) {
+			throw new InvalidOperationException();
+		}
+		Interop.SetAutoDelete(value, false);
+		return index;
+	}
+
+	// Inserts the pane at the index, which may be Count.
+	public unsafe void Insert(int index, Pane value) {
+		if( value == null ) {
+			throw new ArgumentNullException("value");
+		}
+		Interop.CheckBoolean(m_ZcAstatusbarImpl->Insert(index, value.GetImpObj()));
+		Interop.SetAutoDelete(value, false);
+	}
+
+	// Removes the pane from the status bar, which deletes it: its Deleted event is raised
+	// and the wrapper is left disposed.
+	public unsafe void Remove(Pane value) {
+		if( value == null ) {
+			throw new ArgumentNullException("value");
+		}
+		Interop.CheckBoolean(m_ZcAstatusbarImpl->Remove(value.GetImpObj(), 1));
+	}
+
+	public void RemoveAt(int index) {
+		Remove(this[index]);
+	}
+
+	// The index of the pane, or -1 when it is not in this status bar.
+	public unsafe int IndexOf(Pane value) {
+		if( value == null || value.IsDisposed ) {
+			return -1;
+		}
+		return m_ZcAstatusbarImpl->GetIndex(value.GetImpObj());
+	}
+
+	public bool Contains(Pane value) {
+		return IndexOf(value) != -1;
+	}
+
+	// Removes and deletes every pane.
+	public unsafe void Clear() {
+		m_ZcAstatusbarImpl->RemoveAll();
 	}
 }
 }

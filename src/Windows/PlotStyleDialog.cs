@@ -19,6 +19,19 @@ namespace EvnoTec.ZaldeLix.Windows
             return ShowModal().Value ? DialogResult.OK : DialogResult.Cancel;
         }
 
+        /// <summary>
+        /// Runs the host's plot style dialog over the active drawing's named plot styles,
+        /// starting from PlotStyle. On OK the chosen style's name is in PlotStyle.
+        /// </summary>
+        private bool? ShowModal()
+        {
+            string plotStyle = m_Splotstyle;
+            if (Module1.zcedPlotStyleDialog(ref plotStyle, m_BIncludeByBlockByLayer) == 0)
+                return false;
+            m_Splotstyle = plotStyle;
+            return true;
+        }
+
         public bool IncludeByBlockByLayer
         {
             get { return m_BIncludeByBlockByLayer; }

@@ -58,6 +58,19 @@ public sealed partial class SaveFileDialog {
 		NoShellExtensions = 0x400
 	}
 
+	/// <summary>
+	/// Runs the host's file dialog as a save dialog (flag 1) with the title, default name,
+	/// extensions, dialog name and flags given. On OK the chosen file is in Filename.
+	/// </summary>
+	private bool? ShowModal() {
+		string[] files;
+		if( Module1.zcedGetFileNavDialog(m_Stitle, m_SdefaultName, m_Sext, m_SdialogName, (int)m_SFDFflags | 1, out files) == 0 ) {
+			return false;
+		}
+		m_Sfile = files[0];
+		return true;
+	}
+
 	public DialogResult ShowDialog() {
 		return ShowModal().Value ? DialogResult.OK : DialogResult.Cancel;
 	}

@@ -1,12 +1,10 @@
 using System;
 
-using ZcCui;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Colors;
 
 using EvnoTec.ZaldeLix.Windows;
-using EvnoTec.ZaldeLix.Windows.Ribbon;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.ApplicationServices;

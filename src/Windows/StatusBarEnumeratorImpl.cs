@@ -48,6 +48,34 @@ namespace EvnoTec.ZaldeLix.Windows
         }
 
         /// <summary>
+        /// The pane or tray item at the current position, the same wrapper the collection's
+        /// indexer gives.
+        /// </summary>
+        public object Current
+        {
+            get
+            {
+                if (this.m_Iindex < 0 || this.m_Iindex >= this.SBEIgetCount())
+                {
+                    throw new System.InvalidOperationException();
+                }
+                unsafe
+                {
+                    if (this.m_BTrayItem)
+                    {
+                        return new TrayItemCollection(this.m_ZcAstatusbarImpl)[this.m_Iindex];
+                    }
+                    return new PaneCollection(this.m_ZcAstatusbarImpl)[this.m_Iindex];
+                }
+            }
+        }
+
+        private unsafe int SBEIgetCount()
+        {
+            return this.m_BTrayItem ? this.m_ZcAstatusbarImpl->GetTrayItemCount() : this.m_ZcAstatusbarImpl->GetPaneCount();
+        }
+
+        /// <summary>
         /// Resets the enumerator to the beginning of the list
         /// </summary>
         public void Reset()

@@ -57,6 +57,66 @@ public class StatusBarItem : EvnoTec.ZaldeLix.Runtime.DisposableWrapper {
 		}
 	}
 
+	/// <summary>Gets or sets whether the item answers the mouse.</summary>
+	public unsafe bool Enabled {
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		get { return GetImpObj()->IsEnabled(); }
+		[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		set { GetImpObj()->Enable(value); }
+	}
+
+	/// <summary>Gets or sets whether the item is shown in the status bar.</summary>
+	public unsafe bool Visible {
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		get { return GetImpObj()->IsVisible(); }
+		[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		set { GetImpObj()->SetVisible(value); }
+	}
+
+	/// <summary>Gets or sets the text shown when the mouse rests on the item.</summary>
+	public unsafe string ToolTipText {
+		get { return GetImpObj()->GetToolTipText(); }
+		set { GetImpObj()->SetToolTipText(value); }
+	}
+
+	/// <summary>
+	/// Gets or sets the item's icon. The getter gives a new Icon over the handle the item keeps,
+	/// or null when it has none.
+	/// </summary>
+	public unsafe System.Drawing.Icon Icon {
+		get {
+			HICON__* hIcon = GetImpObj()->GetIcon();
+			return hIcon == null ? null : System.Drawing.Icon.FromHandle(new IntPtr(hIcon));
+		}
+		set {
+			GetImpObj()->SetIcon(value == null ? null : (HICON__*)value.Handle.ToPointer());
+		}
+	}
+
+	/// <summary>
+	/// The wrapper that hears the native item's clicks and deletion: the one registered with it,
+	/// else a new one made by the factory and registered.
+	/// </summary>
+	internal static unsafe StatusBarItem FromNative(ZcStatusBarItem* item, Func<IntPtr, StatusBarItem> create) {
+		StatusBarItem wrapper = item->GetManagedItem() as StatusBarItem;
+		if( wrapper == null ) {
+			wrapper = create(new IntPtr(item));
+			item->SetManagedItem(wrapper);
+		}
+		return wrapper;
+	}
+
+	/// <summary>
+	/// An item the host has not taken yet is destroyed with its wrapper.
+	/// </summary>
+	protected override unsafe void DeleteUnmanagedObject() {
+		ZcStatusBarItem* item = GetImpObj();
+		if( item != null ) {
+			Module1.ZcStatusBarItem_Destruct(item);
+			Module1.delete(item, 8ul);
+		}
+	}
+
     private int GetMenuID(MenuItem menuItem)
     {
         int menuId = 0;
@@ -67,7 +127,7 @@ public class StatusBarItem : EvnoTec.ZaldeLix.Runtime.DisposableWrapper {
             PropertyInfo pi = menuItemType.GetProperty("MenuID", BindingFlags.Instance | BindingFlags.NonPublic);
             menuId = (int)pi.GetValue(menuItem, null);
         }
-        catch (Exception)
+        catch (System.Exception)
         {
             menuId = 0;
         }

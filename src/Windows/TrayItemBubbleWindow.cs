@@ -33,6 +33,61 @@ namespace EvnoTec.ZaldeLix.Windows
         private TrayItemBubbleWindowClosedEventHandler m_pClosedEvent;
 
         /// <summary>
+        /// A new bubble window of the host, shown by TrayItem.ShowBubbleWindow.
+        /// </summary>
+        public unsafe TrayItemBubbleWindow()
+            : base(new IntPtr(Module1.ZcTrayItemBubbleWindowControl_Create()), true)
+        {
+            this.GetImpObj()->SetManagedWindow(this);
+        }
+
+        /// <summary>
+        /// Gets or sets the title of the bubble window.
+        /// </summary>
+        public unsafe string Title
+        {
+            get { return this.GetImpObj()->GetTitle(); }
+            set { this.GetImpObj()->SetTitle(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the text of the bubble window.
+        /// </summary>
+        public unsafe string Text
+        {
+            get { return this.GetImpObj()->GetText(); }
+            set { this.GetImpObj()->SetText(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the second line of text of the bubble window.
+        /// </summary>
+        public unsafe string Text2
+        {
+            get { return this.GetImpObj()->GetText2(); }
+            set { this.GetImpObj()->SetText2(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the text the hyperlink shows.
+        /// </summary>
+        public unsafe string HyperText
+        {
+            get { return this.GetImpObj()->GetHyperText(); }
+            set { this.GetImpObj()->SetHyperText(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the address of the hyperlink. Clicking it closes the window with
+        /// HyperlinkClicked.
+        /// </summary>
+        public unsafe string HyperLink
+        {
+            get { return this.GetImpObj()->GetHyperLink(); }
+            set { this.GetImpObj()->SetHyperLink(value); }
+        }
+
+        /// <summary>
         /// Designate callback function to be called when a TrayItemBalloonClosedEvent occurs.
         /// </summary>
         public event TrayItemBubbleWindowClosedEventHandler Closed

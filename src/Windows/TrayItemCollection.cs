@@ -2,6 +2,7 @@ namespace EvnoTec.ZaldeLix.Windows {
 
 using System;
 using System.Collections;
+using EvnoTec.ZaldeLix.Runtime;
 
 /// <summary>
 /// Represents a collection of TrayItem objects.
@@ -27,6 +28,11 @@ public sealed partial class TrayItemCollection : IList {
 
 	// Gets the number of TrayItems in this collection.
 	public int Count {
+		get {
+			unsafe {
+				return m_ZcAstatusbarImpl->GetTrayItemCount();
+			}
+		}
 		// The setter always throws, so the count can only change by adding or removing tray items.
 		set {
 			throw new InvalidOperationException();
@@ -106,6 +112,9 @@ public sealed partial class TrayItemCollection : IList {
 
 	// Sets the element at the specified index.
 	object IList.this[int index] {
+		get {
+			return this[index];
+		}
 		set {
 			if( value == null ) {
 				throw new ArgumentNullException();
@@ -157,6 +166,75 @@ public sealed partial class TrayItemCollection : IList {
 			throw new InvalidCastException();
 		}
 		this.Remove(trayItem);
+	}
+
+	// Gets or sets the tray item at the index. Setting removes (and deletes) the tray item that was
+	// there and puts the new one in its place.
+	public unsafe TrayItem this[int index] {
+		get {
+			ZcTrayItem* item = m_ZcAstatusbarImpl->GetTrayItem(index);
+			if( item == null ) {
+				throw new ArgumentOutOfRangeException("index");
+			}
+			return (TrayItem)StatusBarItem.FromNative((ZcStatusBarItem*)item, p => TrayItem.Create(p, false));
+		}
+		set {
+			RemoveAt(index);
+			Insert(index, value);
+		}
+	}
+
+	// Adds the tray item at the end and returns its index. The status bar takes the tray item
+	// over: the wrapper no longer deletes it.
+	public unsafe int Add(TrayItem value) {
+		if( value == null ) {
+			throw new ArgumentNullException("value");
+		}
+		int index = m_ZcAstatusbarImpl->Add(value.GetImpObj());
+		if( index < 0 ) {
+			throw new InvalidOperationException();
+		}
+		Interop.SetAutoDelete(value, false);
+		return index;
+	}
+
+	// Inserts the tray item at the index, which may be Count.
+	public unsafe void Insert(int index, TrayItem value) {
+		if( value == null ) {
+			throw new ArgumentNullException("value");
+		}
+		Interop.CheckBoolean(m_ZcAstatusbarImpl->Insert(index, value.GetImpObj()));
+		Interop.SetAutoDelete(value, false);
+	}
+
+	// Removes the tray item from the status bar, which deletes it: its Deleted event is raised
+	// and the wrapper is left disposed.
+	public unsafe void Remove(TrayItem value) {
+		if( value == null ) {
+			throw new ArgumentNullException("value");
+		}
+		Interop.CheckBoolean(m_ZcAstatusbarImpl->Remove(value.GetImpObj(), 1));
+	}
+
+	public void RemoveAt(int index) {
+		Remove(this[index]);
+	}
+
+	// The index of the tray item, or -1 when it is not in this status bar.
+	public unsafe int IndexOf(TrayItem value) {
+		if( value == null || value.IsDisposed ) {
+			return -1;
+		}
+		return m_ZcAstatusbarImpl->GetIndex(value.GetImpObj());
+	}
+
+	public bool Contains(TrayItem value) {
+		return IndexOf(value) != -1;
+	}
+
+	// Removes and deletes every tray item.
+	public unsafe void Clear() {
+		m_ZcAstatusbarImpl->RemoveAllTrayIcons();
 	}
 }
 }

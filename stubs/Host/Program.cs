@@ -105,6 +105,7 @@ namespace ZaldeLixHost
             }
             AppDomain.CurrentDomain.AssemblyLoad += OnToolkitLoad;
             LayerExtensionLoader.Initialize();
+            HostUserInterface.RegisterCommands();
             EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.Current = new HostServices();
             new Application();
         }

@@ -35,9 +35,10 @@ namespace ZaldeLix.Tests
         }
 
         /// <summary>
-        /// Compiles a plug-in from C# source against the layer and returns the assembly's path.
+        /// Compiles a plug-in from C# source against the layer (and the other assemblies named)
+        /// and returns the assembly's path.
         /// </summary>
-        public static string Plugin(string source)
+        public static string Plugin(string source, params string[] references)
         {
             string directory = Path.Combine(Path.GetTempPath(), "zaldelix-tests");
             Directory.CreateDirectory(directory);
@@ -46,6 +47,7 @@ namespace ZaldeLix.Tests
             parameters.ReferencedAssemblies.Add("System.dll");
             parameters.ReferencedAssemblies.Add("System.Core.dll");
             parameters.ReferencedAssemblies.Add(Path.Combine(BinDirectory, "ZaldeLix.dll"));
+            parameters.ReferencedAssemblies.AddRange(references);
             using (CSharpCodeProvider provider = new CSharpCodeProvider())
             {
                 CompilerResults results = provider.CompileAssemblyFromSource(parameters, source);

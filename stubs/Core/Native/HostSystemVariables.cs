@@ -24,6 +24,9 @@ internal static class HostSystemVariables
         { "AUPREC", (short)0 },
         { "ANGBASE", 0.0 },
         { "ANGDIR", (short)0 },
+        { "TRAYICONS", (short)1 },
+        { "TRAYNOTIFY", (short)1 },
+        { "TRAYTIMEOUT", (short)5 },
     };
 
     public static event Action<string> Changing;

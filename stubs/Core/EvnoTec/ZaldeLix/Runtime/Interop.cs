@@ -29,5 +29,14 @@ namespace EvnoTec.ZaldeLix.Runtime
         {
             Check(errorStatus);
         }
+
+        /// <summary>
+        /// Sets whether the wrapper deletes its native object when it is disposed, as when the
+        /// object passes to or from an owner on the native side.
+        /// </summary>
+        public static void SetAutoDelete(DisposableWrapper wrapper, bool autoDelete)
+        {
+            wrapper.Attach(wrapper.UnmanagedObject, autoDelete);
+        }
     }
 }

@@ -1,0 +1,188 @@
+using Xunit;
+
+namespace ZaldeLix.Tests
+{
+    public class WindowTests
+    {
+        private const string Usings = @"
+using System;
+using System.Drawing;
+using EvnoTec.ZaldeLix.Runtime;
+using EvnoTec.ZaldeLix.Windows;
+using Application = EvnoTec.ZaldeLix.ApplicationServices.Application;
+public static class Out
+{
+    public static void W(object text) { Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(""|"" + text); }
+}
+";
+
+        private static readonly string[] References = { "System.Drawing.dll", "System.Windows.Forms.dll", "WindowsBase.dll" };
+
+        private static string Run(string source, string typed)
+        {
+            return HostRun.Run("NETLOAD " + HostRun.Plugin(Usings + source, References) + "\n" + typed);
+        }
+
+        [Fact]
+        public void TheMainWindowIsAWindowWhosePlaceSizeIconAndVisibilityReadBack()
+        {
+            string output = Run(@"
+public static class Commands
+{
+    [CommandMethod(""WIN"")]
+    public static void Win()
+    {
+        Window w = Application.MainWindow;
+        w.Location = new Point(20, 30);
+        w.Size = new Size(800, 600);
+        Out.W(""loc="" + w.Location.X + "","" + w.Location.Y + "" size="" + w.Size.Width + ""x"" + w.Size.Height);
+        w.DeviceIndependentLocation = new System.Windows.Point(40, 50);
+        Out.W(""dil="" + w.DeviceIndependentLocation.X + "","" + w.DeviceIndependentLocation.Y + "" dis="" + w.DeviceIndependentSize.Width + "" scale="" + Window.GetDeviceIndependentScale(w.Handle).X);
+        WindowExtension.SetSize(w, new Size(640, 480));
+        Out.W(""ext="" + WindowExtension.GetSize(w).Width + "" handle="" + (w.Handle != IntPtr.Zero) + "" visible="" + w.Visible);
+        w.Icon = Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+        Out.W(""icon="" + w.Icon.Width + "" app="" + Visuals.ApplicationIcon.Width);
+        w.Visible = false;
+        Out.W(""hidden="" + !w.Visible);
+    }
+}", "WIN\n");
+
+            Assert.Contains("|loc=20,30 size=800x600|dil=40,50 dis=800 scale=1|ext=640 handle=True visible=True|icon=16 app=16|hidden=True", output);
+        }
+
+        [Fact]
+        public void PanesAndTrayItemsJoinTheStatusBarHearClicksAndAreDeletedWhenRemoved()
+        {
+            string output = Run(@"
+public static class Commands
+{
+    private static Pane s_pane;
+
+    [CommandMethod(""PANES"")]
+    public static void Panes()
+    {
+        StatusBar bar = Application.StatusBar;
+        s_pane = new Pane();
+        s_pane.Text = ""Ready"";
+        s_pane.ToolTipText = ""state"";
+        s_pane.MinimumWidth = 80;
+        s_pane.MouseDown += (s, e) => Out.W(""down "" + ((Pane)s).Text + "" "" + e.Button + "" double="" + e.DoubleClick);
+        s_pane.Deleted += (s, e) => Out.W(""deleted"");
+        Pane second = new Pane();
+        second.Text = ""Second"";
+        bar.Panes.Add(s_pane);
+        bar.Panes.Insert(0, second);
+        TrayItem tray = new TrayItem();
+        tray.ToolTipText = ""tray"";
+        tray.MouseDown += (s, e) => Out.W(""tray "" + e.Button);
+        bar.TrayItems.Add(tray);
+        foreach (Pane p in bar.Panes)
+            Out.W(p.Text + "" at "" + bar.Panes.IndexOf(p));
+        Out.W(""count="" + bar.Panes.Count + "" trays="" + bar.TrayItems.Count + "" same="" + (bar.Panes[1] == s_pane) + "" tip="" + bar.Panes[1].ToolTipText + "" min="" + s_pane.MinimumWidth);
+    }
+
+    [CommandMethod(""UNPANE"")]
+    public static void Unpane()
+    {
+        StatusBar bar = Application.StatusBar;
+        bar.Panes.Remove(s_pane);
+        Out.W(""left="" + bar.Panes.Count + "" disposed="" + s_pane.IsDisposed + "" contains="" + bar.Panes.Contains(s_pane));
+    }
+}", "PANES\nCLICKSTATUS P2 RIGHT\nCLICKSTATUS T1 DOUBLE\nUNPANE\n");
+
+            Assert.Contains("|Second at 0|Ready at 1|count=2 trays=1 same=True tip=state min=80", output);
+            Assert.Contains("|down Ready Right double=False", output);
+            Assert.Contains("|tray Left", output);
+            Assert.Contains("|deleted|left=1 disposed=True contains=False", output);
+        }
+
+        [Fact]
+        public void ATrayBubbleWindowTellsWhyItClosed()
+        {
+            string drawing = HostRun.Drawing("other.dwg");
+            string output = Run(@"
+public static class Commands
+{
+    private static TrayItem s_tray;
+
+    private static void Show(TrayItem tray, string title)
+    {
+        TrayItemBubbleWindow bubble = new TrayItemBubbleWindow();
+        bubble.Title = title;
+        bubble.Text = ""text"";
+        bubble.HyperText = ""more"";
+        bubble.HyperLink = ""http://example.invalid/"";
+        bubble.IconType = IconType.Warning;
+        bubble.Closed += (s, e) => Out.W(((TrayItemBubbleWindow)s).Title + "" "" + ((TrayItemBubbleWindow)s).IconType + "" "" + e.CloseReason);
+        tray.ShowBubbleWindow(bubble);
+    }
+
+    [CommandMethod(""NOTRAY"")]
+    public static void NoTray() { Show(new TrayItem(), ""loose""); }
+
+    [CommandMethod(""SHOWB"")]
+    public static void ShowB()
+    {
+        if (s_tray == null) { s_tray = new TrayItem(); Application.StatusBar.TrayItems.Add(s_tray); }
+        Show(s_tray, ""shown"");
+    }
+
+    [CommandMethod(""OTHERDOC"")]
+    public static void OtherDoc() { Application.DocumentManager.Open(@""" + drawing + @""", false); }
+}", "NOTRAY\nSHOWB\nBUBBLE\nLink\nSHOWB\nBUBBLE\n\nBUBBLE\nClose\nSHOWB\nOTHERDOC\n");
+
+            Assert.Contains("|loose Warning FailedToCreate", output);
+            Assert.Contains("|shown Warning HyperlinkClicked", output);
+            Assert.Contains("|shown Warning ClosedByUser", output);
+            Assert.Contains("|shown Warning DocumentDeactivated", output);
+        }
+
+        [Fact]
+        public void AContextMenuExtensionAddedToTheDefaultMenuShowsOnARightClickAndItsChosenItemIsClicked()
+        {
+            string output = Run(@"
+public class App : IExtensionApplication
+{
+    private static ContextMenuExtension s_extension;
+
+    public void Initialize()
+    {
+        s_extension = new ContextMenuExtension();
+        s_extension.Title = ""Plug"";
+        MenuItem alpha = new MenuItem(""Alpha"");
+        alpha.Click += (s, e) => Out.W(""alpha"");
+        MenuItem more = new MenuItem(""More"");
+        MenuItem beta = new MenuItem(""Beta"");
+        beta.Click += (s, e) => Out.W(""beta"");
+        more.MenuItems.Add(beta);
+        MenuItem off = new MenuItem(""Off"");
+        off.Enabled = false;
+        s_extension.MenuItems.Add(alpha);
+        s_extension.MenuItems.Add(more);
+        s_extension.MenuItems.Add(off);
+        s_extension.Popup += (s, e) => Out.W(""popup"");
+        Application.AddDefaultContextMenuExtension(s_extension);
+    }
+
+    public void Terminate() { }
+
+    [CommandMethod(""UNMENU"")]
+    public static void Unmenu()
+    {
+        try { s_extension.Dispose(); } catch (InvalidOperationException e) { Out.W(e.Message); }
+        Application.RemoveDefaultContextMenuExtension(s_extension);
+        s_extension.Dispose();
+        try { Application.RemoveDefaultContextMenuExtension(s_extension); } catch (EvnoTec.ZaldeLix.Runtime.Exception) { Out.W(""not registered""); }
+    }
+}", "RIGHTCLICK\n2\nRIGHTCLICK\n3\n1\nUNMENU\nRIGHTCLICK\n");
+
+            Assert.Contains("|popup", output);
+            Assert.Contains("  Plug >\n    1. Alpha\n    More >\n      2. Beta\n    3. Off [disabled]\n", output.Replace("\r", ""));
+            Assert.Contains("|beta", output);
+            Assert.Contains("No such item.", output);
+            Assert.Contains("|alpha", output);
+            Assert.Contains("|Menu extension was not unregistered|not registered", output);
+            Assert.EndsWith("Shortcut menu:\n  (no items)\n\nCommand: \n", output.Replace("\r", ""));
+        }
+    }
+}
