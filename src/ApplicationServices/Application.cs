@@ -7,7 +7,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
     /// The application object. The host creates it once when the layer starts; creating it installs
     /// the handlers that Core.Application calls back into.
     /// </summary>
-    public sealed class Application : EvnoTec.ZaldeLix.ApplicationServices.Core.Application
+    public sealed partial class Application : EvnoTec.ZaldeLix.ApplicationServices.Core.Application
     {
         internal Application()
         {

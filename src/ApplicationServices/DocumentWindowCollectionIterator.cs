@@ -15,6 +15,12 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
 		private int m_iPos;
 		private List<DocumentWindow> m_List;
 
+		internal DocumentWindowCollectionIterator(List<DocumentWindow> list)
+		{
+			m_List = list;
+			m_iPos = -1;
+		}
+
 		#region Interface Members
 
 		public virtual object Current

@@ -11,6 +11,12 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
     /// </summary>    
     internal class DocumentWindowCollectionManagerIterator : IEnumerator
     {
+        internal DocumentWindowCollectionManagerIterator(List<MultiDocWindowCollection> list)
+        {
+            m_List = list;
+            m_iPos = -1;
+        }
+
         /// <summary>
         /// Reading Current before MoveNext or after the end indexes out of range and throws.
         /// </summary>

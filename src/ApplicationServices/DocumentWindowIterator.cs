@@ -14,6 +14,15 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
 	{
 		internal bool m_bBeforeFirst;
 
+		/// <summary>
+		/// Takes over the native iterator, which starts on its first window.
+		/// </summary>
+		internal unsafe DocumentWindowIterator(ZcApDocWindowIterator* pIterator)
+			: base(new IntPtr(pIterator), true)
+		{
+			m_bBeforeFirst = true;
+		}
+
 		internal unsafe ZcApDocWindowIterator* GetImpObj()
 		{
 			return (ZcApDocWindowIterator*)UnmanagedObject.ToPointer();

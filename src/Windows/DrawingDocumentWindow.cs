@@ -1,6 +1,5 @@
 using System;
 using EvnoTec.ZaldeLix.ApplicationServices;
-using EvnoTec.ZaldeLix.Interop.Common;
 using EvnoTec.ZaldeLix.Runtime;
 namespace EvnoTec.ZaldeLix.Windows
 {

@@ -3,12 +3,10 @@ using EvnoTec.ZaldeLix.Colors;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.EditorInput;
 using EvnoTec.ZaldeLix.Runtime;
-using MFCMIFC80;
 using Microsoft.VisualC.MFC;
 using System.Windows.Interop;
 using System.Windows.Controls;
 using System.Windows;
-using ZcMgManaged;
 
 namespace EvnoTec.ZaldeLix.Windows
 {
@@ -72,6 +70,21 @@ namespace EvnoTec.ZaldeLix.Windows
 				return m_set;
 			}
 		}
+
+		/// <summary>
+		/// The palette's name, which its tab shows.
+		/// </summary>
+		public unsafe string Name
+		{
+			get
+			{
+				return GetImpObj ()->name ();
+			}
+			set
+			{
+				GetImpObj ()->setName (value);
+			}
+		}
 	}
 
 	partial class PaletteHwndSource : HwndSource
@@ -85,7 +98,16 @@ namespace EvnoTec.ZaldeLix.Windows
 		/// The source is a visible child of hParent, so the WPF content lives inside the native
 		/// palette window.
 		/// </summary>
-		private unsafe HwndSourceParameters CreateParams(HWND__* hParent)
+		/// <summary>
+		/// A child window of hParent that keeps its keys (see HwndHook).
+		/// </summary>
+		internal unsafe PaletteHwndSource(HWND__* hParent)
+			: base(CreateParams(hParent))
+		{
+			AddHook(new HwndSourceHook(HwndHook));
+		}
+
+		private static unsafe HwndSourceParameters CreateParams(HWND__* hParent)
 		{
 			HwndSourceParameters sourceParams;
 			IntPtr ptr1;

@@ -10,7 +10,6 @@ using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Colors;
 
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.Windows.Ribbon;
 using EvnoTec.ZaldeLix.ApplicationServices;
 
 

@@ -11,7 +11,6 @@ using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Windows.Data;
 using EvnoTec.ZaldeLix.Colors;
-using Autodesk.Windows;
 using System.Windows;
 using System.Resources;
 using EvnoTec.ZaldeLix.Internal;
@@ -391,6 +390,101 @@ namespace EvnoTec.ZaldeLix.Windows
       return (ZcMgPaletteSet*) UnmanagedObject.ToPointer();
     }
 
+    /// <summary>
+    /// Creates a palette set with the name as its title. Its state is not kept between sessions.
+    /// </summary>
+    public PaletteSet(string name)
+      : this(name, Guid.Empty)
+    {
+    }
+
+    /// <summary>
+    /// Creates a palette set with the name as its title. The host keeps its state (place, size,
+    /// dock side) under the Guid: it is restored when the set is first shown, which raises Load,
+    /// and saved when the host closes, which raises Saving and Save.
+    /// </summary>
+    public unsafe PaletteSet(string name, Guid toolID)
+    {
+      if ((string) null == name)
+        throw new ArgumentNullException(nameof (name));
+      ZcMgPaletteSet* pImpl = (ZcMgPaletteSet*) Module1.@new(8UL);
+      Attach(new IntPtr(pImpl != null ? Module1.ZcMgPaletteSet_Construct(pImpl, this, name, toolID) : (ZcMgPaletteSet*) 0L), true);
+      EvnoTec.ZaldeLix.Windows.Data.RibbonUpdataEngine.UIBindings.SystemVariables["COLORTHEME"].PropertyChanged += new PropertyChangedEventHandler(NcPaintRefreshOnThemeChanged);
+    }
+
+    /// <summary>
+    /// The native palette set is destroyed with its wrapper, unless the host destroyed it first
+    /// (Disconnect).
+    /// </summary>
+    protected override unsafe void DeleteUnmanagedObject()
+    {
+      ZcMgPaletteSet* pImpl = GetImpObj();
+      if (pImpl == null)
+        return;
+      Module1.ZcMgPaletteSet_Destruct(pImpl);
+      Module1.delete((void*) pImpl, 8UL);
+    }
+
+    /// <summary>
+    /// Places the palette last in the set; the host shows it on a tab of its own.
+    /// </summary>
+    private unsafe Palette AddCore(string name, ZcMgPalette* pPalette)
+    {
+      int index = GetImpObj()->add(name, pPalette);
+      if (index < 0)
+        throw new InvalidOperationException();
+      return new Palette(this, index);
+    }
+
+    /// <summary>
+    /// When COLORTHEME changes, the host paints the palette set's frame again in the new theme,
+    /// with the icons kept for that theme.
+    /// </summary>
+    private unsafe void NcPaintRefreshOnThemeChanged(object sender, PropertyChangedEventArgs args)
+    {
+      GetImpObj()->ncPaint();
+    }
+
+    internal void FireLoad(IConfigurationSection section)
+    {
+      if (m_pLoadEvent == null)
+        return;
+      PalettePersistEventArgs e = new PalettePersistEventArgs(section);
+                m_pLoadEvent(this, e);
+    }
+
+    internal void FireSaving(IConfigurationSection section)
+    {
+      if (m_pSavingEvent == null)
+        return;
+      PalettePersistEventArgs e = new PalettePersistEventArgs(section);
+                m_pSavingEvent(this, e);
+    }
+
+    internal void FireSave(IConfigurationSection section)
+    {
+      if (m_pSaveEvent == null)
+        return;
+      PalettePersistEventArgs e = new PalettePersistEventArgs(section);
+                m_pSaveEvent(this, e);
+    }
+
+    /// <summary>
+    /// Gets or sets the side of the main window the palette set is docked on; None floats it. A
+    /// side that DockEnabled does not allow throws.
+    /// </summary>
+    public unsafe DockSides Dock
+    {
+      get
+      {
+        return (DockSides) GetImpObj()->dock();
+      }
+      set
+      {
+        Interop.CheckBoolean(GetImpObj()->setDock((uint) value));
+      }
+    }
+
     
 
     /// <summary>
@@ -530,13 +624,13 @@ namespace EvnoTec.ZaldeLix.Windows
     void ICollection.CopyTo(Array arr, int index)
     {
       int num = 0;
-      if (0 >= arr.Length)
+      if (0 >= Count)
         return;
       do
       {
         arr.SetValue((object) this[num], num + index);
       }
-      while (++num + index < arr.Length);
+      while (++num < Count);
     }
 
     /// <summary>
@@ -545,13 +639,13 @@ namespace EvnoTec.ZaldeLix.Windows
     public void CopyTo(Palette[] arr, int index)
     {
       int num = 0;
-      if (0 >= arr.Length)
+      if (0 >= Count)
         return;
       do
       {
         arr.SetValue((object) this[num], num + index);
       }
-      while (++num + index < arr.Length);
+      while (++num < Count);
     }
 
     /// <summary>
@@ -799,11 +893,16 @@ namespace EvnoTec.ZaldeLix.Windows
     /// <summary>
     /// Get the MinimumSize of the palette set.
     /// </summary>
-    public System.Drawing.Size MinimumSize
+    public unsafe System.Drawing.Size MinimumSize
     {
       get
             {
                 return m_minmaxsize;
+            }
+      set
+            {
+                m_minmaxsize = value;
+                GetImpObj()->setMinimumSize(value.Width, value.Height);
             }
     }
 
@@ -828,11 +927,22 @@ namespace EvnoTec.ZaldeLix.Windows
     /// Gets or sets the value indicating whether to display the window.
     /// For the PaletteSet, you must set the Visibility from flase to true firstly.
     /// </summary>
-    public override bool Visible
+    public override unsafe bool Visible
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
         return base.Visible;
+      }
+      [param: MarshalAs(UnmanagedType.U1)] set
+      {
+        // The first show restores the state the host keeps under the set's Guid, raising Load,
+        // in a floating frame when DockInFloatingFrame asks for one.
+        if (value && !m_visibleFirstTime)
+        {
+          m_visibleFirstTime = true;
+          GetImpObj()->restore(m_bDockInFloatingFrame);
+        }
+        base.Visible = value;
       }
     }
 
@@ -981,8 +1091,8 @@ namespace EvnoTec.ZaldeLix.Windows
       }
       set
       {
-        // Values above 100 throw before the native call.
-        if (value > 100)
+        // Values outside 0 to 100 throw before the native call.
+        if (value < 0 || value > 100)
           throw new ArgumentOutOfRangeException();
         Module1.gkh((CZdUiPaletteSet*) GetImpObj(), value);
       }

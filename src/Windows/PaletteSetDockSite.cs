@@ -6,6 +6,17 @@ public sealed class PaletteSetDockSite {
 	public PaletteSetDockSite() {
 	}
 
+	/// <summary>
+	/// Creates the native dock site on a side of the main window (one of the DockSides); until
+	/// then Dock fails.
+	/// </summary>
+	unsafe public void Initialize( DockSides side ) {
+		if( null == m_pDockSite ) {
+			CZdUiPaletteSetDockSite* site = (CZdUiPaletteSetDockSite*)Module1.@new( 80ul );
+			m_pDockSite = null != site ? Module1.CZdUiPaletteSetDockSite_Construct( site, (uint)side ) : (CZdUiPaletteSetDockSite*)0;
+		}
+	}
+
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	unsafe public bool Dock( PaletteSet paletteSet ) {
 		ZcMgPaletteSet* impl = null;

@@ -44,6 +44,18 @@ namespace EvnoTec.ZaldeLix.Windows
         protected void SetDocument(Object document)
         {
             m_document = document;
+            m_wpfVisual = document as System.Windows.Media.Visual;
+        }
+
+        /// <summary>
+        /// The document when it is a WPF visual: the content the host shows in the window.
+        /// </summary>
+        internal System.Windows.Media.Visual Visual
+        {
+            get
+            {
+                return m_wpfVisual;
+            }
         }
 
         protected override Object GetDocumentInternal()

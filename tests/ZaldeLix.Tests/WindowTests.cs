@@ -18,6 +18,12 @@ public static class Out
 
         private static readonly string[] References = { "System.Drawing.dll", "System.Windows.Forms.dll", "WindowsBase.dll" };
 
+        /// <summary>
+        /// PaletteSet and DocumentWindow need the ribbon's data layer (UIBindings, and the
+        /// DocumentWindow half in RibbonUpdataEngine.cs): clear this once it builds.
+        /// </summary>
+        private const string WaitsForIssue10 = "PaletteSet and DocumentWindow come into the build with src/Windows/Data (issue 10)";
+
         private static string Run(string source, string typed)
         {
             return HostRun.Run("NETLOAD " + HostRun.Plugin(Usings + source, References) + "\n" + typed);
@@ -48,6 +54,139 @@ public static class Commands
 }", "WIN\n");
 
             Assert.Contains("|loc=20,30 size=800x600|dil=40,50 dis=800 scale=1|ext=640 handle=True visible=True|icon=16 app=16|hidden=True", output);
+        }
+
+        [Fact(Skip = WaitsForIssue10)]
+        public void APaletteSetShowsItsPalettesAndTheHostRaisesItsEvents()
+        {
+            string output = Run(@"
+public static class Commands
+{
+    [CommandMethod(""PAL"")]
+    public static void Pal()
+    {
+        PaletteSet set = new PaletteSet(""Tools"");
+        set.StateChanged += (s, e) => Out.W(""state "" + e.NewState);
+        set.PaletteActivated += (s, e) => Out.W(""activated "" + (e.Activated == null ? ""-"" : e.Activated.Name) + "" from "" + (e.Deactivated == null ? ""-"" : e.Deactivated.Name));
+        set.PaletteSetMoved += (s, e) => Out.W(""moved "" + e.X + "","" + e.y);
+        set.SizeChanged += (s, e) => Out.W(""size "" + e.Width + ""x"" + e.Height);
+        set.PaletteSetTitleBarLocationChange += (s, e) => Out.W(""title bar "" + ((PaletteSet)s).TitleBarLocation);
+        set.Add(""A"", new System.Windows.Forms.Label());
+        set.Add(""B"", new System.Windows.Forms.TextBox());
+        set.Style = PaletteSetStyles.ShowCloseButton | PaletteSetStyles.ShowAutoHideButton;
+        set.Opacity = 80;
+        set.DockEnabled = DockSides.Left | DockSides.Right;
+        set.Visible = true;
+        set.Location = new Point(200, 150);
+        set.Size = new Size(320, 240);
+        set.Activate(1);
+        set.TitleBarLocation = PaletteSetTitleBarLocation.Right;
+        Out.W(""count="" + set.Count + "" style="" + set.Style + "" opacity="" + set.Opacity + "" visible="" + set.Visible + "" size="" + set.Size.Width);
+        foreach (Palette p in set)
+            Out.W(""each "" + p.Name);
+        Palette[] copy = new Palette[3];
+        set.CopyTo(copy, 1);
+        Out.W(""copy "" + (copy[0] == null) + "" "" + copy[2].Name);
+        set.Dock = DockSides.Left;
+        Out.W(""dock="" + set.Dock);
+        try { set.Dock = DockSides.Top; } catch (EvnoTec.ZaldeLix.Runtime.Exception) { Out.W(""top refused""); }
+        try { set.Opacity = -1; } catch (ArgumentOutOfRangeException) { Out.W(""opacity refused""); }
+        set.Remove(0);
+        Out.W(""left "" + set.Count + "" "" + set[0].Name);
+        set.Visible = false;
+    }
+}", "PAL\n");
+
+            Assert.Contains("|activated A from -", output);
+            Assert.Contains("|state Show", output);
+            Assert.Contains("|moved 200,150", output);
+            Assert.Contains("|size 320x240", output);
+            Assert.Contains("|activated B from A", output);
+            Assert.Contains("|title bar Right", output);
+            Assert.Contains("|count=2 style=ShowAutoHideButton, ShowCloseButton opacity=80 visible=True size=320|each A|each B|copy True B|", output);
+            Assert.Contains("|dock=Left|top refused|opacity refused|left 1 B", output);
+            Assert.Contains("|state Hide", output);
+        }
+
+        [Fact(Skip = WaitsForIssue10)]
+        public void APaletteSetWithAGuidLoadsWhatItSavedInAnEarlierSession()
+        {
+            string source = @"
+public static class Commands
+{
+    [CommandMethod(""PAL"")]
+    public static void Pal()
+    {
+        PaletteSet set = new PaletteSet(""Kept"", new Guid(""" + System.Guid.NewGuid() + @"""));
+        set.Load += (s, e) => Out.W(""load "" + e.ConfigurationSection.ReadProperty(""Mine"", ""nothing""));
+        set.Save += (s, e) => e.ConfigurationSection.WriteProperty(""Mine"", ""kept "" + ((PaletteSet)s).Location.X);
+        set.PaletteSetDestroy += (s, e) => Out.W(""destroyed"");
+        set.Add(""A"", new System.Windows.Forms.Label());
+        set.Visible = true;
+        set.Location = new Point(123, 45);
+    }
+}";
+            string first = Run(source, "PAL\n");
+            string second = Run(source, "PAL\n");
+
+            Assert.Contains("|load nothing", first);
+            Assert.Contains("|destroyed", first);
+            Assert.Contains("|load kept 123", second);
+        }
+
+        [Fact(Skip = WaitsForIssue10)]
+        public void EachOpenDocumentHasAWindowThatActivatesClosesAndReportsItsState()
+        {
+            string drawing = HostRun.Drawing("second.dwg");
+            string output = Run(@"
+public static class Commands
+{
+    private static EvnoTec.ZaldeLix.ApplicationServices.MultiDocWindowCollection Windows { get { return Application.DocumentWindowCollection; } }
+
+    private static void List()
+    {
+        foreach (DocumentWindow w in Windows)
+            Out.W(w.Title + "" doc="" + System.IO.Path.GetFileName(((DrawingDocumentWindow)w).Document.Name) + "" floating="" + w.IsFloating + "" close="" + w.CanClose + "" update="" + w.CanUpdate);
+    }
+
+    [CommandMethod(""DW"")]
+    public static void Dw()
+    {
+        Windows.DocumentWindowActivated += (s, e) => Out.W(""activated "" + e.DocumentWindow.Title);
+        Windows.DocumentWindowFloated += (s, e) => Out.W(""floated "" + e.DocumentWindow.Title);
+        Windows.DocumentWindowDocked += (s, e) => Out.W(""docked "" + e.DocumentWindow.Title);
+        Windows.MdiActiveDocumentWindow.DocumentWindowUpdated += (s, e) => Out.W(""updated "" + ((DocumentWindow)s).Title);
+        Out.W(""count="" + Windows.Count + "" same="" + (Windows.FindDocumentWindowByHandle(Windows.MdiActiveDocumentWindow.Handle) == Windows.MdiActiveDocumentWindow));
+        List();
+        Application.DocumentManager.Open(@""" + drawing + @""", false);
+    }
+
+    [CommandMethod(""BACK"")]
+    public static void Back()
+    {
+        List();
+        foreach (DocumentWindow w in Windows)
+            if (w.Title == ""Drawing1.dwg"") w.Activate();
+        Out.W(""active "" + System.IO.Path.GetFileName(Application.DocumentManager.MdiActiveDocument.Name));
+    }
+
+    [CommandMethod(""SHUT"")]
+    public static void Shut()
+    {
+        foreach (DocumentWindow w in Windows)
+            if (w.Title == ""second.dwg"") w.Close();
+        Out.W(""count="" + Windows.Count + "" docs="" + Application.DocumentManager.Count);
+    }
+}", "DW\nBACK\nFLOATWINDOW\nDOCKWINDOW\nSHUT\n");
+
+            Assert.Contains("|count=1 same=True|Drawing1.dwg doc=Drawing1.dwg floating=False close=False update=True", output);
+            Assert.Contains("|activated second.dwg", output);
+            Assert.Contains("|updated Drawing1.dwg", output);
+            Assert.Contains("|Drawing1.dwg doc=Drawing1.dwg floating=False close=True update=True|second.dwg doc=second.dwg floating=False close=False update=True", output);
+            Assert.Contains("|activated Drawing1.dwg|active Drawing1.dwg", output);
+            Assert.Contains("|floated Drawing1.dwg", output);
+            Assert.Contains("|docked Drawing1.dwg", output);
+            Assert.Contains("|count=1 docs=1", output);
         }
 
         [Fact]

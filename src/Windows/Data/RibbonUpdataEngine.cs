@@ -640,6 +640,27 @@ namespace EvnoTec.ZaldeLix.Windows
     private unsafe DocWindowReactor* m_pDocWindowReactor;
     private DocumentWindowLoadedEventHandler m_documentWindowLoadedEvent;
     private DocumentWindowUpdatedEventHandler m_documentWindowUpdatedEvent;
+    /// <summary>
+    /// Wraps a document window of the host, which keeps owning it. The window's reactor reports
+    /// its Loaded and Updated notifications to this wrapper.
+    /// </summary>
+    protected unsafe DocumentWindow(ZcApDocWindow* docWindow)
+      : base(new IntPtr((void*) docWindow), false)
+    {
+      this.ConnectDocWindowReactor(docWindow);
+    }
+    /// <summary>
+    /// A document window a plug-in makes (WPFDocumentWindow); it gets its native window when it
+    /// is added to the document window collection.
+    /// </summary>
+    protected DocumentWindow()
+    {
+    }
+    internal unsafe void ConnectDocWindowReactor(ZcApDocWindow* docWindow)
+    {
+      DocWindowReactor* reactor = (DocWindowReactor*) Module1.@new((ulong) 16);
+      this.m_pDocWindowReactor = reactor != (DocWindowReactor*) 0 ? Module1.ConstructDocWindowReactor(reactor, docWindow, this) : (DocWindowReactor*) 0;
+    }
     public unsafe bool IsFloating
     {
         [return: MarshalAs(UnmanagedType.U1)]
@@ -677,7 +698,7 @@ namespace EvnoTec.ZaldeLix.Windows
             ZcApDocWindow* imp_obj = this.GetImpObj();
             if ((imp_obj != (ZcApDocWindow*)0))
             {
-                return Module1.CanDocWindowUpdate(imp_obj);
+                return Module1.CanDocWindowClose(imp_obj);
             }
             return true;
         }

@@ -135,9 +135,10 @@ internal static class HostDialogs
             weights.Add((int)EvnoTec.ZaldeLix.DatabaseServices.LineWeight.ByLayer);
             weights.Add((int)EvnoTec.ZaldeLix.DatabaseServices.LineWeight.ByBlock);
         }
+        weights.Add((int)EvnoTec.ZaldeLix.DatabaseServices.LineWeight.ByLineWeightDefault);
         foreach (EvnoTec.ZaldeLix.DatabaseServices.LineWeight weight in Enum.GetValues(typeof(EvnoTec.ZaldeLix.DatabaseServices.LineWeight)))
         {
-            if ((int)weight == -3 || (int)weight >= 0)
+            if ((int)weight >= 0)
             {
                 weights.Add((int)weight);
             }

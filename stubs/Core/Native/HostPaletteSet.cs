@@ -57,7 +57,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     private readonly Form m_form;
     private readonly TabControl m_tabs;
     private readonly Dictionary<int, Icon> m_themedIcons = new Dictionary<int, Icon>();
-    private int m_activeIndex = -1;
+    private HostPalette m_active;
     private bool m_rolledUp;
     private int m_height;
     private bool m_destroyed;
@@ -117,6 +117,16 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         return (HostPaletteSet)NativeHeap.State(*(IntPtr*)set);
     }
 
+    public static ZcMgPaletteSet* Construct(ZcMgPaletteSet* memory, PaletteSet owner, string name, Guid id)
+    {
+        HostPaletteSet set = new HostPaletteSet(owner, name, id);
+        NativeHeap.Construct(memory, set);
+        set.Native = memory;
+        return memory;
+    }
+
+    public ZcMgPaletteSet* Native { get; private set; }
+
     public PaletteSet Owner { get; private set; }
     public Guid Id { get; private set; }
     public List<HostPalette> Palettes { get; private set; }
@@ -160,7 +170,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         palette.Name = name;
         Palettes.Add(palette);
         m_tabs.TabPages.Add(palette.Page);
-        if (m_activeIndex < 0)
+        if (m_active == null)
         {
             OnPaletteActivated();
         }
@@ -177,6 +187,9 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         return true;
     }
 
+    /// <summary>
+    /// When the active palette goes, the one that takes its place reports no deactivated palette.
+    /// </summary>
     public bool Remove(int index)
     {
         if (index < 0 || index >= Palettes.Count)
@@ -185,17 +198,13 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         }
         HostPalette palette = Palettes[index];
         Palettes.RemoveAt(index);
+        if (m_active == palette)
+        {
+            m_active = null;
+        }
         m_tabs.TabPages.Remove(palette.Page);
         palette.Page.Dispose();
         NativeHeap.Free(palette.Native);
-        if (m_activeIndex == index)
-        {
-            m_activeIndex = -1;
-        }
-        else if (m_activeIndex > index)
-        {
-            m_activeIndex--;
-        }
         OnPaletteActivated();
         return true;
     }
@@ -203,13 +212,13 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     private void OnPaletteActivated()
     {
         int index = m_tabs.SelectedIndex;
-        if (index == m_activeIndex)
+        HostPalette current = index >= 0 && index < Palettes.Count ? Palettes[index] : null;
+        HostPalette previous = m_active;
+        if (current == previous || (current != null && !Palettes.Contains(current)))
         {
             return;
         }
-        HostPalette previous = m_activeIndex >= 0 && m_activeIndex < Palettes.Count ? Palettes[m_activeIndex] : null;
-        HostPalette current = index >= 0 && index < Palettes.Count ? Palettes[index] : null;
-        m_activeIndex = index;
+        m_active = current;
         Raise(8, () => Owner.FirePaletteActivated(current == null ? null : (CZdUiPalette*)current.Native, previous == null ? null : (CZdUiPalette*)previous.Native));
     }
 
@@ -352,7 +361,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         return true;
     }
 
-    private static Panel Site(uint side)
+    public static Panel Site(uint side)
     {
         switch (side)
         {
@@ -440,9 +449,11 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     }
 
     /// <summary>
-    /// The native set is destroyed: the set hears PaletteSetDestroy and its wrapper lets go of it.
+    /// The native set is destroyed and the set hears PaletteSetDestroy. When the host destroys it
+    /// (on quit), the set's wrapper lets go of it and the host frees it; otherwise the wrapper is
+    /// deleting it.
     /// </summary>
-    public void Destroy()
+    public void Destroy(bool byHost)
     {
         if (m_destroyed)
         {
@@ -451,12 +462,21 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         Raise(64, () => Owner.FireDestroy());
         m_destroyed = true;
         s_sets.Remove(this);
-        HostReactor.Forward(() => Owner.Disconnect());
         m_form.Close();
         m_form.Dispose();
         if (m_floatingFrame != null)
         {
             m_floatingFrame.Dispose();
+        }
+        foreach (HostPalette palette in Palettes)
+        {
+            NativeHeap.Free(palette.Native);
+        }
+        Palettes.Clear();
+        if (byHost)
+        {
+            HostReactor.Forward(() => Owner.Disconnect());
+            NativeHeap.Free(Native);
         }
     }
 
@@ -465,7 +485,27 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         foreach (HostPaletteSet set in s_sets.ToArray())
         {
             set.Save();
-            set.Destroy();
+            set.Destroy(true);
         }
+    }
+}
+
+/// <summary>
+/// A dock site: a side of the main window that palette sets dock in, whether or not they allow
+/// that side themselves.
+/// </summary>
+internal sealed class HostDockSite
+{
+    public HostDockSite(uint side)
+    {
+        Side = side;
+    }
+
+    public uint Side { get; private set; }
+
+    public bool Dock(HostPaletteSet set)
+    {
+        Panel site = HostPaletteSet.Site(Side);
+        return site != null && set.DockIn(site, Side);
     }
 }
