@@ -62,6 +62,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     private int m_height;
     private bool m_destroyed;
     private Form m_floatingFrame;
+    private readonly string m_name;
 
     public HostPaletteSet(PaletteSet owner, string name, Guid id)
         : base(new Form())
@@ -72,7 +73,8 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         DockEnabled = 0xF000;
         Opacity = 100;
         m_form = (Form)Control;
-        m_form.Text = name ?? "";
+        m_name = name ?? "";
+        m_form.Text = m_name;
         m_form.FormBorderStyle = FormBorderStyle.SizableToolWindow;
         m_form.ShowInTaskbar = false;
         m_form.StartPosition = FormStartPosition.Manual;
@@ -131,7 +133,32 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     public Guid Id { get; private set; }
     public List<HostPalette> Palettes { get; private set; }
     public int Flags { get; set; }
-    public uint Style { get; set; }
+    private uint m_style;
+
+    /// <summary>
+    /// PaletteSetStyles bits the window shows: ShowCloseButton (0x8) gives it its close button,
+    /// UsePaletteNameAsTitleForSingle (0x80) titles it with its only palette's name, NoTitleBar
+    /// (0x8000) takes the title bar away while it floats.
+    /// </summary>
+    public uint Style
+    {
+        get { return m_style; }
+        set
+        {
+            m_style = value;
+            m_form.ControlBox = (value & 0x8) != 0;
+            if (m_form.TopLevel)
+            {
+                m_form.FormBorderStyle = (value & 0x8000) != 0 ? FormBorderStyle.None : FormBorderStyle.SizableToolWindow;
+            }
+            UpdateTitle();
+        }
+    }
+
+    private void UpdateTitle()
+    {
+        m_form.Text = (m_style & 0x80) != 0 && Palettes.Count == 1 ? Palettes[0].Name : m_name;
+    }
     public uint DockEnabled { get; set; }
     public uint Dock { get; private set; }
     public int Opacity { get; private set; }
@@ -170,6 +197,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         palette.Name = name;
         Palettes.Add(palette);
         m_tabs.TabPages.Add(palette.Page);
+        UpdateTitle();
         if (m_active == null)
         {
             OnPaletteActivated();
@@ -205,6 +233,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         m_tabs.TabPages.Remove(palette.Page);
         palette.Page.Dispose();
         NativeHeap.Free(palette.Native);
+        UpdateTitle();
         OnPaletteActivated();
         return true;
     }
@@ -344,7 +373,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
                 old.Visible = old.Controls.Count != 0;
             }
             m_form.TopLevel = true;
-            m_form.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+            m_form.FormBorderStyle = (m_style & 0x8000) != 0 ? FormBorderStyle.None : FormBorderStyle.SizableToolWindow;
             m_form.Owner = HostFrame.Instance.Form;
         }
         else
