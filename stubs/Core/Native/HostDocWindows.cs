@@ -83,6 +83,11 @@ internal sealed unsafe class HostDocWindow : HostWindow
         get { return FloatingFrame != null; }
     }
 
+    protected override Control Frame
+    {
+        get { return FloatingFrame ?? Control; }
+    }
+
     /// <summary>
     /// A drawing's window does not update while its document is closed.
     /// </summary>

@@ -175,18 +175,9 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         }
     }
 
-    public override bool IsVisible
+    protected override Control Frame
     {
-        get { return m_floatingFrame != null ? m_floatingFrame.Visible : m_form.Visible; }
-    }
-
-    public override bool ShowWindow(int command)
-    {
-        if (m_floatingFrame != null)
-        {
-            m_floatingFrame.Visible = command != 0;
-        }
-        return base.ShowWindow(command);
+        get { return m_floatingFrame ?? (Control)m_form; }
     }
 
     /// <summary>

@@ -17,6 +17,14 @@ internal class HostWindow
 
     public Control Control { get; private set; }
 
+    /// <summary>
+    /// The control that is placed on the screen: the window's own, unless it sits in a frame.
+    /// </summary>
+    protected virtual Control Frame
+    {
+        get { return Control; }
+    }
+
     public IntPtr Handle
     {
         get { return Control.Handle; }
@@ -36,7 +44,8 @@ internal class HostWindow
     /// </summary>
     public unsafe void GetWindowRect(tagRECT* rect)
     {
-        Rectangle bounds = Control.Parent == null ? Control.Bounds : Control.Parent.RectangleToScreen(Control.Bounds);
+        Control frame = Frame;
+        Rectangle bounds = frame.Parent == null ? frame.Bounds : frame.Parent.RectangleToScreen(frame.Bounds);
         rect->left = bounds.Left;
         rect->top = bounds.Top;
         rect->right = bounds.Right;
@@ -47,9 +56,9 @@ internal class HostWindow
     /// SWP_NOSIZE (1) keeps the size and SWP_NOMOVE (2) the position; a top-level window is placed
     /// in screen coordinates, a child in its parent's client coordinates.
     /// </summary>
-    public virtual bool SetWindowPos(int x, int y, int cx, int cy, uint flags)
+    public bool SetWindowPos(int x, int y, int cx, int cy, uint flags)
     {
-        Rectangle bounds = Control.Bounds;
+        Rectangle bounds = Frame.Bounds;
         if ((flags & 2) == 0)
         {
             bounds.Location = new Point(x, y);
@@ -58,21 +67,22 @@ internal class HostWindow
         {
             bounds.Size = new Size(cx, cy);
         }
-        Control.Bounds = bounds;
+        Frame.Bounds = bounds;
         return true;
     }
 
-    public virtual bool IsVisible
+    public bool IsVisible
     {
-        get { return Control.Visible; }
+        get { return Frame.Visible; }
     }
 
     /// <summary>
     /// SW_HIDE (0) hides the window, any other command shows it; true when it was visible before.
     /// </summary>
-    public virtual bool ShowWindow(int command)
+    public bool ShowWindow(int command)
     {
-        bool wasVisible = Control.Visible;
+        bool wasVisible = Frame.Visible;
+        Frame.Visible = command != 0;
         Control.Visible = command != 0;
         return wasVisible;
     }
