@@ -5,6 +5,10 @@ using System.Linq;
 using Microsoft.CSharp;
 using ZaldeLixHost;
 
+// Each run of the host creates and unloads an application domain; Mono does that reliably only one
+// at a time, so the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZaldeLix.Tests
 {
     /// <summary>

@@ -406,11 +406,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
          {
              if (m_mainWindow == null)
              {
-                 CWnd* frame = Module1.zcedGetZcadFrame();
-                 if (frame != null)
-                 {
-                     m_mainWindow = new EvnoTec.ZaldeLix.Windows.Window(new System.IntPtr(frame));
-                 }
+                 m_mainWindow = EvnoTec.ZaldeLix.Windows.Window.Create(Module1.zcedGetZcadFrame());
              }
              return m_mainWindow;
          }

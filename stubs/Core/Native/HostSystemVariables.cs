@@ -28,6 +28,9 @@ internal static class HostSystemVariables
         { "ANGDIR", (short)0 },
         { "BACKGROUNDPLOT", (short)2 },
         { "COLORTHEME", (short)0 },
+        { "TRAYICONS", (short)1 },
+        { "TRAYNOTIFY", (short)1 },
+        { "TRAYTIMEOUT", (short)5 },
     };
 
     public static event Action<string> Changing;

@@ -1,71 +1,118 @@
-// Stand-in for the host CAD's main frame window: a real WinForms window (under Xvfb here), made when
-// the layer first asks for it. What the user does to it (sizing, moving, showing) is passed to the
-// layer's application event manager, as the native frame's reactor does.
+// Stand-in for a window of the host CAD as its native side sees it (an MFC CWnd): a WinForms
+// control whose position, size, visibility and icons the Win32 calls read and change.
 using System;
+using System.Drawing;
 using System.Windows.Forms;
-using EvnoTec.ZaldeLix.Internal.Reactors;
 
-internal sealed unsafe class HostWindow
+internal class HostWindow
 {
-    private static HostWindow s_mainFrame;
+    private Icon m_smallIcon;
+    private Icon m_bigIcon;
+
+    public HostWindow(Control control)
+    {
+        Control = control;
+        control.Tag = this;
+    }
+
+    public Control Control { get; private set; }
 
     /// <summary>
-    /// How many callers have turned the floating windows off; they show while this is 0.
+    /// The control that is placed on the screen: the window's own, unless it sits in a frame.
     /// </summary>
-    public static int FloatingWindowsOff;
-
-    private readonly Form m_form;
-
-    private HostWindow(Form form)
+    protected virtual Control Frame
     {
-        m_form = form;
-        Native = (CWnd*)NativeHeap.Alloc(this, (ulong)IntPtr.Size);
-        m_form.Resize += delegate { OnSized(); };
-        m_form.Move += delegate { Events()?.FireWindowMoved(); };
-        m_form.VisibleChanged += delegate { Events()?.FireWindowVisibleChanged(); };
+        get { return Control; }
+    }
+
+    public IntPtr Handle
+    {
+        get { return Control.Handle; }
     }
 
     /// <summary>
-    /// The application's main frame; made hidden on first use.
+    /// The window a handle names; null for a handle that names no window.
     /// </summary>
-    public static HostWindow MainFrame
+    public static HostWindow FromHandle(IntPtr handle)
     {
-        get
+        Control control = handle == IntPtr.Zero ? null : Control.FromHandle(handle);
+        return control == null ? null : control.Tag as HostWindow;
+    }
+
+    /// <summary>
+    /// The window's rectangle in screen coordinates.
+    /// </summary>
+    public unsafe void GetWindowRect(tagRECT* rect)
+    {
+        Control frame = Frame;
+        Rectangle bounds = frame.Parent == null ? frame.Bounds : frame.Parent.RectangleToScreen(frame.Bounds);
+        rect->left = bounds.Left;
+        rect->top = bounds.Top;
+        rect->right = bounds.Right;
+        rect->bottom = bounds.Bottom;
+    }
+
+    /// <summary>
+    /// SWP_NOSIZE (1) keeps the size and SWP_NOMOVE (2) the position; a top-level window is placed
+    /// in screen coordinates, a child in its parent's client coordinates.
+    /// </summary>
+    public bool SetWindowPos(int x, int y, int cx, int cy, uint flags)
+    {
+        Rectangle bounds = Frame.Bounds;
+        if ((flags & 2) == 0)
         {
-            if (s_mainFrame == null)
-            {
-                Form form = new Form();
-                form.Text = "ZaldeLix";
-                form.ShowInTaskbar = false;
-                s_mainFrame = new HostWindow(form);
-                IntPtr handle = form.Handle;
-            }
-            return s_mainFrame;
+            bounds.Location = new Point(x, y);
         }
+        if ((flags & 1) == 0)
+        {
+            bounds.Size = new Size(cx, cy);
+        }
+        Frame.Bounds = bounds;
+        return true;
     }
 
-    public CWnd* Native { get; private set; }
-
-    public HWND__* Handle
+    public bool IsVisible
     {
-        get { return (HWND__*)m_form.Handle.ToPointer(); }
-    }
-
-    private static ApplicationEventManager Events()
-    {
-        return ApplicationEventManager.Instance();
+        get { return Frame.Visible; }
     }
 
     /// <summary>
-    /// WM_SIZE: the sizing type (0 restored, 1 minimized, 2 maximized) and the new client size.
+    /// SW_HIDE (0) hides the window, any other command shows it; true when it was visible before.
     /// </summary>
-    private void OnSized()
+    public bool ShowWindow(int command)
     {
-        int type = m_form.WindowState == FormWindowState.Minimized ? 1 : m_form.WindowState == FormWindowState.Maximized ? 2 : 0;
-        ApplicationEventManager events = Events();
-        if (events != null)
+        bool wasVisible = Frame.Visible;
+        Frame.Visible = command != 0;
+        Control.Visible = command != 0;
+        return wasVisible;
+    }
+
+    public unsafe HICON__* GetIcon(bool big)
+    {
+        Icon icon = big ? m_bigIcon : m_smallIcon;
+        return icon == null ? null : (HICON__*)icon.Handle.ToPointer();
+    }
+
+    /// <summary>
+    /// Returns the icon it replaced; a form shows the small icon in its title bar.
+    /// </summary>
+    public unsafe HICON__* SetIcon(HICON__* handle, bool big)
+    {
+        HICON__* previous = GetIcon(big);
+        Icon icon = handle == null ? null : Icon.FromHandle(new IntPtr(handle));
+        if (big)
         {
-            events.FireWindowSized(Handle, type, m_form.ClientSize.Width, m_form.ClientSize.Height);
+            m_bigIcon = icon;
         }
+        else
+        {
+            m_smallIcon = icon;
+        }
+        Form form = Control as Form;
+        if (form != null && (!big || m_smallIcon == null))
+        {
+            form.Icon = icon ?? m_bigIcon;
+        }
+        return previous;
     }
 }

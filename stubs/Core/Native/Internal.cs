@@ -25,23 +25,6 @@ public struct IZcSysvarMonitorIterator { }
 public struct IZcSysvarMonitorIteratorExtend { }
 
 /// <summary>
-/// An MFC window: the native object behind a managed window wrapper. Its state is the host's window.
-/// </summary>
-public unsafe struct CWnd
-{
-    private IntPtr m_state;
-
-    /// <summary>
-    /// The window's handle; null while no host window is attached.
-    /// </summary>
-    public HWND__* GetSafeHwnd()
-    {
-        HostWindow window = NativeHeap.State(m_state) as HostWindow;
-        return window == null ? null : window.Handle;
-    }
-}
-
-/// <summary>
 /// The calculator's compound unit; the layer uses only its distance base unit types.
 /// </summary>
 public struct ZcCalCompoundUnit

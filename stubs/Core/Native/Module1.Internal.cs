@@ -16,11 +16,6 @@ internal static unsafe class HostZcString
 
 internal unsafe partial class Module1
 {
-    internal static CWnd* zcedGetZcadFrame()
-    {
-        return HostWindow.MainFrame.Native;
-    }
-
     /// <summary>
     /// The text of the native string at the address; an empty text for an empty string.
     /// </summary>
@@ -85,6 +80,6 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void zcedEnableFloatingWindows(bool enable)
     {
-        HostWindow.FloatingWindowsOff += enable ? -1 : 1;
+        HostFrame.FloatingWindowsOff += enable ? -1 : 1;
     }
 }

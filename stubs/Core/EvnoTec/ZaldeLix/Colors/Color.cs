@@ -8,7 +8,6 @@ namespace EvnoTec.ZaldeLix.Colors
             Red = red;
             Green = green;
             Blue = blue;
-            ColorMethod = ColorMethod.ByColor;
         }
 
         public static Color FromRgb(byte red, byte green, byte blue)
@@ -25,16 +24,20 @@ namespace EvnoTec.ZaldeLix.Colors
             return Red + "," + Green + "," + Blue;
         }
 
+        private ColorMethod m_method = ColorMethod.ByColor;
+        private short m_index = -1;
+
         private Color(ColorMethod method, short index, byte red, byte green, byte blue)
             : this(red, green, blue)
         {
-            ColorMethod = method;
-            ColorIndex = index;
+            m_method = method;
+            m_index = index;
         }
 
         /// <summary>
-        /// ByLayer (index 256), ByBlock (index 0), or ByAci with an index from 1 to 255 of the CAD's
-        /// color palette; Red, Green and Blue are the palette's.
+        /// ByLayer and ByBlock (index 256 and 0), a colour of the AutoCAD Color Index (1 to 255),
+        /// or Foreground (7). The red, green and blue of an index colour are those of the index
+        /// palette.
         /// </summary>
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
         {
@@ -44,6 +47,8 @@ namespace EvnoTec.ZaldeLix.Colors
                     return new Color(ColorMethod.ByLayer, 256, 255, 255, 255);
                 case ColorMethod.ByBlock:
                     return new Color(ColorMethod.ByBlock, 0, 255, 255, 255);
+                case ColorMethod.Foreground:
+                    return new Color(ColorMethod.Foreground, 7, 255, 255, 255);
                 case ColorMethod.ByAci:
                     if (colorIndex < 1 || colorIndex > 255)
                     {
@@ -51,76 +56,103 @@ namespace EvnoTec.ZaldeLix.Colors
                     }
                     byte[] rgb = AciToRgb(colorIndex);
                     return new Color(ColorMethod.ByAci, colorIndex, rgb[0], rgb[1], rgb[2]);
-                default:
-                    throw new System.ArgumentException("colorMethod");
             }
+            throw new System.ArgumentException("colorMethod");
         }
 
-        public ColorMethod ColorMethod { get; }
+        public ColorMethod ColorMethod
+        {
+            get { return m_method; }
+        }
 
         /// <summary>
-        /// The palette index; for a true color, the index of the nearest palette color is not
-        /// looked for and this is 0 unless the color came from an index.
+        /// The index of an index colour (256 for ByLayer, 0 for ByBlock); -1 for a true colour.
         /// </summary>
-        public short ColorIndex { get; }
+        public short ColorIndex
+        {
+            get { return m_index; }
+        }
 
         public bool IsByLayer
         {
-            get { return ColorMethod == ColorMethod.ByLayer; }
+            get { return m_method == ColorMethod.ByLayer; }
         }
 
         public bool IsByBlock
         {
-            get { return ColorMethod == ColorMethod.ByBlock; }
+            get { return m_method == ColorMethod.ByBlock; }
         }
 
         public bool IsByAci
         {
-            get { return ColorMethod == ColorMethod.ByAci; }
+            get { return m_method == ColorMethod.ByAci; }
+        }
+
+        public bool IsByColor
+        {
+            get { return m_method == ColorMethod.ByColor; }
         }
 
         /// <summary>
-        /// The palette: 1-7 red, yellow, green, cyan, blue, magenta, white; 8 and 9 greys; 10-249 in
-        /// groups of ten around the hue circle (15 degrees apart), each group at five brightnesses,
-        /// full and half saturated; 250-255 greys from dark to white.
+        /// BYLAYER, BYBLOCK, the name of index colours 1 to 7, the number of the other index
+        /// colours, and red,green,blue for a true colour.
+        /// </summary>
+        public string ColorNameForDisplay
+        {
+            get
+            {
+                switch (m_method)
+                {
+                    case ColorMethod.ByLayer: return "BYLAYER";
+                    case ColorMethod.ByBlock: return "BYBLOCK";
+                    case ColorMethod.ByAci:
+                    case ColorMethod.Foreground:
+                        string[] names = { "red", "yellow", "green", "cyan", "blue", "magenta", "white" };
+                        return m_index <= 7 ? names[m_index - 1] : m_index.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                }
+                return ToString();
+            }
+        }
+
+        /// <summary>
+        /// The index palette: 1 to 9 are fixed; 10 to 249 go round the hue circle in 24 steps of
+        /// 15 degrees, each with five values (255, 204, 153, 127, 76) at full and at half
+        /// saturation; 250 to 255 are greys.
         /// </summary>
         private static byte[] AciToRgb(short index)
         {
-            switch (index)
+            byte[][] fixedColors =
             {
-                case 1: return new byte[] { 255, 0, 0 };
-                case 2: return new byte[] { 255, 255, 0 };
-                case 3: return new byte[] { 0, 255, 0 };
-                case 4: return new byte[] { 0, 255, 255 };
-                case 5: return new byte[] { 0, 0, 255 };
-                case 6: return new byte[] { 255, 0, 255 };
-                case 7: return new byte[] { 255, 255, 255 };
-                case 8: return new byte[] { 128, 128, 128 };
-                case 9: return new byte[] { 192, 192, 192 };
+                new byte[] { 255, 0, 0 }, new byte[] { 255, 255, 0 }, new byte[] { 0, 255, 0 },
+                new byte[] { 0, 255, 255 }, new byte[] { 0, 0, 255 }, new byte[] { 255, 0, 255 },
+                new byte[] { 255, 255, 255 }, new byte[] { 128, 128, 128 }, new byte[] { 192, 192, 192 }
+            };
+            if (index < 10)
+            {
+                return fixedColors[index - 1];
             }
             if (index >= 250)
             {
-                byte grey = (byte)(51 + (index - 250) * 204 / 5);
+                byte[] greys = { 51, 91, 132, 173, 214, 255 };
+                byte grey = greys[index - 250];
                 return new byte[] { grey, grey, grey };
             }
+            int[] values = { 255, 204, 153, 127, 76 };
             double hue = (index / 10 - 1) * 15.0;
-            double[] values = { 1.0, 0.8, 0.6, 0.5, 0.3 };
             double value = values[(index % 10) / 2];
             double saturation = index % 2 == 0 ? 1.0 : 0.5;
-            double chroma = value * saturation;
-            double x = chroma * (1.0 - System.Math.Abs((hue / 60.0) % 2.0 - 1.0));
-            double r = 0.0, g = 0.0, b = 0.0;
-            switch ((int)(hue / 60.0))
+            double min = value * (1 - saturation);
+            double sector = hue / 60.0;
+            int i = (int)sector;
+            double rising = min + (value - min) * (sector - i);
+            double falling = value - (value - min) * (sector - i);
+            double[][] channels =
             {
-                case 0: r = chroma; g = x; break;
-                case 1: r = x; g = chroma; break;
-                case 2: g = chroma; b = x; break;
-                case 3: g = x; b = chroma; break;
-                case 4: r = x; b = chroma; break;
-                default: r = chroma; b = x; break;
-            }
-            double m = value - chroma;
-            return new byte[] { (byte)((r + m) * 255.0), (byte)((g + m) * 255.0), (byte)((b + m) * 255.0) };
+                new[] { value, rising, min }, new[] { falling, value, min }, new[] { min, value, rising },
+                new[] { min, falling, value }, new[] { rising, min, value }, new[] { value, min, falling }
+            };
+            double[] c = channels[i];
+            return new byte[] { (byte)System.Math.Floor(c[0]), (byte)System.Math.Floor(c[1]), (byte)System.Math.Floor(c[2]) };
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the host's Colors library: how a color is given.
+// Stand-in for the host's Colors library: how a colour is given.
 namespace EvnoTec.ZaldeLix.Colors
 {
     public enum ColorMethod
@@ -7,7 +7,10 @@ namespace EvnoTec.ZaldeLix.Colors
         ByBlock = 193,
         ByColor = 194,
         ByAci = 195,
+        ByPen = 196,
         Foreground = 197,
+        LayerOff = 198,
+        LayerFrozen = 199,
         None = 200
     }
 }
