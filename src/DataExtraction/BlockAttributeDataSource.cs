@@ -41,6 +41,35 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
         public override string Category => LocalResources.GetString("AttributeCategoryName");
 
+        /// <summary>
+        /// The text of the reference's attribute whose unique tag is this property's; null when
+        /// it has none.
+        /// </summary>
+        public override object GetValue(object component)
+        {
+            BlockReference blockReference = component as BlockReference;
+            if (null == blockReference || null == blockReference.Database)
+            {
+                return null;
+            }
+            using (ReadOnlyTransaction tr = new ReadOnlyTransaction(blockReference.Database))
+            {
+                List<String> tags = new List<String>();
+                foreach (ObjectId id in blockReference.AttributeCollection)
+                {
+                    if (!id.IsValid || id.IsErased || id.IsEffectivelyErased)
+                        continue;
+                    AttributeReference attributeReference = tr.GetObject(id) as AttributeReference;
+                    if (null != attributeReference
+                        && m_tag == BlockAttributePropertyProvider.GenerateUniqueTagName(attributeReference.Tag, tags))
+                    {
+                        return attributeReference.TextString;
+                    }
+                }
+            }
+            return null;
+        }
+
         #endregion
     }
 
@@ -49,15 +78,55 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         private static bool m_initialized;
 
         /// <summary>
-        /// Registers the per-instance provider only when a BlockReference type descriptor is known
-        /// to TypeManager. m_initialized is only read here, so each qualifying call adds another
-        /// provider.
+        /// Registers the per-instance provider once, when a BlockReference type descriptor is known
+        /// to TypeManager.
         /// </summary>
         public static void Init()
         {
             if (!m_initialized 
                 && null != TypeManager.Instance[typeof(BlockReference)])
+            {
                 TypeManager.Instance[typeof(BlockReference)].AddPerInstancePropertyProvider(new BlockAttributePropertyProvider());
+                m_initialized = true;
+            }
+        }
+
+        /// <summary>
+        /// One property per attribute of the reference, under its tag made unique (a repeated
+        /// tag gets 1, 2, ...), then one per constant attribute of the block, in the same naming.
+        /// </summary>
+        public virtual System.ComponentModel.PropertyDescriptorCollection GetProperties(object instance)
+        {
+            List<System.ComponentModel.PropertyDescriptor> result = new List<System.ComponentModel.PropertyDescriptor>();
+            BlockReference blockReference = instance as BlockReference;
+            if (null != blockReference && null != blockReference.Database)
+            {
+                using (ReadOnlyTransaction tr = new ReadOnlyTransaction(blockReference.Database))
+                {
+                    List<String> tags = new List<String>();
+                    foreach (ObjectId id in blockReference.AttributeCollection)
+                    {
+                        if (!id.IsValid || id.IsErased || id.IsEffectivelyErased)
+                            continue;
+                        AttributeReference attributeReference = tr.GetObject(id) as AttributeReference;
+                        if (null != attributeReference)
+                            result.Add(new BlockAttributePropertyDescriptor(GenerateUniqueTagName(attributeReference.Tag, tags)));
+                    }
+                    BlockTableRecord btr = tr.GetObject(blockReference.BlockTableRecord) as BlockTableRecord;
+                    if (null != btr)
+                    {
+                        foreach (ObjectId entityId in btr)
+                        {
+                            if (!entityId.IsValid || entityId.IsErased || entityId.IsEffectivelyErased)
+                                continue;
+                            AttributeDefinition attributeDefinition = tr.GetObject(entityId) as AttributeDefinition;
+                            if (null != attributeDefinition && attributeDefinition.Constant)
+                                result.Add(new ConstBlockAttributePropertyDescriptor(GenerateUniqueTagName(attributeDefinition.Tag, tags)));
+                        }
+                    }
+                }
+            }
+            return new System.ComponentModel.PropertyDescriptorCollection(result.ToArray());
         }
 
         /// <summary>

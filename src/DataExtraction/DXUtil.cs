@@ -148,6 +148,91 @@ namespace EvnoTec.ZaldeLix.DataExtraction
       return "";
     }
 
+    /// <summary>
+    /// The name of the block the reference shows, as a user sees it (the dynamic block's name for
+    /// a dynamic block reference); the block is read in a transaction of its own.
+    /// </summary>
+    public static string GetHumanReadableBlockName(BlockReference blockref)
+    {
+      if (null == blockref || null == blockref.Database)
+        return "";
+      using (ReadOnlyTransaction t = new ReadOnlyTransaction(blockref.Database))
+      {
+        return GetHumanReadableBlockName(blockref, t.Transaction);
+      }
+    }
+
+    /// <summary>
+    /// The file of the drawing; for a drawing never saved, the name of its document.
+    /// </summary>
+    public static string GetDatabaseFilename(Database db)
+    {
+      if (null == db)
+        return "";
+      string filename = db.Filename;
+      if (!IsStringValid(filename))
+      {
+        Document doc = GetDatabaseDoc(db);
+        filename = null == doc ? "" : doc.Name;
+      }
+      return filename;
+    }
+
+    /// <summary>
+    /// The open document whose drawing the database is; null when none is.
+    /// </summary>
+    public static Document GetDatabaseDoc(Database db)
+    {
+      if (null == db)
+        return null;
+      foreach (Document doc in EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager)
+      {
+        if (doc.Database == db)
+          return doc;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// For an object of an external reference's drawing, the external reference's block in the
+    /// host drawing; null for an object of the host drawing itself.
+    /// </summary>
+    public static ObjectId GetOwnerXrefBtrId(ObjectId id, Database host)
+    {
+      if (null == host || id.IsNull || id.Database == host)
+        return ObjectId.Null;
+      using (ReadOnlyTransaction t = new ReadOnlyTransaction(host))
+      {
+        BlockTable bt = t.GetObject(host.BlockTableId) as BlockTable;
+        if (null == bt)
+          return ObjectId.Null;
+        foreach (ObjectId btrId in bt)
+        {
+          BlockTableRecord btr = t.GetObject(btrId) as BlockTableRecord;
+          if (null != btr && btr.IsFromExternalReference && btr.GetXrefDatabase(false) == id.Database)
+            return btrId;
+        }
+      }
+      return ObjectId.Null;
+    }
+
+    /// <summary>
+    /// Reports the drawings an extraction could not read on the command line, and lets the
+    /// extraction go on without them.
+    /// </summary>
+    public static void DrawingDataExtractor_OnError(object sender, DxErrorEventArgs ea)
+    {
+      if (null == ea)
+        return;
+      Document doc = EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+      if (null != doc && null != doc.Editor)
+      {
+        foreach (string filename in ea.Filenames)
+          doc.Editor.WriteMessage("\nCannot read the drawing \"" + filename + "\"; it is left out of the extraction.");
+      }
+      ea.Response = DxErrorEventArgs.ErrorResponse.Yes;
+    }
+
     public static System.Collections.Hashtable GetOpenDrawings()
     {
       System.Collections.Hashtable ht = new System.Collections.Hashtable();

@@ -139,6 +139,19 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             SelectedTypesAndProperties = selectedTypes;
         }
 
+        /// <summary>
+        /// Written under the keys the deserialization constructor reads; handles are stored as
+        /// Int32 values.
+        /// </summary>
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("fileList", m_fileList);
+            info.AddValue("selectedTypesAndProperties", m_selectedTypesAndProperties);
+            info.AddValue("selectedObjectHandles", m_selectedObjectHandles.ConvertAll(HandleToLong));
+            info.AddValue("extractFlags", m_extractFlags);
+            info.AddValue("BlockNameToImageMap", m_blockNameToImageMap);
+        }
+
         private int HandleToLong(Handle hand)
         {
            // The cast keeps only the low 32 bits of the handle value.
@@ -268,6 +281,35 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             m_resDict[assembly] = rm;
         }
 
+        /// <summary>
+        /// The localized text of the key from the resources registered for the type's assembly;
+        /// empty when there are none or they do not have the key.
+        /// </summary>
+        public static string GetLocalizedName(string name, Type type)
+        {
+            if (null == type)
+            {
+                return "";
+            }
+            ResourceManager rm = GetAssemblyResourceManager(type.Assembly.GetName().Name);
+            if (null == rm)
+            {
+                return "";
+            }
+            return GetLocalizedName(name, rm);
+        }
+
+        /// <summary>
+        /// Registers the names of the drawing database's classes, properties and categories: the
+        /// layer's resources, for the assembly that holds the database types and for this one.
+        /// </summary>
+        public static void Init()
+        {
+            ResourceManager rm = new ResourceManager(typeof(LocalResources));
+            SetAssemblyResourceManager(typeof(DBObject).Assembly.GetName().Name, rm);
+            SetAssemblyResourceManager(typeof(DxLocalizedNameHelper).Assembly.GetName().Name, rm);
+        }
+
 
         static DxLocalizedNameHelper()
         {        }
@@ -352,6 +394,37 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
     internal partial class MLeaderBlockAttributePropertyProvider : IPropertyProvider
     {
+        /// <summary>
+        /// One property per attribute of the block the multileader shows (constant ones too).
+        /// </summary>
+        public virtual PropertyDescriptorCollection GetProperties(object instance)
+        {
+            List<PropertyDescriptor> result = new List<PropertyDescriptor>();
+            MLeader leader = instance as MLeader;
+            if (null == leader || null == leader.Database || leader.BlockContentId.IsNull)
+            {
+                return new PropertyDescriptorCollection(result.ToArray());
+            }
+            using (ReadOnlyTransaction tr = new ReadOnlyTransaction(leader.Database))
+            {
+                BlockTableRecord btr = tr.GetObject(leader.BlockContentId) as BlockTableRecord;
+                if (null != btr)
+                {
+                    List<string> tags = new List<string>();
+                    foreach (ObjectId id in btr)
+                    {
+                        AttributeDefinition attdef = tr.GetObject(id) as AttributeDefinition;
+                        if (null != attdef && !tags.Contains(attdef.Tag))
+                        {
+                            tags.Add(attdef.Tag);
+                            result.Add(new MLeaderBlockAttributePropertyDescriptor(attdef.Tag));
+                        }
+                    }
+                }
+            }
+            return new PropertyDescriptorCollection(result.ToArray());
+        }
+
         static public void Init()
         {
             if (m_initialized)
@@ -464,6 +537,29 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         public ObjectTypeGlobalNamePropertyDescriptor() :
             this(new Attribute[0])
         { }
+
+        /// <summary>
+        /// The global name of the object's type descriptor: the block's key name for a block
+        /// reference (but an anonymous table block), else the type's.
+        /// </summary>
+        public override object GetValue(object component)
+        {
+            if (null == component)
+            {
+                return null;
+            }
+
+            if (component.GetType() == typeof(BlockReference))
+            {
+                BlockReference br = component as BlockReference;
+                if (null != br && null != br.Name && !br.Name.StartsWith("*T"))
+                {
+                    return BlockReferenceTypeDescriptor.GetKeyName(DxUtil.GetHumanReadableBlockName(br));
+                }
+            }
+
+            return DxTypeDescriptor.GetKeyName(component.GetType());
+        }
 
         static public void Init()
         {

@@ -103,6 +103,11 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             Clear();
             m_bNeedtodispose = autodispose;
             m_db = db;
+            if (null != db)
+            {
+                m_trans = new ReadOnlyTransaction(db);
+                m_modelSpaceId = SymbolUtilityServices.GetBlockModelSpaceId(db);
+            }
         }
 
         /// <summary>
@@ -254,6 +259,80 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         #endregion
 
         #region Private Methods
+        /// <summary>
+        /// The database of the open document whose drawing is the file; null when no open
+        /// document has it.
+        /// </summary>
+        internal static Database GetInMemoryDatabase(string filename)
+        {
+            if (string.IsNullOrEmpty(filename))
+                return null;
+            string fullName;
+            try
+            {
+                fullName = Path.GetFullPath(filename);
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+            foreach (EvnoTec.ZaldeLix.ApplicationServices.Document doc in EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager)
+            {
+                Database db = doc.Database;
+                if (null == db || string.IsNullOrEmpty(db.Filename))
+                    continue;
+                if (0 == string.Compare(Path.GetFullPath(db.Filename), fullName, StringComparison.OrdinalIgnoreCase))
+                    return db;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Reads the drawing file into a new database that the wrapper owns; on failure keeps the
+        /// error status and gives false.
+        /// </summary>
+        private bool tryReadDwgFile(string filetoread, FileShare shareMode)
+        {
+            Database db = new Database(false, true);
+            try
+            {
+                db.ReadDwgFile(filetoread, shareMode, true, "");
+            }
+            catch (Runtime.Exception e)
+            {
+                db.Dispose();
+                m_errorStatus = e.ErrorStatus;
+                return false;
+            }
+            Attach(db, true);
+            m_errorStatus = ErrorStatus.OK;
+            return true;
+        }
+
+        /// <summary>
+        /// The ids of the drawing's entities of the type (with subclasses, of its subclasses too),
+        /// as the type index for the last flags has them.
+        /// </summary>
+        internal ObjectIdCollection FindEntities(Type type, bool includeSubclasses)
+        {
+            ObjectIdCollection ids = new ObjectIdCollection();
+            Dictionary<Type, ObjectIdCollection> index = GetEntityTypeIndex(m_extractFlags);
+            if (null == index || null == type)
+                return ids;
+            foreach (KeyValuePair<Type, ObjectIdCollection> kvp in index)
+            {
+                if (kvp.Key == type || (includeSubclasses && kvp.Key.IsSubclassOf(type)))
+                {
+                    foreach (ObjectId id in kvp.Value)
+                    {
+                        if (!ids.Contains(id))
+                            ids.Add(id);
+                    }
+                }
+            }
+            return ids;
+        }
+
         private void BuildEntityTypeIndex()
         {
             if (null == m_db)
@@ -391,8 +470,9 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             bool bExtractLayoutComps = (flags & ExtractFlags.ExtractLayoutComponentsOnly) != 0;
             bool bIsModelSpaceOnly = (flags & ExtractFlags.ModelSpaceOnly) != 0;
 
-            // With ModelSpaceOnly, only references whose definition is a layout pass.
-            if(bIsModelSpaceOnly && !blkbtr.IsLayout)
+            // With ModelSpaceOnly, only references that a layout holds pass.
+            var ownerbtr = trans.GetObject(blockRef.OwnerId) as BlockTableRecord;
+            if(bIsModelSpaceOnly && (null == ownerbtr || !ownerbtr.IsLayout))
                 return false;
 
             if (!bExtractLayoutComps && blkbtr.IsFromExternalReference)
@@ -476,9 +556,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     BlockReference blkRef;
                     ObjectIdCollection objIDColl2 = null;
                     // The recursive walk and the index share one selection pass; a block reference
-                    // that IsDesirableBlockRef accepts is skipped here because its definition was
-                    // already walked, while a rejected one still falls through and is binned under
-                    // its own type.
+                    // that IsDesirableBlockRef rejects is skipped here, while an accepted one falls
+                    // through and is binned under its own type, as the walk bins nested ones.
                     BlockTableRecord subbtr;
                 ObjectIdCollection objIDColl1 = null;
 
@@ -546,7 +625,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                             DiscoverTypeInBlockTableRecord(trans, subbtr, flags, null);
                         }
 
-                        if (IsDesirableBlockRef(blkRef, flags))
+                        if (!IsDesirableBlockRef(blkRef, flags))
                             continue;
                     }
 

@@ -36,7 +36,12 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		Xref = 2,         // xref
 		XrefDependent = 4,
 		ModelSpaceOnly = 8,
-		ExtractBlockOnly = 16	// extract block only
+		ExtractBlockOnly = 16,	// extract block only
+		ExtractLayoutComponentsOnly = 32,
+		ChildEntityOnly = 64,
+		IncludeModelInternals = 128,
+		AllSubBlockRef = 256,
+		IncludePaperSpace = 512
 	}
 
 	/// <summary>

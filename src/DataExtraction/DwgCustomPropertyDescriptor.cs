@@ -1,7 +1,6 @@
 using System;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.ComponentModel;
-using ZmDbSystemServices;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {
@@ -59,7 +58,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		/// </summary>
 		public override void SetValue(object component, object value)
 		{
-			throw new Exception("The method or operation is not implemented.");
+			throw new System.Exception("The method or operation is not implemented.");
 		}
 
 		public override string DisplayName

@@ -1,7 +1,6 @@
 using System;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.ComponentModel;
-using ZmDbSystemServices;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {

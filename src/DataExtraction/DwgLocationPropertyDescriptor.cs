@@ -1,7 +1,6 @@
 using System;
 using EvnoTec.ZaldeLix.ComponentModel;
 using EvnoTec.ZaldeLix.DatabaseServices;
-using ZmDbSystemServices;
 
 
 namespace EvnoTec.ZaldeLix.DataExtraction

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.ComponentModel;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Runtime;
@@ -1203,7 +1204,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                                 s = val.ToString();
                             }
 
-                            col_name = DxLocalizedNameHelper.GetLocalizedName(s, descriptor.Type);
+                            col_name = DxLocalizedNameHelper.GetLocalizedName(localstring, descriptor.Type);
                                 
                             if (null != col_name && col_name.Length > 0)
                             {
@@ -1805,10 +1806,102 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
         // ---------------- Interface Virtual/hidden method--------
 		
+        /// <summary>
+        /// Discovers the types and properties of every drawing of the settings' drawing list
+        /// (files, and the drawings of its folders that match their wildcards), resolved against
+        /// rootdir. Drawings that are missing or cannot be read are reported through OnError and
+        /// skipped.
+        /// </summary>
         public virtual bool DiscoverTypesAndProperties(string rootdir)
         {
-            //implemented in subclasses...
-            return false;
+            try
+            {
+                if ((null == Settings) || (null == Settings.DrawingList))
+                {
+                    return false;
+                }
+
+                bool bReportProgress = HasProgressEventHandler();
+                List<IDxFileReference> files = Settings.DrawingList.GetAllFiles(rootdir);
+                if (bReportProgress && (null != m_progressEventArgs))
+                {
+                    m_progressEventArgs.TotalFileNum = files.Count;
+                    m_progressEventArgs.CancelExport = false;
+                }
+
+                m_allTypeDescriptors = new Dictionary<string, IDxTypeDescriptor>();
+                DwgSummaryCache.Clear();
+                DxErrorEventArgs errorEventArgs = new DxErrorEventArgs();
+                int nCurFile = 0;
+                foreach (IDxFileReference fileRef in files)
+                {
+                    string filename = fileRef.Resolve(rootdir);
+                    if (0 == filename.Length)
+                    {
+                        filename = fileRef.ToString();
+                    }
+                    if (bReportProgress)
+                    {
+                        nCurFile++;
+                        m_progressEventArgs.CurFileNum = nCurFile;
+                        m_progressEventArgs.FileName = filename;
+                        if (!NotifyProgress())
+                        {
+                            return false;
+                        }
+                    }
+                    if (!File.Exists(filename) || (ErrorStatus.OK != SetCurrentDb(filename)))
+                    {
+                        errorEventArgs.Filenames.Add(filename);
+                        continue;
+                    }
+                    try
+                    {
+                        Dictionary<Type, ObjectIdCollection> curTypeMap = m_dbw.GetEntityTypeIndex(Settings.ExtractFlags);
+                        if ((null == curTypeMap) ||
+                            (false == DiscoverTypeAndPropertiesInOneDatabase(m_dbw, curTypeMap, bReportProgress)))
+                        {
+                            return false;
+                        }
+                        DiscoverUnusedBlocks(m_dbw, Settings.ExtractFlags, bReportProgress);
+                    }
+                    finally
+                    {
+                        ClearCurrentDb();
+                    }
+                }
+
+                DiscoverGenericEntities(bReportProgress);
+
+                IDxTypeDescriptor existing = null;
+                foreach (IDxTypeDescriptor desc in Settings.SelectedTypesAndProperties)
+                {
+                    // Previously selected types that none of the drawings has are kept as copies
+                    // marked not in use, so the selection is not lost.
+                    if (!m_allTypeDescriptors.TryGetValue(desc.GlobalName, out existing))
+                    {
+                        IDxTypeDescriptor newDesc = desc.CreateCopy();
+                        if (null != newDesc)
+                        {
+                            newDesc.IsInUse = false;
+                            m_allTypeDescriptors[newDesc.GlobalName] = newDesc;
+                        }
+                    }
+                }
+
+                UpdateSelectedTypesForBlkTemplate();
+                RaiseError(errorEventArgs);
+                return true;
+            }
+            catch (Exception exception)
+            {
+                ResetState();
+                throw exception;
+            }
+            finally
+            {
+                ClearCurrentDb();
+            }
         }
 		
         public bool DiscoverTypesAndProperties(Database db)
@@ -1831,6 +1924,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 }
 
                 DwgSummaryCache.Clear();
+                m_allTypeDescriptors = new Dictionary<string, IDxTypeDescriptor>();
                 // The type index maps each entity type to the ids of that type, filtered by the
                 // extract flags.
                 Dictionary<Type, ObjectIdCollection> curTypeMap = m_dbw.GetEntityTypeIndex(Settings.ExtractFlags);
@@ -1943,7 +2037,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                         }
                     }
                     // Missing files and files that throw are collected in errorEventArgs and
-                    // skipped. They do not stop the run.
+                    // skipped, then reported through OnError. They do not stop the run.
                     if (!File.Exists(filename))
                     {
                         errorEventArgs.Filenames.Add(filename);
@@ -1954,6 +2048,11 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                         try
                         {
                             DataTable data = ExtractDataFromOneFile(filename, rootdir);
+                            // A drawing that cannot be read gives no table.
+                            if (null == data && null != m_extractedData && !(bReportProgress && m_progressEventArgs.CancelExport))
+                            {
+                                errorEventArgs.Filenames.Add(filename);
+                            }
                             if (null != data)
                             {
                                 foreach (DataRow row in data.Rows)
@@ -1972,6 +2071,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     }
                 }
 
+                RaiseError(errorEventArgs);
                 return true;
             }
             catch (Runtime.Exception )
@@ -2037,6 +2137,99 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Raised with the drawings that could not be read, once a run over a drawing list has
+        /// gone through them all.
+        /// </summary>
+        public event DxErrorHandler OnError
+        {
+            add { m_pErrorHandle = (DxErrorHandler)Delegate.Combine(m_pErrorHandle, value); }
+            remove { m_pErrorHandle = (DxErrorHandler)Delegate.Remove(m_pErrorHandle, value); }
+        }
+
+        /// <summary>
+        /// Raised as discovery and extraction go (per file, every 50 objects, and for each
+        /// non-uniformly scaled block); a handler cancels by setting CancelExport.
+        /// </summary>
+        public event DxProgressHandler OnProgress
+        {
+            add { m_pProgressHandler = (DxProgressHandler)Delegate.Combine(m_pProgressHandler, value); }
+            remove { m_pProgressHandler = (DxProgressHandler)Delegate.Remove(m_pProgressHandler, value); }
+        }
+
+        /// <summary>
+        /// Only the settings are saved; handlers, descriptors and data are not.
+        /// </summary>
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("settings", m_settings);
+        }
+
+        private void RaiseError(DxErrorEventArgs errorEventArgs)
+        {
+            if ((null != errorEventArgs) && (errorEventArgs.Filenames.Count > 0) && (null != m_pErrorHandle))
+            {
+                m_pErrorHandle(this, errorEventArgs);
+            }
+        }
+
+        /// <summary>
+        /// The values of an object inside a block (or an array item): as the overload without a
+        /// transform gives them, with the points, and the coordinates of points, placed by the
+        /// transform of the blocks around it.
+        /// </summary>
+        private Dictionary<string, object> ExtractPropertyValues(DBObject obj, Matrix3d transform)
+        {
+            Dictionary<string, object> result = ExtractPropertyValues(obj);
+            if (null == result)
+            {
+                return null;
+            }
+            IDxTypeDescriptor descriptor = FindBestTypeDescriptor(obj);
+            foreach (KeyValuePair<string, IDxPropertyDescriptor> kvp in descriptor.PropertyMap)
+            {
+                DxPropertyDescriptor dxprop = kvp.Value as DxPropertyDescriptor;
+                if (null == dxprop || !result.ContainsKey(dxprop.GlobalName))
+                {
+                    continue;
+                }
+                DxSubPropertyDescriptor dxsubprop = dxprop as DxSubPropertyDescriptor;
+                Type pointType = (null != dxsubprop) ? dxsubprop.BasePropertyType : dxprop.PropertyType;
+                if (typeof(Point3d) != pointType)
+                {
+                    continue;
+                }
+                PropertyDescriptor basePd = dxprop.PropertyDescriptor;
+                object raw = (null != basePd) ? basePd.GetValue(obj) : null;
+                if (!(raw is Point3d))
+                {
+                    continue;
+                }
+                Point3d placed = (transform * (Point3d)raw) * m_unitsFactor;
+                object val = placed;
+                if (null != dxsubprop)
+                {
+                    PropertyDescriptor subPd = TypeDescriptor.GetProperties(typeof(Point3d)).Find(dxsubprop.GlobalName.Substring(dxsubprop.BaseGlobalName.Length + 1), false);
+                    if (null == subPd)
+                    {
+                        continue;
+                    }
+                    val = subPd.GetValue(placed);
+                }
+                Type columnType = m_extractedData.Columns[dxprop.GlobalName].DataType;
+                if (columnType == typeof(string))
+                {
+                    val = val.ToString();
+                }
+                else if (val.GetType() != columnType)
+                {
+                    val = Convert.ChangeType(val, columnType);
+                }
+                result[dxprop.GlobalName] = val;
+            }
+            return result;
         }
 
         // ----------------Protected\Public Member Variables ---------------

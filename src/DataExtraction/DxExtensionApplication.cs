@@ -16,5 +16,30 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         {
             Terminate();
         }
+
+		/// <summary>
+		/// Registers the data link adapter, starts watching documents for outdated extraction
+		/// tables, and registers the extraction's property providers and localized names.
+		/// </summary>
+		public void Initialize()
+		{
+			if (null == m_provider)
+			{
+				m_provider = new DxDataLinkAdapterProvider();
+				m_provider.Register();
+			}
+			m_notification = DxNotificationManager.GetNotificationManager();
+			DxDrawingDataExtractor.InitDescriptors();
+		}
+
+		public void Terminate()
+		{
+			if (null != m_provider)
+			{
+				m_provider.Unregister();
+				m_provider = null;
+			}
+			m_notification = null;
+		}
 	}
 }

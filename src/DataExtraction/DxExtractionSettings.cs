@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 using System.Runtime.InteropServices;
@@ -373,6 +374,102 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		public static IDxExtractionSettings FromTemplate(Template templateObject ) 
 		{ 
 			return FromTemplate(templateObject,false);
+		}
+
+		/// <summary>
+		/// New settings from a legacy .blk template: its drawings (or, with currentDrawingOnly or
+		/// a template of the current drawing only, the working drawing), its extract flags, and
+		/// its columns as the properties to extract, legacy names turned into the properties' global
+		/// names. Unless type discovery is ignored, the working drawing's types are discovered and
+		/// its blocks selected with those properties.
+		/// </summary>
+		public static IDxExtractionSettings FromTemplate(Template templateObject, bool ingoreTypeDiscovery, bool currentDrawingOnly)
+		{
+			if (null == templateObject)
+				throw new ArgumentNullException("templateObject");
+
+			DxExtractionSettings settings = new DxExtractionSettings();
+			DxDrawingDataExtractor extractor = settings.DrawingDataExtractor as DxDrawingDataExtractor;
+			DxDrawingDataExtractorSettings extractorSettings = extractor.Settings as DxDrawingDataExtractorSettings;
+			extractorSettings.IsFromBlkFile = true;
+
+			IDxExtractSettings templateSettings = templateObject.ExtractSettings;
+			EvnoTec.ZaldeLix.DatabaseServices.Database workingDb = EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase;
+			if (null != templateSettings)
+			{
+				extractorSettings.ExtractFlags = templateSettings.ExtractFlags;
+				IDxDrawingList drawings = templateSettings.Drawings;
+				if (!currentDrawingOnly && null != drawings && !drawings.CurrentDwgOnly)
+				{
+					foreach (object item in drawings)
+					{
+						EvnoTec.ZaldeLix.DatabaseServices.Database db = item as EvnoTec.ZaldeLix.DatabaseServices.Database;
+						string filename = null != db ? db.Filename : item as string;
+						if (DxUtil.IsStringValid(filename))
+							extractorSettings.DrawingList.AddFile(new DxFileReference(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filename)), filename));
+					}
+				}
+			}
+			if (0 == extractorSettings.DrawingList.Files.Length && null != workingDb && DxUtil.IsStringValid(workingDb.Filename))
+			{
+				extractorSettings.DrawingList.AddFile(new DxFileReference(System.IO.Path.GetDirectoryName(workingDb.Filename), workingDb.Filename));
+			}
+
+			List<string> propertyNames = new List<string>();
+			if (null != templateSettings && null != templateSettings.Columns)
+			{
+				foreach (IDxColumn column in templateSettings.Columns)
+				{
+					string newName = NewPropertyName(column.ColumnName);
+					if (null != newName && !propertyNames.Contains(newName))
+						propertyNames.Add(newName);
+				}
+			}
+			settings.WizardSettings.SelectedPropertyNames = propertyNames;
+
+			if (!ingoreTypeDiscovery && null != workingDb && extractor.DiscoverTypesAndProperties(workingDb))
+			{
+				List<string> typeNames = new List<string>();
+				foreach (IDxTypeDescriptor desc in extractor.DiscoveredTypesAndProperties)
+				{
+					if (desc is BlockReferenceTypeDescriptor && desc.IsInUse)
+					{
+						typeNames.Add(desc.GlobalName);
+						extractorSettings.BlkBlockNames.Add(((BlockReferenceTypeDescriptor)desc).BlockName);
+					}
+				}
+				settings.WizardSettings.SelectedTypeNames = typeNames;
+				extractorSettings.SetSelectedTypesAndProperties(extractor.DiscoveredTypesAndProperties, typeNames, propertyNames);
+			}
+			return settings;
+		}
+
+		/// <summary>
+		/// The global name of the property a legacy column shows; null for the columns the report
+		/// makes itself (the count).
+		/// </summary>
+		private static string NewPropertyName(string columnName)
+		{
+			switch (Template.upgradeGeneralPropGlobalName(columnName))
+			{
+				case "AcDxPropName_BlockName": return "AcDxObjectTypeName";
+				case "AcDxPropName_BlockAlias": return "AcDxObjectTypeName";
+				case "AcDxPropName_BlockRotation": return "Rotation";
+				case "AcDxPropName_BlockPositionX": return "Position.X";
+				case "AcDxPropName_BlockPositionY": return "Position.Y";
+				case "AcDxPropName_BlockPositionZ": return "Position.Z";
+				case "AcDxPropName_BlockScaleX": return "ScaleFactors.X";
+				case "AcDxPropName_BlockScaleY": return "ScaleFactors.Y";
+				case "AcDxPropName_BlockScaleZ": return "ScaleFactors.Z";
+				case "AcDxPropName_EntityColor": return "Color";
+				case "AcDxPropName_EntityHyperlinks": return "AcDxEntityHyperlink";
+				case "AcDxPropName_EntityLayer": return "Layer";
+				case "AcDxPropName_EntityLinetype": return "Linetype";
+				case "AcDxPropName_EntityLineWeight": return "LineWeight";
+				case "AcDxPropName_EntityPlotStyleName": return "PlotStyleName";
+				case "AcDxPropName_Quantity": return null;
+			}
+			return columnName;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -145,6 +145,18 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		}
 
 		/// <summary>
+		/// Written under the keys the deserialization constructor reads.
+		/// </summary>
+		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			info.AddValue("declaringType", m_declaringType);
+			info.AddValue("methodInfoNames", m_methodInfoNames);
+			info.AddValue("methodInfos", m_methodInfos);
+			info.AddValue("name", m_name);
+			info.AddValue("flags", (uint)m_flags);
+		}
+
+		/// <summary>
 		/// Returns the first member with this name that is a method. Overloads and parameters are
 		/// not told apart, so Invoke with no arguments needs a method that takes none.
 		/// </summary>

@@ -115,7 +115,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 				}
 				return null;
 			}
-			catch (Exception ex)
+			catch (System.Exception ex)
 			{
 				// Any failure while reading a property yields null, so callers cannot tell a
 				// failed read from a null value.
@@ -346,7 +346,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			base(bpd)
 		{
 			// The sub property name must be set before Init runs, because Init throws when it is
-			// empty.
+			// empty; the base constructor's call, made before it is set, does nothing.
 			m_subpropName = spd.Name;
 			m_spd = spd;
 			m_displayName = displayName;
@@ -368,8 +368,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			base(info, context)
 		{
 			m_subpropName = SerializationUtil.GetString("SubPropertyName", info);
-			// Init runs a second time here, since the base constructor called it before the sub
-			// property name was read; that first call throws when the name is still empty.
+			// Init runs here, since the base constructor called it before the sub property name
+			// was read, when it did nothing.
 			Init();
 		}
 
@@ -412,7 +412,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 					// value gives null.
 					return this.m_spd.GetValue(bobj);
 				}
-				catch (Exception ex)
+				catch (System.Exception ex)
 				{
 					return null;
 				}
@@ -422,7 +422,11 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 		protected override void Init()
 		{
-			if (this.m_subpropName != null && this.m_subpropName.Length != 0)
+			if (this.m_subpropName == null)
+			{
+				return;
+			}
+			if (this.m_subpropName.Length != 0)
 			{
 				base.Init();
 				if (m_pd != null && this.m_spd == null)

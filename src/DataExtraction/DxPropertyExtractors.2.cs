@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using EvnoTec.ZaldeLix.Colors;
-using EvnoTec.ZaldeLix.DataExtraction.Properties;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.GraphicsInterface;
@@ -96,6 +95,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		Selected = 4,
 		Visible = 8,		// whether it is visible on the UI
 		ReportOnly = 16,
+		Changed = 32,
 		FloatTypeDistance = 256,
 		FloatTypeAngle = 512,
 		FloatTypeScaleFactor = 1024,

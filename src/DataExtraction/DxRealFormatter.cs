@@ -131,7 +131,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             m_floatType = floatType;
             if ((floatType & FloatType.ScaleFactor) != 0)
             {
-                m_unitMode = (int)DistanceUnitFormat.eDecimalUnits;
+                m_unitMode = (int)DistanceUnitFormat.Decimal;
             }
             else
             {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
-using EvnoTec.ZaldeLix.DataExtraction.Properties;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {	

@@ -1976,7 +1976,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
       // are skipped instead of counted as zero, so the first numeric value starts the total.
       foreach (IDxColumn2 column in this)
       {
-        if (column.CombineMode == DxCombineMode.None)
+        if (column.CombineMode == DxCombineMode.Separate)
         {
           continue;
         }
@@ -2364,6 +2364,268 @@ namespace EvnoTec.ZaldeLix.DataExtraction
     /// <param name="strColGlobal">公式列的全局名称</param>
     private void EvaluateFormulaCol(string strColGlobal)
     {
+      // Each row's value is the formula with the row's values put in place of the column names
+      // (distances, areas and volumes in architectural or engineering units as inch
+      // expressions), evaluated as an arithmetic expression. A row with an empty value, or whose
+      // expression does not evaluate, gets no value.
+      int nColIndex = this.IndexOf(strColGlobal);
+      if (nColIndex < 0 || null == this.RawReportData || null == this.RawReportData.Columns[strColGlobal])
+      {
+        return;
+      }
+
+      string strFormula = this[nColIndex].Formula;
+      if (strFormula == null || strFormula.Length == 0)
+      {
+        return;
+      }
+
+      List<string> uniqueCols = new List<string>();
+      foreach (string name in this.ParseColNames(strFormula))
+      {
+        if (!uniqueCols.Contains(name) && name != strColGlobal)
+        {
+          uniqueCols.Add(name);
+        }
+      }
+
+      string strFormat = this.GetFormatString(strFormula, uniqueCols);
+      System.Data.DataTable calculator = new System.Data.DataTable();
+      foreach (System.Data.DataRow row in this.RawReportData.Rows)
+      {
+        if (row.RowState == DataRowState.Deleted)
+        {
+          continue;
+        }
+
+        object[] args = new object[uniqueCols.Count];
+        bool bComplete = true;
+        for (int i = 0; i < uniqueCols.Count && bComplete; i++)
+        {
+          object value = row[uniqueCols[i]];
+          if (value == null || value == System.DBNull.Value || value.ToString().Length == 0)
+          {
+            bComplete = false;
+            break;
+          }
+
+          int nIndex = this.IndexOf(uniqueCols[i]);
+          EvnoTec.ZaldeLix.DatabaseServices.UnitType unit = nIndex < 0 ? EvnoTec.ZaldeLix.DatabaseServices.UnitType.Unitless : this[nIndex].OriginalFormatInfo.UnitType;
+          string strExp;
+          if (!this.GetExpString(value, unit, out strExp))
+          {
+            strExp = System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+          }
+
+          args[i] = "(" + strExp + ")";
+        }
+
+        object result = System.DBNull.Value;
+        if (bComplete)
+        {
+          try
+          {
+            // An inch mark only tells that the number is in inches, the drawing's unit in these
+            // formats.
+            string strExpression = string.Format(strFormat, args).Replace("\"", "").Trim();
+            result = System.Convert.ToDouble(calculator.Compute(strExpression, ""), System.Globalization.CultureInfo.InvariantCulture);
+          }
+          catch (System.Exception)
+          {
+            result = System.DBNull.Value;
+          }
+        }
+
+        row[strColGlobal] = result;
+      }
+    }
+
+    /// <summary>
+    /// 填充报表
+    /// </summary>
+    /// <param name="rawTable">提取的数据</param>
+    public virtual void PopulateDxReport(System.Data.DataTable rawTable)
+    {
+      // The report keeps its column setup (order, names, flags, formulas, formats, filters,
+      // subtotals, links) and takes its rows from the extracted data: columns the data no longer
+      // has are dropped, new ones are added after the others, every row starts with a count of 1,
+      // and then the formulas, the grouping of identical rows, the links and the subtotals are
+      // applied again.
+      if (null == rawTable)
+      {
+        throw new System.ArgumentNullException();
+      }
+
+      System.Data.DataTable source = rawTable.Copy();
+      this.ValidateColumnNames(source);
+      List<MergeSetting> merges = this.m_MergeSettingList;
+      this.m_MergeSettingList = null;
+      List<IDxColumn2> oldColumns = this.m_ColLists ?? new List<IDxColumn2>();
+      this.m_ColLists = new List<IDxColumn2>();
+      Hashtable footers = new Hashtable();
+      this.CreateRawReportTable();
+      System.Data.DataTable raw = this.m_rawReportTable;
+      foreach (IDxColumn2 item in oldColumns)
+      {
+        DxColumn2 column = item as DxColumn2;
+        if (null == column || raw.Columns[column.GlobalName] != null)
+        {
+          continue;
+        }
+
+        if (column.SubTotalMode != DxSubTotalMode.None)
+        {
+          footers[column] = column.SubTotalMode;
+          column.SubTotalMode = DxSubTotalMode.None;
+        }
+
+        System.Data.DataColumn dataColumn;
+        if ((column.Flags & DxColumnFlags.Count) != 0)
+        {
+          dataColumn = raw.Columns.Add(column.GlobalName, typeof(int));
+        }
+        else if ((column.Flags & DxColumnFlags.Formula) != 0)
+        {
+          dataColumn = raw.Columns.Add(column.GlobalName, typeof(double));
+        }
+        else
+        {
+          System.Data.DataColumn sourceColumn = source.Columns[column.GlobalName];
+          if (null == sourceColumn)
+          {
+            continue;
+          }
+
+          dataColumn = raw.Columns.Add(column.GlobalName, sourceColumn.DataType);
+          dataColumn.Caption = sourceColumn.Caption;
+          column.Flags = column.Flags & ~DxColumnFlags.ExternalLinkCol;
+        }
+
+        this.SetFormatInfo(column, dataColumn);
+        this.m_ColLists.Add(column);
+      }
+
+      List<IDxColumn2> newColumns = new List<IDxColumn2>();
+      raw.Columns.CollectionChanged += new System.ComponentModel.CollectionChangeEventHandler(this.Columns_CollectionChanged);
+      try
+      {
+        foreach (System.Data.DataColumn sourceColumn in source.Columns)
+        {
+          if (raw.Columns[sourceColumn.ColumnName] == null)
+          {
+            raw.Columns.Add(sourceColumn.ColumnName, sourceColumn.DataType).Caption = sourceColumn.Caption;
+            newColumns.Add(this.m_ColLists[this.m_ColLists.Count - 1]);
+          }
+        }
+      }
+      finally
+      {
+        raw.Columns.CollectionChanged -= new System.ComponentModel.CollectionChangeEventHandler(this.Columns_CollectionChanged);
+      }
+
+      foreach (IDxColumn2 column in newColumns)
+      {
+        string caption = raw.Columns[column.GlobalName].Caption;
+        if (caption != null && caption.Length > 0 && caption != column.GlobalName)
+        {
+          column.DisplayName = this.GetColDispNameFor(caption, column.GlobalName);
+        }
+
+        this.SetFlagForInternalColumn(column as DxColumn2);
+      }
+
+      if (this.GetCountColIndex() < 0)
+      {
+        DxColumn2 countColumn = this.CreateDxColumn2();
+        countColumn.GlobalName = "AcDxCount";
+        countColumn.DisplayName = this.GetCountColDispName();
+        countColumn.Flags = DxColumnFlags.Count;
+        System.Data.DataColumn dataColumn = raw.Columns.Add(countColumn.GlobalName, typeof(int));
+        this.SetFormatInfo(countColumn, dataColumn);
+        this.m_ColLists.Insert(0, countColumn);
+      }
+
+      string countColName = this[this.GetCountColIndex()].GlobalName;
+      foreach (System.Data.DataRow sourceRow in source.Rows)
+      {
+        System.Data.DataRow newRow = raw.NewRow();
+        foreach (System.Data.DataColumn sourceColumn in source.Columns)
+        {
+          newRow[sourceColumn.ColumnName] = sourceRow[sourceColumn];
+        }
+
+        newRow[countColName] = 1;
+        raw.Rows.Add(newRow);
+      }
+
+      raw.AcceptChanges();
+      foreach (IDxColumn2 column in this)
+      {
+        if ((column.Flags & DxColumnFlags.Formula) != 0)
+        {
+          this.EvaluateFormulaCol(column.GlobalName);
+        }
+      }
+
+      raw.AcceptChanges();
+      this.IntegrateFilters();
+      bool bAggregate = this.m_bInAggregateMode;
+      this.m_bInAggregateMode = false;
+      if (bAggregate)
+      {
+        this.AggregateIdenticalRows();
+      }
+
+      if (merges != null)
+      {
+        foreach (MergeSetting merge in merges)
+        {
+          if (merge != null)
+          {
+            this.MergeTable(merge);
+          }
+        }
+      }
+
+      this.RefreshAllFooters(footers);
+    }
+
+    /// <summary>
+    /// 按格式信息格式化值
+    /// </summary>
+    /// <param name="value">值</param>
+    /// <param name="formatInfo">格式信息</param>
+    /// <returns>格式化后的文字</returns>
+    internal static string ApplyFormat(object value, FormatInfo formatInfo)
+    {
+      // The format codes are the field codes of the units: "%luN" a distance in linear format N
+      // (1 scientific, 2 decimal, 3 engineering, 4 architectural, 5 fractional, 6 the drawing's),
+      // "%auN" an angle in angular format N (0 degrees, 1 DMS, 2 grads, 3 radians, 4 surveyor, 5
+      // the drawing's), optionally with "%prN" for the precision (else the drawing's). Other
+      // formats show the value as it is.
+      if (value == null || value == System.DBNull.Value)
+      {
+        return "";
+      }
+
+      string format = null == formatInfo ? null : formatInfo.Format;
+      Match match = format == null ? Match.Empty : Regex.Match(format, "%(?<kind>lu|au)(?<mode>[0-9])(%pr(?<prec>[0-9]))?");
+      if (!match.Success)
+      {
+        return System.Convert.ToString(value, System.Globalization.CultureInfo.CurrentCulture);
+      }
+
+      double number = System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+      int mode = int.Parse(match.Groups["mode"].Value);
+      int precision = match.Groups["prec"].Success ? int.Parse(match.Groups["prec"].Value) : -1;
+      if (match.Groups["kind"].Value == "lu")
+      {
+        EvnoTec.ZaldeLix.Runtime.DistanceUnitFormat distanceFormat = mode >= 1 && mode <= 5 ? (EvnoTec.ZaldeLix.Runtime.DistanceUnitFormat)mode : EvnoTec.ZaldeLix.Runtime.DistanceUnitFormat.Current;
+        return EvnoTec.ZaldeLix.Runtime.Converter.DistanceToString(number, distanceFormat, precision);
+      }
+
+      EvnoTec.ZaldeLix.Runtime.AngularUnitFormat angleFormat = mode <= 4 ? (EvnoTec.ZaldeLix.Runtime.AngularUnitFormat)mode : EvnoTec.ZaldeLix.Runtime.AngularUnitFormat.Current;
+      return EvnoTec.ZaldeLix.Runtime.Converter.AngleToString(number, angleFormat, precision);
     }
 
     /// <summary>

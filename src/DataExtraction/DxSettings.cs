@@ -147,10 +147,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             m_titleCellStyle = str;
             m_headerCellStyle = str;
             m_dataCellStyle = str;
-            // The flags value comes back as a pointer to an int and is read through it, which is
-            // why this constructor is marked unsafe.
-            int* numPointer = (int*)SerializationUtil.GetFlagsValue("ouputFlags", info);
-            DxOuputFlags dxOuputFlag = (DxOuputFlags)(*numPointer);
+            DxOuputFlags dxOuputFlag = (DxOuputFlags)SerializationUtil.GetFlagsValue("ouputFlags", info);
             m_ouputFlags = dxOuputFlag;
             m_fileName = SerializationUtil.GetString("fileName", info);
             m_fileOutputType = SerializationUtil.GetOutputType("fileOutputType", info);
@@ -170,9 +167,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     {
                         ObjectId tableStyleDictionaryId = workingDatabase.TableStyleDictionaryId;
                         dBDictionary = (DBDictionary)readOnlyTransaction.GetObject(tableStyleDictionaryId);
-                        // At this point m_tableStyleId is still ObjectId.Null from the defaults
-                        // above, so the test is made on that id, not on the stored name.
-                        if (!dBDictionary.Contains(this.m_tableStyleId))
+                        if (!dBDictionary.Contains(this.m_tableStyleName))
                         {
                             // Falls back to the drawing's current table style when the dictionary
                             // lookup does not match.
@@ -218,6 +213,24 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             m_headerCellStyle = SerializationUtil.GetString("headerCellStyle", info);
             m_dataCellStyle = SerializationUtil.GetString("dataCellStyle", info);
             m_usePropertyNameAsColumnHeader = SerializationUtil.GetBool("usePropertyNameAsColumnHeader", info);
+        }
+
+        /// <summary>
+        /// The table style is saved by name; the deserialization constructor finds it again in
+        /// the working drawing.
+        /// </summary>
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("ouputFlags", (int)m_ouputFlags);
+            info.AddValue("fileName", m_fileName);
+            info.AddValue("fileOutputType", m_fileOutputType);
+            info.AddValue("tableStyleName", m_tableStyleName);
+            info.AddValue("manuallySetupTable", m_manuallySetupTable);
+            info.AddValue("tableTitle", m_tableTitle);
+            info.AddValue("titleCellStyle", m_titleCellStyle);
+            info.AddValue("headerCellStyle", m_headerCellStyle);
+            info.AddValue("dataCellStyle", m_dataCellStyle);
+            info.AddValue("usePropertyNameAsColumnHeader", m_usePropertyNameAsColumnHeader);
         }
 
         private bool m_manuallySetupTable;

@@ -1,7 +1,6 @@
 using System;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.DataExtraction.DataSourceConfigWpf;
 using EvnoTec.ZaldeLix.Internal;
 
 namespace EvnoTec.ZaldeLix.DataExtraction

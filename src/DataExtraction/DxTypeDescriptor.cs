@@ -11,6 +11,7 @@ using System.Collections;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {
+    [Serializable]
     public partial class DxTypeDescriptor : IDxTypeDescriptor, ISerializable
     {
         protected bool m_inUse;
@@ -244,13 +245,13 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         /// </summary>
         public static bool IsExcludedType(String displayname)
         {
-            //Load the list of excluded properties if it hasn't been loaded yet.
-            if (m_excludedPropertyList == null)
+            //Load the list of excluded types if it hasn't been loaded yet.
+            if (m_excludedTypeList == null)
             {
                 ReadExcludedListFromXml();
             }
 
-            if (m_excludedPropertyList != null && m_excludedPropertyList.Contains(displayname))
+            if (m_excludedTypeList != null && m_excludedTypeList.Contains(displayname))
             {
                 return true;
             }
@@ -443,6 +444,80 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             }
 
             return retval;
+        }
+
+        /// <summary>
+        /// The name of the exclusion list, a file beside the layer's assembly. It lists what the
+        /// type and property lists leave out, and what they keep all the same:
+        /// <![CDATA[
+        /// <DataExtractionExclusions>
+        ///   <ExcludedType name="type key name"/>
+        ///   <ExcludedProperty name="global name, or global name.component type full name"/>
+        ///   <ExcludedPropertyType name="full name of a property's value type"/>
+        ///   <IncludedProperty name="global name.component type full name"/>
+        ///   <IncludedSubProperty name="base global name.component type full name"/>
+        /// </DataExtractionExclusions>
+        /// ]]>
+        /// </summary>
+        public const string ExclusionListFileName = "DxExclusionList.xml";
+
+        /// <summary>
+        /// Fills the five lists from the exclusion list; when it is missing or cannot be read, the
+        /// lists stay empty (nothing is left out) and m_bExclusionXmlLoadFailure is set.
+        /// </summary>
+        protected static void ReadExcludedListFromXml()
+        {
+            m_excludedTypeList = new Hashtable();
+            m_excludedPropertyList = new Hashtable();
+            m_excludedPropertyTypeList = new Hashtable();
+            m_includedPropertyTypeList = new Hashtable();
+            m_includedSubPropertyTypeList = new Hashtable();
+            m_bExclusionXmlLoadFailure = false;
+            try
+            {
+                string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(DxTypeDescriptor).Assembly.Location), ExclusionListFileName);
+                if (!System.IO.File.Exists(path))
+                {
+                    m_bExclusionXmlLoadFailure = true;
+                    return;
+                }
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.Load(path);
+                foreach (System.Xml.XmlNode node in doc.DocumentElement.ChildNodes)
+                {
+                    System.Xml.XmlElement element = node as System.Xml.XmlElement;
+                    if (element == null || !element.HasAttribute("name"))
+                        continue;
+                    string name = element.GetAttribute("name");
+                    switch (element.Name)
+                    {
+                        case "ExcludedType": m_excludedTypeList[name] = name; break;
+                        case "ExcludedProperty": m_excludedPropertyList[name] = name; break;
+                        case "ExcludedPropertyType": m_excludedPropertyTypeList[name] = name; break;
+                        case "IncludedProperty": m_includedPropertyTypeList[name] = name; break;
+                        case "IncludedSubProperty": m_includedSubPropertyTypeList[name] = name; break;
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+                m_bExclusionXmlLoadFailure = true;
+            }
+        }
+
+        /// <summary>
+        /// A property listed as included is kept (a sub-property through its base property);
+        /// otherwise one excluded by name, by name on its type, or by its value type is left out.
+        /// </summary>
+        protected virtual bool IsValidExtractableProperty(IDxPropertyDescriptor prop)
+        {
+            if (prop == null || prop.PropertyType == null)
+                return false;
+            if (IsObjectPropIncluded(prop) || IsObjectSubPropIncluded(prop))
+                return true;
+            if (IsExcludedProperty(prop.GlobalName) || IsObjectPropExcluded(prop))
+                return false;
+            return !m_excludedPropertyTypeList.Contains(prop.PropertyType.FullName);
         }
 
         public virtual bool HasPerInstanceProperties

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using EvnoTec.ZaldeLix.DataExtraction.Properties;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {

@@ -1,7 +1,6 @@
 using System;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.DatabaseServices;
-using EvnoTec.ZaldeLix.DataExtraction.Properties;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.Colors;
 

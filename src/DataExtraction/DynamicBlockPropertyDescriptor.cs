@@ -68,8 +68,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             // Reads the collection property again rather than using coll.
             var dpbr = (bb.DynamicBlockReferencePropertyCollection)[m_lastIndex];
 
-            // A null entry is skipped without advancing m_lastIndex.
             if (null == dpbr) {
+              m_lastIndex++;
               continue;
             }
 

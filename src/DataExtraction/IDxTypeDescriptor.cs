@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EvnoTec.ZaldeLix.DatabaseServices;
-using EvnoTec.ZaldeLix.DataExtraction.Properties;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {

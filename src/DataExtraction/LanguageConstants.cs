@@ -834,6 +834,114 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             }
             return (DxReport)result;
         }
+
+        /// <summary>
+        /// The readers below are what the callers name; each reads its type as the reader above
+        /// for that type does.
+        /// </summary>
+        public static T hpp<T>(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            object result = null;
+            try
+            {
+                result = info.GetValue(name, typeof(T));
+            }
+            catch (System.Runtime.Serialization.SerializationException)
+            {
+            }
+            return (T)result;
+        }
+
+        public static List<IDxColumn2> GetColumnList(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqh(name, info);
+        }
+
+        public static List<MergeSetting> GetMergeSettingList(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqi(name, info);
+        }
+
+        public static List<Type> GetTypeList(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqj(name, info);
+        }
+
+        public static System.Collections.Hashtable GetHashtable(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hpu(name, info);
+        }
+
+        public static System.Data.DataTable GetDataTable(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqk(name, info);
+        }
+
+        public static AdoOutput.OutputType GetOutputType(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqe(name, info);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool GetBool(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqf(name, info);
+        }
+
+        public static List<IDxFileReference> GetFileReferenceList(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqc(name, info);
+        }
+
+        public static Dictionary<TKey, TValue> GetGenericDictionary<TKey, TValue>(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hpp<Dictionary<TKey, TValue>>(name, info);
+        }
+
+        public static IDxFileReference GetIDxFileReference(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqb(name, info);
+        }
+
+        /// <summary>
+        /// Like hqg, a missing entry throws NullReferenceException instead of giving a default.
+        /// </summary>
+        public static T GetEnum<T>(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hpp<T>(name, info);
+        }
+
+        public static Dictionary<string, IDxPropertyDescriptor> GetPropertyDictionary(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hql(name, info);
+        }
+
+        public static List<string> GetStringList(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqm(name, info);
+        }
+
+        public static DxReport GetReport(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            return hqn(name, info);
+        }
+
+        /// <summary>
+        /// A flags value stored as an enum or an integer, as an integer; 0 when the entry is
+        /// missing.
+        /// </summary>
+        public static int GetFlagsValue(string name, System.Runtime.Serialization.SerializationInfo info)
+        {
+            object result = null;
+            try
+            {
+                result = info.GetValue(name, typeof(object));
+            }
+            catch (System.Runtime.Serialization.SerializationException)
+            {
+            }
+            return result == null ? 0 : Convert.ToInt32(result, System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 
     /// <summary>

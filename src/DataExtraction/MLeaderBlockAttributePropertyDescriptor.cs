@@ -29,10 +29,31 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
     // getter
 
+    /// <summary>
+    /// The value the multileader gives the attribute of its block whose tag is this property's;
+    /// null when the block has no such attribute.
+    /// </summary>
     public override object GetValue(object component)
     {
-      // Any read of an attribute value through this descriptor throws.
-      throw new System.NotImplementedException();
+      MLeader leader = component as MLeader;
+      if (null == leader || null == leader.Database || leader.BlockContentId.IsNull) {
+        return null;
+      }
+      using (ReadOnlyTransaction tr = new ReadOnlyTransaction(leader.Database))
+      {
+        BlockTableRecord btr = tr.GetObject(leader.BlockContentId) as BlockTableRecord;
+        if (null == btr) {
+          return null;
+        }
+        foreach (ObjectId id in btr)
+        {
+          AttributeDefinition attdef = tr.GetObject(id) as AttributeDefinition;
+          if (null != attdef && attdef.Tag == m_tag) {
+            return leader.GetBlockAttribute(id).TextString;
+          }
+        }
+      }
+      return null;
     }
 
     // setter

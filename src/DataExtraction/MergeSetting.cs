@@ -5,7 +5,6 @@ using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using System.Runtime.Serialization;
 using System.Data;
-using EvnoTec.ZaldeLix.DataExtraction.DataSourceConfigWpf;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {
@@ -75,6 +74,77 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 }
             }
         }
+        /// <summary>
+        /// The data the data link brought in at its last update (updated first when it has none),
+        /// as a table; with topRowAsColNames the first row names the columns, else they are
+        /// named Column1, Column2, ... Columns whose values all convert to numbers are double.
+        /// </summary>
+        public static DataTable GenerateTable(ObjectId dataLinkId, bool topRowAsColNames)
+        {
+            Database db = dataLinkId.Database;
+            if (null == db)
+            {
+                throw new EvnoTec.ZaldeLix.Runtime.Exception(ErrorStatus.NoDatabase);
+            }
+            TableContent content;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                DataLink dataLink = (DataLink)tr.GetObject(dataLinkId, OpenMode.ForRead);
+                if (null == dataLink.LinkedData)
+                {
+                    dataLink.UpgradeOpen();
+                    dataLink.Update(UpdateDirection.SourceToData, UpdateOption.None);
+                }
+                content = dataLink.LinkedData as TableContent;
+                tr.Commit();
+            }
+            if (null == content)
+            {
+                return null;
+            }
+            DataTable table = new DataTable();
+            int firstRow = topRowAsColNames ? 1 : 0;
+            for (int c = 0; c < content.NumberOfColumns; c++)
+            {
+                string name = topRowAsColNames && content.NumberOfRows > 0 && null != content.GetValue(0, c) ? content.GetValue(0, c).ToString() : "";
+                if (name.Length == 0 || table.Columns.Contains(name))
+                {
+                    name = "Column" + (c + 1).ToString();
+                }
+                bool numeric = content.NumberOfRows > firstRow;
+                for (int r = firstRow; r < content.NumberOfRows && numeric; r++)
+                {
+                    object value = content.GetValue(r, c);
+                    double d;
+                    numeric = null != value && double.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d);
+                }
+                table.Columns.Add(name, numeric ? typeof(double) : typeof(string));
+            }
+            for (int r = firstRow; r < content.NumberOfRows; r++)
+            {
+                DataRow row = table.NewRow();
+                for (int c = 0; c < content.NumberOfColumns; c++)
+                {
+                    object value = content.GetValue(r, c);
+                    if (null == value)
+                    {
+                        row[c] = DBNull.Value;
+                    }
+                    else if (table.Columns[c].DataType == typeof(double))
+                    {
+                        row[c] = double.Parse(value.ToString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    else
+                    {
+                        row[c] = value.ToString();
+                    }
+                }
+                table.Rows.Add(row);
+            }
+            table.AcceptChanges();
+            return table;
+        }
+
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             if (info != null)

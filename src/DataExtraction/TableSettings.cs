@@ -26,11 +26,31 @@ namespace EvnoTec.ZaldeLix.DataExtraction
       m_bNotify = true;
     }
 
+    /// <summary>
+    /// Reads back what GetObjectData writes; the table style is found again by name in the
+    /// working drawing (none when it has no style of that name), and title and notification keep
+    /// their defaults when no style was saved.
+    /// </summary>
     protected TableSettings(SerializationInfo info, StreamingContext c)
+      : this()
     {
-      // Settings written by GetObjectData cannot be read back through this constructor; it always
-      // throws.
-      throw new NotImplementedException();
+      m_bInsertTable = SerializationUtil.GetBoolean("InsertTable", info);
+      string styleName = SerializationUtil.GetString("TableStyleName", info);
+      if (styleName.Length > 0)
+      {
+        Database db = EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase;
+        if (null != db)
+        {
+          using (ReadOnlyTransaction tr = new ReadOnlyTransaction(db))
+          {
+            DBDictionary styles = tr.GetObject(db.TableStyleDictionaryId) as DBDictionary;
+            if (null != styles && styles.Contains(styleName))
+              m_tableStyle = styles.GetAt(styleName);
+          }
+        }
+        m_strTitle = SerializationUtil.GetString("title", info);
+        m_bNotify = SerializationUtil.GetBoolean("notify", info);
+      }
     }
 
     public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

@@ -199,7 +199,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 				// A loaded template comes from DWGPREFIX
 				string foldername = ZcadApp.GetSystemVariable("DWGPREFIX") as string;
-				if(Path.DirectorySeparatorChar != foldername[foldername.Length -1])
+				if(foldername.Length > 0 && Path.DirectorySeparatorChar != foldername[foldername.Length -1])
 					foldername += Path.DirectorySeparatorChar;
 				m_LoadedFromDirectoryName = foldername;
 				m_FullFileName = "";
@@ -237,6 +237,68 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			return success;
 		}
 		#endregion
+
+		#region imp_imp SerializableDxTemplateImpl::ToByteArray
+		/// <summary>
+		/// The template serialized as a .blk file holds it.
+		/// </summary>
+		internal byte[] ToByteArray()
+		{
+			MemoryStream ms = new MemoryStream();
+			IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			formatter.Serialize(ms, this);
+			return ms.ToArray();
+		}
+		#endregion
+		#region imp_imp_static SerializableDxTemplateImpl::FromFile
+		/// <summary>
+		/// The template a .blk file holds, its legacy names upgraded; the file's folder and name
+		/// become the loaded template's.
+		/// </summary>
+		public static Template FromFile(string filename)
+		{
+			Template template = FromByteArray(File.ReadAllBytes(filename));
+			if(null != template)
+			{
+				string foldername = Path.GetDirectoryName(Path.GetFullPath(filename));
+				if(Path.DirectorySeparatorChar != foldername[foldername.Length -1])
+					foldername += Path.DirectorySeparatorChar;
+				m_LoadedFromDirectoryName = foldername;
+				m_FullFileName = Path.GetFullPath(filename);
+			}
+			return template;
+		}
+		#endregion
+
+		/// <summary>
+		/// The global name of a block attribute: the attribute property's name, the tag with the
+		/// counter of its repeats after the first ("ID", "ID1", "ID2", ...), as the attribute
+		/// properties of block references name them.
+		/// </summary>
+		internal static string TagToGlobalName(string tag, int counter)
+		{
+			return "BlockReferenceAttribute." + (0 == counter ? tag : tag + counter.ToString());
+		}
+
+		/// <summary>
+		/// The global name of a dynamic block property, numbered as TagToGlobalName numbers tags.
+		/// </summary>
+		internal static string DynamicPropToGlobalName(string name, int counter)
+		{
+			return "BlockReferenceDynamicProperty." + (0 == counter ? name : name + counter.ToString());
+		}
+
+		/// <summary>
+		/// The bare name in a legacy column name: the part after the last '.' (the display name
+		/// when that is empty), upper-cased as tags are; the counter is left as it is.
+		/// </summary>
+		private static void stripNameNoise(string name, string displayname, ref string newName, ref int counter)
+		{
+			string bare = null == name ? "" : name.Substring(name.LastIndexOf('.') + 1);
+			if (0 == bare.Length && null != displayname)
+				bare = displayname;
+			newName = bare.ToUpper();
+		}
 
 		internal static string upgradeGeneralPropGlobalName(string name)
 		{

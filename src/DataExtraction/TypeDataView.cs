@@ -64,6 +64,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		}
 
         public TypeDataView(DataTable dt, DxReport rpt)
+			: base(dt)
 		{
 			// The flag stays false only if an initializer throws, and then the base view is
 			// disposed before the exception propagates.
@@ -169,6 +170,87 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			}
 		}
 
-        
+        /// <summary>
+        /// Rebuilds the mapping from view positions to base positions by the sort text: values
+        /// that are numbers compare as numbers, others as text without case, empty values first,
+        /// rows of equal keys in their base order. The report's subtotal row is left out of the
+        /// mapping, so it stays last.
+        /// </summary>
+        public virtual void Resort()
+		{
+			int count = base.Count;
+			DxReport report = this.m_dxReport;
+			if (report != null && report.HasSubTotalRow && count > 0)
+			{
+				count--;
+			}
+			List<DataColumn> columns = new List<DataColumn>();
+			List<Enum> dirs = new List<Enum>();
+			if (!string.IsNullOrEmpty(this.m_strSort) && this.Table != null)
+			{
+				foreach (string part in this.m_strSort.Split(','))
+				{
+					System.Text.RegularExpressions.Match match = TypeDataView.sSortRegex.Match(part.Trim());
+					if (!match.Success)
+					{
+						continue;
+					}
+					DataColumn column = this.Table.Columns[match.Groups["ColName"].Value];
+					if (column == null)
+					{
+						continue;
+					}
+					columns.Add(column);
+					dirs.Add(string.Compare(match.Groups["Order"].Value, "DESC", true) == 0 ? System.ComponentModel.ListSortDirection.Descending : System.ComponentModel.ListSortDirection.Ascending);
+				}
+			}
+			this.m_sortColumns = columns.ToArray();
+			this.m_sortDirs = dirs.ToArray();
+			List<int> list = new List<int>(count);
+			for (int i = 0; i < count; i++)
+			{
+				list.Add(i);
+			}
+			if (this.m_sortColumns.Length != 0)
+			{
+				List<DataRow> rows = new List<DataRow>(count);
+				for (int i = 0; i < count; i++)
+				{
+					rows.Add(base[i].Row);
+				}
+				// Rows whose keys are equal keep their base order.
+				list.Sort(delegate(int a, int b)
+				{
+					for (int k = 0; k < this.m_sortColumns.Length; k++)
+					{
+						int result = TypeDataView.CompareValues(rows[a][this.m_sortColumns[k]], rows[b][this.m_sortColumns[k]]);
+						if (result != 0)
+						{
+							return (System.ComponentModel.ListSortDirection)this.m_sortDirs[k] == System.ComponentModel.ListSortDirection.Descending ? -result : result;
+						}
+					}
+					return a.CompareTo(b);
+				});
+			}
+			this.m_iList = list;
+		}
+
+        private static int CompareValues(object a, object b)
+		{
+			bool aEmpty = a == null || a == DBNull.Value || a.ToString().Length == 0;
+			bool bEmpty = b == null || b == DBNull.Value || b.ToString().Length == 0;
+			if (aEmpty || bEmpty)
+			{
+				return aEmpty == bEmpty ? 0 : (aEmpty ? -1 : 1);
+			}
+			double da;
+			double db;
+			if (double.TryParse(Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out da)
+				&& double.TryParse(Convert.ToString(b, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out db))
+			{
+				return da.CompareTo(db);
+			}
+			return string.Compare(a.ToString(), b.ToString(), StringComparison.CurrentCultureIgnoreCase);
+		}
     }
 }

@@ -65,6 +65,24 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             this.m_propertyNameAlias = new Dictionary<string, string>();
         }
 
+        /// <summary>
+        /// Reads back the six keys GetObjectData writes; a missing list or dictionary starts
+        /// empty, missing display options take the default ones.
+        /// </summary>
+        protected WizardSettings(
+			System.Runtime.Serialization.SerializationInfo info,
+			System.Runtime.Serialization.StreamingContext context
+			)
+		{
+            object options = SerializationUtil.GetValue("displayOptions", typeof(DisplayOptions), info);
+            this.m_displayOptions = null == options ? m_defaultOptions : (DisplayOptions)options;
+            this.m_unselectedCategories = SerializationUtil.GetStringList("unselectedCategiries", info) ?? new List<string>();
+            this.m_selectedTypeNames = SerializationUtil.GetStringList("selectedTypeNames", info) ?? new List<string>();
+            this.m_selectedPropertyNames = SerializationUtil.GetStringList("selectedPropertyNames", info) ?? new List<string>();
+            this.m_typeNameAlias = SerializationUtil.GetGenericDictionary<string, string>("typeNameAlias", info) ?? new Dictionary<string, string>();
+            this.m_propertyNameAlias = SerializationUtil.GetGenericDictionary<string, string>("propertyNameAlias", info) ?? new Dictionary<string, string>();
+        }
+
         #endregion
 
         #region Methods

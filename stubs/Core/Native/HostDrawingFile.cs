@@ -20,6 +20,23 @@
 // default, "byblock", a palette index 1-255 or "r,g,b"), linetype ("ByLayer") and visible
 // ("true"). An attribute's placement defaults to its definition's under the insert's transform.
 // Objects without a handle get free handles above the highest one in the file.
+// Data extraction adds (all optional):
+//   <drawing insunits="Millimeters" lunits="2" luprec="4" aunits="0" auprec="0" editingtime="90">
+//     insunits is a UnitsValue name or number; editingtime (TDINDWG) is in minutes
+//   <summary title="" subject="" author="" keywords="" comments="" hyperlinkbase=""
+//            lastsavedby="" revisionnumber="">  the drawing's properties, with
+//     <custom name="Project" value="P-12"/>    custom properties, in order
+//   </summary>
+//   <blockdef name="DOOR"> ... <dynprop name="Width" type="distance" value="900" show="true"
+//            readonly="false" description=""/>  a dynamic block: type is distance, angular
+//   </blockdef>                                   (value in degrees), area or text
+//   <insert name="DOOR" ...><dynprop name="Width" value="1000"/></insert>  the reference's own
+//   <xref name="SITE" path="site.dwg" handle=".."/>  an external reference (path relative to this
+//     file): a block holding the lines, circles and texts of that drawing's model space; a file
+//     not found leaves the block unresolved. <insert name="SITE"> places it.
+//   <mleader block="TAG" position="x,y"><attribute tag="NO" value="7"/></mleader>  a multileader
+//     showing a block, with its attributes' values
+//   any entity may have hyperlink="url" (and hyperlinkdescription="text").
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,7 +50,7 @@ using EvnoTec.ZaldeLix.Geometry;
 
 internal static class HostDrawingFile
 {
-    private static readonly string[] EntityAttributes = { "handle", "layer", "color", "linetype", "visible" };
+    private static readonly string[] EntityAttributes = { "handle", "layer", "color", "linetype", "visible", "hyperlink", "hyperlinkdescription" };
 
     /// <summary>
     /// A drawing file that cannot be read; the message tells where and why.
@@ -59,6 +76,16 @@ internal static class HostDrawingFile
     /// </summary>
     public static Database Read(string path)
     {
+        Database db = new Database(false, false);
+        Read(db, path);
+        return db;
+    }
+
+    /// <summary>
+    /// Reads the drawing in the file into the database, which must be empty.
+    /// </summary>
+    internal static void Read(Database db, string path)
+    {
         XDocument document;
         try
         {
@@ -73,7 +100,7 @@ internal static class HostDrawingFile
         {
             throw new FormatException(root, "the root element must be <drawing>");
         }
-        CheckAttributes(root, "clayer");
+        CheckAttributes(root, "clayer", "insunits", "lunits", "luprec", "aunits", "auprec", "editingtime");
 
         long highest = 0;
         HashSet<long> handles = new HashSet<long>();
@@ -90,7 +117,6 @@ internal static class HostDrawingFile
             }
         }
 
-        Database db = new Database(false, false);
         db.SetHandseed(highest + 1);
         db.CreateTables();
         foreach (XElement element in root.Elements("layer"))
@@ -116,10 +142,22 @@ internal static class HostDrawingFile
             block.Origin = OptionalPoint(element, "origin", Point3d.Origin);
             blocks.Add(new KeyValuePair<XElement, BlockTableRecord>(element, block));
         }
+        foreach (XElement element in root.Elements("xref"))
+        {
+            CheckAttributes(element, "name", "path", "handle");
+            string name = Required(element, "name");
+            if (BlockTableRecord.IsLayoutName(name) || db.FindBlock(name) != null)
+            {
+                throw new FormatException(element, "block \"" + name + "\" is defined twice");
+            }
+            ReadXref(db, AddBlock(db, name, OptionalHandle(element)), element, path);
+        }
         foreach (KeyValuePair<XElement, BlockTableRecord> block in blocks)
         {
+            ReadDynamicProperties(block.Key, block.Value);
             ReadEntities(db, block.Key, block.Value, true);
         }
+        ReadHeader(db, root);
         foreach (XElement element in root.Elements())
         {
             string kind = element.Name.LocalName;
@@ -128,7 +166,7 @@ internal static class HostDrawingFile
                 CheckAttributes(element);
                 ReadEntities(db, element, paperSpace, false);
             }
-            else if (kind != "layer" && kind != "blockdef")
+            else if (kind != "layer" && kind != "blockdef" && kind != "xref" && kind != "summary")
             {
                 ReadEntity(db, element, modelSpace, false);
             }
@@ -152,7 +190,169 @@ internal static class HostDrawingFile
             obj.SetClosed();
         }
         db.Filename = path;
-        return db;
+    }
+
+    /// <summary>
+    /// The units, the editing time and the summary information.
+    /// </summary>
+    private static void ReadHeader(Database db, XElement root)
+    {
+        XAttribute insunits = root.Attribute("insunits");
+        if (insunits != null)
+        {
+            UnitsValue units;
+            if (!Enum.TryParse(insunits.Value.Trim(), true, out units) || !Enum.IsDefined(typeof(UnitsValue), units))
+            {
+                throw new FormatException(insunits, "insunits is a unit name or number, not \"" + insunits.Value + "\"");
+            }
+            db.Insunits = units;
+        }
+        try
+        {
+            db.Lunits = OptionalInteger(root, "lunits", db.Lunits);
+            db.Luprec = OptionalInteger(root, "luprec", db.Luprec);
+            db.Aunits = OptionalInteger(root, "aunits", db.Aunits);
+            db.Auprec = OptionalInteger(root, "auprec", db.Auprec);
+        }
+        catch (EvnoTec.ZaldeLix.Runtime.Exception)
+        {
+            throw new FormatException(root, "lunits is 1-5, aunits 0-4, luprec and auprec 0-8");
+        }
+        if (root.Attribute("editingtime") != null)
+        {
+            db.SetTdindwg(TimeSpan.FromMinutes(ParseNumbers(root.Attribute("editingtime"), 1, 1)[0]));
+        }
+        XElement[] summaries = root.Elements("summary").ToArray();
+        if (summaries.Length > 1)
+        {
+            throw new FormatException(summaries[1], "a drawing has one <summary>");
+        }
+        if (summaries.Length == 1)
+        {
+            XElement summary = summaries[0];
+            CheckAttributes(summary, "title", "subject", "author", "keywords", "comments", "hyperlinkbase", "lastsavedby", "revisionnumber");
+            DatabaseSummaryInfo info = db.SummaryInfo;
+            info.Title = (string)summary.Attribute("title") ?? "";
+            info.Subject = (string)summary.Attribute("subject") ?? "";
+            info.Author = (string)summary.Attribute("author") ?? "";
+            info.Keywords = (string)summary.Attribute("keywords") ?? "";
+            info.Comments = (string)summary.Attribute("comments") ?? "";
+            info.HyperlinkBase = (string)summary.Attribute("hyperlinkbase") ?? "";
+            info.LastSavedBy = (string)summary.Attribute("lastsavedby") ?? "";
+            info.RevisionNumber = (string)summary.Attribute("revisionnumber") ?? "";
+            foreach (XElement custom in summary.Elements())
+            {
+                if (custom.Name != "custom")
+                {
+                    throw new FormatException(custom, "a <summary> holds only <custom> elements");
+                }
+                CheckAttributes(custom, "name", "value");
+                try
+                {
+                    info.AddCustomSummaryInfo(Required(custom, "name"), (string)custom.Attribute("value") ?? "");
+                }
+                catch (EvnoTec.ZaldeLix.Runtime.Exception e)
+                {
+                    throw new FormatException(custom, "custom property " + e.Message + " is listed twice");
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The external reference's drawing, read on its own, and its model space's lines, circles and
+    /// texts, copied into the block.
+    /// </summary>
+    private static void ReadXref(Database db, BlockTableRecord block, XElement element, string hostPath)
+    {
+        string xrefPath = Required(element, "path");
+        string fullPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(hostPath)), xrefPath));
+        if (!File.Exists(fullPath) || string.Equals(fullPath, Path.GetFullPath(hostPath), StringComparison.OrdinalIgnoreCase))
+        {
+            block.SetXref(xrefPath, null);
+            return;
+        }
+        Database xrefDb = Read(fullPath);
+        block.SetXref(xrefPath, xrefDb);
+        XElement xrefRoot = XDocument.Load(fullPath).Root;
+        foreach (XElement entity in xrefRoot.Elements())
+        {
+            string kind = entity.Name.LocalName;
+            if (kind == "line" || kind == "circle" || kind == "text")
+            {
+                XElement copy = new XElement(entity);
+                copy.SetAttributeValue("handle", null);
+                ReadEntity(db, copy, block, true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The block's dynamic properties, in order.
+    /// </summary>
+    private static void ReadDynamicProperties(XElement element, BlockTableRecord block)
+    {
+        foreach (XElement child in element.Elements("dynprop"))
+        {
+            CheckAttributes(child, "name", "type", "value", "show", "readonly", "description");
+            DynamicPropertyDefinition definition = new DynamicPropertyDefinition();
+            definition.Name = Required(child, "name");
+            if (block.DynamicProperties.Exists(d => string.Equals(d.Name, definition.Name, StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new FormatException(child, "dynamic property \"" + definition.Name + "\" is defined twice");
+            }
+            string type = ((string)child.Attribute("type") ?? "text").Trim().ToLowerInvariant();
+            switch (type)
+            {
+                case "distance": definition.UnitsType = DynamicBlockReferencePropertyUnitsType.Distance; break;
+                case "angular": definition.UnitsType = DynamicBlockReferencePropertyUnitsType.Angular; break;
+                case "area": definition.UnitsType = DynamicBlockReferencePropertyUnitsType.Area; break;
+                case "text": definition.UnitsType = DynamicBlockReferencePropertyUnitsType.Undefined; break;
+                default: throw new FormatException(child.Attribute("type"), "type is distance, angular, area or text, not \"" + type + "\"");
+            }
+            definition.DefaultValue = DynamicValue(child, definition, "0");
+            definition.Show = OptionalBool(child, "show", true);
+            definition.ReadOnly = OptionalBool(child, "readonly", false);
+            definition.Description = (string)child.Attribute("description") ?? "";
+            block.DynamicProperties.Add(definition);
+        }
+    }
+
+    /// <summary>
+    /// The value as the database keeps it: numbers in invariant text, angles in radians.
+    /// </summary>
+    private static string DynamicValue(XElement element, DynamicPropertyDefinition definition, string defaultNumber)
+    {
+        XAttribute value = element.Attribute("value");
+        if (definition.UnitsType == DynamicBlockReferencePropertyUnitsType.Undefined)
+        {
+            return value == null ? "" : value.Value;
+        }
+        if (value == null)
+        {
+            return defaultNumber;
+        }
+        double number = ParseNumbers(value, 1, 1)[0];
+        if (definition.UnitsType == DynamicBlockReferencePropertyUnitsType.Angular)
+        {
+            number = number * Math.PI / 180.0;
+        }
+        return number.ToString("R", CultureInfo.InvariantCulture);
+    }
+
+    private static int OptionalInteger(XElement element, string name, int defaultValue)
+    {
+        XAttribute attribute = element.Attribute(name);
+        if (attribute == null)
+        {
+            return defaultValue;
+        }
+        double value = ParseNumbers(attribute, 1, 1)[0];
+        if (value != Math.Floor(value))
+        {
+            throw new FormatException(attribute, name + " is a whole number");
+        }
+        return (int)value;
     }
 
     private static void ReadLayer(Database db, XElement element)
@@ -214,6 +414,10 @@ internal static class HostDrawingFile
     {
         foreach (XElement element in parent.Elements())
         {
+            if (inBlock && element.Name == "dynprop")
+            {
+                continue;
+            }
             ReadEntity(db, element, block, inBlock);
         }
     }
@@ -258,6 +462,10 @@ internal static class HostDrawingFile
                 CheckAttributes(element, EntityAttributes, "name", "position", "scale", "rotation");
                 ReadInsert(db, element, block);
                 return;
+            case "mleader":
+                CheckAttributes(element, EntityAttributes, "block", "position");
+                ReadMLeader(db, element, block);
+                return;
             default:
                 throw new FormatException(element, "unknown element <" + element.Name + ">");
         }
@@ -295,9 +503,21 @@ internal static class HostDrawingFile
         reference.SetOpen(OpenMode.ForWrite);
         foreach (XElement child in element.Elements())
         {
+            if (child.Name == "dynprop")
+            {
+                CheckAttributes(child, "name", "value");
+                string property = Required(child, "name");
+                DynamicPropertyDefinition dynamicDefinition = block.DynamicProperties.Find(d => string.Equals(d.Name, property, StringComparison.OrdinalIgnoreCase));
+                if (dynamicDefinition == null)
+                {
+                    throw new FormatException(child, "block \"" + name + "\" has no dynamic property \"" + property + "\"");
+                }
+                reference.SetDynamicValue(dynamicDefinition.Name, DynamicValue(child, dynamicDefinition, dynamicDefinition.DefaultValue));
+                continue;
+            }
             if (child.Name != "attribute")
             {
-                throw new FormatException(child, "an <insert> holds only <attribute> elements");
+                throw new FormatException(child, "an <insert> holds only <attribute> and <dynprop> elements");
             }
             CheckAttributes(child, EntityAttributes, "tag", "value", "position", "height", "rotation", "widthfactor", "invisible");
             AttributeReference attribute = new AttributeReference();
@@ -318,6 +538,39 @@ internal static class HostDrawingFile
             ReadCommon(db, child, attribute);
             reference.AttributeCollection.Append(attribute, OptionalHandle(child));
             attribute.SetOpen(OpenMode.ForWrite);
+        }
+    }
+
+    private static void ReadMLeader(Database db, XElement element, BlockTableRecord owner)
+    {
+        string name = Required(element, "block");
+        BlockTableRecord block = db.FindBlock(name);
+        if (block == null || block.IsLayout)
+        {
+            throw new FormatException(element, "no block named \"" + name + "\"");
+        }
+        MLeader leader = new MLeader();
+        leader.BlockContentId = block.ObjectId;
+        leader.BlockPosition = RequiredPoint(element, "position");
+        ReadCommon(db, element, leader);
+        owner.AddEntity(leader, OptionalHandle(element));
+        leader.SetOpen(OpenMode.ForWrite);
+        foreach (XElement child in element.Elements())
+        {
+            if (child.Name != "attribute")
+            {
+                throw new FormatException(child, "an <mleader> holds only <attribute> elements");
+            }
+            CheckAttributes(child, "tag", "value");
+            string tag = Required(child, "tag");
+            AttributeDefinition definition = block.Entities().OfType<AttributeDefinition>().FirstOrDefault(d => string.Equals(d.Tag, tag, StringComparison.OrdinalIgnoreCase));
+            if (definition == null)
+            {
+                throw new FormatException(child, "block \"" + name + "\" has no attribute \"" + tag + "\"");
+            }
+            AttributeReference value = new AttributeReference();
+            value.TextString = (string)child.Attribute("value") ?? "";
+            leader.SetBlockAttribute(definition.ObjectId, value);
         }
     }
 
@@ -360,6 +613,14 @@ internal static class HostDrawingFile
         }
         entity.Linetype = (string)element.Attribute("linetype") ?? "ByLayer";
         entity.Visible = OptionalBool(element, "visible", true);
+        XAttribute hyperlink = element.Attribute("hyperlink");
+        if (hyperlink != null)
+        {
+            HyperLink link = new HyperLink();
+            link.Name = hyperlink.Value;
+            link.Description = (string)element.Attribute("hyperlinkdescription") ?? "";
+            entity.Hyperlinks.Add(link);
+        }
     }
     #endregion
 
@@ -528,6 +789,7 @@ internal static class HostDrawingFile
         {
             root.Add(new XAttribute("clayer", clayer.Name));
         }
+        WriteHeader(db, root);
         foreach (ObjectId id in db.LayerTable.Records())
         {
             LayerTableRecord layer = (LayerTableRecord)Database.ObjectFromId(id);
@@ -545,12 +807,27 @@ internal static class HostDrawingFile
         foreach (ObjectId id in db.BlockTable.Records())
         {
             BlockTableRecord block = (BlockTableRecord)Database.ObjectFromId(id);
-            if (!block.IsLayout)
+            if (block.IsFromExternalReference)
+            {
+                root.Add(new XElement("xref", new XAttribute("name", block.Name), new XAttribute("path", block.PathName), new XAttribute("handle", block.Handle.ToString())));
+            }
+            else if (!block.IsLayout)
             {
                 XElement element = new XElement("blockdef", new XAttribute("name", block.Name), new XAttribute("handle", block.Handle.ToString()));
                 if (block.Origin != Point3d.Origin)
                 {
                     element.Add(new XAttribute("origin", PointText(block.Origin)));
+                }
+                foreach (DynamicPropertyDefinition definition in block.DynamicProperties)
+                {
+                    XElement dynprop = new XElement("dynprop", new XAttribute("name", definition.Name), new XAttribute("type", DynamicTypeText(definition.UnitsType)), new XAttribute("value", DynamicValueText(definition, definition.DefaultValue)));
+                    AddFlag(dynprop, "show", definition.Show, true);
+                    AddFlag(dynprop, "readonly", definition.ReadOnly, false);
+                    if (definition.Description.Length > 0)
+                    {
+                        dynprop.Add(new XAttribute("description", definition.Description));
+                    }
+                    element.Add(dynprop);
                 }
                 WriteEntities(block, element);
                 root.Add(element);
@@ -626,6 +903,15 @@ internal static class HostDrawingFile
             {
                 element.Add(new XAttribute("rotation", Degrees(reference.Rotation)));
             }
+            BlockTableRecord block = Database.ObjectFromId(reference.BlockTableRecord) as BlockTableRecord;
+            foreach (DynamicPropertyDefinition definition in block == null ? new List<DynamicPropertyDefinition>() : block.DynamicProperties)
+            {
+                string value;
+                if (reference.TryGetDynamicValue(definition.Name, out value))
+                {
+                    element.Add(new XElement("dynprop", new XAttribute("name", definition.Name), new XAttribute("value", DynamicValueText(definition, value))));
+                }
+            }
             foreach (AttributeReference attribute in reference.Attributes())
             {
                 XElement child = new XElement("attribute", new XAttribute("tag", attribute.Tag));
@@ -633,6 +919,16 @@ internal static class HostDrawingFile
                 AddFlag(child, "invisible", attribute.Invisible, false);
                 WriteCommon(child, attribute);
                 element.Add(child);
+            }
+        }
+        else if (entity is MLeader && !((MLeader)entity).BlockContentId.IsNull)
+        {
+            MLeader leader = (MLeader)entity;
+            BlockTableRecord block = (BlockTableRecord)Database.ObjectFromId(leader.BlockContentId);
+            element = new XElement("mleader", new XAttribute("block", block.Name), new XAttribute("position", PointText(leader.BlockPosition)));
+            foreach (AttributeDefinition definition in block.Entities().OfType<AttributeDefinition>())
+            {
+                element.Add(new XElement("attribute", new XAttribute("tag", definition.Tag), new XAttribute("value", leader.GetBlockAttribute(definition.ObjectId).TextString)));
             }
         }
         else
@@ -674,6 +970,90 @@ internal static class HostDrawingFile
             element.Add(new XAttribute("linetype", entity.Linetype));
         }
         AddFlag(element, "visible", entity.Visible, true);
+        HyperLinkCollection hyperlinks = entity.Hyperlinks;
+        if (hyperlinks.Count > 0)
+        {
+            element.Add(new XAttribute("hyperlink", hyperlinks[0].Name));
+            if (hyperlinks[0].Description.Length > 0)
+            {
+                element.Add(new XAttribute("hyperlinkdescription", hyperlinks[0].Description));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The units and editing time that differ from a new drawing's, and the summary information
+    /// when there is any.
+    /// </summary>
+    private static void WriteHeader(Database db, XElement root)
+    {
+        if (db.Insunits != UnitsValue.Undefined)
+        {
+            root.Add(new XAttribute("insunits", db.Insunits.ToString()));
+        }
+        if (db.Lunits != 2)
+        {
+            root.Add(new XAttribute("lunits", db.Lunits));
+        }
+        if (db.Luprec != 4)
+        {
+            root.Add(new XAttribute("luprec", db.Luprec));
+        }
+        if (db.Aunits != 0)
+        {
+            root.Add(new XAttribute("aunits", db.Aunits));
+        }
+        if (db.Auprec != 0)
+        {
+            root.Add(new XAttribute("auprec", db.Auprec));
+        }
+        if (db.Tdindwg != TimeSpan.Zero)
+        {
+            root.Add(new XAttribute("editingtime", Number(db.Tdindwg.TotalMinutes)));
+        }
+        DatabaseSummaryInfo info = db.SummaryInfo;
+        XElement summary = new XElement("summary");
+        string[] names = { "title", "subject", "author", "keywords", "comments", "hyperlinkbase", "lastsavedby", "revisionnumber" };
+        string[] values = { info.Title, info.Subject, info.Author, info.Keywords, info.Comments, info.HyperlinkBase, info.LastSavedBy, info.RevisionNumber };
+        for (int i = 0; i < names.Length; i++)
+        {
+            if (!string.IsNullOrEmpty(values[i]))
+            {
+                summary.Add(new XAttribute(names[i], values[i]));
+            }
+        }
+        System.Collections.IDictionaryEnumerator custom = info.CustomProperties;
+        while (custom.MoveNext())
+        {
+            summary.Add(new XElement("custom", new XAttribute("name", custom.Key), new XAttribute("value", custom.Value)));
+        }
+        if (summary.HasAttributes || summary.HasElements)
+        {
+            root.Add(summary);
+        }
+    }
+
+    private static string DynamicTypeText(DynamicBlockReferencePropertyUnitsType type)
+    {
+        switch (type)
+        {
+            case DynamicBlockReferencePropertyUnitsType.Distance: return "distance";
+            case DynamicBlockReferencePropertyUnitsType.Angular: return "angular";
+            case DynamicBlockReferencePropertyUnitsType.Area: return "area";
+            default: return "text";
+        }
+    }
+
+    /// <summary>
+    /// The file's text for a value as the database keeps it (angles back to degrees).
+    /// </summary>
+    private static string DynamicValueText(DynamicPropertyDefinition definition, string value)
+    {
+        if (definition.UnitsType != DynamicBlockReferencePropertyUnitsType.Angular)
+        {
+            return value;
+        }
+        return Degrees(double.Parse(value, CultureInfo.InvariantCulture));
     }
 
     private static void AddFlag(XElement element, string name, bool value, bool defaultValue)

@@ -11,6 +11,8 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         private string m_prompt = "";
         private bool m_invisible;
         private bool m_constant;
+        private bool m_isMTextAttributeDefinition;
+        private string m_mtextContents = "";
 
         public AttributeDefinition()
         {
@@ -56,6 +58,38 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             {
                 AssertWriteEnabled();
                 m_constant = value;
+            }
+        }
+
+        /// <summary>
+        /// A multiline attribute, whose text is the contents of MTextAttributeDefinition.
+        /// </summary>
+        public bool IsMTextAttributeDefinition
+        {
+            get { return m_isMTextAttributeDefinition; }
+        }
+
+        /// <summary>
+        /// A new multiline text holding the multiline attribute's contents; null for a single
+        /// line attribute.
+        /// </summary>
+        public MText MTextAttributeDefinition
+        {
+            get
+            {
+                if (!m_isMTextAttributeDefinition)
+                {
+                    return null;
+                }
+                MText text = new MText();
+                text.Contents = m_mtextContents;
+                return text;
+            }
+            set
+            {
+                AssertWriteEnabled();
+                m_isMTextAttributeDefinition = value != null;
+                m_mtextContents = value == null ? "" : value.Contents;
             }
         }
 

@@ -16,6 +16,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         private Scale3d m_scale = new Scale3d(1.0);
         private double m_rotation;
         private List<ObjectId> m_attributes = new List<ObjectId>();
+        private List<KeyValuePair<string, string>> m_dynamicValues = new List<KeyValuePair<string, string>>();
 
         public BlockReference(Point3d position, ObjectId blockTableRecord)
         {
@@ -131,14 +132,63 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             get { return new AttributeCollection(this); }
         }
 
+        /// <summary>
+        /// The block referenced is a dynamic block (it defines dynamic properties).
+        /// </summary>
         public bool IsDynamicBlock
         {
-            get { return false; }
+            get
+            {
+                BlockTableRecord block = Database.ObjectFromId(m_blockTableRecord) as BlockTableRecord;
+                return block != null && block.IsDynamicBlock;
+            }
         }
 
+        /// <summary>
+        /// The dynamic block the reference shows. The host keeps a dynamic reference on the block
+        /// itself (no anonymous copy), so this is the block referenced.
+        /// </summary>
         public ObjectId DynamicBlockTableRecord
         {
             get { return m_blockTableRecord; }
+        }
+
+        /// <summary>
+        /// The dynamic properties of the reference, in the order the block defines them; empty for
+        /// a reference of a block that is not dynamic.
+        /// </summary>
+        public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection
+        {
+            get
+            {
+                List<DynamicBlockReferenceProperty> properties = new List<DynamicBlockReferenceProperty>();
+                BlockTableRecord block = Database.ObjectFromId(m_blockTableRecord) as BlockTableRecord;
+                if (block != null)
+                {
+                    foreach (DynamicPropertyDefinition definition in block.DynamicProperties)
+                    {
+                        properties.Add(new DynamicBlockReferenceProperty(this, definition));
+                    }
+                }
+                return new DynamicBlockReferencePropertyCollection(properties);
+            }
+        }
+
+        internal bool TryGetDynamicValue(string name, out string value)
+        {
+            int index = m_dynamicValues.FindIndex(v => string.Equals(v.Key, name, StringComparison.OrdinalIgnoreCase));
+            value = index >= 0 ? m_dynamicValues[index].Value : null;
+            return index >= 0;
+        }
+
+        /// <summary>
+        /// Sets the reference's own value of the dynamic property, without the checks of the
+        /// property's Value, as the drawing file's reader does.
+        /// </summary>
+        internal void SetDynamicValue(string name, string value)
+        {
+            m_dynamicValues.RemoveAll(v => string.Equals(v.Key, name, StringComparison.OrdinalIgnoreCase));
+            m_dynamicValues.Add(new KeyValuePair<string, string>(name, value));
         }
 
         internal List<ObjectId> AttributeIds

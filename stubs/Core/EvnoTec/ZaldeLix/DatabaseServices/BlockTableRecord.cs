@@ -16,6 +16,9 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         private Point3d m_origin;
         private string m_comments = "";
         private List<ObjectId> m_entities = new List<ObjectId>();
+        private List<DynamicPropertyDefinition> m_dynamicProperties = new List<DynamicPropertyDefinition>();
+        private string m_pathName = "";
+        private Database m_xrefDatabase;
 
         public BlockTableRecord()
         {
@@ -57,9 +60,71 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             get { return Name.StartsWith("*", StringComparison.Ordinal) && !IsLayout; }
         }
 
+        /// <summary>
+        /// An external reference: the block shows the model space of the drawing at PathName.
+        /// </summary>
         public bool IsFromExternalReference
         {
+            get { return m_pathName.Length > 0; }
+        }
+
+        /// <summary>
+        /// The file of an external reference; empty for a block of this drawing.
+        /// </summary>
+        public string PathName
+        {
+            get { return m_pathName; }
+        }
+
+        /// <summary>
+        /// The external reference's drawing was found and read.
+        /// </summary>
+        public bool IsResolved
+        {
+            get { return m_xrefDatabase != null; }
+        }
+
+        public bool IsUnloaded
+        {
+            get { return IsFromExternalReference && m_xrefDatabase == null; }
+        }
+
+        /// <summary>
+        /// A block that came with an external reference ("SITE|DOOR").
+        /// </summary>
+        public bool IsDependent
+        {
+            get { return Name.IndexOf('|') >= 0; }
+        }
+
+        /// <summary>
+        /// The database of the external reference's drawing; null for a block that is none, or
+        /// one whose drawing was not found.
+        /// </summary>
+        public Database GetXrefDatabase(bool includeUnresolved)
+        {
+            return m_xrefDatabase;
+        }
+
+        /// <summary>
+        /// A block with dynamic properties.
+        /// </summary>
+        public bool IsDynamicBlock
+        {
+            get { return m_dynamicProperties.Count > 0; }
+        }
+
+        /// <summary>
+        /// The host keeps no preview images of blocks.
+        /// </summary>
+        public bool HasPreviewIcon
+        {
             get { return false; }
+        }
+
+        public System.Drawing.Bitmap PreviewIcon
+        {
+            get { return null; }
         }
 
         public bool HasAttributeDefinitions
@@ -131,6 +196,21 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         internal override string DxfName
         {
             get { return "BLOCK_RECORD"; }
+        }
+
+        internal List<DynamicPropertyDefinition> DynamicProperties
+        {
+            get { return m_dynamicProperties; }
+        }
+
+        /// <summary>
+        /// Makes the block an external reference to the file, whose drawing is the database given
+        /// (null when the file was not found).
+        /// </summary>
+        internal void SetXref(string pathName, Database xrefDatabase)
+        {
+            m_pathName = pathName ?? "";
+            m_xrefDatabase = xrefDatabase;
         }
 
         internal static bool IsLayoutName(string name)

@@ -20,6 +20,8 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         private bool m_erased;
         private bool m_readEnabled;
         private bool m_writeEnabled;
+        private ObjectId m_extensionDictionary;
+        private List<TypedValue> m_xdata = new List<TypedValue>();
 
         protected unsafe DBObject()
         {
@@ -42,6 +44,14 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         public Handle Handle
         {
             get { return m_handle; }
+        }
+
+        /// <summary>
+        /// The object's id, as ObjectId.
+        /// </summary>
+        public ObjectId Id
+        {
+            get { return m_objectId; }
         }
 
         public Database Database
@@ -168,6 +178,110 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         {
         }
 
+
+        /// <summary>
+        /// The object's extension dictionary; null until CreateExtensionDictionary makes one.
+        /// </summary>
+        public ObjectId ExtensionDictionary
+        {
+            get { return m_extensionDictionary; }
+        }
+
+        /// <summary>
+        /// Makes the object's extension dictionary, owned by the object, if it has none; the
+        /// object must be in a database and open for write.
+        /// </summary>
+        public void CreateExtensionDictionary()
+        {
+            AssertWriteEnabled();
+            if (m_database == null)
+            {
+                throw new Runtime.Exception(ErrorStatus.NoDatabase);
+            }
+            if (m_extensionDictionary.IsNull || m_extensionDictionary.IsErased)
+            {
+                m_extensionDictionary = m_database.AddObject(new DBDictionary(), m_objectId);
+            }
+        }
+
+        /// <summary>
+        /// The object's extended data: for each application, 1001 with its name, then its values.
+        /// Setting needs the object open for write; an application's values replace those it had.
+        /// </summary>
+        public ResultBuffer XData
+        {
+            get { return m_xdata.Count == 0 ? null : new ResultBuffer(m_xdata.ToArray()); }
+            set
+            {
+                AssertWriteEnabled();
+                if (value == null)
+                {
+                    return;
+                }
+                List<TypedValue> values = new List<TypedValue>(value.AsArray());
+                int start = 0;
+                while (start < values.Count)
+                {
+                    if (values[start].TypeCode != 1001)
+                    {
+                        throw new Runtime.Exception(ErrorStatus.InvalidInput, "Extended data starts with an application name (1001)");
+                    }
+                    int end = start + 1;
+                    while (end < values.Count && values[end].TypeCode != 1001)
+                    {
+                        end++;
+                    }
+                    RemoveXData((string)values[start].Value);
+                    m_xdata.AddRange(values.GetRange(start, end - start));
+                    start = end;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The application's extended data, starting with its 1001 name; null when it has none.
+        /// </summary>
+        public ResultBuffer GetXDataForApplication(string applicationName)
+        {
+            int start = FindXData(applicationName);
+            if (start < 0)
+            {
+                return null;
+            }
+            int end = start + 1;
+            while (end < m_xdata.Count && m_xdata[end].TypeCode != 1001)
+            {
+                end++;
+            }
+            return new ResultBuffer(m_xdata.GetRange(start, end - start).ToArray());
+        }
+
+        private int FindXData(string applicationName)
+        {
+            return m_xdata.FindIndex(v => v.TypeCode == 1001 && string.Equals((string)v.Value, applicationName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private void RemoveXData(string applicationName)
+        {
+            int start = FindXData(applicationName);
+            if (start >= 0)
+            {
+                int end = start + 1;
+                while (end < m_xdata.Count && m_xdata[end].TypeCode != 1001)
+                {
+                    end++;
+                }
+                m_xdata.RemoveRange(start, end - start);
+            }
+        }
+
+        /// <summary>
+        /// Erases the object without the checks of Erase, as the database does.
+        /// </summary>
+        internal void SetErased(bool erased)
+        {
+            m_erased = erased;
+        }
         #region the database's side
         /// <summary>
         /// Makes the object a member of the database under the id and handle, owned by the owner.
@@ -253,6 +367,8 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
                 }
                 fields.Add(typeof(DBObject).GetField("m_ownerId", BindingFlags.Instance | BindingFlags.NonPublic));
                 fields.Add(typeof(DBObject).GetField("m_erased", BindingFlags.Instance | BindingFlags.NonPublic));
+                fields.Add(typeof(DBObject).GetField("m_extensionDictionary", BindingFlags.Instance | BindingFlags.NonPublic));
+                fields.Add(typeof(DBObject).GetField("m_xdata", BindingFlags.Instance | BindingFlags.NonPublic));
                 s_stateFields.Add(type, fields);
             }
             return fields;

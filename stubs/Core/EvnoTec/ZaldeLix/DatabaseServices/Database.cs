@@ -19,6 +19,19 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         private ObjectId m_layerTableId;
         private ObjectId m_clayer;
         private string m_filename = "";
+        private ObjectId m_namedObjectsDictionaryId;
+        private ObjectId m_tableStyleDictionaryId;
+        private ObjectId m_tablestyle;
+        private UnitsValue m_insunits = UnitsValue.Undefined;
+        private int m_lunits = 2;
+        private int m_luprec = 4;
+        private int m_aunits;
+        private int m_auprec;
+        private byte m_lightingUnits;
+        private TimeSpan m_tdindwg = TimeSpan.Zero;
+        private DatabaseSummaryInfo m_summaryInfo = new DatabaseSummaryInfo();
+        private int m_dxEval;
+        private string m_fingerprintGuid = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
 
         /// <summary>
         /// With buildDefaultDrawing the database has its tables, model space, paper space and layer
@@ -119,6 +132,190 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         public override string ToString()
         {
             return string.IsNullOrEmpty(m_filename) ? base.ToString() : m_filename;
+        }
+
+        /// <summary>
+        /// Reads the drawing file into this database, which must have been made without its
+        /// default drawing. The file is opened with the sharing given, so that a file another
+        /// program holds as the sharing forbids is not read; a missing file throws FileNotFound, a
+        /// file not in the drawing format UnableToParseFile.
+        /// </summary>
+        public void ReadDwgFile(string fileName, System.IO.FileShare shareMode, bool allowCPConversion, string password)
+        {
+            if (!m_blockTableId.IsNull)
+            {
+                throw new Runtime.Exception(ErrorStatus.InvalidInput, "The database holds a drawing already");
+            }
+            if (string.IsNullOrEmpty(fileName) || !System.IO.File.Exists(fileName))
+            {
+                throw new Runtime.Exception(ErrorStatus.FileNotFound, fileName);
+            }
+            try
+            {
+                using (new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, shareMode))
+                {
+                }
+            }
+            catch (System.IO.IOException e)
+            {
+                throw new Runtime.Exception(ErrorStatus.FileAccessErr, e.Message);
+            }
+            try
+            {
+                HostDrawingFile.Read(this, fileName);
+            }
+            catch (HostDrawingFile.FormatException e)
+            {
+                throw new Runtime.Exception(ErrorStatus.UnableToParseFile, e.Message);
+            }
+        }
+
+        /// <summary>
+        /// The dictionary of the drawing's named objects (the table style dictionary, ...).
+        /// </summary>
+        public ObjectId NamedObjectsDictionaryId
+        {
+            get { return m_namedObjectsDictionaryId; }
+        }
+
+        /// <summary>
+        /// The dictionary of the table styles, by name; it has "Standard".
+        /// </summary>
+        public ObjectId TableStyleDictionaryId
+        {
+            get { return m_tableStyleDictionaryId; }
+        }
+
+        /// <summary>
+        /// The current table style (CTABLESTYLE).
+        /// </summary>
+        public ObjectId Tablestyle
+        {
+            get { return m_tablestyle; }
+            set
+            {
+                if (!(ObjectFromId(value) is TableStyle) || value.Database != this)
+                {
+                    throw new Runtime.Exception(ErrorStatus.WrongObjectType);
+                }
+                m_tablestyle = value;
+            }
+        }
+
+        /// <summary>
+        /// The units the drawing's coordinates are in (INSUNITS).
+        /// </summary>
+        public UnitsValue Insunits
+        {
+            get { return m_insunits; }
+            set { m_insunits = value; }
+        }
+
+        /// <summary>
+        /// The drawing's linear unit format (LUNITS, 1-5) and precision (LUPREC, 0-8).
+        /// </summary>
+        public int Lunits
+        {
+            get { return m_lunits; }
+            set
+            {
+                if (value < 1 || value > 5)
+                {
+                    throw new Runtime.Exception(ErrorStatus.InvalidInput);
+                }
+                m_lunits = value;
+            }
+        }
+
+        public int Luprec
+        {
+            get { return m_luprec; }
+            set
+            {
+                if (value < 0 || value > 8)
+                {
+                    throw new Runtime.Exception(ErrorStatus.InvalidInput);
+                }
+                m_luprec = value;
+            }
+        }
+
+        /// <summary>
+        /// The drawing's angular unit format (AUNITS, 0-4) and precision (AUPREC, 0-8).
+        /// </summary>
+        public int Aunits
+        {
+            get { return m_aunits; }
+            set
+            {
+                if (value < 0 || value > 4)
+                {
+                    throw new Runtime.Exception(ErrorStatus.InvalidInput);
+                }
+                m_aunits = value;
+            }
+        }
+
+        public int Auprec
+        {
+            get { return m_auprec; }
+            set
+            {
+                if (value < 0 || value > 8)
+                {
+                    throw new Runtime.Exception(ErrorStatus.InvalidInput);
+                }
+                m_auprec = value;
+            }
+        }
+
+        /// <summary>
+        /// The units of lighting values (LIGHTINGUNITS: 0 generic, 1 international, 2 American).
+        /// </summary>
+        public byte LightingUnits
+        {
+            get { return m_lightingUnits; }
+            set { m_lightingUnits = value; }
+        }
+
+        /// <summary>
+        /// The time spent editing the drawing (TDINDWG).
+        /// </summary>
+        public TimeSpan Tdindwg
+        {
+            get { return m_tdindwg; }
+        }
+
+        /// <summary>
+        /// The drawing's summary information; setting copies the one given.
+        /// </summary>
+        public DatabaseSummaryInfo SummaryInfo
+        {
+            get { return m_summaryInfo; }
+            set { m_summaryInfo = value ?? new DatabaseSummaryInfo(); }
+        }
+
+        /// <summary>
+        /// The drawing's geographic location object; the host's drawings carry none.
+        /// </summary>
+        public ObjectId GeoDataObject
+        {
+            get { return ObjectId.Null; }
+        }
+
+        /// <summary>
+        /// When data extraction tables are evaluated (bits of DXEVAL).
+        /// </summary>
+        public int DxEval
+        {
+            get { return m_dxEval; }
+            set { m_dxEval = value; }
+        }
+
+        public string FingerprintGuid
+        {
+            get { return m_fingerprintGuid; }
+            set { m_fingerprintGuid = value ?? ""; }
         }
 
         #region the host's side
@@ -252,6 +449,18 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         {
             m_blockTableId = AddObject(new BlockTable(), ObjectId.Null);
             m_layerTableId = AddObject(new LayerTable(), ObjectId.Null);
+            m_namedObjectsDictionaryId = AddObject(new DBDictionary(), ObjectId.Null);
+            DBDictionary named = (DBDictionary)ObjectFromId(m_namedObjectsDictionaryId);
+            m_tableStyleDictionaryId = named.AddEntry("ACAD_TABLESTYLE", new DBDictionary());
+            m_tablestyle = ((DBDictionary)ObjectFromId(m_tableStyleDictionaryId)).AddEntry("Standard", new TableStyle());
+        }
+
+        /// <summary>
+        /// Sets the editing time, as the drawing file's reader does.
+        /// </summary>
+        internal void SetTdindwg(TimeSpan time)
+        {
+            m_tdindwg = time;
         }
 
         /// <summary>

@@ -16,6 +16,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         private string m_linetype = "ByLayer";
         private double m_linetypeScale = 1.0;
         private bool m_visible = true;
+        private List<HyperLink> m_hyperlinks = new List<HyperLink>();
 
         protected Entity()
         {
@@ -162,6 +163,14 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
                 }
                 return HostCurve.Extents(curves);
             }
+        }
+
+        /// <summary>
+        /// The entity's hyperlinks; changing the collection changes the entity.
+        /// </summary>
+        public HyperLinkCollection Hyperlinks
+        {
+            get { return new HyperLinkCollection(m_hyperlinks); }
         }
 
         #region the host's side

@@ -119,6 +119,15 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             }
         }
 
+        /// <summary>
+        /// The database the object was first made in; the host does not move objects between
+        /// databases, so this is its database.
+        /// </summary>
+        public Database OriginalDatabase
+        {
+            get { return Database; }
+        }
+
         public Database Database
         {
             get

@@ -27,6 +27,15 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         }
 
         /// <summary>
+        /// A transaction that opens and closes objects as it goes; the host's transactions
+        /// already do, so it is a transaction like the others.
+        /// </summary>
+        public virtual Transaction StartOpenCloseTransaction()
+        {
+            return StartTransaction();
+        }
+
+        /// <summary>
         /// The innermost active transaction; null when none is.
         /// </summary>
         public virtual Transaction TopTransaction

@@ -87,5 +87,21 @@ namespace EvnoTec.ZaldeLix.Geometry
             }
             return "(" + sb + ")";
         }
+
+        /// <summary>
+        /// This matrix times the one on the right: the right one is applied to a point first.
+        /// </summary>
+        public Matrix3d PostMultiplyBy(Matrix3d rightSide)
+        {
+            return this * rightSide;
+        }
+
+        /// <summary>
+        /// The one on the left times this matrix: this one is applied to a point first.
+        /// </summary>
+        public Matrix3d PreMultiplyBy(Matrix3d leftSide)
+        {
+            return leftSide * this;
+        }
     }
 }

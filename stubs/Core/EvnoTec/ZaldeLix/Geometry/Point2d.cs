@@ -36,5 +36,15 @@ namespace EvnoTec.ZaldeLix.Geometry
         {
             return "(" + X.ToString(format, provider) + "," + Y.ToString(format, provider) + ")";
         }
+
+        public static Point2d operator *(Point2d point, double factor)
+        {
+            return new Point2d(point.X * factor, point.Y * factor);
+        }
+
+        public static Point2d operator *(double factor, Point2d point)
+        {
+            return point * factor;
+        }
     }
 }

@@ -81,5 +81,15 @@ namespace EvnoTec.ZaldeLix.Geometry
         {
             return "(" + X.ToString(format, provider) + "," + Y.ToString(format, provider) + "," + Z.ToString(format, provider) + ")";
         }
+
+        public static Point3d operator *(Point3d point, double factor)
+        {
+            return new Point3d(point.X * factor, point.Y * factor, point.Z * factor);
+        }
+
+        public static Point3d operator *(double factor, Point3d point)
+        {
+            return point * factor;
+        }
     }
 }

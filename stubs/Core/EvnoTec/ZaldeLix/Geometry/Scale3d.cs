@@ -25,5 +25,13 @@ namespace EvnoTec.ZaldeLix.Geometry
         {
             return string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", X, Y, Z);
         }
+
+        /// <summary>
+        /// The three factors are equal.
+        /// </summary>
+        public bool IsProportional()
+        {
+            return X == Y && Y == Z;
+        }
     }
 }

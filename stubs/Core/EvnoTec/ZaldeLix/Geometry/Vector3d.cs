@@ -39,5 +39,15 @@ namespace EvnoTec.ZaldeLix.Geometry
             double dz = Z - vector.Z;
             return Math.Sqrt(dx * dx + dy * dy + dz * dz) <= tolerance.EqualVector;
         }
+
+        public static Vector3d operator *(Vector3d vector, double factor)
+        {
+            return new Vector3d(vector.X * factor, vector.Y * factor, vector.Z * factor);
+        }
+
+        public static Vector3d operator *(double factor, Vector3d vector)
+        {
+            return vector * factor;
+        }
     }
 }

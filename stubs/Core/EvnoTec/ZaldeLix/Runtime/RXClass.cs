@@ -26,6 +26,16 @@ namespace EvnoTec.ZaldeLix.Runtime
             return rxClass;
         }
 
+        internal static IReadOnlyDictionary<string, RXClass> All()
+        {
+            Dictionary<string, RXClass> classes = new Dictionary<string, RXClass>();
+            foreach (RXClass rxClass in s_classes.Values)
+            {
+                classes[rxClass.Name] = rxClass;
+            }
+            return classes;
+        }
+
         public string Name
         {
             get

@@ -9,5 +9,13 @@ namespace EvnoTec.ZaldeLix.Runtime
         {
             get { return s_dynamicLinker; }
         }
+
+        /// <summary>
+        /// The runtime classes the host has made so far, by name.
+        /// </summary>
+        public static System.Collections.Generic.IReadOnlyDictionary<string, RXClass> ClassDictionary
+        {
+            get { return RXClass.All(); }
+        }
     }
 }

@@ -1,0 +1,22 @@
+// Stand-in for the host's Geometry library: a vector in the plane.
+using System.Globalization;
+
+namespace EvnoTec.ZaldeLix.Geometry
+{
+    public struct Vector2d
+    {
+        public Vector2d(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public double X { get; }
+        public double Y { get; }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "({0},{1})", X, Y);
+        }
+    }
+}
