@@ -185,6 +185,7 @@ internal static class HostDrawingFile
         {
             db.SetClayer(db.FindLayer("0").ObjectId);
         }
+        db.CreateDictionaries();
         foreach (DBObject obj in db.Objects())
         {
             obj.SetClosed();

@@ -80,6 +80,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         /// <summary>
         /// In radians, counterclockwise about Z.
         /// </summary>
+        [UnitType(UnitType.Angle)]
         public double Rotation
         {
             get { return m_rotation; }

@@ -37,6 +37,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         /// <summary>
         /// Must be positive.
         /// </summary>
+        [UnitType(UnitType.Distance)]
         public double Radius
         {
             get { return m_radius; }
@@ -51,12 +52,14 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             }
         }
 
+        [UnitType(UnitType.Distance)]
         public double Diameter
         {
             get { return 2.0 * m_radius; }
             set { Radius = value / 2.0; }
         }
 
+        [UnitType(UnitType.Distance)]
         public double Circumference
         {
             get { return 2.0 * Math.PI * m_radius; }

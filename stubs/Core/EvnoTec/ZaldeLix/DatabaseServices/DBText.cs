@@ -43,6 +43,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         /// <summary>
         /// Must be positive.
         /// </summary>
+        [UnitType(UnitType.Distance)]
         public double Height
         {
             get { return m_height; }
@@ -60,6 +61,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         /// <summary>
         /// In radians, counterclockwise from the X axis.
         /// </summary>
+        [UnitType(UnitType.Angle)]
         public double Rotation
         {
             get { return m_rotation; }

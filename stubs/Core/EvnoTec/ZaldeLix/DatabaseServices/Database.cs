@@ -440,6 +440,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             LayerTableRecord layer0 = new LayerTableRecord();
             layer0.SetName("0");
             m_clayer = LayerTable.AddRecord(layer0);
+            CreateDictionaries();
         }
 
         /// <summary>
@@ -449,6 +450,15 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         {
             m_blockTableId = AddObject(new BlockTable(), ObjectId.Null);
             m_layerTableId = AddObject(new LayerTable(), ObjectId.Null);
+        }
+
+        /// <summary>
+        /// The named objects dictionary, with the table style dictionary and its "Standard"
+        /// style, which becomes the current one; made after the drawing's other objects, so that
+        /// their handles stay those of a drawing without them.
+        /// </summary>
+        internal void CreateDictionaries()
+        {
             m_namedObjectsDictionaryId = AddObject(new DBDictionary(), ObjectId.Null);
             DBDictionary named = (DBDictionary)ObjectFromId(m_namedObjectsDictionaryId);
             m_tableStyleDictionaryId = named.AddEntry("ACAD_TABLESTYLE", new DBDictionary());

@@ -45,6 +45,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             get { return m_end - m_start; }
         }
 
+        [UnitType(UnitType.Distance)]
         public double Length
         {
             get { return m_start.DistanceTo(m_end); }
@@ -53,6 +54,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
         /// <summary>
         /// The direction in the XY plane, from 0 to 2 pi counterclockwise from the X axis.
         /// </summary>
+        [UnitType(UnitType.Angle)]
         public double Angle
         {
             get
