@@ -484,7 +484,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			{
 				wildcard = folder.WildcardPattern.ToLower();
 			}
-			bool recursive = folder.UsingWildcard;
+			bool recursive = folder.IncludeSubFolders;
 			bool live = folder.LiveFolder;
 			// The key joins lower-cased path, live flag, recursion flag and wildcard, so the same
 			// folder with different settings is stored as separate entries; for example "c:\dwg"

@@ -208,6 +208,11 @@ namespace EvnoTec.ZaldeLix.DataExtraction
       DxColumn2 column = this[nColIndex] as DxColumn2;
       if (null == column || null == this.ReportView)
       {
+        if (bBegined)
+        {
+          this.EndDataTablePersistentOperation();
+        }
+
         return false;
       }
 
@@ -662,7 +667,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
       System.Data.DataTable finalTable = new System.Data.DataTable();
       this.m_finalTable = finalTable;
-      if (null == finalTable && null == this.ReportView)
+      if (null == finalTable || null == this.ReportView)
       {
         return null;
       }
@@ -872,7 +877,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
     {
       if (null == this.m_ColLists)
       {
-        return null;
+        return new List<IDxColumn2>().GetEnumerator();
       }
 
       return this.m_ColLists.GetEnumerator();
@@ -895,7 +900,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
     {
       if (null == this.m_ColLists)
       {
-        return null;
+        return new List<IDxColumn2>().GetEnumerator();
       }
 
       return this.m_ColLists.GetEnumerator();
@@ -2817,7 +2822,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         if (null != column && (column.Flags & DxColumnFlags.InternalUse) == 0 && (column.Flags & DxColumnFlags.Count) == 0 && column.CombineMode != DxCombineMode.Sum && !this.IsFormulaCol(column.GlobalName))
         {
           string value = dr[column.GlobalName].ToString();
-          hash = hash + (string.IsNullOrEmpty(value) ? "\u0007" : value);
+          hash = hash + (string.IsNullOrEmpty(value) ? "\u0007" : value) + "\u0001";
         }
       }
 
@@ -3680,7 +3685,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
           List<string> names = this.ParseColNames(column.Formula);
           foreach (string name in names)
           {
-            int nIndex = this.RawReportData.Columns.IndexOf(name);
+            int nIndex = this.IndexOf(name);
             if (nIndex >= 0 && this[nIndex].CombineMode == DxCombineMode.Sum)
             {
               this.EvaluateFormulaCol(column.GlobalName);

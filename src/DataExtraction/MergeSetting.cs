@@ -51,10 +51,9 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         {
             if (this.DataLinkHandle != null && this.DataLinkHandle.Length != 0)
             {
-                // The handle is stored as hex text; parsing into an int means values above
-                // 7FFFFFFF throw here, outside the try block.
-                int num = int.Parse(this.DataLinkHandle, System.Globalization.NumberStyles.AllowHexSpecifier);
-                Handle handle = new Handle((long)num);
+                // The handle is stored as hex text.
+                long num = long.Parse(this.DataLinkHandle, System.Globalization.NumberStyles.AllowHexSpecifier);
+                Handle handle = new Handle(num);
                 Database workingDatabase = HostApplicationServices.WorkingDatabase;
                 if (null != workingDatabase)
                 {
