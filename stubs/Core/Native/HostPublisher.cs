@@ -169,6 +169,8 @@ internal sealed unsafe class HostPublisher
     /// </summary>
     private int Publish(HostDsdData job, ZcPlPlotProgress* progress)
     {
+        // The publish engine is the host's ZcPublish module, loaded when the first job runs.
+        SystemObjects.DynamicLinker.LoadModule("ZcPublish.crx", false, false);
         if (IsMultiSheet(job.SheetType) && job.DestinationName.Value.Length == 0)
         {
             OnCancelledOrFailedPublishing();

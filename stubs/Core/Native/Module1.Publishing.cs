@@ -23,13 +23,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Constructs the publish reactor in place for the publisher and registers it with the host's
-    /// publish reactor manager.
+    /// Constructs the publish reactor in place for the publisher; it is registered with the host's
+    /// publish reactor manager through a deferred connection, when the publish module loads.
     /// </summary>
     internal static MgPublishReactor* eit(MgPublishReactor* reactor, Publisher owner)
     {
         reactor = reactor->Initialize(owner);
-        zcplPublishReactorMgrPtr()->addReactor((ZcPublishReactor*)reactor);
+        // The reactor joins the publish engine's manager once the engine's module is loaded.
+        EvnoTec.ZaldeLix.Runtime.DeferredEventManager.EventsManager.AddConnection(new PublishEventConnection(reactor));
         return reactor;
     }
 
