@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.IO;
 using Xunit;
 
 namespace ZaldeLix.Tests
@@ -239,6 +240,37 @@ public static class Commands
             Assert.Contains("|checking in|checked in", output);
             Assert.Contains("|aborted", output);
             Assert.Contains("|nothing locked NotApplicable|no xref InvalidInput", output);
+        }
+
+        [Fact]
+        public void AnXrefFileLockReportsAChangedFileSavesItBackAndReloadsIt()
+        {
+            string site = HostRun.Drawing("site.dwg", "<drawing><line start=\"0,0\" end=\"5,0\"/></drawing>");
+            string plan = Path.Combine(Path.GetDirectoryName(site), "plan.dwg");
+            File.WriteAllText(plan, "<drawing><xref name=\"SITE\" path=\"site.dwg\"/><insert name=\"SITE\" position=\"0,0\" handle=\"A0\"/></drawing>");
+            string plugin = HostRun.Plugin(Prelude + @"
+public static class Commands
+{
+    [CommandMethod(""XLOCK"")]
+    public static void XLock()
+    {
+        EvnoTec.ZaldeLix.DatabaseServices.Database db = Application.DocumentManager.MdiActiveDocument.Database;
+        EvnoTec.ZaldeLix.DatabaseServices.ObjectId insert = db.GetObjectId(false, new EvnoTec.ZaldeLix.DatabaseServices.Handle(0xA0), 0);
+        using (XrefFileLock xrefLock = new XrefFileLock())
+        {
+            xrefLock.LockFile(insert);
+            Out.W(""fresh "" + XrefFileLock.ConsistencyCheck(insert).Count);
+            System.IO.File.SetLastWriteTimeUtc(@""" + site + @""", DateTime.UtcNow.AddMinutes(5));
+            Out.W(""changed "" + XrefFileLock.ConsistencyCheck(insert).Count);
+            xrefLock.ReleaseFile(false, true);
+            Out.W(""saved and reloaded "" + XrefFileLock.ConsistencyCheck(insert).Count);
+        }
+    }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nXLOCK\n", plan);
+
+            Assert.Contains("|fresh 0|changed 1|saved and reloaded 0", output);
+            Assert.Contains("<line", File.ReadAllText(site));
         }
     }
 }
