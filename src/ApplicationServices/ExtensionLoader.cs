@@ -38,6 +38,14 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
   {
    // Every later assembly load in the domain triggers ProcessAssembly; earlier loads do not.
    AppDomain.CurrentDomain.AssemblyLoad += new AssemblyLoadEventHandler(OnAssemblyLoad);
+   // ProcessAssembly skips the layer itself, so the layer's own extension application (data
+   // extraction) starts here, before the first drawing opens; Terminate ends it with the others.
+   IExtensionApplication application = CreateExtensionApplication(typeof(ExtensionLoader).Assembly);
+   if(application != null)
+   {
+    mExtensionApplications.Add(application);
+    application.Initialize();
+   }
   }
   
   public static Assembly Load(string fileName)

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
-using System.Data.OleDb;
+using EvnoTec.ZaldeLix.OleDb64;
 
 namespace EvnoTec.ZaldeLix.DataExtraction
 {

@@ -15,10 +15,6 @@ namespace EvnoTec.ZaldeLix.DataExtraction
     /// </summary>
     public class DxDataAdapter : DataAdapter
     {
-        /// <summary>
-        /// Name and Description return each other's field: Description yields m_strName and Name
-        /// yields m_strDescription.
-        /// </summary>
         protected static string m_strName = "Data Extraction Adapter";
         protected static string m_strDescription = "Data Adapter for Data Extraction files";
         public string AdapterId = "EvnoTec.ZaldeLix.DataExtraction.DxDataLinkAdapter";
@@ -140,7 +136,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             {
                 //Add all Drawing Data Sources to the list of files.
                 IDxExtractionSettings extractionSettings = DxExtractionSettings.FromFile(dxeFilePathName);
-                foreach (IDxFileReference fileRef in extractionSettings.DrawingDataExtractor.Settings.DrawingList.GetAllFiles(extractionSettings.Filename))
+                foreach (IDxFileReference fileRef in extractionSettings.DrawingDataExtractor.Settings.DrawingList.GetAllFiles(Path.GetDirectoryName(extractionSettings.Filename)))
                 {
                     // Drawing references are resolved against the DXE file's own folder, not the
                     // drawing's folder.
@@ -169,7 +165,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         {
             get
             {
-                return m_strName;
+                return m_strDescription;
             }
         }
 
@@ -185,7 +181,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         {
             get
             {
-                return m_strDescription;
+                return m_strName;
             }
         }
 

@@ -285,7 +285,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
         ObjectIdCollection GetDxTableIds(Database db, [MarshalAs(UnmanagedType.U1)] bool getAll)
         {
-            return (new DatabaseWrapper(db)).GetDxTableIds(getAll);
+            using (DatabaseWrapper dwb = new DatabaseWrapper(db))
+            {
+                return dwb.GetDxTableIds(getAll);
+            }
         }
 
         ObjectIdCollection GetDxTableIds(Database db)
@@ -415,7 +418,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     {
                         idxs = DxExtractionSettings.FromFile(filenameTemp);
                     }
-                    catch (EvnoTec.ZaldeLix.Runtime.Exception )
+                    catch (System.Exception )
                     {
                         continue;
                     }
@@ -511,7 +514,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 {
                     return DxExtractionSettings.FromFile(filenameTemp);
                 }
-                catch (EvnoTec.ZaldeLix.Runtime.Exception )
+                catch (System.Exception )
                 {
                     //ignored
                 }
@@ -578,8 +581,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             {
                 IDxFileReference refXref = refXrefList[ii];
                 resolve_filepath = refXrefList[ii].Resolve(System.IO.Path.GetDirectoryName(es.Filename));
-                // Xref paths are used without the null or empty check applied to drawing
-                // references above.
+                if (null == resolve_filepath || 0 == resolve_filepath.Length)
+                {
+                    continue;
+                }
                 FileInfo fi = new FileInfo(resolve_filepath);
                 if (fi.Exists)
                 {
@@ -642,9 +647,9 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         }
 
         /// <summary>
-        /// Adds the extraction file's full path and its name after the last backslash. For example,
-        /// "C:\a\b.dxe" gives "b.dxe". It always returns true, so the caller never stops its scan
-        /// here.
+        /// Tells the user that the extraction file's table is outdated, naming the file and its full
+        /// path, and asks: update it (the table is added), update it and every later one (sets
+        /// m_updateAll), skip it, or cancel, which ends the scan (false).
         /// </summary>
         Boolean ShowOutdatedDialog(IDxExtractionSettings es, ObjectIdCollection tblIds, ObjectId refId)
         {
@@ -652,14 +657,27 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             Dictionary<string, string> dictEntries1 = new Dictionary<string, string>();
             dictEntries1.Add("FullPathAndNameOfDXEFile", es.Filename);
 
-            char[] charSeparator ={ '\\' };
+            char[] charSeparator ={ '\\', '/' };
             string[] tokens = es.Filename.Split(charSeparator);
             String fileName = tokens[tokens.Length - 1];
             dictEntries1.Add("DXEFileNameWithExtension", fileName);
 
-
-            return true;
+            EvnoTec.Windows.TaskDialog td = EvnoTec.Windows.TaskDialog.CreateFromFile(EvnoTec.ZaldeLix.Internal.ZcadTaskDialogs.Source(), "DataExtraction.OutdatedTable", dictEntries1);
+            int result = null == td ? OutdatedDialog_Skip : td.Show(IntPtr.Zero);
+            if (OutdatedDialog_UpdateAll == result)
+            {
+                m_updateAll = true;
+            }
+            if (OutdatedDialog_Update == result || OutdatedDialog_UpdateAll == result)
+            {
+                tblIds.Add(refId);
+            }
+            return OutdatedDialog_Update == result || OutdatedDialog_UpdateAll == result || OutdatedDialog_Skip == result;
         }
+
+        const int OutdatedDialog_Update = 1001;
+        const int OutdatedDialog_UpdateAll = 1002;
+        const int OutdatedDialog_Skip = 1003;
 
         /// <summary>
         /// On a save with DBMOD at 0, finds the tables whose extraction references the drawing
@@ -750,7 +768,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 settings.Save(es.Filename);
                 dxeFile.LastWriteTimeUtc = dxeLastWriteTime;
             }
-            catch (EvnoTec.ZaldeLix.Runtime.Exception )
+            catch (System.Exception )
             {
                 //ignored
             }
@@ -833,14 +851,12 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
             // Only documents that already hold extraction tables get command handlers and the
             // open-time scan.
-            if (IsHavingDxRecord(e.Document.Database))
+            if (!m_doclist.ContainsKey(e.Document) && IsHavingDxRecord(e.Document.Database))
             {
                 e.Document.CommandWillStart += new EvnoTec.ZaldeLix.ApplicationServices.CommandEventHandler(Document_CommandWillStart);
                 e.Document.CommandEnded += new EvnoTec.ZaldeLix.ApplicationServices.CommandEventHandler(Document_CommandEnded);
                 // Initiate the update scan  
                 OnDocumentOpen(e.Document);
-                // Add throws when the document is already listed, so a document passed to
-                // AddDocument before this event raises an exception here.
                 m_doclist.Add(e.Document, e.Document.Name );
             } 
         }
@@ -856,6 +872,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             if (m_doclist.ContainsKey(e.Document))
             {
                 e.Document.CommandWillStart -= new EvnoTec.ZaldeLix.ApplicationServices.CommandEventHandler(Document_CommandWillStart);
+                e.Document.CommandEnded -= new EvnoTec.ZaldeLix.ApplicationServices.CommandEventHandler(Document_CommandEnded);
                 m_doclist.Remove(e.Document);
             }
         }
@@ -882,8 +899,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
         private void TerminatePublishReactors()
         {
-            // The handlers are detached only while this flag is false.
-            if (!m_bPublishEventsRegistered)
+            // The handlers are detached only while they are attached.
+            if (m_bPublishEventsRegistered)
             {
                 Publisher publisher = Application.Publisher;
                 if (null != publisher)
@@ -984,6 +1001,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 {
                     continue;
                 }
+                using (dwb)
+                {
                 if(dwb.ErrorStatus != ErrorStatus.OK)
                 {
                     continue;
@@ -1013,7 +1032,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     {
                         idxs = DxExtractionSettings.FromFile(tblFilename);
                     }
-                    catch (EvnoTec.ZaldeLix.Runtime.Exception )
+                    catch (System.Exception )
                     {
                         continue;
                     }
@@ -1044,6 +1063,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     // At most one extraction file is recorded per drawing each time this runs.
                     break;
                 }
+                }
             }
         }
 
@@ -1073,30 +1093,35 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     return;
                 }
 
+                using (dwb)
+                {
                 DxEval eval = (DxEval)dwb.db.DxEval;
                 if (((DxEval.Publish | DxEval.PublishAutoUpdate) & eval) != 0)
                 {
                     Document doc = DxUtil.GetDatabaseDoc(dwb.db);
                     if (null != doc)
                     {
-                        try
+                        using (doc.LockDocument())
                         {
-                            doc.LockDocument();
                             bool auto = 0 != ((int)(eval & (DxEval.PublishAutoUpdate)))
                                 ? true
                                 : false;
 
                             doc.PushDbmod();
-                            m_bIsPublishingSheet = true;
-                            CheckAndUpdate(dwb.db, auto);
-                            m_bIsPublishingSheet = false;
-                            doc.PopDbmod();
-                        }
-                        finally
-                        {
+                            try
+                            {
+                                m_bIsPublishingSheet = true;
+                                CheckAndUpdate(dwb.db, auto);
+                            }
+                            finally
+                            {
+                                m_bIsPublishingSheet = false;
+                                doc.PopDbmod();
+                            }
                         }
                     }
 
+                }
                 }
             }
         }

@@ -115,9 +115,9 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         {
             try
             {
-                // Only ids that are neither resident nor effectively erased are opened; all others
+                // Only ids that are resident and not effectively erased are opened; all others
                 // return false without a transaction.
-                if (!id.IsResident && !id.IsEffectivelyErased)
+                if (id.IsResident && !id.IsEffectivelyErased)
                 {
                     Database workingDatabase = id.Database;
                     if (null == workingDatabase)

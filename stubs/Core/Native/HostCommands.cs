@@ -1,5 +1,6 @@
 // Stand-in for the host CAD's own commands, in its command table from the start: NEW, OPEN, CLOSE,
-// CLOSEALL, OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
+// CLOSEALL, QSAVE, SAVEAS, ETRANSMIT (lists the drawing and the files its data links need, and copies
+// them to a folder), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
 // DOUBLECLICK (a double-click in the drawing at the point typed), REFEDIT and REFCLOSE (editing a
 // block in place, in a long transaction).
 using System;
@@ -13,6 +14,9 @@ internal static class HostCommands
         Add(table, "OPEN", Open);
         Add(table, "CLOSE", Close);
         Add(table, "CLOSEALL", CloseAll);
+        Add(table, "QSAVE", QSave);
+        Add(table, "SAVEAS", SaveAs);
+        Add(table, "ETRANSMIT", ETransmit);
         Add(table, "OPTIONS", Options);
         Add(table, "DATAEXTRACTION", DataExtraction);
         Add(table, "DOUBLECLICK", DoubleClick);
@@ -71,6 +75,88 @@ internal static class HostCommands
         if (HostDocumentManager.Instance.MayCloseAll())
         {
             HostDocumentManager.Instance.CloseAll();
+        }
+    }
+
+    /// <summary>
+    /// Saves the active drawing to its file; the drawing is then unmodified (DBMOD 0).
+    /// </summary>
+    private static void QSave()
+    {
+        HostDocument document = HostDocumentManager.Instance.Active;
+        if (document != null)
+        {
+            HostDocumentManager.Instance.Save(document, null);
+            HostSystemVariables.Set("DBMOD", (short)0);
+        }
+    }
+
+    /// <summary>
+    /// Saves the active drawing to the file typed, which the document then names.
+    /// </summary>
+    private static void SaveAs()
+    {
+        HostDocument document = HostDocumentManager.Instance.Active;
+        string fileName = Ask("Save drawing as: ");
+        if (document == null || string.IsNullOrEmpty(fileName))
+        {
+            return;
+        }
+        fileName = System.IO.Path.GetFullPath(fileName.Trim('"'));
+        HostDocumentManager.Instance.Save(document, fileName);
+        document.FileName = fileName;
+        document.IsNamed = true;
+        HostSystemVariables.Set("DBMOD", (short)0);
+    }
+
+    /// <summary>
+    /// Transmits the active drawing: lists it and the source files of its data links (as their
+    /// adapters give them for a transmittal) and copies them into the folder typed.
+    /// </summary>
+    private static void ETransmit()
+    {
+        HostDocument document = HostDocumentManager.Instance.Active;
+        string folder = Ask("Transmittal folder: ");
+        if (document == null || string.IsNullOrEmpty(folder))
+        {
+            return;
+        }
+        System.Collections.Generic.List<string> files = new System.Collections.Generic.List<string>();
+        files.Add(System.IO.Path.GetFullPath(document.FileName));
+        foreach (EvnoTec.ZaldeLix.DatabaseServices.DBObject obj in document.Database.Objects())
+        {
+            EvnoTec.ZaldeLix.DatabaseServices.DataLink link = obj as EvnoTec.ZaldeLix.DatabaseServices.DataLink;
+            if (link == null || link.IsErased)
+            {
+                continue;
+            }
+            try
+            {
+                foreach (object file in link.GetSourceFiles(EvnoTec.ZaldeLix.DatabaseServices.DataLinkGetSourceContext.eEtransmit))
+                {
+                    if (file != null && !files.Contains((string)file))
+                    {
+                        files.Add((string)file);
+                    }
+                }
+            }
+            catch (EvnoTec.ZaldeLix.DatabaseServices.DataAdapterSourceFilesException e)
+            {
+                HostCommandLine.Write("\nMissing source of data link \"" + link.Name + "\": " + e.ErrorStatus);
+            }
+            catch (EvnoTec.ZaldeLix.Runtime.Exception e)
+            {
+                HostCommandLine.Write("\nCannot list the sources of data link \"" + link.Name + "\": " + e.ErrorStatus);
+            }
+        }
+        System.IO.Directory.CreateDirectory(folder.Trim('"'));
+        foreach (string file in files)
+        {
+            HostCommandLine.Write("\nTransmitting " + file);
+            if (System.IO.File.Exists(file))
+            {
+                System.IO.File.Copy(file, System.IO.Path.Combine(folder.Trim('"'), System.IO.Path.GetFileName(file)), true);
+            }
         }
     }
 

@@ -57,6 +57,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             {
                 throw new Runtime.Exception(ErrorStatus.InvalidInput);
             }
+            EnsureBlock();
             Resize(rows, columns);
         }
 
@@ -72,6 +73,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             {
                 throw new Runtime.Exception(ErrorStatus.WrongObjectType);
             }
+            EnsureBlock();
             m_dataLink = dataLinkId;
             m_linkRow = row;
             m_linkColumn = column;
@@ -164,6 +166,26 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
                     m_values[(m_linkRow + r) * m_columns + m_linkColumn + c] = content.GetValue(r, c);
                 }
             }
+        }
+
+        /// <summary>
+        /// A table in a drawing references an anonymous block of its own, named "*T" and a
+        /// number, made the first time the table is laid out there.
+        /// </summary>
+        private void EnsureBlock()
+        {
+            if (Database == null || !BlockTableRecord.IsNull)
+            {
+                return;
+            }
+            int n = 1;
+            while (!Database.BlockTable.Find("*T" + n).IsNull)
+            {
+                n++;
+            }
+            BlockTableRecord block = new BlockTableRecord();
+            block.SetName("*T" + n);
+            BlockTableRecord = Database.BlockTable.AddRecord(block);
         }
 
         private void Resize(int rows, int columns)
