@@ -1,5 +1,7 @@
 using EvnoTec.ZaldeLix.Runtime;
 
+[assembly: ExtensionApplication(typeof(EvnoTec.ZaldeLix.DataExtraction.DxExtensionApplication))]
+
 namespace EvnoTec.ZaldeLix.DataExtraction
 {
 	public partial class DxExtensionApplication : IExtensionApplication

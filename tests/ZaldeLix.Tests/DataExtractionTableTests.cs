@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace ZaldeLix.Tests
+{
+    public class DataExtractionTableTests
+    {
+        private const string Prelude = @"
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using EvnoTec.ZaldeLix.ApplicationServices;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.DataExtraction;
+using EvnoTec.ZaldeLix.Runtime;
+public static class Cmds
+{
+    const string Adapter = ""EvnoTec.ZaldeLix.DataExtraction.DxDataLinkAdapter"";
+    static void W(string format, params object[] args) { Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(format + ""\n"", args); }
+    static ObjectId s_table;
+    // A .dxe next to the drawing that extracts its DOOR blocks' WIDTH, and a table linked to it.
+    static ObjectId MakeLinkedTable(Database db, string dxe)
+    {
+        DxExtractionSettings es = new DxExtractionSettings();
+        DxDrawingDataExtractor ex = (DxDrawingDataExtractor)es.DrawingDataExtractor;
+        ex.Settings.DrawingList.AddFile(new DxFileReference(Path.GetDirectoryName(dxe), db.Filename));
+        ex.DiscoverTypesAndProperties(db);
+        ex.Settings.SetSelectedTypesAndProperties(ex.DiscoveredTypesAndProperties, new List<string> { ""BlockReferenceTypeDescriptor.DOOR"" }, new List<string> { ""BlockReferenceAttribute.WIDTH"" });
+        es.OutputSettings.UsePropertyNameAsColumnHeader = true;
+        es.Save(dxe);
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            DBDictionary nod = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
+            DBDictionary links = new DBDictionary();
+            nod.SetAt(""ACAD_DATALINK"", links);
+            DataLink link = new DataLink { Name = ""Doors"", DataAdapterId = Adapter, ConnectionString = dxe };
+            ObjectId linkId = links.SetAt(""Doors"", link);
+            BlockTableRecord ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+            Table table = new Table();
+            s_table = ms.AppendEntity(table);
+            table.SetSize(1, 1);
+            table.SetDataLink(0, 0, linkId, true);
+            tr.Commit();
+        }
+        return s_table;
+    }
+    static string Rows(ObjectId id)
+    {
+        using (Transaction tr = id.Database.TransactionManager.StartTransaction())
+        {
+            Table t = (Table)tr.GetObject(id, OpenMode.ForRead);
+            List<string> rows = new List<string>();
+            for (int r = 0; r < t.Rows.Count; r++)
+            {
+                List<string> cells = new List<string>();
+                for (int c = 0; c < t.Columns.Count; c++) cells.Add(Convert.ToString(t.Cells[r, c].Value));
+                rows.Add(string.Join("","", cells));
+            }
+            return string.Join("";"", rows);
+        }
+    }
+";
+
+        private const string Doors = @"<drawing>
+  <blockdef name=""DOOR""><attdef tag=""WIDTH"" value=""900"" position=""0,0""/></blockdef>
+  <insert name=""DOOR"" position=""0,0""><attribute tag=""WIDTH"" value=""800""/></insert>
+  <insert name=""DOOR"" position=""5,0""><attribute tag=""WIDTH"" value=""800""/></insert>
+</drawing>";
+
+        private static string Run(string body, string typed, params string[] drawings)
+        {
+            string plugin = HostRun.Plugin(Prelude + body + "}\n", "System.Data.dll", "System.Xml.dll");
+            return HostRun.Run("NETLOAD " + plugin + "\n" + typed, drawings).Replace("\r", "");
+        }
+
+        [Fact]
+        public void TheLayersExtensionApplicationRegistersTheDataLinkAdapterAtStart()
+        {
+            string output = Run(@"
+    [CommandMethod(""DXAPP"")]
+    public static void App()
+    {
+        DataAdapter a = DataAdapterManager.GetDataAdapter(Adapter);
+        W(""|adapter {0} / {1} / {2}"", a.GetType().Name, a.Name, a.Description);
+    }
+", "DXAPP\n");
+
+            Assert.Contains("|adapter DxDataAdapter / Data Extraction Adapter / Data Adapter for Data Extraction files", output);
+        }
+
+        [Fact]
+        public void ALinkedTableIsFilledFromAFreshExtractionAndTheLinkListsValidatesAndRepathsItsFiles()
+        {
+            string drawing = HostRun.Drawing("plan.dwg", Doors);
+            string dir = Path.GetDirectoryName(drawing);
+            string output = Run(@"
+    [CommandMethod(""DXTABLE"")]
+    public static void Tbl()
+    {
+        Database db = HostApplicationServices.WorkingDatabase;
+        string dxe = Path.Combine(Path.GetDirectoryName(db.Filename), ""doors.dxe"");
+        ObjectId id = MakeLinkedTable(db, dxe);
+        W(""|table {0} dx {1}"", Rows(id), DxTableWrapper2.IsDxTable(id));
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            Table t = (Table)tr.GetObject(id, OpenMode.ForRead);
+            DataLink link = (DataLink)tr.GetObject(t.GetDataLink()[0], OpenMode.ForWrite);
+            W(""|valid {0} files {1}"", link.IsValid, string.Join("","", link.GetSourceFiles(DataLinkGetSourceContext.eEtransmit).Cast<string>().Select(Path.GetFileName)));
+            link.RepathSourceFiles("""", PathOption.eAlwaysStorePath);
+            W(""|relative {0} valid {1}"", link.ConnectionString, link.IsValid);
+            File.Move(dxe, dxe + "".old"");
+            W(""|moved valid {0}"", link.IsValid);
+            try { link.GetSourceFiles(DataLinkGetSourceContext.eEtransmit); } catch (DataAdapterSourceFilesException e) { W(""|missing {0} {1}"", e.ErrorStatus, e.SourceFiles.Count); }
+            tr.Commit();
+        }
+    }
+", "DXTABLE\n", drawing);
+
+            Assert.Contains("|table Count,WIDTH;2,800 dx True", output);
+            Assert.Contains("|valid True files doors.dxe,plan.dwg", output);
+            Assert.Contains("|relative doors.dxe valid True", output);
+            Assert.Contains("|moved valid False", output);
+            Assert.Contains("|missing DataFileNotFound 1", output);
+        }
+
+        [Fact]
+        public void SavingUpdatesOutdatedTablesOrAsksPerTheDrawingsDxEvalBits()
+        {
+            string drawing = HostRun.Drawing("plan.dwg", Doors);
+            string output = Run(@"
+    [CommandMethod(""DXMAKE"")]
+    public static void Make()
+    {
+        Document doc = Application.DocumentManager.MdiActiveDocument;
+        MakeLinkedTable(doc.Database, Path.Combine(Path.GetDirectoryName(doc.Database.Filename), ""doors.dxe""));
+        DxNotificationManager.GetNotificationManager().AddDocument(doc);
+    }
+    [CommandMethod(""DXADD"")]
+    public static void Add()
+    {
+        Database db = HostApplicationServices.WorkingDatabase;
+        db.DxEval = int.Parse(Application.DocumentManager.MdiActiveDocument.Editor.GetString(""DxEval: "").StringResult);
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            BlockTable bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+            BlockTableRecord ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+            BlockReference door = new BlockReference(new EvnoTec.ZaldeLix.Geometry.Point3d(9, 0, 0), bt[""DOOR""]);
+            ms.AppendEntity(door);
+            tr.Commit();
+        }
+        Application.SetSystemVariable(""DBMOD"", (short)1);
+    }
+    [CommandMethod(""DXSHOW"")]
+    public static void Show() { W(""|table {0}"", Rows(s_table)); }
+", "DXMAKE\nDXSHOW\nDXADD\n32\nQSAVE\nDXSHOW\nDXADD\n2\nQSAVE\nSkip\nDXSHOW\nDXADD\n2\nQSAVE\nUpdate\nDXSHOW\n", drawing);
+
+            // The door added has no attribute: an empty width. Auto update on save (32) takes the
+            // first; with Save (2) the dialog asks: Skip leaves the table, Update refreshes it.
+            Assert.Contains("|table Count,WIDTH;2,800\n", output);
+            Assert.Contains("|table Count,WIDTH;1,;2,800\n\nCommand: DXADD", output);
+            Assert.Contains("A data extraction table is out of date: doors.dxe", output);
+            Assert.Contains("Choose a button <1001>: Skip\n", output);
+            Assert.Contains("|table Count,WIDTH;1,;2,800\n\nCommand: DXADD\nDxEval: 2\n\nCommand: QSAVE", output);
+            Assert.EndsWith("|table Count,WIDTH;2,800;3,\n\nCommand: \n", output);
+        }
+    }
+}
