@@ -987,7 +987,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             {
                 string filename = ent.OriginalSheetPath;
                 
-                if( htMarked.Contains(filename) || !(new FileInfo(filename)).Exists )
+                // A sheet from no sheet set has no original path.
+                if( String.IsNullOrEmpty(filename) || htMarked.Contains(filename) || !(new FileInfo(filename)).Exists )
                 {
                     continue;
                 }
