@@ -87,50 +87,49 @@ namespace EvnoTec.Windows
         /// </summary>
         public int Show(IntPtr owner)
         {
-            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(true);
-            try
+            int chosen = IDCANCEL;
+            HostApplication.RunModal(() => chosen = Choose());
+            return chosen;
+        }
+
+        private int Choose()
+        {
+            StringBuilder text = new StringBuilder();
+            text.Append("\n[" + m_title + "]");
+            if (!string.IsNullOrEmpty(m_mainInstruction))
             {
-                StringBuilder text = new StringBuilder();
-                text.Append("\n[" + m_title + "]");
-                if (!string.IsNullOrEmpty(m_mainInstruction))
+                text.Append("\n" + m_mainInstruction);
+            }
+            if (!string.IsNullOrEmpty(m_content))
+            {
+                text.Append("\n" + m_content);
+            }
+            foreach (KeyValuePair<int, string> button in m_buttons)
+            {
+                text.Append("\n  " + button.Key + ": " + button.Value);
+            }
+            HostCommandLine.Write(text.ToString());
+            while (true)
+            {
+                HostCommandLine.Write("\nChoose a button <" + m_defaultButton + ">: ");
+                string line = HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
+                if (line == null || line.Trim() == "^C")
                 {
-                    text.Append("\n" + m_mainInstruction);
+                    return IDCANCEL;
                 }
-                if (!string.IsNullOrEmpty(m_content))
+                line = line.Trim();
+                if (line.Length == 0)
                 {
-                    text.Append("\n" + m_content);
+                    return m_defaultButton;
                 }
                 foreach (KeyValuePair<int, string> button in m_buttons)
                 {
-                    text.Append("\n  " + button.Key + ": " + button.Value);
+                    if (line == button.Key.ToString() || string.Equals(line, button.Value, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return button.Key;
+                    }
                 }
-                HostCommandLine.Write(text.ToString());
-                while (true)
-                {
-                    HostCommandLine.Write("\nChoose a button <" + m_defaultButton + ">: ");
-                    string line = HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
-                    if (line == null || line.Trim() == "^C")
-                    {
-                        return IDCANCEL;
-                    }
-                    line = line.Trim();
-                    if (line.Length == 0)
-                    {
-                        return m_defaultButton;
-                    }
-                    foreach (KeyValuePair<int, string> button in m_buttons)
-                    {
-                        if (line == button.Key.ToString() || string.Equals(line, button.Value, StringComparison.OrdinalIgnoreCase))
-                        {
-                            return button.Key;
-                        }
-                    }
-                    HostCommandLine.Write("Invalid choice.");
-                }
-            }
-            finally
-            {
-                EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(false);
+                HostCommandLine.Write("Invalid choice.");
             }
         }
     }
