@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Concurrent;
 using System.Reflection;
+using EvnoTec.ZaldeLix.Windows.Data;
 
 namespace EvnoTec.ZaldeLix.DatabaseServices
 {

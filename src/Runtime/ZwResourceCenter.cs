@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
 using System.IO;
+using EvnoTec.ZaldeLix.Windows.Data;
 
 namespace EvnoTec.ZaldeLix.Runtime
 {
@@ -152,6 +153,36 @@ namespace EvnoTec.ZaldeLix.Runtime
 			}
 
 			return string.Empty;
+		}
+
+		/// <summary>
+		/// The folder the resource libraries are found in (ends with a separator once set).
+		/// </summary>
+		public string ResourceFilesDirectory
+		{
+			get { return mResourceFilesDirectory; }
+			set { mResourceFilesDirectory = value; }
+		}
+
+		/// <summary>
+		/// The language of the managed resource libraries (their culture name).
+		/// </summary>
+		public string LanguageName
+		{
+			get { return mLanguageName; }
+			set { mLanguageName = value; }
+		}
+
+		public virtual object getResourceIcon(string sID, System.Drawing.Size sSize)
+		{
+			IResource res = ResourceLibrary;
+			return (null != res && !string.IsNullOrEmpty(sID)) ? res.getResourceIcon(sID, sSize) : null;
+		}
+
+		public virtual object getResourceBitmap(string sID, System.Drawing.Size sSize)
+		{
+			IResource res = ResourceLibrary;
+			return (null != res && !string.IsNullOrEmpty(sID)) ? res.getResourceBitmap(sID, sSize) : null;
 		}
 
 		#region 内部属性成员

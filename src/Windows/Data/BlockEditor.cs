@@ -5,6 +5,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 {
 	public partial class BlockEditor : INotifyPropertyChanged, IDisposable
 	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
 		public BlockEditor()
 		{
 		}

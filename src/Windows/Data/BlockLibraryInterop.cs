@@ -1,6 +1,4 @@
 using System;
-using EvnoTec.ZaldeLix.BlockLibraryInternal.WPF;
-using EvnoTec.ZaldeLix.BlockLibraryInternal.Controls;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
 {

@@ -5,6 +5,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 {
     public sealed partial class CommandStack : INotifyPropertyChanged, IDisposable
     {
+        public event PropertyChangedEventHandler PropertyChanged;
+
         /// <summary>
         /// Internal so only this assembly creates command stacks.
         /// </summary>

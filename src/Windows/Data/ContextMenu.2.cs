@@ -1,6 +1,5 @@
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Geometry;
-using ZcCui;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using ZcCui;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Windows.Data;
 using EvnoTec.ZaldeLix.Geometry;

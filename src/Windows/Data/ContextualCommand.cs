@@ -6,6 +6,33 @@ using System.Globalization;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
 {
+    /// <summary>
+    /// The base of the contextual tabs' commands: each runs its action at once, whenever a
+    /// document is active.
+    /// </summary>
+    public abstract class ContextualCommand : System.Windows.Input.ICommand
+    {
+        public event EventHandler CanExecuteChanged;
+
+        public virtual bool CanExecute(Object parameter)
+        {
+            return RibbonUpdataEngine.CurDoc() != null;
+        }
+
+        public virtual void Execute(Object parameter)
+        {
+        }
+
+        protected void OnCanExecuteChanged()
+        {
+            EventHandler handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+
     /*
      * 此类用于处理合并段落命令
      */

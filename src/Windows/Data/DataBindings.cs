@@ -1,12 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Ribbon;
 using System.Windows.Media;
 using System.Linq.Expressions;
 using EvnoTec.Windows;
-using EvnoTec.Windows.Rtti;
-using EvnoTec.Windows.Rtti.System;
 using EvnoTec.ZaldeLix;
 using EvnoTec.ZaldeLix.ApplicationServices;
 using EvnoTec.ZaldeLix.ApplicationServices.Core;
@@ -15,16 +12,9 @@ using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Geometry;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.PlottingServices;
-using EvnoTec.ZaldeLix.LayerManager;
 using EvnoTec.ZaldeLix.EditorInput;
 using EvnoTec.ZaldeLix.Windows.Data.Render.RapidRT;
-using System.Windows.Input.Manipulations;
-using EvnoTec.ZaldeLix.Windows.Ribbon.Runtime;
-using EvnoTec.ZaldeLix.Windows.Controls;
 using EvnoTec.ZaldeLix.Colors;
-using EvnoTec.ZaldeLix.LayerManager.LayerCommands;
-using EvnoTec.ZaldeLix.LayerManager.Analysis;
-using EvnoTec.ZaldeLix.Windows.Data.Services;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
 {

@@ -9,12 +9,6 @@ using EvnoTec.ZaldeLix.Runtime;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
 {
-    /// <summary>
-    /// The handler fills in the current item through the ref parameter and returns the list to
-    /// show.
-    /// </summary>
-    public delegate List<NewDataItem> UpdataCurList(ref NewDataItem value0);
-
     [DefaultMember("Item")]
     public class DocDataItemCollection : DataItemCollection
     {

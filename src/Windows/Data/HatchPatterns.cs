@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
-using ZcCui;
 using System.Windows;
 using EvnoTec.ZaldeLix.Runtime;
-using EvnoTec.ZaldeLix.Windows.Utility;
 
 
 namespace EvnoTec.ZaldeLix.Windows.Data

@@ -1,4 +1,3 @@
-using ZcDiWrapper;
 using EvnoTec.ZaldeLix.DatabaseServices;
 namespace EvnoTec.ZaldeLix.Windows.Data
 {

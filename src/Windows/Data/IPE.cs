@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using ZcDiWrapper;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Geometry;

@@ -11,7 +11,6 @@ using EvnoTec.ZaldeLix.Colors;
 using EvnoTec.ZaldeLix.EditorInput;
 using EvnoTec.ZaldeLix.ApplicationServices;
 
-using DXEVar = EvnoTec.ZaldeLix.DatabaseServices.Variable;
 using EvnoTec.ZaldeLix.Runtime;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
@@ -21,6 +20,87 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         public static EvnoTec.ZaldeLix.EditorInput.SelectionSetUniformInfos ImpliedSelUniformInfos = new EvnoTec.ZaldeLix.EditorInput.SelectionSetUniformInfos();
 
         #region pub static methods
+        /// <summary>
+        /// Parses an integer parameter of a ribbon command; false leaves value as it was.
+        /// </summary>
+        public static bool string2int(string str, ref int value)
+        {
+            int result;
+            if (int.TryParse(str, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out result))
+            {
+                value = result;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Parses a boolean parameter: "true"/"false" or a number (non-zero is true).
+        /// </summary>
+        public static bool string2bool(string str, ref bool value)
+        {
+            bool result;
+            if (bool.TryParse(str, out result))
+            {
+                value = result;
+                return true;
+            }
+            int number = 0;
+            if (string2int(str, ref number))
+            {
+                value = number != 0;
+                return true;
+            }
+            return false;
+        }
+
+        public static bool TryParseInt16(string str, ref short value)
+        {
+            short result;
+            if (short.TryParse(str, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out result))
+            {
+                value = result;
+                return true;
+            }
+            return false;
+        }
+
+        public static bool TryParseInt32(string str, ref int value)
+        {
+            return string2int(str, ref value);
+        }
+
+        /// <summary>
+        /// A combo's items for the active document, kept per document: the named entries of the
+        /// document's table (layers, linetypes, styles, views, ...) with its current entry.
+        /// </summary>
+        protected static DataItemCollection CreateDocCollection(string id)
+        {
+            NewDataItem current = null;
+            DocDataItemCollection collection = new DocDataItemCollection(BuildDocItems(id, ref current));
+            collection.SetCurrentItem(current, false);
+            collection.UpdateCurrentlist += delegate (ref NewDataItem item) { return BuildDocItems(id, ref item); };
+            return collection;
+        }
+
+        private static unsafe List<NewDataItem> BuildDocItems(string id, ref NewDataItem current)
+        {
+            List<NewDataItem> items = new List<NewDataItem>();
+            EvnoTec.ZaldeLix.ApplicationServices.Document doc = EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+            if (doc == null)
+                return items;
+            string currentName;
+            string[] names = Module1.zcdbGetNamedEntries(doc.Database, id, out currentName);
+            current = null;
+            foreach (string name in names)
+            {
+                NewDataItem item = new NewDataItem(name, name);
+                items.Add(item);
+                if (current == null && string.Compare(name, currentName, true) == 0)
+                    current = item;
+            }
+            return items;
+        }
         public static Color CurrentLayerColor;
         public static Color CurrentUseCurrentColor;
         static Selection mSelection;

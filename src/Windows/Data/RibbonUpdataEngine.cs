@@ -11,6 +11,7 @@ using System.Windows.Threading;
 using EvnoTec.ZaldeLix.ApplicationServices;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.EditorInput;
+using EvnoTec.ZaldeLix.Runtime;
 using Application = EvnoTec.ZaldeLix.ApplicationServices.Application;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
@@ -82,8 +83,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         public void SystemVariableChanged(string sysvar)
         {
            
-            SysVarInfo sysvarinfo = 
-                (SysVarInfo)Application.UIBindings.SystemVariables[sysvar];
+            SystemVariable sysvarinfo = 
+                Application.UIBindings.SystemVariables[sysvar];
             // The names queue only when the immediate handler returns false, so the ribbon picks
             // them up on a later pass. Queue keeps duplicates, so a variable that changes twice
             // before that pass is queued twice.
@@ -93,7 +94,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 
                 // This flag is static and shared by every engine. It stays set until ResetState
                 // clears it along with the queued names.
-                mUpdateFlags |= (int)UpdateFlags.UpdateFlag_SysVarChanged;
+                mUpdateFlags |= (int)UpdateFlags.kSysVarChanged;
             }
         }
 
@@ -110,7 +111,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
            
             // The flag is raised before subscribers are notified, so a handler that calls
             // HasUpdateFlag during the event already sees it.
-            mUpdateFlags |= (int) UpdateFlags.UpdateFlag_SelectionChanged;
+            mUpdateFlags |= (int) UpdateFlags.kSelectionChanged;
 
             // The selection is rebuilt for the static current document, not for the sender of the
             // event.
@@ -132,7 +133,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 // The flag is set and the selection rebuilt before the SelectionChanged and
                 // CommandEnded subscribers run, so they see the updated selection state.
-                mUpdateFlags |= (int)UpdateFlags.UpdateFlag_SelectionChanged;
+                mUpdateFlags |= (int)UpdateFlags.kSelectionChanged;
 
                 mbNoNeedRefreshSelection = false;
 
@@ -166,7 +167,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             // pending refresh request exactly once.
             if (mbNoNeedRefreshSelection)
             {
-                mUpdateFlags |= (int)UpdateFlags.UpdateFlag_SelectionChanged;
+                mUpdateFlags |= (int)UpdateFlags.kSelectionChanged;
 
                 mbNoNeedRefreshSelection = false;
 
@@ -635,7 +636,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 
 namespace EvnoTec.ZaldeLix.Windows
 {
-  public partial class DocumentWindow : Window
+  public partial class DocumentWindow : EvnoTec.ZaldeLix.Windows.Window
   {
     private unsafe DocWindowReactor* m_pDocWindowReactor;
     private DocumentWindowLoadedEventHandler m_documentWindowLoadedEvent;

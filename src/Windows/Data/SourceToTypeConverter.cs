@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.ComponentModel;
 using EvnoTec.ZaldeLix.EditorInput;
-using EvnoTec.ZaldeLix.Collections;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
 {

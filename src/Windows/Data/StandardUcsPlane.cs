@@ -1,11 +1,9 @@
 namespace EvnoTec.ZaldeLix.Windows.Data
 {
-    using EvnoTec.ZaldeLix.Runtime.Wrappers;
     using EvnoTec.ZaldeLix.ApplicationServices;
     using EvnoTec.ZaldeLix.DatabaseServices;
     using EvnoTec.ZaldeLix.Runtime;
     using EvnoTec.ZaldeLix.Geometry;
-    using EvnoTec.ZaldeLix.Manipulation;
 
     /// <summary>
     /// Holds one of the standard coordinate planes; the static constructor runs once before first

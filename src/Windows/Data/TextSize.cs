@@ -4,17 +4,10 @@ namespace EvnoTec.ZaldeLix.Windows.Data
     using System.ComponentModel;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
-    using EvnoTec.ZaldeLix.Runtime.Wrappers;
     using EvnoTec.ZaldeLix.ApplicationServices;
     using EvnoTec.ZaldeLix.DatabaseServices;
     using EvnoTec.ZaldeLix.Runtime;
     using EvnoTec.ZaldeLix.Windows.Data;
-    using EvnoTec.ZaldeLix.Windows.Data.Bindings;
-    using EvnoTec.ZaldeLix.Windows.Data.ComponentModel;
-    using EvnoTec.ZaldeLix.Internal;
-    using EvnoTec.ZaldeLix.Internal.ComponentModel;
-    using EvnoTec.ZaldeLix.Internal.Runtime;
-    using EvnoTec.ZaldeLix.Internal.Runtime.Extension;
 
     /// <summary>
     /// Text size setting; the system variable field is public so binding code can reach it

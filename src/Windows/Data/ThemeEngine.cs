@@ -5,9 +5,6 @@ namespace EvnoTec.ZaldeLix.Windows.Data
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using EvnoTec.ZaldeLix.ApplicationServices;
-    using EvnoTec.ZaldeLix.Windows.Data.ComponentModel;
-    using EvnoTec.ZaldeLix.Internal;
-    using EvnoTec.ZaldeLix.Internal.ComponentModel;
 
     /// <summary>
     /// Interface theme data; raises PropertyChanged to update bound controls and follows the

@@ -4,10 +4,6 @@ namespace EvnoTec.ZaldeLix.Windows.Data
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
     using EvnoTec.ZaldeLix.ApplicationServices;
-    using EvnoTec.ZaldeLix.Gems.ManagedFramework.GemsWrapper;
-    using EvnoTec.ZaldeLix.Internal.View;
-    using EvnoTec.ZaldeLix.Internal.Ribbon;
-    using EvnoTec.ZaldeLix.Internal.Runtime.Extension;
 
     /// <summary>
     /// Ribbon view item data; it has no change notification, so bound controls do not see later

@@ -107,6 +107,57 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }
             return sReturnObject;
         }
+        /// <summary>
+        /// Loads the native resource library of the file; its strings and pictures are read from it
+        /// until DestroyRes frees it.
+        /// </summary>
+        public unsafe ZwResourceCPP(string resFile)
+            : base(resFile)
+        {
+            mImageResDict = new Dictionary<string, System.Windows.Media.Imaging.BitmapDecoder>();
+            mhLib = Module1.zcLoadResourceLibrary(resFile);
+        }
+
+        /// <summary>
+        /// The string of the ID; "" when the library has none.
+        /// </summary>
+        public override unsafe string getResourceString(string sID)
+        {
+            if (mhLib == IntPtr.Zero || string.IsNullOrEmpty(sID))
+            {
+                return string.Empty;
+            }
+            return Module1.zcLoadResourceString(mhLib, sID) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Frees the native library; later reads give nothing.
+        /// </summary>
+        protected unsafe void DestroyRes()
+        {
+            if (mhLib != IntPtr.Zero)
+            {
+                Module1.zcFreeResourceLibrary(mhLib);
+                mhLib = IntPtr.Zero;
+            }
+            if (mImageResDict != null)
+            {
+                mImageResDict.Clear();
+            }
+        }
+
+        /// <summary>
+        /// The picture of the ID at the requested size (a System.Drawing.Bitmap), or null.
+        /// </summary>
+        protected unsafe object GetIconFromCppResDll(string sID, System.Drawing.Size sSize)
+        {
+            if (mhLib == IntPtr.Zero || string.IsNullOrEmpty(sID))
+            {
+                return null;
+            }
+            return Module1.zcLoadResourceImage(mhLib, sID, sSize);
+        }
+
         #region ////IDisposable Members
         /// <summary>
         /// Native cleanup only runs on an explicit Dispose; no finalizer is declared in this part

@@ -4,16 +4,10 @@ namespace EvnoTec.ZaldeLix.Windows.Data.Render.RapidRT
     using System.ComponentModel;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
-    using EvnoTec.ZaldeLix.Runtime.Wrappers;
     using EvnoTec.ZaldeLix.ApplicationServices;
     using EvnoTec.ZaldeLix.DatabaseServices;
     using EvnoTec.ZaldeLix.Runtime;
-    using EvnoTec.ZaldeLix.Windows.Data.Output.SheetSet;
     using EvnoTec.ZaldeLix.Windows.Data;
-    using EvnoTec.ZaldeLix.Windows.Data.Bindings;
-    using EvnoTec.ZaldeLix.Windows.Data.ComponentModel;
-    using EvnoTec.ZaldeLix.Internal;
-    using EvnoTec.ZaldeLix.Internal.ComponentModel;
 
     /// <summary>
     /// Data object for render settings; bound controls listen to PropertyChanged, and Dispose

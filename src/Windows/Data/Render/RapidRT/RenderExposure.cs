@@ -5,20 +5,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data.Render.RapidRT
     using System.Runtime;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
-    using EvnoTec.ZaldeLix.Runtime.Wrappers;
     using EvnoTec.ZaldeLix.ApplicationServices;
     using EvnoTec.ZaldeLix.DatabaseServices;
     using EvnoTec.ZaldeLix.Runtime;
     using EvnoTec.ZaldeLix.Windows;
     using EvnoTec.ZaldeLix.Windows.Data;
-    using EvnoTec.ZaldeLix.Windows.Data.Bindings;
-    using EvnoTec.ZaldeLix.Windows.Data.ComponentModel;
-    using EvnoTec.ZaldeLix.Internal;
-    using EvnoTec.ZaldeLix.Internal.ComponentModel;
     using EvnoTec.ZaldeLix.Internal.DatabaseServices;
-    using Resources = EvnoTec.ZaldeLix.Internal.Windows.ZwCADMRMgdResources;
-    using EvnoTec.ZaldeLix.Internal.Runtime;
-    using EvnoTec.ZaldeLix.Internal.Runtime.Extension;
 
     /// <summary>
     /// Exposure settings for rendering; the nested enum names the exposure modes the object can

@@ -21,5 +21,23 @@ namespace EvnoTec.ZaldeLix.Runtime
         {
             return ZcDbFullSubentPath.Value((ZcDbFullSubentPath*)unmanagedPointer.ToPointer());
         }
+
+        /// <summary>
+        /// The value of the first item of the native resbuf at the pointer; null for an empty one.
+        /// </summary>
+        public static unsafe object ResbufToObject(IntPtr resbufPointer)
+        {
+            TypedValue[] values = resbuf.Values((resbuf*)resbufPointer.ToPointer());
+            return values.Length == 0 ? null : values[0].Value;
+        }
+
+        /// <summary>
+        /// Stores the value as the first item of the native resbuf at the pointer.
+        /// </summary>
+        public static unsafe void ObjectToResbuf(object value, IntPtr resbufPointer)
+        {
+            TypedValue[] values = resbuf.Values((resbuf*)resbufPointer.ToPointer());
+            values[0] = new TypedValue(ZcDiSysVar.TypeCodeOf(value), value);
+        }
     }
 }

@@ -1,0 +1,9 @@
+namespace EvnoTec.ZaldeLix.Windows.Data
+{
+    /// <summary>
+    /// The hatch contextual tab.
+    /// </summary>
+    public class HatchPropertyInfo : PropertyInfoBase
+    {
+    }
+}

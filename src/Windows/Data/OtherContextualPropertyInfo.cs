@@ -1,0 +1,9 @@
+namespace EvnoTec.ZaldeLix.Windows.Data
+{
+    /// <summary>
+    /// The other contextual tabs.
+    /// </summary>
+    public class OtherContextualPropertyInfo : PropertyInfoBase
+    {
+    }
+}

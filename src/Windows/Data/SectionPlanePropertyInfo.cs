@@ -1,0 +1,9 @@
+namespace EvnoTec.ZaldeLix.Windows.Data
+{
+    /// <summary>
+    /// The section-plane contextual tab.
+    /// </summary>
+    public class SectionPlanePropertyInfo : PropertyInfoBase
+    {
+    }
+}
