@@ -1,7 +1,0 @@
-// Stand-in for the host's drawing database: a DGN underlay.
-namespace EvnoTec.ZaldeLix.DatabaseServices
-{
-    public class DgnReference : UnderlayReference
-    {
-    }
-}
