@@ -149,5 +149,22 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
             }
             extension.RemoveRegistration();
         }
-    }
+    
+        private static EvnoTec.ZaldeLix.Windows.Data.DataBindings m_uiBindings;
+
+        /// <summary>
+        /// The data the ribbon and the palettes bind to; made on first use.
+        /// </summary>
+        public static EvnoTec.ZaldeLix.Windows.Data.DataBindings UIBindings
+        {
+            get
+            {
+                if (m_uiBindings == null)
+                {
+                    m_uiBindings = new EvnoTec.ZaldeLix.Windows.Data.DataBindings();
+                }
+                return m_uiBindings;
+            }
+        }
+}
 }

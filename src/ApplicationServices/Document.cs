@@ -1069,6 +1069,17 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
         }
         #endregion
-    }
+    
+        /// <summary>
+        /// The window the document is shown in; null when it has none.
+        /// </summary>
+        public unsafe EvnoTec.ZaldeLix.Windows.Window Window
+        {
+            get
+            {
+                return EvnoTec.ZaldeLix.Windows.Window.Create(Module1.zcGetDocumentWindow(GetImpObj()));
+            }
+        }
+}
     #endregion
 }

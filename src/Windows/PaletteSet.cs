@@ -409,7 +409,7 @@ namespace EvnoTec.ZaldeLix.Windows
         throw new ArgumentNullException(nameof (name));
       ZcMgPaletteSet* pImpl = (ZcMgPaletteSet*) Module1.@new(8UL);
       Attach(new IntPtr(pImpl != null ? Module1.ZcMgPaletteSet_Construct(pImpl, this, name, toolID) : (ZcMgPaletteSet*) 0L), true);
-      EvnoTec.ZaldeLix.Windows.Data.RibbonUpdataEngine.UIBindings.SystemVariables["COLORTHEME"].PropertyChanged += new PropertyChangedEventHandler(NcPaintRefreshOnThemeChanged);
+      EvnoTec.ZaldeLix.Windows.Data.RibbonUpdataEngine.UIBindings.SystemVariables["COLORTHEME"].PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(NcPaintRefreshOnThemeChanged);
     }
 
     /// <summary>
@@ -732,7 +732,7 @@ namespace EvnoTec.ZaldeLix.Windows
     {
       // Unsubscribing from COLORTHEME comes before the handler check, so it happens even when
       // nothing listens to PaletteSetDestroy.
-      EvnoTec.ZaldeLix.Windows.Data.RibbonUpdataEngine.UIBindings.SystemVariables["COLORTHEME"].PropertyChanged -= new PropertyChangedEventHandler(NcPaintRefreshOnThemeChanged);
+      EvnoTec.ZaldeLix.Windows.Data.RibbonUpdataEngine.UIBindings.SystemVariables["COLORTHEME"].PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(NcPaintRefreshOnThemeChanged);
       if (m_pDestroyEvent == null)
         return;
       EventArgs e = new EventArgs();

@@ -18,11 +18,6 @@ public static class Out
 
         private static readonly string[] References = { "System.Drawing.dll", "System.Windows.Forms.dll", "WindowsBase.dll" };
 
-        /// <summary>
-        /// PaletteSet and DocumentWindow need the ribbon's data layer (UIBindings, and the
-        /// DocumentWindow half in RibbonUpdataEngine.cs): clear this once it builds.
-        /// </summary>
-        private const string WaitsForIssue10 = "PaletteSet and DocumentWindow come into the build with src/Windows/Data (issue 10)";
 
         private static string Run(string source, string typed)
         {
@@ -56,7 +51,7 @@ public static class Commands
             Assert.Contains("|loc=20,30 size=800x600|dil=40,50 dis=800 scale=1|ext=640 handle=True visible=True|icon=16 app=16|hidden=True", output);
         }
 
-        [Fact(Skip = WaitsForIssue10)]
+        [Fact]
         public void APaletteSetShowsItsPalettesAndTheHostRaisesItsEvents()
         {
             string output = Run(@"
@@ -108,7 +103,7 @@ public static class Commands
             Assert.Contains("|state Hide", output);
         }
 
-        [Fact(Skip = WaitsForIssue10)]
+        [Fact]
         public void APaletteSetWithAGuidLoadsWhatItSavedInAnEarlierSession()
         {
             string source = @"
@@ -134,7 +129,7 @@ public static class Commands
             Assert.Contains("|load kept 123", second);
         }
 
-        [Fact(Skip = WaitsForIssue10)]
+        [Fact]
         public void EachOpenDocumentHasAWindowThatActivatesClosesAndReportsItsState()
         {
             string drawing = HostRun.Drawing("second.dwg");

@@ -54,8 +54,9 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             set 
             { 
                 // Clears the old list object before replacing it, so any other holder of that list
-                // sees it emptied; throws NullReferenceException if no list was set before.
-                m_listStates.Clear();
+                // sees it emptied.
+                if (m_listStates != null)
+                    m_listStates.Clear();
                 m_listStates = value;
             }
         }
@@ -230,5 +231,28 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             m_VisibilityState = item;
             OnPropertyChanged("VisibilityState");
         }
-    }
+    
+        /// <summary>
+        /// The visibility parameter of the block open in the block editor: its states and the
+        /// current one.
+        /// </summary>
+        private static VisibilityStateInfo GetBEditorVisibilityData()
+        {
+            VisibilityStateInfo info = new VisibilityStateInfo();
+            int current;
+            List<string> states = Module1.zcbeGetVisibilityStates(out current);
+            info.HasVisibilityParameter = states != null;
+            info.ListStates = states ?? new List<string>();
+            info.CurrentState = current;
+            return info;
+        }
+
+        /// <summary>
+        /// Makes the named state current in the block editor.
+        /// </summary>
+        private static void SetCurrentVisibilityState(string name)
+        {
+            Module1.zcbeSetCurrentVisibilityState(name);
+        }
+}
 }

@@ -11,7 +11,7 @@ using System.Windows;
 
 namespace EvnoTec.ZaldeLix.Windows.Data
 {
-    public class NewDataItem : DynamicObjectBase, IInvalidateProperty, INamedValue, IDataItem
+    public unsafe class NewDataItem : DynamicObjectBase, IInvalidateProperty, INamedValue, IDataItem
     {
         #region Constructors
         /// <summary>

@@ -12,7 +12,7 @@ using EvnoTec.ZaldeLix.Internal;
 namespace EvnoTec.ZaldeLix.Windows.Data
 {
     //----------------------------------------------------------------------------
-    public sealed partial class PointCloudExPropertyInfo : PropertyInfoBase, System.IDisposable
+    public sealed unsafe partial class PointCloudExPropertyInfo : PropertyInfoBase, System.IDisposable
     {
         //////////////////////////////////////////////////////
         // Transparency
@@ -495,7 +495,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 
         public void SystemVariableChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
         {
-            EvnoTec.ZaldeLix.Windows.SystemVariable sysVar = sender as EvnoTec.ZaldeLix.Windows.SystemVariable;
+            EvnoTec.ZaldeLix.Windows.Data.SystemVariable sysVar = sender as EvnoTec.ZaldeLix.Windows.Data.SystemVariable;
             if (null != sysVar)
             {
                 string sVarName = sysVar.Name;
@@ -1246,5 +1246,33 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             System.GC.SuppressFinalize(this);
         }
         #endregion
-    }
+    
+        // The selected point cloud's display settings, kept by the host per point cloud.
+        private static HostPointCloudSettings Settings() { return Module1.zcGetPointCloudSettings(GetSelection() == null ? ObjectId.Null : GetSelection().OnlyId); }
+        private int getPointCloudLOD() { return Settings().Lod; }
+        private int getPointCloudPointSize() { return Settings().PointSize; }
+        private int GetPointCloudStylizationType() { return Settings().Stylization; }
+        private static void SetPointCloudStylizationType(int value) { Settings().Stylization = value; }
+        private bool GetPointCloudCropShow() { return Settings().CropShow; }
+        private void SetPointCloudCropShow(bool value) { Settings().CropShow = value; }
+        private bool GetPointCloudCroppingInvert() { return Settings().CroppingInvert; }
+        private void SetPointCloudCroppingInvert(bool value) { Settings().CroppingInvert = value; }
+        private int GetPointCloudCroppingCount() { return Settings().CropStates.Count; }
+        private ObservableCollection<CropStateInfo> GetPointCloudCropStateNameList()
+        {
+            ObservableCollection<CropStateInfo> list = new ObservableCollection<CropStateInfo>();
+            foreach (string name in Settings().CropStates)
+                list.Add(new CropStateInfo(name));
+            return list;
+        }
+        private int GetPointCloudCurrentCropStateName() { return Settings().CurrentCropState; }
+        private void GetColorSchemeComboCurrentState(ref ColorSchemeInfo info) { info.GUID = Settings().ColorScheme; info.SchemeName = Settings().ColorScheme; }
+        private void updateColorScheme()
+        {
+            ColorSchemeInfo info = new ColorSchemeInfo();
+            GetColorSchemeComboCurrentState(ref info);
+            setCurrentColorScheme(info);
+        }
+        private void setPointCloudColorScheme(string guid) { Settings().ColorScheme = guid; }
+}
 }

@@ -23,6 +23,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         {
             // The queue starts with room for 64 names and grows if more are queued before a reset.
             this.mSysvarNameSet = new Queue(64);
+            RegisterReactors();
         }
 
 
@@ -125,7 +126,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         //命令执行结束事件
         public void CommandEnded(Object sender,CommandEventArgs e)
         {
-            Exception ex = null;
+            System.Exception ex = null;
             // A pending selection refresh runs once, at the first command end or cancel after it
             // is requested. The flag is cleared before the selection is rebuilt, so a second end
             // or cancel does not refresh again.
@@ -161,7 +162,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         //命令执行取消事件
         public void CommandCancelled(Object sender, CommandEventArgs e)
         {
-            Exception ex = null;
+            System.Exception ex = null;
 
             // This follows the same rule as CommandEnded: a cancelled command also consumes the
             // pending refresh request exactly once.
@@ -214,7 +215,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 raise_RibbonControlEvent(sender, args);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 NetExceptionProcess(ex);
             }
@@ -631,6 +632,112 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             System.GC.SuppressFinalize(this);
         }
 
+
+        /// <summary>
+        /// Hears the documents and system variables: the document manager's activation and
+        /// destruction, each document's command, lisp and selection events, and the host's
+        /// system-variable changes.
+        /// </summary>
+        private void RegisterReactors()
+        {
+            DocumentCollection docs = EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager;
+            docs.DocumentToBeActivated += new DocumentCollectionEventHandler(this.DocumentToBeActivated);
+            docs.DocumentActivated += new DocumentCollectionEventHandler(this.DocumentActivated);
+            docs.DocumentToBeDestroyed += new DocumentCollectionEventHandler(this.DocumentToBeDestroyed);
+            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.SystemVariableChanged += new SystemVariableChangedEventHandler(this.SystemVariableChanged);
+            DocumentActivated(docs, new DocumentCollectionEventArgs(docs.MdiActiveDocument));
+        }
+
+        private bool regDocReactor(Document curDoc)
+        {
+            if (curDoc == null || curDoc.Database == null)
+                return false;
+            unRegDocReactor(curDoc);
+            curDoc.ImpliedSelectionChanged += new EventHandler(this.SelectionChanged);
+            curDoc.CommandEnded += new CommandEventHandler(this.CommandEnded);
+            curDoc.CommandCancelled += new CommandEventHandler(this.CommandCancelled);
+            curDoc.CommandWillStart += new CommandEventHandler(this.CommandWillStart);
+            curDoc.LispWillStart += new LispWillStartEventHandler(this.LispWillStart);
+            curDoc.LispCancelled += new EventHandler(this.LispCancelled);
+            curDoc.LispEnded += new EventHandler(this.LispEnded);
+            return true;
+        }
+
+        private void DocumentToBeActivated(object sender, DocumentCollectionEventArgs e)
+        {
+            OnDocumentPreActivated(e);
+        }
+
+        private void DocumentActivated(object sender, DocumentCollectionEventArgs e)
+        {
+            if (e.Document == null || e.Document == m_curDoc)
+                return;
+            m_oldDoc = m_curDoc;
+            m_curDoc = e.Document;
+            mCurDB = m_curDoc.Database;
+            mEditor = m_curDoc.Editor;
+            regDocReactor(m_curDoc);
+            OnDocumentActivated(e);
+        }
+
+        private void DocumentToBeDestroyed(object sender, DocumentCollectionEventArgs e)
+        {
+            unRegDocReactor(e.Document);
+            OnDocumentDestroy(e);
+            if (e.Document == m_oldDoc)
+                m_oldDoc = null;
+            if (e.Document == m_curDoc)
+            {
+                m_curDoc = null;
+                mCurDB = null;
+                mEditor = null;
+            }
+            if (EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.Count <= 1)
+                OnZeroDocumentEvent(EventArgs.Empty);
+        }
+
+        public void CommandWillStart(Object sender, CommandEventArgs e)
+        {
+            OnCommandWillStartEvent(e);
+        }
+
+        /// <summary>
+        /// Runs a command line in the current document, as if typed; with bActivate the
+        /// document's window is activated first.
+        /// </summary>
+        public void ExecuteCommand(string cmd, bool bActivate)
+        {
+            Document doc = m_curDoc ?? EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+            if (doc == null || string.IsNullOrEmpty(cmd))
+                return;
+            if (bActivate)
+                EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = doc;
+            Module1.zcPostCommandLine(cmd);
+        }
+
+        /// <summary>
+        /// The OEM resource file named in the host's profile; empty when there is none.
+        /// </summary>
+        private string getCustomResFileName()
+        {
+            return Module1.zcGetOemResourceFile();
+        }
+
+        private void Cleanup()
+        {
+            DocumentCollection docs = EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager;
+            if (docs != null)
+            {
+                docs.DocumentToBeActivated -= new DocumentCollectionEventHandler(this.DocumentToBeActivated);
+                docs.DocumentActivated -= new DocumentCollectionEventHandler(this.DocumentActivated);
+                docs.DocumentToBeDestroyed -= new DocumentCollectionEventHandler(this.DocumentToBeDestroyed);
+            }
+            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.SystemVariableChanged -= new SystemVariableChangedEventHandler(this.SystemVariableChanged);
+            unRegDocReactor(m_curDoc);
+            ResetState();
+            if (mRibbonUpdataEngine == this)
+                mRibbonUpdataEngine = null;
+        }
     }
 }
 

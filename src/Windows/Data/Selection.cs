@@ -273,6 +273,35 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             return false;
         }
          
+        /// <summary>
+        /// Reads the document's implied selection (the objects picked before a command) into the
+        /// ids, the type map and the name-to-id map, and tells the bindings it changed.
+        /// </summary>
+        public void UpdateSelect(Document doc, bool bForce)
+        {
+            ObjectId[] ids = new ObjectId[0];
+            if (doc != null && doc.Editor != null)
+            {
+                EvnoTec.ZaldeLix.EditorInput.PromptSelectionResult result = doc.Editor.SelectImplied();
+                if (result.Status == EvnoTec.ZaldeLix.EditorInput.PromptStatus.OK && result.Value != null)
+                    ids = result.Value.GetObjectIds();
+            }
+            mSelectedObjIdSet = ids;
+            mTypeMap.Clear();
+            mNameIdDic.Clear();
+            foreach (ObjectId id in ids)
+            {
+                string name = id.ObjectClass.Name;
+                mTypeMap[name] = name;
+                List<ObjectId> list;
+                if (!mNameIdDic.TryGetValue(name, out list))
+                    mNameIdDic[name] = list = new List<ObjectId>();
+                list.Add(id);
+            }
+            m_hasSelection = ids.Length > 0;
+            OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+        }
+
         internal static bool HasTypeName(string type)
         {
             string rxClass = null;
@@ -309,7 +338,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         {
             Locked = 1,
             Frozen = 2,
-            Off = 4
+            Off = 4,
+            All = 7
         }
 
 

@@ -55,7 +55,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 						return Marshaler.ResbufToObject(value);
 					}
 				}
-				catch (Exception e)
+				catch (System.Exception e)
 				{
 					RibbonUpdataEngine.NetExceptionProcess(e);
 				}
@@ -79,7 +79,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 					Marshaler.ObjectToResbuf(value, value2);
 					ZcDiSysVar.setValue(m_pImp, val, true);
 				}
-				catch (Exception e)
+				catch (System.Exception e)
 				{
 					RibbonUpdataEngine.NetExceptionProcess(e);
 				}

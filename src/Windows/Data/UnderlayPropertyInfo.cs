@@ -13,7 +13,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
     /// <summary>
     /// 衬图功能区语境选项卡参数类
     /// </summary>
-    public sealed partial class UnderlayPropertyInfo : PropertyInfoBase, IDisposable
+    public sealed unsafe partial class UnderlayPropertyInfo : PropertyInfoBase, IDisposable
     {
 
         //定义一个枚举来表示所属参数
@@ -727,5 +727,30 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             GC.SuppressFinalize(this);
         }
     
-    }
+    
+        /// <summary>
+        /// True when every selected underlay has the first one's contrast.
+        /// </summary>
+        private bool IsContrastEqual(Selection selection)
+        {
+            ObjectId[] ids = selection.GetObjectIds();
+            for (int i = 1; i < ids.Length; ++i)
+            {
+                if (Utils.getContrast(ids[i]) != Utils.getContrast(ids[0]))
+                    return false;
+            }
+            return true;
+        }
+
+        private bool IsFadeEqual(Selection selection)
+        {
+            ObjectId[] ids = selection.GetObjectIds();
+            for (int i = 1; i < ids.Length; ++i)
+            {
+                if (Utils.getFade(ids[i]) != Utils.getFade(ids[0]))
+                    return false;
+            }
+            return true;
+        }
+}
 }

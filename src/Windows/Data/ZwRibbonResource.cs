@@ -82,7 +82,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 // Exceptions are reported and turned into a null result.
                 sReturnObject = GetIconFromCppResDll(sID, sSize);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 RibbonUpdataEngine.NetExceptionProcess(ex);
             }
@@ -101,7 +101,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 sReturnObject = GetIconFromCppResDll(sID, sSize);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 RibbonUpdataEngine.NetExceptionProcess(ex);
             }
@@ -227,7 +227,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 mCultureInfo = new CultureInfo("en-US");
                 return false;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 RibbonUpdataEngine.NetExceptionProcess(ex);
             }
@@ -244,7 +244,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 // an earlier successful load stays in use.
                 mResAssembly = Assembly.LoadFile(resAssemblyFile);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 RibbonUpdataEngine.NetExceptionProcess(ex);
                 return false;
@@ -264,7 +264,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 mResMgr = new ResourceManager(resBaseName, mResAssembly);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 RibbonUpdataEngine.NetExceptionProcess(ex);
                 return false;
@@ -523,5 +523,32 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         protected static IResource mResRibbonIconDllDark = null;
         protected static IResource mResRibbonIconDllLight = null;
         #endregion
-    }
+    
+        /// <summary>
+        /// The library of the ribbon's strings (ID_RB...), loaded from the resource folder on
+        /// first use.
+        /// </summary>
+        public static IResource ResRibbonCtrlResDll
+        {
+            get
+            {
+                if (mResRibbonCtrlResDll == null)
+                    mResRibbonCtrlResDll = ZwResourceCenter.Instance.CreateResourceLibrary("ZwRibbonCtrlRes.resx", false, "");
+                return mResRibbonCtrlResDll;
+            }
+        }
+
+        /// <summary>
+        /// The library of the ribbon's icons and pictures.
+        /// </summary>
+        public static IResource ResRibbonIconDll
+        {
+            get
+            {
+                if (mResRibbonIconDll == null)
+                    mResRibbonIconDll = ZwResourceCenter.Instance.CreateResourceLibrary("ZwRibbonIcon.resx", false, "");
+                return mResRibbonIconDll;
+            }
+        }
+}
 }

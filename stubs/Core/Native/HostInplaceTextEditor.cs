@@ -109,6 +109,12 @@ public unsafe struct ZcEdInplaceTextEditorSettings
 /// </summary>
 internal sealed unsafe class HostTextEditor
 {
+    /// <summary>
+    /// The paragraph and character settings the ribbon sets (numbering, indent, attachment,
+    /// background, character set, ...), by name.
+    /// </summary>
+    public readonly Dictionary<string, int> Formats = new Dictionary<string, int>();
+
     private sealed class Step
     {
         public int Type;

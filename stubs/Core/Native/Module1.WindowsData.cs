@@ -154,3 +154,168 @@ internal unsafe partial class Module1
         }
     }
 }
+
+/// <summary>
+/// The in-place text editor's actions that the ribbon's MText tab runs on the editor of the
+/// running session (none when no MText is being edited).
+/// </summary>
+internal unsafe partial class Module1
+{
+    private static readonly string[] s_symbols = { "%%d", "%%p", "%%c", "\\U+2248", "\\U+2220" };
+
+    internal static void zcIpeEdit(string action, int value)
+    {
+        HostTextEditor editor = HostTextEditor.Current;
+        if (editor == null)
+        {
+            return;
+        }
+        ZcEdInplaceTextEditor* p = editor.Native;
+        switch (action)
+        {
+            case "undo": editor.Undo(); break;
+            case "redo": editor.Redo(); break;
+            case "copy": editor.Copy(); break;
+            case "cut": editor.Cut(); break;
+            case "specialPaste": editor.Paste(value != 0); break;
+            case "combineParagraphs": editor.Insert(editor.Selection.Replace("\\P", " "), 1); break;
+            case "upperCase": editor.Insert(editor.Selection.ToUpperInvariant(), 1); break;
+            case "lowerCase": editor.Insert(editor.Selection.ToLowerInvariant(), 1); break;
+            case "removeCharacterFormatting":
+            case "removeAllFormatting": editor.Insert(HostTextEditor.WithoutFormats(editor.Selection), 1); break;
+            case "symbol": editor.Insert(value >= 0 && value < s_symbols.Length ? s_symbols[value] : "\\U+" + value.ToString("X4"), 1); break;
+            case "spellSettings": ZcEdInplaceTextEditor.spellSettingDialog(p); break;
+            case "spellDictionary": ZcEdInplaceTextEditor.spellDictionaryDialog(p); break;
+            case "field": ZcEdInplaceTextEditor.fieldDialog(p, null); break;
+            case "importText": ZcEdInplaceTextEditor.importTextDialog(p); break;
+            case "findAndReplace": ZcEdInplaceTextEditor.findAndReplaceDialog(p); break;
+            case "paragraphDialog": ZcEdInplaceTextEditor.paragraphDialog(p); break;
+            case "background": ZcEdInplaceTextEditor.wipeoutDialog(p); break;
+            case "numberingRestart": editor.Formats["numberingStart"] = 1; break;
+            case "numberingContinue": editor.Formats.Remove("numberingStart"); break;
+            case "increaseIndent":
+            case "decreaseIndent":
+                int indent;
+                editor.Formats.TryGetValue("indent", out indent);
+                editor.Formats["indent"] = Math.Max(0, indent + (action == "increaseIndent" ? 1 : -1));
+                break;
+            case "removeParagraphFormatting":
+                editor.Formats.Remove("numbering");
+                editor.Formats.Remove("indent");
+                editor.Formats.Remove("paragraphIndent");
+                break;
+            default: editor.Formats[action] = value; break;
+        }
+    }
+
+    /// <summary>
+    /// Static columns with a count, dynamic columns, no columns (0) or the columns dialog (6).
+    /// </summary>
+    internal static void zcIpeColumns(int value, bool staticHorizon, bool isStatic)
+    {
+        HostTextEditor editor = HostTextEditor.Current;
+        if (editor == null)
+        {
+            return;
+        }
+        if (value == 6)
+            ZcEdInplaceTextEditor.columnsDialog(editor.Native, editor.Columns);
+        else if (staticHorizon || isStatic)
+            ZcEdInplaceTextEditor.setStaticColumnsWithCount(editor.Native, value);
+        else
+            editor.Columns = value;
+    }
+
+    internal static bool zcIpeIsFullMText()
+    {
+        return HostTextEditor.Current != null && !HostTextEditor.Current.Settings.SimpleMText;
+    }
+
+    internal static bool zcIpeIsColumnForbidden()
+    {
+        return HostTextEditor.Current == null || HostTextEditor.Current.Settings.Type != 0;
+    }
+
+    /// <summary>
+    /// Objects are in a long transaction while a block reference is being edited in place.
+    /// </summary>
+    internal static bool zcIsObjectInLongTransaction(ObjectId id)
+    {
+        return HostLongTransactions.Current != null;
+    }
+
+    internal static void DeleteObject(IntPtr gdiObject)
+    {
+    }
+}
+
+/// <summary>
+/// A point cloud's display settings as the host keeps them.
+/// </summary>
+internal sealed class HostPointCloudSettings
+{
+    public int Lod = 10;
+    public int PointSize = 2;
+    public int Stylization;
+    public bool CropShow = true;
+    public bool CroppingInvert;
+    public List<string> CropStates = new List<string>();
+    public int CurrentCropState = -1;
+    public string ColorScheme = "";
+}
+
+/// <summary>
+/// The host's document windows, command posting, OEM resources, block editor visibility states
+/// and point clouds as the ribbon's data layer reaches them.
+/// </summary>
+internal unsafe partial class Module1
+{
+    private static readonly Dictionary<ObjectId, HostPointCloudSettings> s_pointClouds = new Dictionary<ObjectId, HostPointCloudSettings>();
+
+    internal static HostPointCloudSettings zcGetPointCloudSettings(ObjectId id)
+    {
+        HostPointCloudSettings settings;
+        if (!s_pointClouds.TryGetValue(id, out settings))
+            s_pointClouds[id] = settings = new HostPointCloudSettings();
+        return settings;
+    }
+
+    internal static CWnd* zcGetDocumentWindow(ZcApDocument* doc)
+    {
+        HostDocument document = (HostDocument)NativeHeap.State(*(IntPtr*)doc);
+        foreach (HostDocWindow window in HostDocWindows.Instance.Windows)
+        {
+            if (window.Document == document)
+                return (CWnd*)window.Native;
+        }
+        return null;
+    }
+
+    internal static void zcPostCommandLine(string line)
+    {
+        HostCommandLine.Post(line);
+    }
+
+    internal static string zcGetOemResourceFile()
+    {
+        return "";
+    }
+
+    /// <summary>
+    /// The visibility states of the block open in the block editor (null: none).
+    /// </summary>
+    internal static List<string> BlockEditorVisibilityStates;
+    internal static int BlockEditorCurrentVisibilityState;
+
+    internal static List<string> zcbeGetVisibilityStates(out int current)
+    {
+        current = BlockEditorCurrentVisibilityState;
+        return BlockEditorVisibilityStates == null ? null : new List<string>(BlockEditorVisibilityStates);
+    }
+
+    internal static void zcbeSetCurrentVisibilityState(string name)
+    {
+        if (BlockEditorVisibilityStates != null && BlockEditorVisibilityStates.IndexOf(name) >= 0)
+            BlockEditorCurrentVisibilityState = BlockEditorVisibilityStates.IndexOf(name);
+    }
+}

@@ -393,5 +393,21 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             values.Add(new TypedValue(5, m_handle.ToString()));
         }
         #endregion
-    }
+    
+        /// <summary>
+        /// The transaction ObjectId.Open opened the object in; Close commits it.
+        /// </summary>
+        internal Transaction OpenedBy;
+
+        public void Close()
+        {
+            Transaction transaction = OpenedBy;
+            OpenedBy = null;
+            if (transaction != null)
+            {
+                transaction.Commit();
+                transaction.Dispose();
+            }
+        }
+}
 }

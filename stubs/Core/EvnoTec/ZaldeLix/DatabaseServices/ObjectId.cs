@@ -159,5 +159,22 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             }
             return database.TransactionManager.GetObject(this, mode, openErased, forceOpenOnLockedLayer);
         }
-    }
+    
+        /// <summary>
+        /// Opens the object outside the caller's transactions: in one of its own, which the
+        /// object's Close ends.
+        /// </summary>
+        public DBObject Open(OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+        {
+            Database database = Database;
+            if (database == null)
+            {
+                throw new Runtime.Exception(IsNull ? Runtime.ErrorStatus.NullObjectId : Runtime.ErrorStatus.WasErased);
+            }
+            Transaction transaction = database.TransactionManager.StartTransaction();
+            DBObject obj = database.TransactionManager.GetObject(this, mode, openErased, forceOpenOnLockedLayer);
+            obj.OpenedBy = transaction;
+            return obj;
+        }
+}
 }

@@ -202,5 +202,10 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             m_rows = rows;
             m_columns = columns;
         }
-    }
+    
+        /// <summary>
+        /// Whether some cells of the table are selected (set by the host's table editing).
+        /// </summary>
+        public bool HasSubSelection { get; set; }
+}
 }
