@@ -380,11 +380,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         private CommandEventHandler mNetCommandStartEvent;
 
         public static System.Windows.Controls.Control RibbonControl {
-            get { return mRibbonControl; }
-            set { mRibbonControl = value; }
+            get { return RibbonControlHolder.mRibbonControl; }
+            set { RibbonControlHolder.mRibbonControl = value; }
         }
 
-        private static System.Windows.Controls.Control mRibbonControl;
+        // The WPF control sits in its own class, so that the engine loads where PresentationFramework is absent (Mono).
+        private static class RibbonControlHolder { internal static System.Windows.Controls.Control mRibbonControl; }
 
         /// <summary>
         /// The engine is created on the first call and the same instance is returned afterwards.
