@@ -151,7 +151,7 @@ public static class Commands
         Windows.DocumentWindowFloated += (s, e) => Out.W(""floated "" + e.DocumentWindow.Title);
         Windows.DocumentWindowDocked += (s, e) => Out.W(""docked "" + e.DocumentWindow.Title);
         Windows.MdiActiveDocumentWindow.DocumentWindowUpdated += (s, e) => Out.W(""updated "" + ((DocumentWindow)s).Title);
-        Out.W(""count="" + Windows.Count + "" same="" + (Windows.FindDocumentWindowByHandle(Windows.MdiActiveDocumentWindow.Handle) == Windows.MdiActiveDocumentWindow));
+        Out.W(""count="" + Windows.Count + "" same="" + (Windows.FindDocumentWindowByHandle(Windows.MdiActiveDocumentWindow.Handle) == Windows.MdiActiveDocumentWindow) + "" ext="" + (EvnoTec.ZaldeLix.ApplicationServices.DocumentExtension.GetDocumentWindow(Application.DocumentManager.MdiActiveDocument) == Windows.MdiActiveDocumentWindow));
         List();
         Application.DocumentManager.Open(@""" + drawing + @""", false);
     }
@@ -174,7 +174,7 @@ public static class Commands
     }
 }", "DW\nBACK\nFLOATWINDOW\nDOCKWINDOW\nSHUT\n");
 
-            Assert.Contains("|count=1 same=True|Drawing1.dwg doc=Drawing1.dwg floating=False close=False update=True", output);
+            Assert.Contains("|count=1 same=True ext=True|Drawing1.dwg doc=Drawing1.dwg floating=False close=False update=True", output);
             Assert.Contains("|activated second.dwg", output);
             Assert.Contains("|updated Drawing1.dwg", output);
             Assert.Contains("|Drawing1.dwg doc=Drawing1.dwg floating=False close=True update=True|second.dwg doc=second.dwg floating=False close=False update=True", output);
