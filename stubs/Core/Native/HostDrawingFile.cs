@@ -37,6 +37,14 @@
 //   <mleader block="TAG" position="x,y"><attribute tag="NO" value="7"/></mleader>  a multileader
 //     showing a block, with its attributes' values
 //   any entity may have hyperlink="url" (and hyperlinkdescription="text").
+// Tables and data links (data extraction's linked tables):
+//   <drawing dxeval="33">  when data extraction tables are checked and updated (DXEVAL bits)
+//   <datalink name="Doors" adapter="adapter id" connection="doors.dxe" description="" tooltip=""
+//             updateoption="0" handle=".."/>  a data link, filed under its name in the named
+//     objects dictionary's ACAD_DATALINK dictionary
+//   <table position="x,y" datalink="Doors" linkcell="0,0">  a table (an entity), linked from the
+//     <row><cell value="Count"/><cell/></row>               cell on to the data link; each <row>
+//   </table>          lists its cells, a cell without value is empty; values are read as text
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -100,7 +108,7 @@ internal static class HostDrawingFile
         {
             throw new FormatException(root, "the root element must be <drawing>");
         }
-        CheckAttributes(root, "clayer", "insunits", "lunits", "luprec", "aunits", "auprec", "editingtime");
+        CheckAttributes(root, "clayer", "insunits", "lunits", "luprec", "aunits", "auprec", "editingtime", "dxeval");
 
         long highest = 0;
         HashSet<long> handles = new HashSet<long>();
@@ -152,6 +160,10 @@ internal static class HostDrawingFile
             }
             ReadXref(db, AddBlock(db, name, OptionalHandle(element)), element, path);
         }
+        foreach (XElement element in root.Elements("datalink"))
+        {
+            ReadDataLink(db, element);
+        }
         foreach (KeyValuePair<XElement, BlockTableRecord> block in blocks)
         {
             ReadDynamicProperties(block.Key, block.Value);
@@ -166,7 +178,7 @@ internal static class HostDrawingFile
                 CheckAttributes(element);
                 ReadEntities(db, element, paperSpace, false);
             }
-            else if (kind != "layer" && kind != "blockdef" && kind != "xref" && kind != "summary")
+            else if (kind != "layer" && kind != "blockdef" && kind != "xref" && kind != "summary" && kind != "datalink")
             {
                 ReadEntity(db, element, modelSpace, false);
             }
@@ -186,6 +198,17 @@ internal static class HostDrawingFile
             db.SetClayer(db.FindLayer("0").ObjectId);
         }
         db.CreateDictionaries();
+        DataLink[] links = db.Objects().OfType<DataLink>().ToArray();
+        if (links.Length > 0)
+        {
+            DBDictionary dictionary = new DBDictionary();
+            ((DBDictionary)Database.ObjectFromId(db.NamedObjectsDictionaryId)).AddEntry("ACAD_DATALINK", dictionary);
+            dictionary.SetOpen(OpenMode.ForWrite);
+            foreach (DataLink link in links)
+            {
+                dictionary.SetAt(link.Name, link);
+            }
+        }
         foreach (DBObject obj in db.Objects())
         {
             obj.SetClosed();
@@ -219,6 +242,7 @@ internal static class HostDrawingFile
         {
             throw new FormatException(root, "lunits is 1-5, aunits 0-4, luprec and auprec 0-8");
         }
+        db.DxEval = OptionalInteger(root, "dxeval", 0);
         if (root.Attribute("editingtime") != null)
         {
             db.SetTdindwg(TimeSpan.FromMinutes(ParseNumbers(root.Attribute("editingtime"), 1, 1)[0]));
@@ -467,6 +491,10 @@ internal static class HostDrawingFile
                 CheckAttributes(element, EntityAttributes, "block", "position");
                 ReadMLeader(db, element, block);
                 return;
+            case "table":
+                CheckAttributes(element, EntityAttributes, "position", "datalink", "linkcell");
+                ReadTable(db, element, block);
+                return;
             default:
                 throw new FormatException(element, "unknown element <" + element.Name + ">");
         }
@@ -477,6 +505,82 @@ internal static class HostDrawingFile
         ReadCommon(db, element, entity);
         block.AddEntity(entity, OptionalHandle(element));
         entity.SetOpen(OpenMode.ForWrite);
+    }
+
+    /// <summary>
+    /// A data link, in the database but in no dictionary until the drawing's dictionaries exist.
+    /// </summary>
+    private static void ReadDataLink(Database db, XElement element)
+    {
+        CheckAttributes(element, "name", "adapter", "connection", "description", "tooltip", "updateoption", "handle");
+        DataLink link = new DataLink();
+        link.Name = Required(element, "name");
+        if (FindDataLink(db, link.Name) != null)
+        {
+            throw new FormatException(element, "data link \"" + link.Name + "\" is listed twice");
+        }
+        link.DataAdapterId = Required(element, "adapter");
+        link.ConnectionString = (string)element.Attribute("connection") ?? "";
+        link.Description = (string)element.Attribute("description") ?? "";
+        link.ToolTip = (string)element.Attribute("tooltip") ?? "";
+        link.UpdateOption = OptionalInteger(element, "updateoption", 0);
+        db.AddObject(link, ObjectId.Null, OptionalHandle(element));
+        link.SetOpen(OpenMode.ForWrite);
+    }
+
+    private static DataLink FindDataLink(Database db, string name)
+    {
+        return db.Objects().OfType<DataLink>().FirstOrDefault(l => !l.IsErased && string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    /// <summary>
+    /// The table's size is its number of rows by its longest row's number of cells.
+    /// </summary>
+    private static void ReadTable(Database db, XElement element, BlockTableRecord owner)
+    {
+        XElement[] rows = element.Elements().ToArray();
+        foreach (XElement child in rows.Concat(rows.SelectMany(r => r.Elements())))
+        {
+            if (child.Name != (child.Parent == element ? "row" : "cell") || child.Name == "cell" && child.HasElements)
+            {
+                throw new FormatException(child, "a <table> holds <row> elements of <cell> elements");
+            }
+            CheckAttributes(child, child.Name == "row" ? new string[0] : new[] { "value" });
+        }
+        int columns = rows.Length == 0 ? 0 : rows.Max(r => r.Elements().Count());
+        if (columns == 0)
+        {
+            throw new FormatException(element, "a <table> has at least one cell");
+        }
+        Table table = new Table();
+        table.Position = OptionalPoint(element, "position", Point3d.Origin);
+        ReadCommon(db, element, table);
+        owner.AddEntity(table, OptionalHandle(element));
+        table.SetOpen(OpenMode.ForWrite);
+        table.SetSize(rows.Length, columns);
+        for (int r = 0; r < rows.Length; r++)
+        {
+            int c = 0;
+            foreach (XElement cell in rows[r].Elements())
+            {
+                table.SetCellValue(r, c++, (string)cell.Attribute("value"));
+            }
+        }
+        XAttribute name = element.Attribute("datalink");
+        if (name != null)
+        {
+            DataLink link = FindDataLink(db, name.Value);
+            if (link == null)
+            {
+                throw new FormatException(name, "no data link named \"" + name.Value + "\"");
+            }
+            double[] cell = element.Attribute("linkcell") == null ? new double[2] : ParseNumbers(element.Attribute("linkcell"), 2, 2);
+            if (cell[0] < 0 || cell[1] < 0 || cell[0] >= rows.Length || cell[1] >= columns)
+            {
+                throw new FormatException(element.Attribute("linkcell"), "linkcell is the row and column of a cell of the table");
+            }
+            table.SetDataLink((int)cell[0], (int)cell[1], link.ObjectId, false);
+        }
     }
 
     private static void ReadInsert(Database db, XElement element, BlockTableRecord owner)
@@ -805,9 +909,28 @@ internal static class HostDrawingFile
             }
             root.Add(element);
         }
+        foreach (DataLink link in db.Objects().OfType<DataLink>().Where(l => !l.IsErased))
+        {
+            XElement element = new XElement("datalink", new XAttribute("name", link.Name), new XAttribute("adapter", link.DataAdapterId), new XAttribute("connection", link.ConnectionString));
+            foreach (XAttribute attribute in new[] { new XAttribute("description", link.Description), new XAttribute("tooltip", link.ToolTip), new XAttribute("updateoption", link.UpdateOption) })
+            {
+                if (attribute.Value.Length > 0 && attribute.Value != "0")
+                {
+                    element.Add(attribute);
+                }
+            }
+            element.Add(new XAttribute("handle", link.Handle.ToString()));
+            root.Add(element);
+        }
+        // A table's block is made anew when the table is read.
+        HashSet<ObjectId> tableBlocks = new HashSet<ObjectId>(db.Objects().OfType<Table>().Select(t => t.BlockTableRecord));
         foreach (ObjectId id in db.BlockTable.Records())
         {
             BlockTableRecord block = (BlockTableRecord)Database.ObjectFromId(id);
+            if (tableBlocks.Contains(id))
+            {
+                continue;
+            }
             if (block.IsFromExternalReference)
             {
                 root.Add(new XElement("xref", new XAttribute("name", block.Name), new XAttribute("path", block.PathName), new XAttribute("handle", block.Handle.ToString())));
@@ -890,6 +1013,26 @@ internal static class HostDrawingFile
         {
             element = new XElement("text");
             WriteText(element, (DBText)entity);
+        }
+        else if (entity is Table)
+        {
+            Table table = (Table)entity;
+            element = new XElement("table", new XAttribute("position", PointText(table.Position)));
+            for (int r = 0; r < table.NumRows; r++)
+            {
+                XElement row = new XElement("row");
+                for (int c = 0; c < table.NumColumns; c++)
+                {
+                    object value = table.GetCellValue(r, c);
+                    row.Add(value == null ? new XElement("cell") : new XElement("cell", new XAttribute("value", Convert.ToString(value, CultureInfo.InvariantCulture))));
+                    DataLink link = Database.ObjectFromId(table.LinkedDataLink(r, c)) as DataLink;
+                    if (link != null && element.Attribute("datalink") == null)
+                    {
+                        element.Add(new XAttribute("datalink", link.Name), new XAttribute("linkcell", r + "," + c));
+                    }
+                }
+                element.Add(row);
+            }
         }
         else if (entity is BlockReference)
         {
@@ -1007,6 +1150,10 @@ internal static class HostDrawingFile
         if (db.Auprec != 0)
         {
             root.Add(new XAttribute("auprec", db.Auprec));
+        }
+        if (db.DxEval != 0)
+        {
+            root.Add(new XAttribute("dxeval", db.DxEval));
         }
         if (db.Tdindwg != TimeSpan.Zero)
         {
