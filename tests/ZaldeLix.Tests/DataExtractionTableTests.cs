@@ -21,7 +21,6 @@ public static class Cmds
 {
     const string Adapter = ""EvnoTec.ZaldeLix.DataExtraction.DxDataLinkAdapter"";
     static void W(string format, params object[] args) { Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(format + ""\n"", args); }
-    static ObjectId s_table;
     // A .dxe next to the drawing that extracts its DOOR blocks' WIDTH, and a table linked to it.
     static ObjectId MakeLinkedTable(Database db, string dxe)
     {
@@ -41,15 +40,23 @@ public static class Cmds
             ObjectId linkId = links.SetAt(""Doors"", link);
             BlockTableRecord ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
             Table table = new Table();
-            s_table = ms.AppendEntity(table);
+            ObjectId id = ms.AppendEntity(table);
             table.SetSize(1, 1);
             table.SetDataLink(0, 0, linkId, true);
             tr.Commit();
+            return id;
         }
-        return s_table;
     }
+    // The rows of the table, or of the active drawing's first table.
     static string Rows(ObjectId id)
     {
+        if (id.IsNull)
+        {
+            Database db = HostApplicationServices.WorkingDatabase;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+                foreach (ObjectId e in (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
+                    if (id.IsNull && tr.GetObject(e, OpenMode.ForRead) is Table) id = e;
+        }
         using (Transaction tr = id.Database.TransactionManager.StartTransaction())
         {
             Table t = (Table)tr.GetObject(id, OpenMode.ForRead);
@@ -127,11 +134,9 @@ public static class Cmds
             Assert.Contains("|missing DataFileNotFound 1", output);
         }
 
-        [Fact]
-        public void SavingUpdatesOutdatedTablesOrAsksPerTheDrawingsDxEvalBits()
-        {
-            string drawing = HostRun.Drawing("plan.dwg", Doors);
-            string output = Run(@"
+        // DXMAKE links a table to doors.dxe and has the notification manager watch the drawing;
+        // DXADD sets the drawing's DxEval bits (typed) and adds a door; DXSHOW shows the table.
+        private const string Triggers = @"
     [CommandMethod(""DXMAKE"")]
     public static void Make()
     {
@@ -155,8 +160,21 @@ public static class Cmds
         Application.SetSystemVariable(""DBMOD"", (short)1);
     }
     [CommandMethod(""DXSHOW"")]
-    public static void Show() { W(""|table {0}"", Rows(s_table)); }
-", "DXMAKE\nDXSHOW\nDXADD\n32\nQSAVE\nDXSHOW\nDXADD\n2\nQSAVE\nSkip\nDXSHOW\nDXADD\n2\nQSAVE\nUpdate\nDXSHOW\n", drawing);
+    public static void Show() { W(""|table {0}"", Rows(ObjectId.Null)); }
+    [CommandMethod(""DXPUB"")]
+    public static void Pub()
+    {
+        string dwg = HostApplicationServices.WorkingDatabase.Filename, dsd = Path.ChangeExtension(dwg, "".dsd"");
+        File.WriteAllText(dsd, ""[DWF6Sheet:S1]\nDWG="" + dwg + ""\nLayout=Model\n[Target]\nType=0\nOUT="" + Path.GetDirectoryName(dwg) + ""\n"");
+        Application.Publisher.PublishDsd(dsd, null);
+    }
+";
+
+        [Fact]
+        public void SavingUpdatesOutdatedTablesOrAsksPerTheDrawingsDxEvalBits()
+        {
+            string drawing = HostRun.Drawing("plan.dwg", Doors);
+            string output = Run(Triggers, "DXMAKE\nDXSHOW\nDXADD\n32\nQSAVE\nDXSHOW\nDXADD\n2\nQSAVE\nSkip\nDXSHOW\nDXADD\n2\nQSAVE\nUpdate\nDXSHOW\n", drawing);
 
             // The door added has no attribute: an empty width. Auto update on save (32) takes the
             // first; with Save (2) the dialog asks: Skip leaves the table, Update refreshes it.
@@ -166,6 +184,23 @@ public static class Cmds
             Assert.Contains("Choose a button <1001>: Skip\n", output);
             Assert.Contains("|table Count,WIDTH;1,;2,800\n\nCommand: DXADD\nDxEval: 2\n\nCommand: QSAVE", output);
             Assert.EndsWith("|table Count,WIDTH;2,800;3,\n\nCommand: \n", output);
+        }
+
+        // Plot and publish update the open drawing's table before its sheet is plotted; open asks
+        // (the open bit has no auto update); eTransmit updates the transmitted copy only.
+        [Theory]
+        [InlineData(64, "PLOT\n\n")]
+        [InlineData(128, "DXPUB\n")]
+        [InlineData(1, "QSAVE\nCLOSE\nOPEN {dir}/plan.dwg\nUpdate\n")]
+        [InlineData(256, "QSAVE\nETRANSMIT {dir}/out\nDXSHOW\nOPEN {dir}/out/plan.dwg\n")]
+        public void PlotPublishOpenAndETransmitUpdateOutdatedTablesPerTheDrawingsDxEvalBits(int dxEval, string trigger)
+        {
+            string drawing = HostRun.Drawing("plan.dwg", Doors);
+            string output = Run(Triggers, "DXMAKE\nDXADD\n" + dxEval + "\nDXSHOW\n" + trigger.Replace("{dir}", Path.GetDirectoryName(drawing)) + "DXSHOW\n", drawing);
+
+            // Every DXSHOW but the last shows the table as it was.
+            Assert.Equal(trigger.Split(new[] { "DXSHOW" }, StringSplitOptions.None).Length, output.Split(new[] { "|table Count,WIDTH;2,800\n" }, StringSplitOptions.None).Length - 1);
+            Assert.EndsWith("|table Count,WIDTH;1,;2,800\n\nCommand: \n", output);
         }
     }
 }

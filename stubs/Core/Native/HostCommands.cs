@@ -1,6 +1,7 @@
 // Stand-in for the host CAD's own commands, in its command table from the start: NEW, OPEN, CLOSE,
-// CLOSEALL, QSAVE, SAVEAS, ETRANSMIT (lists the drawing and the files its data links need, and copies
-// them to a folder), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
+// CLOSEALL, QSAVE, SAVEAS, PLOT (the drawing's model space to a plot file, through the plot manager),
+// ETRANSMIT (lists the drawing and the files its data links need, has data extraction update the
+// transmitted drawings' outdated tables, and copies them to a folder), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
 // DOUBLECLICK (a double-click in the drawing at the point typed), REFEDIT and REFCLOSE (editing a
 // block in place, in a long transaction).
 using System;
@@ -16,6 +17,7 @@ internal static class HostCommands
         Add(table, "CLOSEALL", CloseAll);
         Add(table, "QSAVE", QSave);
         Add(table, "SAVEAS", SaveAs);
+        Add(table, "PLOT", Plot);
         Add(table, "ETRANSMIT", ETransmit);
         Add(table, "OPTIONS", Options);
         Add(table, "DATAEXTRACTION", DataExtraction);
@@ -110,8 +112,54 @@ internal static class HostCommands
     }
 
     /// <summary>
+    /// Plots the active drawing's model space, one page, to the plot file typed (Enter: the
+    /// drawing's name with .plt), as a publish job plots a sheet; the plot reactors hear each step.
+    /// </summary>
+    private static unsafe void Plot()
+    {
+        HostDocument document = HostDocumentManager.Instance.Active;
+        string fileName = document == null ? null : System.IO.Path.ChangeExtension(document.FileName, ".plt");
+        string typed = fileName == null ? null : Ask("Plot file <" + fileName + ">: ");
+        if (typed == null || typed == "^C")
+        {
+            return;
+        }
+        fileName = System.IO.Path.GetFullPath(typed.Length == 0 ? fileName : typed.Trim('"'));
+        HostDsdEntry sheet = new HostDsdEntry();
+        sheet.DwgName.Value = document.FileName;
+        sheet.Layout.Value = "Model";
+        sheet.Title.Value = System.IO.Path.GetFileNameWithoutExtension(fileName);
+        System.Collections.Generic.List<EvnoTec.ZaldeLix.DatabaseServices.Entity> entities = HostEntities.Of(document);
+        HostPlotManager plot = HostPlotManager.Instance;
+        ZcPlPlotProgress* progress = (ZcPlPlotProgress*)NativeHeap.Alloc(new object(), 8);
+        ZcPlPlotInfo* plotInfo = ZcPlPlotInfo.Create(new HostPlotInfo { LayoutName = "Model", DeviceName = "plt" });
+        ZcPlPlotPageInfo* pageInfo = ZcPlPlotPageInfo.Create(new HostPlotPageInfo { EntityCount = entities.Count });
+        string work = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zcplot-" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(work);
+        try
+        {
+            plot.OnBeginPlot(progress, EvnoTec.ZaldeLix.PlottingServices.PlotType.Plot);
+            plot.OnBeginDocument(plotInfo, document.FileName, 1, true, fileName);
+            plot.OnBeginPage(pageInfo, plotInfo, true);
+            System.IO.File.Copy(HostPublisher.Instance.PlotSheet(work, 0, sheet, entities, false), fileName, true);
+            plot.OnEndPage(ZcPlPlotProgress.SheetCancelStatus.kSheetContinue);
+            plot.OnEndDocument(ZcPlPlotProgress.PlotCancelStatus.kPlotContinue);
+            plot.OnEndPlot(ZcPlPlotProgress.PlotCancelStatus.kPlotContinue);
+        }
+        finally
+        {
+            System.IO.Directory.Delete(work, true);
+            NativeHeap.Free(pageInfo);
+            NativeHeap.Free(plotInfo);
+            NativeHeap.Free(progress);
+        }
+    }
+
+    /// <summary>
     /// Transmits the active drawing: lists it and the source files of its data links (as their
-    /// adapters give them for a transmittal) and copies them into the folder typed.
+    /// adapters give them for a transmittal) and copies them into the folder typed. Data extraction
+    /// is told the files first; each drawing is then read from its file, its outdated extraction
+    /// tables are updated (per its DxEval bits) and the copy is written.
     /// </summary>
     private static void ETransmit()
     {
@@ -150,12 +198,23 @@ internal static class HostCommands
             }
         }
         System.IO.Directory.CreateDirectory(folder.Trim('"'));
+        EvnoTec.ZaldeLix.DataExtraction.DxNotificationManager extraction = EvnoTec.ZaldeLix.DataExtraction.DxNotificationManager.GetNotificationManager();
+        extraction.SetEtransmitFiles(files);
         foreach (string file in files)
         {
             HostCommandLine.Write("\nTransmitting " + file);
-            if (System.IO.File.Exists(file))
+            string target = System.IO.Path.Combine(folder.Trim('"'), System.IO.Path.GetFileName(file));
+            if (string.Equals(System.IO.Path.GetExtension(file), ".dwg", StringComparison.OrdinalIgnoreCase) && System.IO.File.Exists(file))
             {
-                System.IO.File.Copy(file, System.IO.Path.Combine(folder.Trim('"'), System.IO.Path.GetFileName(file)), true);
+                using (EvnoTec.ZaldeLix.DatabaseServices.Database copy = HostDrawingFile.Read(file))
+                {
+                    extraction.UpdateTransmittedDwgDxTables(copy);
+                    HostDrawingFile.Write(copy, target);
+                }
+            }
+            else if (System.IO.File.Exists(file))
+            {
+                System.IO.File.Copy(file, target, true);
             }
         }
     }

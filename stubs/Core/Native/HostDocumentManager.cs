@@ -136,6 +136,8 @@ internal sealed unsafe class HostDocumentManager
         }
         DocumentCreateStarted?.Invoke(document);
         m_documents.Add(document);
+        // The new drawing is the working database from here on, as handlers of its creation read it.
+        EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase = document.Database;
         DocumentCreated?.Invoke(document);
         Activate(document);
         return document;

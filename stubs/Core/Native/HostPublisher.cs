@@ -362,7 +362,7 @@ internal sealed unsafe class HostPublisher
     /// type and position. Each entity of a DWF page is published with its metadata, between the
     /// metadata manager's begin and end notifications.
     /// </summary>
-    private string PlotSheet(string work, int index, HostDsdEntry sheet, List<Entity> entities, bool dwf)
+    internal string PlotSheet(string work, int index, HostDsdEntry sheet, List<Entity> entities, bool dwf)
     {
         if (dwf)
         {
