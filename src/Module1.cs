@@ -11,7 +11,6 @@ using EvnoTec.ZaldeLix.Windows;
 using EvnoTec.ZaldeLix.GraphicsInterface;
 using EvnoTec.ZaldeLix.EditorInput;
 using EvnoTec.ZaldeLix.ApplicationServices;
-using EvnoTec.ZaldeLix.Customization;
 using EvnoTec.ZaldeLix.Runtime;
 
 internal unsafe partial class Module1

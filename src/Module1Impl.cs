@@ -1161,7 +1161,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void eew([MarshalAs(UnmanagedType.U1)] bool bSameBuffer, ZcPlDSDEntry* pDest, int nBufLen, ZcPlDSDEntry* pSource, int nCount)
+    internal static unsafe void eew([MarshalAs(UnmanagedType.U1)] bool bSameBuffer, EvnoTec.ZaldeLix.Internal.PlottingServices.ZcPlDSDEntry* pDest, int nBufLen, EvnoTec.ZaldeLix.Internal.PlottingServices.ZcPlDSDEntry* pSource, int nCount)
     {
     }
 

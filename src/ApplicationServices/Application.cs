@@ -76,6 +76,15 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         }
 
         /// <summary>
+        /// The host's options dialog offers its tab extension manager before it shows. The layer
+        /// adds no tabs of its own, and no event hands the manager on to plug-ins
+        /// (TabbedDialogEventArgs carries nothing), so the manager is left as it is.
+        /// </summary>
+        internal static unsafe void addOptionsDlgTab(CZdUiTabExtensionManager* manager)
+        {
+        }
+
+        /// <summary>
         /// Adds the extension's items to the shortcut menu the CAD shows when nothing is selected.
         /// An extension already added throws.
         /// </summary>

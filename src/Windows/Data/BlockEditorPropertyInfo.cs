@@ -117,6 +117,25 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         }
 
         /// <summary>
+        /// The native side reports the visibility states of the block being edited: the
+        /// nBufLen state names and the index of the current one.
+        /// </summary>
+        public unsafe void updateBEditorVisibilityPanel(bool bHasVisibilityParameter, int nCurrentStateIndex, char** pStatesListBuf, uint nBufLen)
+        {
+            VisibilityStateInfo info = new VisibilityStateInfo();
+            List<string> states = new List<string>();
+            for (uint i = 0; i < nBufLen; i++)
+            {
+                states.Add(new string(pStatesListBuf[i]));
+            }
+            info.HasVisibilityParameter = bHasVisibilityParameter;
+            info.ListStates = states;
+            info.CurrentState = nCurrentStateIndex;
+            m_vsInfo = info;
+            updateVisibilityCombo();
+        }
+
+        /// <summary>
         /// update UI
         /// </summary>
         public void updateVisibilityCombo()

@@ -1194,6 +1194,8 @@ internal sealed unsafe class HostInputContextReactor
 
 namespace EvnoTec.ZaldeLix.EditorInput
 {
+    public struct SSet { }
+
     public unsafe struct MgInputContextReactorImp
     {
         private IntPtr m_state;

@@ -345,6 +345,11 @@ internal unsafe partial class Module1
         return (int)ErrorStatus.OK;
     }
 
+    internal static int zcutRelRb(ulong chain)
+    {
+        return zcutRelRb((resbuf*)chain);
+    }
+
     internal static int zcutRelRb(resbuf* chain)
     {
         if (chain != null)

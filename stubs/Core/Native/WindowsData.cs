@@ -56,8 +56,11 @@ public unsafe struct ZcDiDynamicObject
 
 public struct ZcDiObservableCollection { }
 public struct ZcDiObservableEnumCollection { }
-public struct RibbonUpdata { }
-public struct RibbonUpdataDbReactor { }
+namespace EvnoTec.ZaldeLix.Windows.Data
+{
+    public struct RibbonUpdata { }
+    public struct RibbonUpdataDbReactor { }
+}
 
 /// <summary>
 /// The binding of one system variable: Name, its range and whether it applies now; the value is

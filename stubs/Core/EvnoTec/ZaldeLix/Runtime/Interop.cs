@@ -23,6 +23,17 @@ namespace EvnoTec.ZaldeLix.Runtime
         }
 
         /// <summary>
+        /// For the ZDS library's calls, which return RTNORM (5100) on success.
+        /// </summary>
+        public static void CheckZds(int status)
+        {
+            if (status != 5100)
+            {
+                throw new Exception(ErrorStatus.InvalidInput);
+            }
+        }
+
+        /// <summary>
         /// Throws the exception that carries the status; OK throws nothing.
         /// </summary>
         public static void ThrowExceptionForErrorStatus(int errorStatus)
