@@ -93,6 +93,7 @@ namespace EvnoTec.ZaldeLix.PlottingServices
             if (m_nHandlers == 0 && m_pPlotReactor != null)
             {
                 Module1.zcplPlotReactorMgrPtr()->removeReactor((ZcPlPlotReactor*)m_pPlotReactor);
+                Module1.efr(m_pPlotReactor);
                 Module1.delete((void*)m_pPlotReactor, (ulong)sizeof(UnmanagedPlotReactor));
                 m_pPlotReactor = null;
             }

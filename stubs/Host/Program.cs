@@ -106,6 +106,7 @@ namespace ZaldeLixHost
             AppDomain.CurrentDomain.AssemblyLoad += OnToolkitLoad;
             LayerExtensionLoader.Initialize();
             HostUserInterface.RegisterCommands();
+            HostRibbonUpdata.Start();
             EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.Current = new HostServices();
             HostColorTheme.Start();
             new Application();

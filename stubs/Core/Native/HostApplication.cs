@@ -140,7 +140,8 @@ internal static class HostApplication
             *(int*)(msg + 8) = m.Msg;
             *(IntPtr*)(msg + 16) = m.WParam;
             *(IntPtr*)(msg + 24) = m.LParam;
-            return EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnPreTranslateMessage((tagMSG*)msg);
+            return EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnPreTranslateMessage((tagMSG*)msg)
+                || HostRibbonUpdata.PreTranslateMessage(m.Msg, m.WParam, m.LParam, m.HWnd);
         }
     }
 }

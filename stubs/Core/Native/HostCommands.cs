@@ -165,6 +165,7 @@ internal static class HostCommands
     /// </summary>
     private static void Options()
     {
+        HostRibbonUpdata.OptionsDialogOpening(new System.Collections.Generic.List<string> { "Profiles" });
         HostApplication.RunModal(() =>
         {
             while (true)

@@ -11,12 +11,20 @@ using EvnoTec.ZaldeLix.Windows;
 
 internal sealed unsafe class HostContextMenu
 {
-    public HostContextMenu(ContextMenuExtension extension)
+    private readonly ContextMenuExtImpl* m_native;
+
+    public HostContextMenu(ContextMenuExtImpl* native)
     {
-        Extension = extension;
+        m_native = native;
     }
 
-    public ContextMenuExtension Extension { get; private set; }
+    /// <summary>
+    /// The extension, read from the bridge's gcroot slot through the layer's Module1.emj.
+    /// </summary>
+    public ContextMenuExtension Extension
+    {
+        get { return Module1.emj(m_native->Extension); }
+    }
 
     /// <summary>
     /// Before the menu shows: the extension hears Popup, then each visible item gets a new id.

@@ -108,15 +108,12 @@ internal sealed unsafe class HostFrame : HostWindow
     }
 
     /// <summary>
-    /// WM_SIZE: the sizing type (0 restored, 1 minimized, 2 maximized) and the new client size.
+    /// WM_SIZE: the sizing type (0 restored, 1 minimized, 2 maximized) and the new client size,
+    /// which the CAD passes on through the layer's ribbon-update helper.
     /// </summary>
     private void OnSized()
     {
         int type = Form.WindowState == FormWindowState.Minimized ? 1 : Form.WindowState == FormWindowState.Maximized ? 2 : 0;
-        EvnoTec.ZaldeLix.Internal.Reactors.ApplicationEventManager events = Events();
-        if (events != null)
-        {
-            events.FireWindowSized((HWND__*)Handle.ToPointer(), type, Form.ClientSize.Width, Form.ClientSize.Height);
-        }
+        HostRibbonUpdata.WindowSized(Handle, type, Form.ClientSize.Width, Form.ClientSize.Height);
     }
 }

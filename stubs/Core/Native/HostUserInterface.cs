@@ -19,7 +19,7 @@ internal static class HostUserInterface
         Register("BUBBLE", s_bubble);
     }
 
-    private static void Register(string name, CommandInvokeHandler handler)
+    internal static void Register(string name, CommandInvokeHandler handler)
     {
         HostCommandTable.Command command = new HostCommandTable.Command();
         command.GroupName = "HOST";

@@ -46,12 +46,14 @@ internal unsafe partial class Module1
 
     internal static ContextMenuExtImpl* ContextMenuExtImpl_Construct(ContextMenuExtImpl* memory, ContextMenuExtension extension)
     {
-        NativeHeap.Construct(memory, new HostContextMenu(extension));
+        NativeHeap.Construct(memory, new HostContextMenu(memory));
+        eml(emn(memory->Extension), extension);
         return memory;
     }
 
     internal static void ContextMenuExtImpl_Destruct(ContextMenuExtImpl* context)
     {
+        emm(context->Extension);
     }
 
     internal static bool zcedAddDefaultContextMenu(ZcEdUIContext* context, void* appId, string appName)

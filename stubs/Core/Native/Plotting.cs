@@ -307,51 +307,34 @@ internal class HostPlotReactor
 }
 
 /// <summary>
-/// The layer's plot reactor: raises each notification on PlotReactorManager. The wrappers it
-/// passes do not own the host's objects. Its overrides are the layer's Module1Impl.cs callbacks
-/// (eft, efu…ega), which it does here itself while Module1Impl.cs is not built.
+/// The layer's plot reactor: it passes each notification to the layer's callbacks in Module1Impl.cs
+/// (eft, efu…ega), which raise them on PlotReactorManager.
 /// </summary>
-internal sealed class LayerPlotReactor : HostPlotReactor
+internal sealed unsafe class LayerPlotReactor : HostPlotReactor
 {
-    public override unsafe void BeginPlot(ZcPlPlotProgress* progress, PlotType type)
+    private readonly UnmanagedPlotReactor* m_native;
+
+    public LayerPlotReactor(UnmanagedPlotReactor* native)
     {
-        new PlotReactorManager().raise_BeginPlot(null, new BeginPlotEventArgs(new PlotProgress(new IntPtr(progress), false), type));
+        m_native = native;
     }
 
-    public override unsafe void BeginDocument(ZcPlPlotInfo* plotInfo, string documentName, int copies, bool plotToFile, string fileName)
+    public override void BeginPlot(ZcPlPlotProgress* progress, PlotType type) { Module1.eft(m_native, progress, type); }
+
+    public override void BeginDocument(ZcPlPlotInfo* plotInfo, string documentName, int copies, bool plotToFile, string fileName)
     {
-        new PlotReactorManager().raise_BeginDocument(null, new BeginDocumentEventArgs(new PlotInfo(new IntPtr(plotInfo), false), documentName, copies, plotToFile, fileName));
+        fixed (char* name = documentName, file = fileName)
+        {
+            Module1.efu(m_native, plotInfo, name, copies, plotToFile, file);
+        }
     }
 
-    public override unsafe void BeginPage(ZcPlPlotPageInfo* pageInfo, ZcPlPlotInfo* plotInfo, bool lastPage)
-    {
-        new PlotReactorManager().raise_BeginPage(null, new BeginPageEventArgs(new PlotPageInfo(new IntPtr(pageInfo), false), new PlotInfo(new IntPtr(plotInfo), false), lastPage));
-    }
-
-    public override void EndPage(ZcPlPlotProgress.SheetCancelStatus status)
-    {
-        new PlotReactorManager().raise_EndPage(null, new EndPageEventArgs((SheetCancelStatus)status));
-    }
-
-    public override void EndDocument(ZcPlPlotProgress.PlotCancelStatus status)
-    {
-        new PlotReactorManager().raise_EndDocument(null, new EndDocumentEventArgs((PlotCancelStatus)status));
-    }
-
-    public override void EndPlot(ZcPlPlotProgress.PlotCancelStatus status)
-    {
-        new PlotReactorManager().raise_EndPlot(null, new EndPlotEventArgs((PlotCancelStatus)status));
-    }
-
-    public override void PlotCancelled()
-    {
-        new PlotReactorManager().raise_PlotCancelled(null, EventArgs.Empty);
-    }
-
-    public override void PageCancelled()
-    {
-        new PlotReactorManager().raise_PageCancelled(null, EventArgs.Empty);
-    }
+    public override void BeginPage(ZcPlPlotPageInfo* pageInfo, ZcPlPlotInfo* plotInfo, bool lastPage) { Module1.efv(m_native, pageInfo, plotInfo, lastPage); }
+    public override void EndPage(ZcPlPlotProgress.SheetCancelStatus status) { Module1.efw(m_native, status); }
+    public override void EndDocument(ZcPlPlotProgress.PlotCancelStatus status) { Module1.efx(m_native, status); }
+    public override void EndPlot(ZcPlPlotProgress.PlotCancelStatus status) { Module1.efy(m_native, status); }
+    public override void PlotCancelled() { Module1.efz(m_native); }
+    public override void PageCancelled() { Module1.ega(m_native); }
 }
 
 namespace EvnoTec.ZaldeLix.PlottingServices
@@ -368,7 +351,7 @@ namespace EvnoTec.ZaldeLix.PlottingServices
         {
             fixed (UnmanagedPlotReactor* self = &this)
             {
-                NativeHeap.Construct(self, new LayerPlotReactor());
+                NativeHeap.Construct(self, new LayerPlotReactor(self));
                 return self;
             }
         }

@@ -134,12 +134,19 @@ public unsafe struct ZcTrayItemBubbleWindowControl
 }
 
 /// <summary>
-/// The layer's native context-menu bridge: the context the host's shortcut menu shows, holding the
-/// managed extension whose items it lists and whose commands it dispatches.
+/// The layer's native context-menu bridge (16 bytes): the context the host's shortcut menu shows,
+/// and the gcroot slot holding the managed extension whose items it lists and whose commands it
+/// dispatches, kept through the layer's Module1 handle functions (emn, eml, emj, emm).
 /// </summary>
 public unsafe struct ContextMenuExtImpl
 {
     private IntPtr m_state;
+    private sj m_extension;
 
     internal HostContextMenu Host { get { return (HostContextMenu)NativeHeap.State(m_state); } }
+
+    internal sj* Extension
+    {
+        get { fixed (sj* slot = &m_extension) { return slot; } }
+    }
 }
