@@ -70,21 +70,31 @@ public static class Commands
         }
 
         [Fact]
-        public void ChangingTheCurrentLayerAsksTheRibbonsLayerComboToUpdate()
+        public void TheRibbonHearsTheCurrentLayerAndTheBlockEditorsVisibilityStates()
         {
-            string plugin = HostRun.Plugin(Usings + @"
+            string plugin = HostRun.Plugin("using EvnoTec.ZaldeLix.Windows.Data;" + Usings + @"
 public static class Commands
 {
     [CommandMethod(""WATCHLAYER"")]
     public static void Watch()
     {
-        Application.UIBindings.BindingInfo.CommonProperty.PropertyChanged += (s, e) => Out.W(""|changed "" + e.PropertyName);
+        Application.UIBindings.BindingInfo.CommonProperty.PropertyChanged += (s, e) => Out.W(""|layers "" + e.PropertyName);
         Application.SetSystemVariable(""CLAYER"", ""0"");
     }
-}");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCHLAYER\n");
 
-            Assert.Contains("|changed Layers", output);
+    [CommandMethod(""BVLIST"")]
+    public static void List()
+    {
+        BlockEditorPropertyInfo info = Application.UIBindings.BindingInfo.CurrentBlockEditor;
+        Out.W(""|states "" + string.Join("","", System.Linq.Enumerable.Select(info.VisibilityStateList, v => v.Name)) + "" "" + info.VisibilityState.Name);
+    }
+}", "System.Core.dll");
+            // The block editor's panel is made while the block has states: without, it reads a
+            // resource library that needs WPF.
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCHLAYER\nBVSTATE\nOpen,Closed\nOpen\nBVSTATE\nA,B,C\nC\nBVLIST\n");
+
+            Assert.Contains("|layers Layers", output);
+            Assert.Contains("|states A,B,C C", output);
         }
     }
 }

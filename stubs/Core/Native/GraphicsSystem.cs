@@ -75,14 +75,19 @@ internal class HostGsReactor
 /// GsToBeUnloaded 4, ConfigWasModified 8, ViewToBeUpdated 0x10, ViewWasUpdated 0x20. The views it
 /// passes are not owned by their wrappers.
 /// </summary>
-internal sealed class LayerGsReactor : HostGsReactor
+internal sealed unsafe class LayerGsReactor : HostGsReactor
 {
-    private readonly Manager m_owner;
+    private readonly CGsReactorImpl* m_native;
     public int Flags;
 
-    public LayerGsReactor(Manager owner)
+    public LayerGsReactor(CGsReactorImpl* native)
     {
-        m_owner = owner;
+        m_native = native;
+    }
+
+    private Manager Owner
+    {
+        get { return m_native->Owner; }
     }
 
     private bool Has(int flag)
@@ -92,32 +97,32 @@ internal sealed class LayerGsReactor : HostGsReactor
 
     public override unsafe void ViewWasCreated(ZcGsView* view)
     {
-        if (Has(1)) m_owner.FireViewWasCreated(new ViewEventArgs(View.Create(new IntPtr(view), false, true)));
+        if (Has(1)) Owner.FireViewWasCreated(new ViewEventArgs(View.Create(new IntPtr(view), false, true)));
     }
 
     public override unsafe void ViewToBeDestroyed(ZcGsView* view)
     {
-        if (Has(2)) m_owner.FireViewToBeDestroyed(new ViewEventArgs(View.Create(new IntPtr(view), false, true)));
+        if (Has(2)) Owner.FireViewToBeDestroyed(new ViewEventArgs(View.Create(new IntPtr(view), false, true)));
     }
 
     public override unsafe void GsToBeUnloaded(ZcGsGraphicsKernel* kernel)
     {
-        if (Has(4)) m_owner.FireGsToBeUnloaded(EventArgs.Empty);
+        if (Has(4)) Owner.FireGsToBeUnloaded(EventArgs.Empty);
     }
 
     public override void ConfigWasModified()
     {
-        if (Has(8)) m_owner.FireConfigWasModified(EventArgs.Empty);
+        if (Has(8)) Owner.FireConfigWasModified(EventArgs.Empty);
     }
 
     public override unsafe void ViewToBeUpdated(ZcGsView* view, int flags)
     {
-        if (Has(0x10)) m_owner.FireViewToBeUpdated(new ViewUpdateEventArgs(View.Create(new IntPtr(view), false, true), (ViewUpdateFlags)flags));
+        if (Has(0x10)) Owner.FireViewToBeUpdated(new ViewUpdateEventArgs(View.Create(new IntPtr(view), false, true), (ViewUpdateFlags)flags));
     }
 
     public override unsafe void ViewWasUpdated(ZcGsView* view, int flags)
     {
-        if (Has(0x20)) m_owner.FireViewWasUpdated(new ViewUpdateEventArgs(View.Create(new IntPtr(view), false, true), (ViewUpdateFlags)flags));
+        if (Has(0x20)) Owner.FireViewWasUpdated(new ViewUpdateEventArgs(View.Create(new IntPtr(view), false, true), (ViewUpdateFlags)flags));
     }
 }
 
@@ -128,14 +133,25 @@ internal sealed class LayerGsReactor : HostGsReactor
 public unsafe struct CGsReactorImpl
 {
     private IntPtr m_state;
+    private om m_owner;
 
     private LayerGsReactor Host { get { return (LayerGsReactor)NativeHeap.State(m_state); } }
+
+    /// <summary>
+    /// The Manager, kept in the reactor's gcroot slot through the layer's Module1 handle functions
+    /// (dtv, dtt, dtr).
+    /// </summary>
+    internal Manager Owner
+    {
+        get { fixed (om* slot = &m_owner) { return Module1.dtr(slot); } }
+    }
 
     internal CGsReactorImpl* Initialize(Manager owner)
     {
         fixed (CGsReactorImpl* self = &this)
         {
-            NativeHeap.Construct(self, new LayerGsReactor(owner));
+            Module1.dtt(Module1.dtv(&self->m_owner), owner);
+            NativeHeap.Construct(self, new LayerGsReactor(self));
             return self;
         }
     }

@@ -1,11 +1,14 @@
 // Stand-in for the host CAD driving the layer's native ribbon-update helper (Windows.Data.RibbonUpdata)
 // and the layer's other native-side entry points: the CAD tells the helper what the ribbon and the
 // application must hear (a window sized, the options dialog opening, the current layer changed, a
-// key message, nodes of a drawing's IFC tree added or removed), and the helper passes each to the
-// layer's callbacks in Module1.2.cs (esc, esa, esf, ery, esd, ese). Also the host's commands IFCNODE
-// (editing a drawing's IFC tree) and DROPFILE (a drawing file dropped onto the main window, which
-// the CAD opens in the application context through the layer's epp).
+// key message, the block editor's visibility states, nodes of a drawing's IFC tree added or removed),
+// and the helper passes each to the layer's callbacks in Module1.2.cs (esc, esa, esf, ery, erv, esd,
+// ese). Also the host's commands BVSTATE (the block editor's visibility states), IFCNODE (editing a
+// drawing's IFC tree) and DROPFILE (a drawing file dropped onto the main window, which the CAD opens
+// in the application context through the layer's epp).
 using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using EvnoTec.ZaldeLix.Windows.Data;
 using CoreApplication = EvnoTec.ZaldeLix.ApplicationServices.Core.Application;
 
@@ -32,6 +35,7 @@ internal static unsafe class HostRibbonUpdata
     {
         HostUserInterface.Register("IFCNODE", IfcNode);
         HostUserInterface.Register("DROPFILE", DropFile);
+        HostUserInterface.Register("BVSTATE", VisibilityStates);
         HostSystemVariables.Changed += (name, succeeded) =>
         {
             if (succeeded && string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase))
@@ -137,6 +141,42 @@ internal static unsafe class HostRibbonUpdata
                 Module1.fjh(text);
                 NativeMethods.DeleteAllocation(text);
             }
+        }
+    }
+
+    /// <summary>
+    /// The visibility states of the block in the block editor, typed as names separated by commas
+    /// (none: no visibility parameter), and the current one; the CAD shows them in the ribbon's
+    /// visibility panel through the layer's erv.
+    /// </summary>
+    private static void VisibilityStates()
+    {
+        string names = Ask("Visibility states <none>: ");
+        string current = names == null || names.Length == 0 ? "" : Ask("Current state: ");
+        if (names == null || current == null || names == "^C" || current == "^C")
+        {
+            return;
+        }
+        List<string> states = names.Length == 0 ? null : new List<string>(names.Split(','));
+        Module1.BlockEditorVisibilityStates = states;
+        Module1.BlockEditorCurrentVisibilityState = states == null ? 0 : Math.Max(0, states.IndexOf(current));
+        int count = states == null ? 0 : states.Count;
+        IntPtr[] texts = new IntPtr[count];
+        for (int i = 0; i < count; i++)
+        {
+            texts[i] = Marshal.StringToHGlobalUni(states[i]);
+        }
+        try
+        {
+            fixed (IntPtr* list = texts)
+            {
+                char** buffer = (char**)list;
+                HostReactor.Forward(() => Module1.erv(Native, states != null, Module1.BlockEditorCurrentVisibilityState, buffer, (uint)count));
+            }
+        }
+        finally
+        {
+            Array.ForEach(texts, Marshal.FreeHGlobal);
         }
     }
 

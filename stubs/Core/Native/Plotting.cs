@@ -1,6 +1,7 @@
 // Stand-ins for the native structs of the host's plotting services (plot engine, plot info, page
 // info, device configurations, the DSD publish-job description and its entries), and for the
-// layer's native plot reactor, which forwards the host's plot notifications to PlotReactorManager.
+// layer's native plot reactor, which passes the host's plot notifications to the layer's callbacks
+// in Module1Impl.cs (eft, efu…ega), which raise them on PlotReactorManager.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
