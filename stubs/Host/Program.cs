@@ -31,6 +31,7 @@ namespace ZaldeLixHost
     {
         private readonly BlockingCollection<string> m_lines = new BlockingCollection<string>();
         private string m_pending;
+        private bool m_cancelled;
 
         /// <summary>
         /// Runs the host over the typed text and returns what its command line printed.
@@ -109,6 +110,18 @@ namespace ZaldeLixHost
             EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.Current = new HostServices();
             HostColorTheme.Start();
             new Application();
+            StartRibbon();
+        }
+
+        /// <summary>
+        /// The host's ribbon: its resource libraries are found beside the host, and as it loads it
+        /// binds to the layer's data, which starts the ribbon's update engine.
+        /// </summary>
+        private static void StartRibbon()
+        {
+            EvnoTec.ZaldeLix.Runtime.ZwResourceCenter.Instance.ResourceFilesDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            EvnoTec.ZaldeLix.Runtime.ZwResourceCenter.Instance.SetResourceFilesDirectory("en-US");
+            _ = Application.UIBindings;
         }
 
         private static void OnToolkitLoad(object sender, AssemblyLoadEventArgs e)
@@ -199,6 +212,7 @@ namespace ZaldeLixHost
                 HostLivePreview.EndAll();
             }
             HostCommandLine.Write(line + "\n");
+            m_cancelled |= line == "^C" && HostCommandLine.CommandActive;
             return line;
         }
 
@@ -253,8 +267,12 @@ namespace ZaldeLixHost
             RunCommand(document, command.GlobalName, () => ((CommandInvokeHandler)command.Handler)());
         }
 
+        /// <summary>
+        /// Runs a command; it ends, fails, or is cancelled when the user typed ^C while it ran.
+        /// </summary>
         private void RunCommand(HostDocument document, string globalName, Action run)
         {
+            m_cancelled = false;
             HostCommandTable.Instance.CommandFailed = false;
             HostCommandLine.CommandActive = true;
             document?.OnCommandWillStart(globalName);
@@ -267,7 +285,11 @@ namespace ZaldeLixHost
                 HostCommandLine.CommandActive = false;
                 m_pending = null;
             }
-            if (HostCommandTable.Instance.CommandFailed)
+            if (m_cancelled)
+            {
+                document?.OnCommandCancelled(globalName);
+            }
+            else if (HostCommandTable.Instance.CommandFailed)
             {
                 document?.OnCommandFailed(globalName);
             }

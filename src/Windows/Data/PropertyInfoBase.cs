@@ -71,8 +71,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         }
 
         /// <summary>
-        /// A combo's items for the active document, kept per document: the named entries of the
-        /// document's table (layers, linetypes, styles, views, ...) with its current entry.
+        /// A combo's items for the current document (the one being activated, during a switch),
+        /// kept per document: the named entries of the document's table (layers, linetypes, styles, views, ...) with its current entry.
         /// </summary>
         protected static DataItemCollection CreateDocCollection(string id)
         {
@@ -86,7 +86,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         private static unsafe List<NewDataItem> BuildDocItems(string id, ref NewDataItem current)
         {
             List<NewDataItem> items = new List<NewDataItem>();
-            EvnoTec.ZaldeLix.ApplicationServices.Document doc = EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
+            EvnoTec.ZaldeLix.ApplicationServices.Document doc = RibbonUpdataEngine.CurDoc() ?? EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             if (doc == null)
                 return items;
             string currentName;

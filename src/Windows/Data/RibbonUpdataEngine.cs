@@ -646,7 +646,18 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             docs.DocumentActivated += new DocumentCollectionEventHandler(this.DocumentActivated);
             docs.DocumentToBeDestroyed += new DocumentCollectionEventHandler(this.DocumentToBeDestroyed);
             EvnoTec.ZaldeLix.ApplicationServices.Core.Application.SystemVariableChanged += new SystemVariableChangedEventHandler(this.SystemVariableChanged);
+            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.Idle += new EventHandler(this.Idle);
             DocumentActivated(docs, new DocumentCollectionEventArgs(docs.MdiActiveDocument));
+        }
+
+        /// <summary>
+        /// The ribbon updates when the host is idle: its subscribers read the update flags and
+        /// the queued variables, which then start afresh.
+        /// </summary>
+        private void Idle(object sender, EventArgs e)
+        {
+            OnIdleEvent(e);
+            ResetState();
         }
 
         private bool regDocReactor(Document curDoc)
@@ -664,17 +675,29 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             return true;
         }
 
+        /// <summary>
+        /// The incoming document becomes current before the pre-activation subscribers run, so
+        /// they see the outgoing one as OldDoc and the incoming one as CurDoc.
+        /// </summary>
         private void DocumentToBeActivated(object sender, DocumentCollectionEventArgs e)
         {
+            SetCurDoc(e.Document);
             OnDocumentPreActivated(e);
+        }
+
+        private static void SetCurDoc(Document doc)
+        {
+            if (doc == null || doc == m_curDoc)
+                return;
+            m_oldDoc = m_curDoc;
+            m_curDoc = doc;
         }
 
         private void DocumentActivated(object sender, DocumentCollectionEventArgs e)
         {
-            if (e.Document == null || e.Document == m_curDoc)
+            if (e.Document == null)
                 return;
-            m_oldDoc = m_curDoc;
-            m_curDoc = e.Document;
+            SetCurDoc(e.Document);
             mCurDB = m_curDoc.Database;
             mEditor = m_curDoc.Editor;
             regDocReactor(m_curDoc);
@@ -699,6 +722,9 @@ namespace EvnoTec.ZaldeLix.Windows.Data
 
         public void CommandWillStart(Object sender, CommandEventArgs e)
         {
+            // While the command runs the contextual tabs leave the selection alone; the first
+            // command end or cancel refreshes it once.
+            mbNoNeedRefreshSelection = true;
             OnCommandWillStartEvent(e);
         }
 
@@ -734,6 +760,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 docs.DocumentToBeDestroyed -= new DocumentCollectionEventHandler(this.DocumentToBeDestroyed);
             }
             EvnoTec.ZaldeLix.ApplicationServices.Core.Application.SystemVariableChanged -= new SystemVariableChangedEventHandler(this.SystemVariableChanged);
+            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.Idle -= new EventHandler(this.Idle);
             unRegDocReactor(m_curDoc);
             ResetState();
             if (mRibbonUpdataEngine == this)

@@ -277,28 +277,23 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         /// Reads the document's implied selection (the objects picked before a command) into the
         /// ids, the type map and the name-to-id map, and tells the bindings it changed.
         /// </summary>
-        public void UpdateSelect(Document doc, bool bForce)
+        public unsafe void UpdateSelect(Document doc, bool bForce)
         {
-            ObjectId[] ids = new ObjectId[0];
-            if (doc != null && doc.Editor != null)
-            {
-                EvnoTec.ZaldeLix.EditorInput.PromptSelectionResult result = doc.Editor.SelectImplied();
-                if (result.Status == EvnoTec.ZaldeLix.EditorInput.PromptStatus.OK && result.Value != null)
-                    ids = result.Value.GetObjectIds();
-            }
+            ObjectId[] ids = doc == null ? new ObjectId[0] : Module1.zcedSSGetFirstIds(doc.GetImpObj());
             mSelectedObjIdSet = ids;
             mTypeMap.Clear();
             mNameIdDic.Clear();
             foreach (ObjectId id in ids)
             {
                 string name = id.ObjectClass.Name;
-                mTypeMap[name] = name;
+                // Keyed as ContainsOnly(string) asks: the class name with the "AcDb" prefix.
+                mTypeMap[name.Contains("AcDb") ? name : "AcDb" + name] = name;
                 List<ObjectId> list;
                 if (!mNameIdDic.TryGetValue(name, out list))
                     mNameIdDic[name] = list = new List<ObjectId>();
                 list.Add(id);
             }
-            m_hasSelection = ids.Length > 0;
+            HasSelection = ids.Length > 0;
             OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
         }
 

@@ -46,8 +46,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         }
 
         /// <summary>
-        /// Only the variables a binding has asked for are told; the update engine hears every
-        /// change.
+        /// Only the variables a binding has asked for are told (the update engine hears every
+        /// change itself).
         /// </summary>
         private void OnSystemVariableChanged(object sender, SystemVariableChangedEventArgs e)
         {
@@ -56,7 +56,6 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 variable.OnValueChanged(variable.Value);
             }
-            RibbonUpdataEngine.Instance().SystemVariableChanged(sender, e);
         }
     }
 }

@@ -291,6 +291,14 @@ internal unsafe partial class Module1
         return null;
     }
 
+    /// <summary>
+    /// The document's pickfirst objects (those picked before a command), read without a prompt.
+    /// </summary>
+    internal static ObjectId[] zcedSSGetFirstIds(ZcApDocument* doc)
+    {
+        return HostSelectionSets.GetPickFirst((HostDocument)NativeHeap.State(*(IntPtr*)doc));
+    }
+
     internal static void zcPostCommandLine(string line)
     {
         HostCommandLine.Post(line);

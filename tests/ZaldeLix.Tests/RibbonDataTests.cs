@@ -1,0 +1,207 @@
+using Xunit;
+
+namespace ZaldeLix.Tests
+{
+    /// <summary>
+    /// The ribbon's data layer (Windows.Data) as the host's ribbon binds to it, driven from a
+    /// plug-in's commands.
+    /// </summary>
+    public class RibbonDataTests
+    {
+        private const string Usings = @"
+using System;
+using System.Linq;
+using EvnoTec.ZaldeLix.ApplicationServices;
+using EvnoTec.ZaldeLix.DatabaseServices;
+using EvnoTec.ZaldeLix.Runtime;
+using EvnoTec.ZaldeLix.Windows.Data;
+using Application = EvnoTec.ZaldeLix.ApplicationServices.Application;
+public static class Out
+{
+    private static EvnoTec.ZaldeLix.EditorInput.Editor s_editor = Application.DocumentManager.MdiActiveDocument.Editor;
+    public static void W(object text) { s_editor.WriteMessage(""|"" + text); }
+    public static string N(Document d) { return d == null ? ""-"" : System.IO.Path.GetFileName(d.Name); }
+}
+";
+
+        private static string Run(string source, string typed, params string[] drawings)
+        {
+            return HostRun.Run("NETLOAD " + HostRun.Plugin(Usings + source, "System.Drawing.dll") + "\n" + typed, drawings);
+        }
+
+        [Fact]
+        public void TheBindingsReadAndSetTheHostsVariablesAndHearTheirChanges()
+        {
+            string output = Run(@"
+public static class Commands
+{
+    [CommandMethod(""BIND"")]
+    public static void Bind()
+    {
+        DataBindings b = Application.UIBindings;
+        SystemVariable osmode = b.SystemVariables[""OSMODE""];
+        osmode.PropertyChanged += (s, e) => Out.W(""changed "" + e.PropertyName + "" "" + osmode.Value);
+        Out.W(""osmode "" + osmode.Value + "" "" + osmode.ValueType.Name + "" enabled "" + osmode.IsEnabled);
+        osmode.Value = (short)7;
+        Application.SetSystemVariable(""OSMODE"", (short)9);
+        osmode.Value = DataBindings.DoNothing;
+        SystemVariable none = b.SystemVariables[""NOSUCHVAR""];
+        Out.W(""unknown "" + (none.Value == null) + "" enabled "" + none.IsEnabled + "" host "" + Application.GetSystemVariable(""OSMODE""));
+        Out.W(""same "" + (b == RibbonUpdataEngine.UIBindings) + (b.Collections == b.Collections) + (b.BindingInfo == b.BindingInfo) + (b.SystemVariables[""osmode""] == osmode));
+        Out.W(""color "" + b.GetLocalColorName(EvnoTec.ZaldeLix.Colors.Color.FromColorIndex(EvnoTec.ZaldeLix.Colors.ColorMethod.ByAci, 1)) + "" "" + (b.GetLocalColorName(null) == null));
+        Out.W(""recent "" + (b.RecentDocuments == RecentDocumentCollection.Instance));
+        b.Commands[""ECHOIT""].Execute(""now"");
+    }
+
+    [CommandMethod(""ECHOIT"")]
+    public static void EchoIt()
+    {
+        Out.W(""echo "" + Application.DocumentManager.MdiActiveDocument.Editor.GetString(""Word: "").StringResult);
+    }
+}", "BIND\n");
+
+            Assert.Contains("|osmode 4133 Int16 enabled True|changed Value 7|changed Value 9|unknown True enabled False host 9", output);
+            Assert.Contains("|same TrueTrueTrueTrue|color red True|recent True", output);
+            Assert.Contains("|echo now", output);
+        }
+
+        [Fact]
+        public void TheCombosFollowTheActiveDocumentAndKeepEachDocumentsCurrentItem()
+        {
+            string second = HostRun.Drawing("second.dwg", "<drawing clayer=\"Doors\"><layer name=\"Doors\"/><layer name=\"Walls\"/></drawing>");
+            string output = Run(@"
+public static class Commands
+{
+    static void List(string what)
+    {
+        DataItemCollection layers = Application.UIBindings.Collections.Layers;
+        Out.W(what + "" "" + string.Join("","", layers.Select(i => i.Name)) + "" current "" + ((NewDataItem)layers.CurrentItem).Name);
+    }
+
+    [CommandMethod(""COMBO"")]
+    public static void Combo()
+    {
+        List(""first"");
+        Out.W(""linetypes "" + Application.UIBindings.Collections.Linetypes.Count + "" styles "" + ((NewDataItem)Application.UIBindings.Collections[""TextStyles""].CurrentItem).Name + "" unknown "" + Application.UIBindings.Collections[""layers""].Count);
+    }
+
+    [CommandMethod(""PICK"")]
+    public static void Pick()
+    {
+        DataItemCollection layers = Application.UIBindings.Collections.Layers;
+        layers.CurrentItem = layers[""Walls""];
+        List(""picked"");
+    }
+
+    [CommandMethod(""SWITCH"")]
+    public static void Switch()
+    {
+        DocumentCollection docs = Application.DocumentManager;
+        foreach (Document d in docs)
+            if (d != docs.MdiActiveDocument) { docs.MdiActiveDocument = d; break; }
+        List(""switched"");
+    }
+}", "OPEN " + second + "\nCOMBO\nPICK\nSWITCH\nSWITCH\n", HostRun.Drawing("first.dwg"));
+
+            Assert.Contains("|first Doors,Walls,0 current Doors|linetypes 3 styles Standard unknown 0", output);
+            Assert.Contains("|picked Doors,Walls,0 current Walls\nCommand: SWITCH\n|switched 0 current 0\nCommand: SWITCH\n|switched Doors,Walls,0 current Walls", output);
+        }
+
+        [Fact]
+        public void TheRibbonSelectionFollowsTheImpliedSelectionAndFiltersLockedLayers()
+        {
+            string drawing = HostRun.Drawing("sel.dwg", "<drawing><layer name=\"Fixed\" locked=\"true\"/><line start=\"0,0\" end=\"1,0\" handle=\"A0\"/><line start=\"0,1\" end=\"1,1\" layer=\"Fixed\" handle=\"A1\"/><circle center=\"5,5\" radius=\"1\" handle=\"A2\"/></drawing>");
+            string output = Run(@"
+public static class Commands
+{
+    static ObjectId Id(Database db, long h) { return db.GetObjectId(false, new Handle(h), 0); }
+
+    [CommandMethod(""SEL"")]
+    public static void Sel()
+    {
+        Document doc = Application.DocumentManager.MdiActiveDocument;
+        Database db = doc.Database;
+        Selection sel = Application.UIBindings.Collections.Selection;
+        sel.CollectionChanged += (s, e) => Out.W(""selection "" + sel.Count + "" lines "" + sel.ContainsOnly(""Line"") + "" only "" + sel.OnlyId.Handle);
+        doc.Editor.SetImpliedSelection(new[] { Id(db, 0xA0), Id(db, 0xA1) });
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            ObjectId[] editable = sel.GetObjectIds(tr, Selection.NonEditableType.Frozen, false);
+            Out.W(""editable "" + string.Join("","", editable.Select(i => i.Handle.ToString())) + "" has "" + sel.HasSelection);
+            tr.Commit();
+        }
+        doc.Editor.SetImpliedSelection(new[] { Id(db, 0xA0), Id(db, 0xA2) });
+        Out.W(""mixed "" + sel.ContainsOnly(""Line"") + "" sub "" + sel.HasSubSelection());
+        Table table = new Table();
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            BlockTableRecord ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+            ms.AppendEntity(table);
+            tr.AddNewlyCreatedDBObject(table, true);
+            table.HasSubSelection = true;
+            tr.Commit();
+        }
+        doc.Editor.SetImpliedSelection(new[] { table.ObjectId });
+        Out.W(""sub "" + sel.HasSubSelection());
+        doc.Editor.SetImpliedSelection(new ObjectId[0]);
+        Out.W(""none "" + sel.HasSelection + "" "" + sel.GetObjectIds(null, Selection.NonEditableType.All, false).Length);
+    }
+}", "SEL\n", drawing);
+
+            Assert.Contains("|selection 2 lines True only 0|selection 1 lines True only A0|editable A0 has True", output);
+            Assert.Contains("|selection 2 lines False only 0|mixed False sub False", output);
+            Assert.Contains("|selection 1 lines False only", output);
+            Assert.Contains("|sub True|selection 0 lines False only 0|none False 0", output);
+        }
+
+        [Fact]
+        public void TheUpdateEngineRelaysTheHostsDocumentCommandSelectionAndVariableEvents()
+        {
+            string second = HostRun.Drawing("second.dwg");
+            string output = Run(@"
+public static class Commands
+{
+    [CommandMethod(""WATCH"")]
+    public static void Watch()
+    {
+        RibbonUpdataEngine engine = RibbonUpdataEngine.Instance();
+        engine.CommandWillStartEvent += (s, e) => Out.W(""start "" + e.GlobalCommandName + "" refresh later "" + RibbonUpdataEngine.NoNeedRefreshSelection);
+        engine.CommandEndedEvent += (s, e) => Out.W(""ended "" + e.GlobalCommandName + "" refresh later "" + RibbonUpdataEngine.NoNeedRefreshSelection);
+        engine.CommandCancelledEvent += (s, e) => Out.W(""cancelled "" + e.GlobalCommandName);
+        engine.SelectionChangedEvent += (s, e) => Out.W(""selection "" + RibbonUpdataEngine.HasUpdateFlag(UpdateFlags.kSelectionChanged));
+        engine.DocumentPreActivatedEvent += (s, e) => Out.W(""pre "" + Out.N(e.Document) + "" old "" + Out.N(RibbonUpdataEngine.OldDoc()) + "" cur "" + Out.N(RibbonUpdataEngine.CurDoc()));
+        engine.DocumentActivatedEvent += (s, e) => Out.W(""activated "" + Out.N(e.Document));
+        engine.DocumentDestroyEvent += (s, e) => Out.W(""destroy "" + Out.N(e.Document));
+        engine.RibbonControlEvent += (s, e) => { throw new InvalidOperationException(""add-in fault in "" + e.ControlId); };
+        engine.IdleEvent += (s, e) => Out.W(""idle "" + RibbonUpdataEngine.HasUpdateFlag(UpdateFlags.kSysVarChanged));
+        Out.W(""same "" + (engine == RibbonUpdataEngine.Instance()) + "" cur "" + Out.N(RibbonUpdataEngine.CurDoc()));
+    }
+
+    [CommandMethod(""WORK"")]
+    public static void Work()
+    {
+        Application.SetSystemVariable(""OSMODE"", (short)1);
+        Out.W(""sysvar "" + RibbonUpdataEngine.HasUpdateFlag(UpdateFlags.kSysVarChanged));
+        Document doc = Application.DocumentManager.MdiActiveDocument;
+        doc.Editor.SetImpliedSelection(new ObjectId[0]);
+        RibbonUpdataEngine.Instance().FireRibbonControlEvent(null, new RibbonControlEventArgs(""LayerCombo""));
+        RibbonUpdataEngine.Instance().ExecuteCommand(""OPEN " + second.Replace("\\", "\\\\") + @""", true);
+    }
+
+    [CommandMethod(""ASK"")]
+    public static void Ask()
+    {
+        Application.DocumentManager.MdiActiveDocument.Editor.GetString(""Word: "");
+    }
+}", "WATCH\nWORK\nCLOSE\nASK\n^C\n");
+
+            Assert.Contains("|start WORK refresh later True|sysvar True", output);
+            Assert.Contains("Unhandled exception: System.InvalidOperationException: add-in fault in LayerCombo", output);
+            Assert.Contains("|selection True|ended WORK refresh later False", output);
+            Assert.Contains("|idle True", output);
+            Assert.Contains("|pre second.dwg old Drawing1.dwg cur second.dwg|activated second.dwg", output);
+            Assert.Contains("|destroy second.dwg|pre Drawing1.dwg old - cur Drawing1.dwg|activated Drawing1.dwg", output);
+            Assert.Contains("|selection True|cancelled ASK", output);
+        }
+    }
+}
