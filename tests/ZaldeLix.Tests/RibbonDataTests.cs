@@ -203,5 +203,68 @@ public static class Commands
             Assert.Contains("|destroy second.dwg|pre Drawing1.dwg old - cur Drawing1.dwg|activated Drawing1.dwg", output);
             Assert.Contains("|selection True|cancelled ASK", output);
         }
+
+        [Fact]
+        public void TheContextualTabsShowAndSetTheSelectedUnderlaysPointCloudsAndVisibilityStates()
+        {
+            string drawing = HostRun.Drawing("tabs.dwg", "<drawing><blockdef name=\"DOOR\"><line start=\"0,0\" end=\"0,1\"/></blockdef></drawing>");
+            string output = Run(@"
+public static class Commands
+{
+    static ObjectId Add(Entity e)
+    {
+        Database db = HostApplicationServices.WorkingDatabase;
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite)).AppendEntity(e);
+            tr.AddNewlyCreatedDBObject(e, true);
+            tr.Commit();
+        }
+        return e.ObjectId;
+    }
+
+    static UnderlayReference U(ObjectId id) { return (UnderlayReference)id.Open(OpenMode.ForRead, false, false); }
+
+    static ObjectId s_a, s_b;
+
+    [CommandMethod(""UNDERLAY"")]
+    public static void Underlay()
+    {
+        s_a = Add(new DwfReference());
+        s_b = Add(new DwfReference());
+        Application.DocumentManager.MdiActiveDocument.Editor.SetImpliedSelection(new[] { s_a, s_b });
+        UnderlayPropertyInfo tab = Application.UIBindings.BindingInfo.CurrentUnderlay;
+        Out.W(""underlay "" + UnderlayPropertyInfo.CurrentUnderType + "" contrast "" + tab.Contrast + "" fade "" + tab.Fade + "" on "" + tab.On + "" clip "" + tab.ClipEnabled + "" osnap "" + tab.Osnap);
+        tab.Contrast = ""70"";
+        tab.Contrast = ""high"";
+        tab.On = ""False"";
+        Out.W(""set "" + U(s_a).Contrast + "" "" + U(s_b).Contrast + "" "" + U(s_b).IsOn + "" "" + tab.Contrast);
+        Application.DocumentManager.MdiActiveDocument.Editor.SetImpliedSelection(new[] { Add(new PointCloudEx()) });
+    }
+
+    [CommandMethod(""CLOUD"")]
+    public static void Cloud()
+    {
+        PointCloudExPropertyInfo tab = Application.UIBindings.BindingInfo.CurrentPointCloudEx;
+        Out.W(""underlay now "" + UnderlayPropertyInfo.CurrentUnderType + "" cloud lod "" + tab.Lod + "" size "" + tab.PointSize + "" crop "" + tab.CropEnabled + "" single "" + tab.IsSinglePointCloud);
+        tab.Perspective = true;
+        Out.W(""perspective crop "" + tab.CropEnabled);
+    }
+
+    [CommandMethod(""VIS"")]
+    public static void Vis()
+    {
+        BlockEditorPropertyInfo tab = Application.UIBindings.BindingInfo.CurrentBlockEditor;
+        Out.W(""states "" + string.Join("","", tab.VisibilityStateList.Select(i => i.Name)) + "" current "" + tab.VisibilityState.Name);
+        tab.VisibilityState = tab.VisibilityStateList[0];
+    }
+}", "UNDERLAY\nCLOUD\nBEDIT DOOR\nVIS\nBVSTATE Open\nBVSTATE Closed\nVIS\nBCLOSE\nVIS\nBEDIT DOOR\nVIS\n", drawing);
+
+            Assert.Contains("|underlay Dwf contrast 20 fade 25 on True clip False osnap True|set 70 70 False 70", output);
+            Assert.Contains("|underlay now None cloud lod 10 size 2 crop True single True|perspective crop False", output);
+            Assert.Equal(2, output.Split(new[] { "|states No visibility states current No visibility states" }, System.StringSplitOptions.None).Length - 1);
+            Assert.Contains("|states Open,Closed current Closed", output);
+            Assert.Contains("|states Open,Closed current Open", output);
+        }
     }
 }

@@ -248,6 +248,24 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         }
 
         /// <summary>
+        /// The host's block editor reports its visibility parameter: whether there is one, the
+        /// current state and the list of states' names.
+        /// </summary>
+        public unsafe void updateBEditorVisibilityPanel(bool bHasVisibilityParameter, int nCurrentStateIndex, char** pStatesListBuf, uint nBufLen)
+        {
+            List<string> states = new List<string>();
+            for (uint i = 0; i < nBufLen; i++)
+            {
+                states.Add(new string(pStatesListBuf[i]));
+            }
+            m_vsInfo = new VisibilityStateInfo();
+            m_vsInfo.HasVisibilityParameter = bHasVisibilityParameter;
+            m_vsInfo.ListStates = states;
+            m_vsInfo.CurrentState = nCurrentStateIndex;
+            updateVisibilityCombo();
+        }
+
+        /// <summary>
         /// Makes the named state current in the block editor.
         /// </summary>
         private static void SetCurrentVisibilityState(string name)

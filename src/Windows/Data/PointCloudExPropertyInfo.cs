@@ -128,9 +128,9 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 int nCurCrop = GetPointCloudCurrentCropStateName();
                 // Current crop index -1 maps to item 0. An index at or past the list end leaves
                 // m_CropState null; updateCropStateList below reassigns it anyway.
-                if (nCurCrop < m_CropStateList.Count)
+                int p = nCurCrop == -1 ? 0 : nCurCrop;
+                if (p < m_CropStateList.Count)
                 {
-                    int p = nCurCrop == -1 ? 0 : nCurCrop;
                     m_CropState = m_CropStateList[p];
                 }
                 updateCropStateList();

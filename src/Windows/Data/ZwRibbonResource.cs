@@ -53,7 +53,10 @@ namespace EvnoTec.ZaldeLix.Windows.Data
     {
         #region ////Attribute
         protected IntPtr mhLib;          //DLL指针句柄
-        protected Dictionary<string, System.Windows.Media.Imaging.BitmapDecoder> mImageResDict;
+        // The decoded pictures sit in their own class, so that this class loads where
+        // PresentationCore is absent (Mono).
+        private sealed class ImageResDict { internal readonly Dictionary<string, System.Windows.Media.Imaging.BitmapDecoder> Items = new Dictionary<string, System.Windows.Media.Imaging.BitmapDecoder>(); }
+        private ImageResDict mImageResDict;
         #endregion
 
         #region //方法
@@ -114,7 +117,6 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         public unsafe ZwResourceCPP(string resFile)
             : base(resFile)
         {
-            mImageResDict = new Dictionary<string, System.Windows.Media.Imaging.BitmapDecoder>();
             mhLib = Module1.zcLoadResourceLibrary(resFile);
         }
 
@@ -140,14 +142,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 Module1.zcFreeResourceLibrary(mhLib);
                 mhLib = IntPtr.Zero;
             }
-            if (mImageResDict != null)
-            {
-                mImageResDict.Clear();
-            }
+            mImageResDict = null;
         }
 
         /// <summary>
-        /// The picture of the ID at the requested size (a System.Drawing.Bitmap), or null.
+        /// The picture of the ID (a WPF frame): the frame as wide as requested, else the first;
+        /// null when the library has none. Each picture is decoded once.
         /// </summary>
         protected unsafe object GetIconFromCppResDll(string sID, System.Drawing.Size sSize)
         {
@@ -155,7 +155,27 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 return null;
             }
-            return Module1.zcLoadResourceImage(mhLib, sID, sSize);
+            System.Windows.Media.Imaging.BitmapDecoder decoder;
+            if (mImageResDict == null)
+            {
+                mImageResDict = new ImageResDict();
+            }
+            if (!mImageResDict.Items.TryGetValue(sID, out decoder))
+            {
+                byte[] data = Module1.zcLoadResourceData(mhLib, sID);
+                if (data == null)
+                {
+                    return null;
+                }
+                decoder = System.Windows.Media.Imaging.BitmapDecoder.Create(new System.IO.MemoryStream(data), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
+                mImageResDict.Items.Add(sID, decoder);
+            }
+            foreach (BitmapFrame frame in decoder.Frames)
+            {
+                if (frame.PixelWidth == sSize.Width)
+                    return frame;
+            }
+            return decoder.Frames[0];
         }
 
         #region ////IDisposable Members
@@ -447,8 +467,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }
         }
         /// <summary>
-        /// Always asks for the 32x32 image. The cast assumes GetBitmap yields a
-        /// System.Drawing.Bitmap and throws for any other non-null result, such as a BitmapFrame.
+        /// Always asks for the 32x32 image. A WPF image (a native library's frame) is returned as
+        /// it is; a System.Drawing.Bitmap is converted.
         /// </summary>
         public static System.Windows.Media.ImageSource GetPngImgSource(string sID)
         {
@@ -460,7 +480,10 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             IntPtr hBitmap;
             System.Drawing.Bitmap tmpBmp;
             System.Drawing.Size size = new System.Drawing.Size(32, 32);
-            tmpBmp = (Bitmap)GetBitmap(sID, size);
+            object image = GetBitmap(sID, size);
+            if (image is System.Windows.Media.ImageSource)
+                return (System.Windows.Media.ImageSource)image;
+            tmpBmp = (Bitmap)image;
             if (tmpBmp == null)
                 return null;
 
@@ -525,21 +548,22 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         #endregion
     
         /// <summary>
-        /// The library of the ribbon's strings (ID_RB...), loaded from the resource folder on
-        /// first use.
+        /// The library of the ribbon's strings (ID_RB...): the managed resources this assembly
+        /// carries (its Properties.ZwRibbonCtrlRes), loaded on first use.
         /// </summary>
         public static IResource ResRibbonCtrlResDll
         {
             get
             {
                 if (mResRibbonCtrlResDll == null)
-                    mResRibbonCtrlResDll = ZwResourceCenter.Instance.CreateResourceLibrary("ZwRibbonCtrlRes.resx", false, "");
+                    mResRibbonCtrlResDll = ZwResourceCenter.Instance.CreateResourceLibrary(typeof(SupportResourceUtil).Assembly.Location, true, "ZwRibbonCtrlRes");
                 return mResRibbonCtrlResDll;
             }
         }
 
         /// <summary>
-        /// The library of the ribbon's icons and pictures.
+        /// The library of the ribbon's icons and pictures, a native library of the resource
+        /// folder, loaded on first use.
         /// </summary>
         public static IResource ResRibbonIconDll
         {

@@ -2,7 +2,7 @@
 // CLOSEALL, QSAVE, SAVEAS, ETRANSMIT (lists the drawing and the files its data links need, and copies
 // them to a folder), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
 // DOUBLECLICK (a double-click in the drawing at the point typed), REFEDIT and REFCLOSE (editing a
-// block in place, in a long transaction).
+// block in place, in a long transaction), and the block editor's commands (HostBlockEditor).
 using System;
 using EvnoTec.ZaldeLix.Runtime;
 
@@ -22,9 +22,10 @@ internal static class HostCommands
         Add(table, "DOUBLECLICK", DoubleClick);
         Add(table, "REFEDIT", RefEdit);
         Add(table, "REFCLOSE", RefClose);
+        HostBlockEditor.Register(table);
     }
 
-    private static void Add(HostCommandTable table, string name, CommandInvokeHandler handler)
+    internal static void Add(HostCommandTable table, string name, CommandInvokeHandler handler)
     {
         HostCommandTable.Command command = new HostCommandTable.Command();
         command.GroupName = "ACAD_MAIN";

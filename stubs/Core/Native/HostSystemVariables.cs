@@ -31,6 +31,9 @@ internal static class HostSystemVariables
         { "TRAYICONS", (short)1 },
         { "TRAYNOTIFY", (short)1 },
         { "TRAYTIMEOUT", (short)5 },
+        { "DWFOSNAP", (short)1 },
+        { "PDFOSNAP", (short)1 },
+        { "DGNOSNAP", (short)1 },
     };
 
     public static event Action<string> Changing;

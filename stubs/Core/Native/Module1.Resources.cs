@@ -1,6 +1,6 @@
-// Stand-ins for the host's loading of native resource libraries (the ribbon's string and icon
-// DLLs). Here a resource library is a .resx file: its string entries are the library's strings
-// (ID_RB...), its picture entries (bitmaps, icons) its pictures.
+// Stand-ins for the host's loading of native resource libraries (such as the ribbon's picture DLL).
+// Here a resource library is a .resx file: its string entries are the library's strings, its
+// picture entries (bitmaps, icons) its pictures.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,16 +40,23 @@ internal unsafe partial class Module1
         return ResourceEntries(library).TryGetValue(id, out value) ? value as string : null;
     }
 
-    internal static object zcLoadResourceImage(IntPtr library, string id, Size size)
+    /// <summary>
+    /// The picture of the ID as its file's bytes (PNG, or ICO for an icon); null when the library
+    /// has none.
+    /// </summary>
+    internal static byte[] zcLoadResourceData(IntPtr library, string id)
     {
         object value;
-        if (!ResourceEntries(library).TryGetValue(id, out value))
+        if (!ResourceEntries(library).TryGetValue(id, out value) || !(value is Icon || value is Image))
             return null;
-        Icon icon = value as Icon;
-        if (icon != null)
-            return new Icon(icon, size).ToBitmap();
-        Image image = value as Image;
-        return image == null ? null : new Bitmap(image, size.IsEmpty ? image.Size : size);
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+        {
+            if (value is Icon)
+                ((Icon)value).Save(stream);
+            else
+                ((Image)value).Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            return stream.ToArray();
+        }
     }
 
     internal static void zcFreeResourceLibrary(IntPtr library)

@@ -312,18 +312,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// The visibility states of the block open in the block editor (null: none).
     /// </summary>
-    internal static List<string> BlockEditorVisibilityStates;
-    internal static int BlockEditorCurrentVisibilityState;
-
     internal static List<string> zcbeGetVisibilityStates(out int current)
     {
-        current = BlockEditorCurrentVisibilityState;
-        return BlockEditorVisibilityStates == null ? null : new List<string>(BlockEditorVisibilityStates);
+        return HostBlockEditor.States(out current);
     }
 
     internal static void zcbeSetCurrentVisibilityState(string name)
     {
-        if (BlockEditorVisibilityStates != null && BlockEditorVisibilityStates.IndexOf(name) >= 0)
-            BlockEditorCurrentVisibilityState = BlockEditorVisibilityStates.IndexOf(name);
+        HostBlockEditor.SetCurrent(name);
     }
 }
