@@ -16,6 +16,7 @@ using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Runtime;
 using EvnoTec.ZaldeLix.Windows.Data;
 using Application = EvnoTec.ZaldeLix.ApplicationServices.Application;
+using InplaceTextEditor = EvnoTec.ZaldeLix.ApplicationServices.InplaceTextEditor;
 public static class Out
 {
     private static EvnoTec.ZaldeLix.EditorInput.Editor s_editor = Application.DocumentManager.MdiActiveDocument.Editor;
@@ -265,6 +266,50 @@ public static class Commands
             Assert.Equal(2, output.Split(new[] { "|states No visibility states current No visibility states" }, System.StringSplitOptions.None).Length - 1);
             Assert.Contains("|states Open,Closed current Closed", output);
             Assert.Contains("|states Open,Closed current Open", output);
+        }
+
+        [Fact]
+        public void TheTextEditorsRibbonCommandsActOnTheOpenInplaceEditor()
+        {
+            string output = Run(@"
+public static class Commands
+{
+    [CommandMethod(""EDIT"")]
+    public static void Edit()
+    {
+        new UpperCaseCommand().Execute(null);
+        MText text = new MText();
+        text.Contents = Application.DocumentManager.MdiActiveDocument.Editor.GetString(""Text: "").StringResult;
+        InplaceTextEditorSettings settings = new InplaceTextEditorSettings();
+        settings.Flags = InplaceTextEditorSettings.EditFlags.SelectAll;
+        InplaceTextEditor.Invoke(text, settings);
+        Out.W(""contents "" + text.Contents);
+    }
+
+    [CommandMethod(""RIB"")]
+    public static void Rib()
+    {
+        new UpperCaseCommand().Execute(null);
+        new UndoCommand().Execute(null);
+        new RedoCommand().Execute(null);
+        new FindReplaceCommand().Execute(null);
+        new DefinedSymbolsCommand().Execute(new { CommandParameter = ""0"" });
+        new DefinedSymbolsCommand().Execute(new { CommandParameter = ""none"" });
+        new ParagraphDialogCommand().Execute(null);
+    }
+
+    [CommandMethod(""RIB2"")]
+    public static void Rib2()
+    {
+        new UppercaseCommand().Execute(null);
+        new FindReplaceCommand().Execute(null);
+        new UndoCommand().Execute(null);
+    }
+}", "EDIT hello.world\n'RIB\nWORLD\nTHERE\nCenter\n\nEDIT abc\n'RIB2\nB\nX\n\n");
+
+            Assert.Contains("[Paragraph]", output);
+            Assert.Contains("|contents HELLO.THERE%%d", output);
+            Assert.Contains("|contents abc", output);
         }
     }
 }

@@ -36,8 +36,43 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             return EvnoTec.ZaldeLix.ApplicationServices.InplaceTextEditor.Current != null;
         }
 
+        /// <summary>
+        /// Runs the command's action on the editor (none open: nothing): import text, upper or
+        /// lower case, the character set of the CommandParameter, the options toolbar, and the
+        /// paragraph, columns, field and find-and-replace dialogs. While a command that is not
+        /// undoable runs, the editor records no undo steps.
+        /// </summary>
         public virtual void Execute(object parameter)
         {
+            EvnoTec.ZaldeLix.ApplicationServices.InplaceTextEditor editor = EvnoTec.ZaldeLix.ApplicationServices.InplaceTextEditor.Current;
+            if (editor == null)
+                return;
+            bool disabled = editor.UndoRecordingDisabled;
+            editor.UndoRecordingDisabled = disabled || !mIsUndoable;
+            try
+            {
+                int value = 0;
+                if (this is ImportCommand)
+                    editor.ImportTextDialog();
+                else if (this is UppercaseCommand || this is LowercaseCommand)
+                    EvnoTec.ZaldeLix.Internal.Utils.changeCase(this is UppercaseCommand);
+                else if (this is CharacterSetCommand && PropertyInfoBase.string2int(Convert.ToString(PropertyInfoBase.GetParameter(parameter, "CommandParameter")), ref value))
+                    EvnoTec.ZaldeLix.Internal.Utils.setCharSet(value);
+                else if (this is OptionsCommand)
+                    editor.ToolbarOptionHidden = !editor.ToolbarOptionHidden;
+                else if (this is ParagraphAlignmentOpionsCommand)
+                    editor.ParagraphDialog();
+                else if (this is ColumnsSettingsDialogCommand)
+                    editor.ColumnsDialog(0);
+                else if (this is FieldDialogCommand)
+                    editor.FieldDialog(null);
+                else if (this is FindReplaceCommand || this is FindTextCommand)
+                    editor.FindAndReplaceDialog();
+            }
+            finally
+            {
+                editor.UndoRecordingDisabled = disabled;
+            }
         }
 
         protected void OnCanExecuteChanged()
