@@ -311,5 +311,36 @@ public static class Commands
             Assert.Contains("|contents HELLO.THERE%%d", output);
             Assert.Contains("|contents abc", output);
         }
+
+        [Fact]
+        public void RibbonStringsTooltipsExtendedPropertiesAndControlEventsReachAddIns()
+        {
+            string output = Run(@"
+public static class Commands
+{
+    [CommandMethod(""TIPS"")]
+    public static void Tips()
+    {
+        string key = TooltipResIndexer.getExtTipString(""ID_Line"");
+        Out.W(""tip "" + key + "" "" + SupportResourceUtil.GetString(key) + "" picture "" + TooltipResIndexer.getExtTipImgName(""ID_Line"", true));
+        Out.W(""unknown ["" + TooltipResIndexer.getExtTipString(""id_line"") + ""]["" + SupportResourceUtil.GetString(""ID_RB0000"") + ""]["" + SupportResourceUtil.GetString(null) + ""]"");
+        Out.W(""none "" + (ExtendedPropertyManager.TryGetExtendedProperty(""Weight"", null, ""Layer"") == null));
+        ExtendedPropertyManager.RegisterExtendedProperty += (s, e) =>
+        {
+            if (e.PropertyName == ""Weight"" && e.DataItemType == ""Layer"")
+                e.PropertyDesc = System.ComponentModel.TypeDescriptor.CreateProperty(typeof(Commands), ""Weight"", typeof(double));
+        };
+        Out.W(""weight "" + ExtendedPropertyManager.TryGetExtendedProperty(""Weight"", null, ""Layer"").PropertyType.Name + "" other "" + (ExtendedPropertyManager.TryGetExtendedProperty(""Weight"", null, ""Text"") == null));
+        RibbonUpdataEngine.Instance().RibbonControlEvent += (s, e) => Out.W(""control "" + e.ControlId + "" "" + e.EventType);
+        RibbonControlEventArgs args = new RibbonControlEventArgs(""LayerCombo"");
+        args.EventType = RibbonControlEventArgs.ControlEventType.kDropDownClose;
+        RibbonUpdataEngine.Instance().FireRibbonControlEvent(null, args);
+        Out.W(""numbering "" + new IPENumberingTypeEnumConverter(typeof(IPENumberingType)).ConvertFrom(""NumberingBullet""));
+    }
+}", "TIPS\n");
+
+            Assert.Contains("|tip ID_RB4700 Creates straight line segments. picture ZWRC_LINE_TIP_LIGHT|unknown [][][]", output);
+            Assert.Contains("|none True|weight Double other True|control LayerCombo kDropDownClose|numbering NumberingBullet", output);
+        }
     }
 }
