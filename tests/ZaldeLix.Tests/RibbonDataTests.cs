@@ -249,7 +249,8 @@ public static class Commands
         PointCloudExPropertyInfo tab = Application.UIBindings.BindingInfo.CurrentPointCloudEx;
         Out.W(""underlay now "" + UnderlayPropertyInfo.CurrentUnderType + "" cloud lod "" + tab.Lod + "" size "" + tab.PointSize + "" crop "" + tab.CropEnabled + "" single "" + tab.IsSinglePointCloud);
         tab.Perspective = true;
-        Out.W(""perspective crop "" + tab.CropEnabled);
+        tab.Boundary.Execute(new { CommandParameter = ""0"" });
+        Out.W(""perspective crop "" + tab.CropEnabled + "" boundary "" + Application.GetSystemVariable(""POINTCLOUDBOUNDARY"") + "" crop states "" + tab.CropStateList.Count);
     }
 
     [CommandMethod(""VIS"")]
@@ -262,7 +263,7 @@ public static class Commands
 }", "UNDERLAY\nCLOUD\nBEDIT DOOR\nVIS\nBVSTATE Open\nBVSTATE Closed\nVIS\nBCLOSE\nVIS\nBEDIT DOOR\nVIS\n", drawing);
 
             Assert.Contains("|underlay Dwf contrast 20 fade 25 on True clip False osnap True|set 70 70 False 70", output);
-            Assert.Contains("|underlay now None cloud lod 10 size 2 crop True single True|perspective crop False", output);
+            Assert.Contains("|underlay now None cloud lod 10 size 2 crop True single True|perspective crop False boundary 2 crop states 1", output);
             Assert.Equal(2, output.Split(new[] { "|states No visibility states current No visibility states" }, System.StringSplitOptions.None).Length - 1);
             Assert.Contains("|states Open,Closed current Closed", output);
             Assert.Contains("|states Open,Closed current Open", output);

@@ -872,12 +872,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }
         }
 
-        private CropStateInfo CropState
+        public CropStateInfo CropState
         {
             get { return m_CropState; }
         }
 
-        private ObservableCollection<CropStateInfo> CropStateList
+        public ObservableCollection<CropStateInfo> CropStateList
         {
             get { return m_CropStateList; }
         }
@@ -977,7 +977,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }
         }
 
-        private StylizationTypeCommand Stylization
+        public StylizationTypeCommand Stylization
         {
             get
             {
@@ -989,7 +989,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }
         }
 
-        private BoundaryCommand Boundary
+        public BoundaryCommand Boundary
         {
             get
             {
@@ -1004,7 +1004,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         /// <summary>
         /// Implements a command to change SetStylisationType.
         /// </summary>
-        private class StylizationTypeCommand : ContextualCommand
+        public class StylizationTypeCommand : ContextualCommand
         {
             /// <summary>
             /// Set the value of the StylisationType.
@@ -1051,7 +1051,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }
         }
 
-        private class BoundaryCommand : ContextualCommand
+        public class BoundaryCommand : ContextualCommand
         {
             /// <summary>
             /// Set the value of the Boundary.
@@ -1088,7 +1088,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         /// <summary>
         /// Holds a crop state name.
         /// </summary>
-        private class CropStateInfo
+        public class CropStateInfo
         {
             private String m_name;
 
