@@ -1,6 +1,9 @@
 // Stand-ins for the host CAD's functions that the ribbon's data layer calls: result buffers for
-// the system-variable bindings, the point cloud's runtime class, the product's name and icon, and
-// the help system's context stack.
+// the system-variable bindings, the named entries of the drawing's tables (the combos), the
+// selection's transparency, the in-place text editor's actions, the pickfirst set, a document's
+// window, command posting, the product's name, icon and OEM resource file, the block editor's
+// visibility states, the point clouds' display settings and runtime class, and the help system's
+// context stack.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
