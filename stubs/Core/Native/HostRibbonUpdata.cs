@@ -3,7 +3,7 @@
 // application must hear (a window sized, the options dialog opening, the current layer changed, a
 // key message, the block editor's visibility states, nodes of a drawing's IFC tree added or removed),
 // and the helper passes each to the layer's callbacks in Module1.2.cs (esc, esa, esf, ery, erv, esd,
-// ese). Also the host's commands BVSTATE (the block editor's visibility states), IFCNODE (editing a
+// ese, and erw when the block editor opens or closes). Also the host's commands IFCNODE (editing a
 // drawing's IFC tree) and DROPFILE (a drawing file dropped onto the main window, which the CAD opens
 // in the application context through the layer's epp).
 using System;
@@ -35,7 +35,6 @@ internal static unsafe class HostRibbonUpdata
     {
         HostUserInterface.Register("IFCNODE", IfcNode);
         HostUserInterface.Register("DROPFILE", DropFile);
-        HostUserInterface.Register("BVSTATE", VisibilityStates);
         HostSystemVariables.Changed += (name, succeeded) =>
         {
             if (succeeded && string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase))
@@ -145,21 +144,11 @@ internal static unsafe class HostRibbonUpdata
     }
 
     /// <summary>
-    /// The visibility states of the block in the block editor, typed as names separated by commas
-    /// (none: no visibility parameter), and the current one; the CAD shows them in the ribbon's
-    /// visibility panel through the layer's erv.
+    /// The block editor's visibility states changed (states null: no visibility parameter): the CAD
+    /// shows them in the ribbon's visibility panel through the layer's erv.
     /// </summary>
-    private static void VisibilityStates()
+    public static void VisibilityStates(List<string> states, int current)
     {
-        string names = Ask("Visibility states <none>: ");
-        string current = names == null || names.Length == 0 ? "" : Ask("Current state: ");
-        if (names == null || current == null || names == "^C" || current == "^C")
-        {
-            return;
-        }
-        List<string> states = names.Length == 0 ? null : new List<string>(names.Split(','));
-        Module1.BlockEditorVisibilityStates = states;
-        Module1.BlockEditorCurrentVisibilityState = states == null ? 0 : Math.Max(0, states.IndexOf(current));
         int count = states == null ? 0 : states.Count;
         IntPtr[] texts = new IntPtr[count];
         for (int i = 0; i < count; i++)
@@ -171,7 +160,7 @@ internal static unsafe class HostRibbonUpdata
             fixed (IntPtr* list = texts)
             {
                 char** buffer = (char**)list;
-                HostReactor.Forward(() => Module1.erv(Native, states != null, Module1.BlockEditorCurrentVisibilityState, buffer, (uint)count));
+                HostReactor.Forward(() => Module1.erv(Native, states != null, current, buffer, (uint)count));
             }
         }
         finally

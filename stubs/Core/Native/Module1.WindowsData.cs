@@ -1,6 +1,9 @@
 // Stand-ins for the host CAD's functions that the ribbon's data layer calls: result buffers for
-// the system-variable bindings, the point cloud's runtime class, the product's name and icon, and
-// the help system's context stack.
+// the system-variable bindings, the named entries of the drawing's tables (the combos), the
+// selection's transparency, the in-place text editor's actions, the pickfirst set, a document's
+// window, command posting, the product's name, icon and OEM resource file, the block editor's
+// visibility states, the point clouds' display settings and runtime class, and the help system's
+// context stack.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -291,6 +294,14 @@ internal unsafe partial class Module1
         return null;
     }
 
+    /// <summary>
+    /// The document's pickfirst objects (those picked before a command), read without a prompt.
+    /// </summary>
+    internal static ObjectId[] zcedSSGetFirstIds(ZcApDocument* doc)
+    {
+        return HostSelectionSets.GetPickFirst((HostDocument)NativeHeap.State(*(IntPtr*)doc));
+    }
+
     internal static void zcPostCommandLine(string line)
     {
         HostCommandLine.Post(line);
@@ -304,18 +315,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// The visibility states of the block open in the block editor (null: none).
     /// </summary>
-    internal static List<string> BlockEditorVisibilityStates;
-    internal static int BlockEditorCurrentVisibilityState;
-
     internal static List<string> zcbeGetVisibilityStates(out int current)
     {
-        current = BlockEditorCurrentVisibilityState;
-        return BlockEditorVisibilityStates == null ? null : new List<string>(BlockEditorVisibilityStates);
+        return HostBlockEditor.States(out current);
     }
 
     internal static void zcbeSetCurrentVisibilityState(string name)
     {
-        if (BlockEditorVisibilityStates != null && BlockEditorVisibilityStates.IndexOf(name) >= 0)
-            BlockEditorCurrentVisibilityState = BlockEditorVisibilityStates.IndexOf(name);
+        HostBlockEditor.SetCurrent(name);
     }
 }
