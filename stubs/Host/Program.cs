@@ -87,7 +87,7 @@ namespace ZaldeLixHost
 
         /// <summary>
         /// What the native host does before any plug-in loads: the exception filter, the toolkit
-        /// flags, the extension loader and the application object.
+        /// flags, the extension loader, the dynamic-block handlers and the application object.
         /// </summary>
         private static void StartLayer()
         {
@@ -106,6 +106,7 @@ namespace ZaldeLixHost
             }
             AppDomain.CurrentDomain.AssemblyLoad += OnToolkitLoad;
             LayerExtensionLoader.Initialize();
+            Module1.InitializeDynBlock();
             HostUserInterface.RegisterCommands();
             HostRibbonUpdata.Start();
             EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.Current = new HostServices();
