@@ -224,7 +224,7 @@ public static class Commands
         return e.ObjectId;
     }
 
-    static UnderlayReference U(ObjectId id) { return (UnderlayReference)id.Open(OpenMode.ForRead, false, false); }
+    static UnderlayReference U(ObjectId id) { DBObject o = id.Open(OpenMode.ForRead, false, false); o.Close(); return (UnderlayReference)o; }
 
     static ObjectId s_a, s_b;
 
@@ -253,6 +253,27 @@ public static class Commands
         Out.W(""perspective crop "" + tab.CropEnabled + "" boundary "" + Application.GetSystemVariable(""POINTCLOUDBOUNDARY"") + "" crop states "" + tab.CropStateList.Count);
     }
 
+    // An underlay changed once the command has ended reaches its tab through the database.
+    [CommandMethod(""FADE"")]
+    public static void Fade()
+    {
+        Document doc = Application.DocumentManager.MdiActiveDocument;
+        ObjectId id = Add(new DwfReference());
+        doc.Editor.SetImpliedSelection(new[] { id });
+        CommandEventHandler ended = null;
+        ended = (s, e) =>
+        {
+            doc.CommandEnded -= ended;
+            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                ((UnderlayReference)tr.GetObject(id, OpenMode.ForWrite)).Fade = 60;
+                tr.Commit();
+            }
+            Out.W(""faded "" + Application.UIBindings.BindingInfo.CurrentUnderlay.Fade);
+        };
+        doc.CommandEnded += ended;
+    }
+
     [CommandMethod(""VIS"")]
     public static void Vis()
     {
@@ -260,13 +281,14 @@ public static class Commands
         Out.W(""states "" + string.Join("","", tab.VisibilityStateList.Select(i => i.Name)) + "" current "" + tab.VisibilityState.Name);
         tab.VisibilityState = tab.VisibilityStateList[0];
     }
-}", "UNDERLAY\nCLOUD\nBEDIT DOOR\nVIS\nBVSTATE Open\nBVSTATE Closed\nVIS\nBCLOSE\nVIS\nBEDIT DOOR\nVIS\n", drawing);
+}", "UNDERLAY\nCLOUD\nBEDIT DOOR\nVIS\nBVSTATE Open\nBVSTATE Closed\nVIS\nBCLOSE\nVIS\nBEDIT DOOR\nVIS\nFADE\n", drawing);
 
             Assert.Contains("|underlay Dwf contrast 20 fade 25 on True clip False osnap True|set 70 70 False 70", output);
             Assert.Contains("|underlay now None cloud lod 10 size 2 crop True single True|perspective crop False boundary 2 crop states 1", output);
             Assert.Equal(2, output.Split(new[] { "|states No visibility states current No visibility states" }, System.StringSplitOptions.None).Length - 1);
             Assert.Contains("|states Open,Closed current Closed", output);
             Assert.Contains("|states Open,Closed current Open", output);
+            Assert.Contains("|faded 60", output);
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         {
             
             // A null document or a document without a database returns false, and its handlers
-            // stay subscribed. True means all seven handlers were detached.
+            // stay subscribed. True means all its handlers were detached.
             if (curDoc== null)
                 return false;
             
@@ -65,8 +65,17 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             curDoc.LispWillStart -= new LispWillStartEventHandler(this.LispWillStart);
             curDoc.LispCancelled -= new EventHandler(this.LispCancelled);
             curDoc.LispEnded -= new EventHandler(this.LispEnded);
+            curDoc.Database.ObjectModified -= new ObjectEventHandler(this.ObjectModified);
 
             return true;
+        }
+
+        /// <summary>
+        /// The current document's database reports a modified object to the contextual tabs.
+        /// </summary>
+        private void ObjectModified(object sender, ObjectEventArgs e)
+        {
+            OnObjectModified(e);
         }
 
         /// <summary>
@@ -672,6 +681,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             curDoc.LispWillStart += new LispWillStartEventHandler(this.LispWillStart);
             curDoc.LispCancelled += new EventHandler(this.LispCancelled);
             curDoc.LispEnded += new EventHandler(this.LispEnded);
+            curDoc.Database.ObjectModified += new ObjectEventHandler(this.ObjectModified);
             return true;
         }
 

@@ -184,7 +184,8 @@ internal sealed unsafe class HostTransaction
     /// <summary>
     /// Aborting gives the objects opened for write their kept state and takes out the objects
     /// added; then what the transaction kept, added and opened passes to the one around it, or,
-    /// for the outermost, the objects close.
+    /// for the outermost, the objects close and, on commit, the database tells of each object
+    /// opened for write.
     /// </summary>
     public void End(bool commit)
     {
@@ -231,6 +232,16 @@ internal sealed unsafe class HostTransaction
             foreach (DBObject obj in Opened)
             {
                 obj.SetClosed();
+            }
+            if (commit)
+            {
+                foreach (DBObject obj in new List<DBObject>(Kept.Keys))
+                {
+                    if (obj.Database != null)
+                    {
+                        obj.Database.OnObjectModified(obj);
+                    }
+                }
             }
         }
         Kept.Clear();

@@ -1,7 +1,7 @@
 // Stand-in for the host's drawing database: one drawing's database. It holds its objects by handle
 // (each object added gets the next handle), the block table (with model space and paper space) and
 // the layer table (with layer "0"), and its transaction manager. HostDrawingFile reads and writes
-// it in the drawing file's format.
+// it in the drawing file's format. It tells of objects modified (committed after an open for write).
 using System;
 using System.Collections.Generic;
 using EvnoTec.ZaldeLix.Runtime;
@@ -46,6 +46,16 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             {
                 BuildDefaultDrawing();
             }
+        }
+
+        /// <summary>
+        /// An object opened for write was committed (its outermost transaction ended with Commit).
+        /// </summary>
+        public event ObjectEventHandler ObjectModified;
+
+        internal void OnObjectModified(DBObject obj)
+        {
+            ObjectModified?.Invoke(this, new ObjectEventArgs(obj));
         }
 
         public ObjectId BlockTableId
