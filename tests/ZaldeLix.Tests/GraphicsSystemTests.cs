@@ -31,6 +31,7 @@ public static class Commands
         m.ViewToBeUpdated += (o, e) => P(""ToBeUpdated "" + e.viewUpdateFlags);
         m.ViewWasUpdated += (o, e) => P(""WasUpdated "" + e.viewUpdateFlags);
         m.GsToBeUnloaded += (o, e) => P(""Unloaded"");
+        m.ConfigWasModified += (o, e) => P(""Config"");
 
         KernelDescriptor kd = new KernelDescriptor();
         Manager.ReleaseGraphicsKernel(Manager.AcquireGraphicsKernel(kd));
@@ -55,11 +56,12 @@ public static class Commands
         P(""closed"");
     }
 }");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nGS\n", first);
+            string output = HostRun.Run("NETLOAD " + plugin + "\nGS\nGRAPHICSCONFIG OFF\nGRAPHICSCONFIG OFF\n", first);
 
             Assert.Contains("|True 1024,768|Unloaded|True|Created True|Created True|True True"
                 + "|ToBeUpdated CameraChanged|WasUpdated CameraChanged|InvalidInput|True False"
                 + "|True|Created True|Destroyed True|closed", output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, @"\|Config"));
         }
     }
 }

@@ -3,7 +3,7 @@
 // ETRANSMIT (lists the drawing and the files its data links need, has data extraction update the
 // transmitted drawings' outdated tables, and copies them to a folder), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
 // DOUBLECLICK (a double-click in the drawing at the point typed), REFEDIT and REFCLOSE (editing a
-// block in place, in a long transaction), and the block editor's commands (HostBlockEditor).
+// block in place, in a long transaction), GRAPHICSCONFIG (hardware acceleration on or off), and the block editor's commands (HostBlockEditor).
 using System;
 using EvnoTec.ZaldeLix.Runtime;
 
@@ -24,6 +24,7 @@ internal static class HostCommands
         Add(table, "DOUBLECLICK", DoubleClick);
         Add(table, "REFEDIT", RefEdit);
         Add(table, "REFCLOSE", RefClose);
+        Add(table, "GRAPHICSCONFIG", GraphicsConfig);
         HostBlockEditor.Register(table);
     }
 
@@ -44,6 +45,30 @@ internal static class HostCommands
     {
         HostCommandLine.Write(prompt);
         return HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
+    }
+
+    /// <summary>
+    /// The graphics configuration: switching hardware acceleration tells the graphics system's
+    /// reactors that the configuration was modified.
+    /// </summary>
+    private static void GraphicsConfig()
+    {
+        HostGraphicsSystem graphics = HostGraphicsSystem.Instance;
+        string typed = Ask("Hardware acceleration [ON/OFF] <" + (graphics.HardwareAcceleration ? "ON" : "OFF") + ">: ");
+        if (typed == null || typed.Length == 0 || typed == "^C")
+        {
+            return;
+        }
+        bool on = string.Equals(typed, "ON", StringComparison.OrdinalIgnoreCase);
+        if (!on && !string.Equals(typed, "OFF", StringComparison.OrdinalIgnoreCase))
+        {
+            HostCommandLine.Write("Invalid option keyword.");
+        }
+        else if (on != graphics.HardwareAcceleration)
+        {
+            graphics.HardwareAcceleration = on;
+            graphics.OnConfigWasModified();
+        }
     }
 
     private static void New()

@@ -368,6 +368,11 @@ internal sealed unsafe class HostGraphicsSystem
     }
 
     /// <summary>
+    /// The configuration's hardware acceleration (GRAPHICSCONFIG).
+    /// </summary>
+    public bool HardwareAcceleration = true;
+
+    /// <summary>
     /// Something outside changed the graphics system's configuration.
     /// </summary>
     public void OnConfigWasModified()
