@@ -111,7 +111,7 @@ public static class Commands
         DocumentCollection docs = Application.DocumentManager;
         Document d = docs.MdiActiveDocument;
         docs.DocumentLockModeWillChange += (s, e) => Out.W(""will change "" + e.MyCurrentMode + ""->"" + e.MyNewMode);
-        docs.DocumentLockModeChanged += (s, e) => { Out.W(""changed "" + e.MyNewMode); if (s_veto) e.Veto(); };
+        docs.DocumentLockModeChanged += (s, e) => { Out.W(""changed "" + e.CurrentMode); if (s_veto) e.Veto(); };
         docs.DocumentLockModeChangeVetoed += (s, e) => Out.W(""vetoed "" + System.IO.Path.GetFileName(e.Document.Name));
         using (DocumentLock outer = d.LockDocument())
         {

@@ -227,7 +227,7 @@ internal sealed unsafe class HostDocumentManager
         {
             foreach (Func<HostDocument, int, int, int, string, bool> handler in DocumentLockModeChanged.GetInvocationList())
             {
-                vetoed |= handler(document, current, newMode, current, name);
+                vetoed |= handler(document, current, newMode, newMode, name);
             }
         }
         if (vetoed && mayVeto)
