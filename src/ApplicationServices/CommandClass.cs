@@ -69,6 +69,8 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         {
             try
             {
+                // A command of a .NET plug-in is starting: the ribbon's update engine tells its listeners.
+                EvnoTec.ZaldeLix.Windows.Data.RibbonUpdataEngine.Instance().OnNetCommandStartEvent(new CommandEventArgs(entry.Attribute.GlobalName));
                 entry.Method.Invoke(GetTarget(entry.Method), null);
             }
             catch (System.Exception e)

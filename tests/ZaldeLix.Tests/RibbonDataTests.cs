@@ -169,6 +169,7 @@ public static class Commands
         engine.CommandWillStartEvent += (s, e) => Out.W(""start "" + e.GlobalCommandName + "" refresh later "" + RibbonUpdataEngine.NoNeedRefreshSelection);
         engine.CommandEndedEvent += (s, e) => Out.W(""ended "" + e.GlobalCommandName + "" refresh later "" + RibbonUpdataEngine.NoNeedRefreshSelection);
         engine.CommandCancelledEvent += (s, e) => Out.W(""cancelled "" + e.GlobalCommandName);
+        engine.NetCommandStartEvent += (s, e) => Out.W(""net "" + e.GlobalCommandName);
         engine.SelectionChangedEvent += (s, e) => Out.W(""selection "" + RibbonUpdataEngine.HasUpdateFlag(UpdateFlags.kSelectionChanged));
         engine.DocumentPreActivatedEvent += (s, e) => Out.W(""pre "" + Out.N(e.Document) + "" old "" + Out.N(RibbonUpdataEngine.OldDoc()) + "" cur "" + Out.N(RibbonUpdataEngine.CurDoc()));
         engine.DocumentActivatedEvent += (s, e) => Out.W(""activated "" + Out.N(e.Document));
@@ -196,7 +197,7 @@ public static class Commands
     }
 }", "WATCH\nWORK\nCLOSE\nASK\n^C\n");
 
-            Assert.Contains("|start WORK refresh later True|sysvar True", output);
+            Assert.Contains("|start WORK refresh later True|net WORK|sysvar True", output);
             Assert.Contains("Unhandled exception: System.InvalidOperationException: add-in fault in LayerCombo", output);
             Assert.Contains("|selection True|ended WORK refresh later False", output);
             Assert.Contains("|idle True", output);

@@ -580,7 +580,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             raise_CommandCancelledEvent(this, e);
         }
 
-        private void OnNetCommandStartEvent(CommandEventArgs e)
+        internal void OnNetCommandStartEvent(CommandEventArgs e)
         {
             raise_NetCommandStartEvent(this, e);
         }
