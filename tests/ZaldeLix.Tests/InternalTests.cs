@@ -60,14 +60,17 @@ public static class Commands
         ApplicationEventManager events = ApplicationEventManager.Instance();
         events.ApplicationMainWindowSized += (s, e) => Out.W(""|main "" + e.State + "" "" + e.Width + ""x"" + e.Height);
         events.WindowSized += (s, hWnd, e) => Out.W(""|window "" + (hWnd == main));
+        events.ApplicationDocumentFrameChanged += (s, e) => Out.W(""|frame"");
+        Out.W(""|windows "" + EvnoTec.ZaldeLix.ApplicationServices.Application.DocumentWindowCollection.Count);
         Form frame = (Form)Control.FromHandle(main);
         frame.ClientSize = new Size(640, 480);
     }
 }", "System.Windows.Forms.dll", "System.Drawing.dll");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nSIZEMAIN\n");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nSIZEMAIN\nFLOATWINDOW\n");
 
             Assert.Contains("|main Normal 640x480", output);
             Assert.Contains("|window True", output);
+            Assert.Contains("|frame", output);
         }
 
         [Fact]

@@ -286,6 +286,11 @@ internal sealed unsafe class HostDocWindows
         {
             window.Dock();
         }
+        if (window != null)
+        {
+            // The main window's document frame changed.
+            EvnoTec.ZaldeLix.Internal.Reactors.ApplicationEventManager.Instance().FireDocumentFrameChanged();
+        }
     }
 
     public static HostDocWindows Instance
