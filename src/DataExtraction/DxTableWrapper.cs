@@ -541,7 +541,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 
         /// <summary>
-        /// Reads the handle text from the first space-separated token of the ZcDxHandleData column.
+        /// Reads the handle text from the first space-separated token of the AcDxHandleData column.
         /// Rows whose first token is empty are skipped, and handles that do not map to a valid
         /// object in the working database are dropped.
         /// </summary>
@@ -563,7 +563,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                         // Need to convert from string to ObjectId first
                         //
                         char[] charSeparators = new char[] { ' ' };
-                        String[] result = row["ZcDxHandleData"].ToString().Split(charSeparators);
+                        String[] result = row["AcDxHandleData"].ToString().Split(charSeparators);
 
                         // ignore null strings
                         if (0 != result[0].Length)

@@ -134,6 +134,63 @@ public static class Cmds
             Assert.Contains("|missing DataFileNotFound 1", output);
         }
 
+        [Fact]
+        public void ATablesExtractionDataInItsXrecordsIsReadChecksTheDrawingAndTrackingDataAndIsCleared()
+        {
+            string output = Run(@"
+    static void Put(ObjectId table, string key, params TypedValue[] vals)
+    {
+        using (Transaction tr = table.Database.TransactionManager.StartTransaction())
+        {
+            DBObject t = tr.GetObject(table, OpenMode.ForWrite);
+            if (t.ExtensionDictionary.IsNull) t.CreateExtensionDictionary();
+            ((DBDictionary)tr.GetObject(t.ExtensionDictionary, OpenMode.ForWrite)).SetAt(key, new Xrecord { Data = new ResultBuffer(vals) });
+            tr.Commit();
+        }
+    }
+    static void Header(ObjectId id, string fingerprint)
+    {
+        Put(id, ""ADSK_DXHEADER"", new TypedValue(70, (short)7), new TypedValue(1, ""Doors""), new TypedValue(290, true), new TypedValue(290, false),
+            new TypedValue(90, 0), new TypedValue(290, true), new TypedValue(290, true), new TypedValue(1, fingerprint));
+    }
+    [CommandMethod(""DXTRACK"")]
+    public static void Track()
+    {
+        Database db = HostApplicationServices.WorkingDatabase;
+        ObjectId id, door;
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            door = ((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead))[""DOOR""];
+            id = ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite)).AppendEntity(new Table());
+            tr.Commit();
+        }
+        MemoryStream blk = new MemoryStream();
+        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(blk, new Template());
+        Header(id, db.FingerprintGuid);
+        Put(id, ""ADSK_DXTEMPLATE"", new TypedValue(90, (int)blk.Length), new TypedValue(310, blk.ToArray()));
+        // Tracking: the DOOR block record, and a handle inside an xref (here: none loaded).
+        Put(id, ""ADSK_DXTRACKING"", new TypedValue(330, door), new TypedValue(330, door), new TypedValue(5, ""1F""));
+        DxTableWrapper w = DxTableWrapper.Create(id);
+        W(""|read {0} dx {1}"", w != null, DxTableWrapper.IsDxTable(id));
+        DataTable tracking = new DataTable();
+        tracking.Columns.Add(""AcDxHandleData"");
+        tracking.Rows.Add(""1F"");
+        w.Template.ExtractSettings.TrackingTable = tracking;
+        w.Template = w.Template;
+        Put(id, ""ADSK_DXTRACKING"", new TypedValue(1, ""1F""));
+        W(""|bad tracking {0}"", DxTableWrapper.Create(id) != null);
+        Header(id, ""{other}"");
+        W(""|copied dx {0}"", DxTableWrapper.IsDxTable(id));
+        W(""|cleared {0} dx {1}"", w.ClearData(), DxTableWrapper.IsDxTable(id));
+    }
+", "DXTRACK\n", HostRun.Drawing("plan.dwg", Doors));
+
+            Assert.Contains("|read True dx True\n", output);
+            Assert.Contains("|bad tracking False\n", output);
+            Assert.Contains("|copied dx False\n", output);
+            Assert.Contains("|cleared True dx False\n", output);
+        }
+
         // DXMAKE links a table to doors.dxe and has the notification manager watch the drawing;
         // DXADD sets the drawing's DxEval bits (typed) and adds a door; DXSHOW shows the table.
         private const string Triggers = @"

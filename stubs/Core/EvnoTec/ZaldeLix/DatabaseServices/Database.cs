@@ -127,7 +127,7 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             }
             if (!createIfNotFound)
             {
-                throw new Runtime.Exception(ErrorStatus.KeyNotFound, objHandle.ToString());
+                throw new Runtime.Exception(ErrorStatus.UnknownHandle, objHandle.ToString());
             }
             return ObjectId.Null;
         }
