@@ -310,5 +310,38 @@ public static class Cmds
             Assert.Contains("|again row 2;;Line;;", output);
             Assert.Contains("|again row 1;6.0000;Door;3.0000;800", output);
         }
+
+        [Fact]
+        public void ALegacyBlkTemplateLoadsAsSettingsWithItsDrawingsFlagsAndColumnsAsProperties()
+        {
+            string drawing = HostRun.Drawing("plan.dwg", "<drawing>" + Doors + "<insert name=\"DOOR\" position=\"3,0\"><attribute tag=\"WIDTH\" value=\"800\"/></insert></drawing>");
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(drawing), "other.dwg"), "<drawing/>");
+            string plugin = HostRun.Plugin(Prelude + @"
+    [CommandMethod(""DXBLK"")]
+    public static void Blk()
+    {
+        // A .blk as the legacy wizard saved it: the Template, binary serialized, with legacy column names.
+        string dwg = HostApplicationServices.WorkingDatabase.Filename, blk = Path.ChangeExtension(dwg, "".blk"");
+        Template t = new Template();
+        t.ExtractSettings.Drawings.Add(dwg);
+        t.ExtractSettings.Drawings.Add(Path.Combine(Path.GetDirectoryName(dwg), ""other.dwg""));
+        t.ExtractSettings.ExtractFlags = ExtractFlags.Nested;
+        Type column = typeof(Template).Assembly.GetType(""EvnoTec.ZaldeLix.DataExtraction.DxColumn"");
+        foreach (string n in new[] { ""BlockName"", ""EntityLayer"", ""BlockPositionX"", ""AcDxPropName_Quantity"", ""BlockReferenceAttribute.WIDTH"" })
+            t.ExtractSettings.Columns.Add((IDxColumn)Activator.CreateInstance(column, n, n, n, """", typeof(BlockReference)));
+        using (FileStream f = File.Create(blk)) new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, t);
+        DxExtractionSettings es = (DxExtractionSettings)DxExtractionSettings.FromFile(blk);
+        IDxDrawingDataExtractorSettings s = Extractor(es).Settings;
+        W(""|files {0} flags {1}"", string.Join("","", s.DrawingList.Files.Select(f => Path.GetFileName(f.ToString())).OrderBy(f => f)), s.ExtractFlags);
+        W(""|properties {0}"", string.Join("","", es.WizardSettings.SelectedPropertyNames));
+        W(""|selected {0}"", string.Join("","", s.SelectedTypesAndProperties.Select(d => d.GlobalName + ""("" + string.Join("" "", d.PropertyMap.Keys.OrderBy(k => k)) + "")"")));
+    }
+}", "System.Data.dll", "System.Xml.dll");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nDXBLK\n", drawing);
+
+            Assert.Contains("|files other.dwg,plan.dwg flags Nested\n", output);
+            Assert.Contains("|properties AcDxObjectTypeName,Layer,Position.X,BlockReferenceAttribute.WIDTH\n", output);
+            Assert.Contains("|selected BlockReferenceTypeDescriptor.DOOR(AcDxObjectTypeName BlockReferenceAttribute.WIDTH Layer Position.X)\n", output);
+        }
     }
 }
