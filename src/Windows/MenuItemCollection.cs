@@ -61,9 +61,7 @@ namespace EvnoTec.ZaldeLix.Windows
 		{
 			get
 			{
-				// Returns null, so callers cannot lock on SyncRoot; the collection has no
-				// synchronization of its own.
-				return null;
+				return this;
 			}
 		}
 

@@ -53,8 +53,7 @@ public sealed partial class PaneCollection : IList {
 	// access to the collection.
 	public object SyncRoot {
 		get {
-			// No synchronization object is offered, so callers must arrange their own locking.
-			return null;
+			return this;
 		}
 	}
 

@@ -212,6 +212,7 @@ public static class Commands
         bar.TrayItems.Add(tray);
         foreach (Pane p in bar.Panes)
             Out.W(p.Text + "" at "" + bar.Panes.IndexOf(p));
+        lock (bar.Panes.SyncRoot) lock (bar.TrayItems.SyncRoot)
         Out.W(""count="" + bar.Panes.Count + "" trays="" + bar.TrayItems.Count + "" same="" + (bar.Panes[1] == s_pane) + "" tip="" + bar.Panes[1].ToolTipText + "" min="" + s_pane.MinimumWidth);
     }
 
@@ -295,6 +296,7 @@ public class App : IExtensionApplication
         s_extension.MenuItems.Add(more);
         s_extension.MenuItems.Add(off);
         s_extension.Popup += (s, e) => Out.W(""popup"");
+        lock (((System.Collections.ICollection)s_extension.MenuItems).SyncRoot)
         Application.AddDefaultContextMenuExtension(s_extension);
     }
 
