@@ -66,6 +66,14 @@ public static class Commands
         set.PaletteSetMoved += (s, e) => Out.W(""moved "" + e.X + "","" + e.y);
         set.SizeChanged += (s, e) => Out.W(""size "" + e.Width + ""x"" + e.Height);
         set.PaletteSetTitleBarLocationChange += (s, e) => Out.W(""title bar "" + ((PaletteSet)s).TitleBarLocation);
+        set.PaletteSetShowDockBar += (s, e) => Out.W(""dock bar "" + e.ShowDockBar);
+        set.PaletteAddContextMenu += (s, e) =>
+        {
+            Out.W(""menu tab "" + e.RightClickTab + "" hit "" + e.HitFlag);
+            MenuItem mine = new MenuItem(""Mine"");
+            mine.Click += (m, a) => Out.W(""mine"");
+            e.MenuItems.Add(mine);
+        };
         set.Add(""A"", new System.Windows.Forms.Label());
         set.Add(""B"", new System.Windows.Forms.TextBox());
         set.Style = PaletteSetStyles.ShowCloseButton | PaletteSetStyles.ShowAutoHideButton;
@@ -86,11 +94,16 @@ public static class Commands
         Out.W(""dock="" + set.Dock);
         try { set.Dock = DockSides.Top; } catch (EvnoTec.ZaldeLix.Runtime.Exception) { Out.W(""top refused""); }
         try { set.Opacity = -1; } catch (ArgumentOutOfRangeException) { Out.W(""opacity refused""); }
+        PaletteSetDockSite site = new PaletteSetDockSite();
+        site.Initialize(DockSides.Top);
+        Out.W(""site "" + site.Dock(set) + "" "" + set.Dock);
+        site.Uninitialize();
+        set.Dock = DockSides.None;
         set.Remove(0);
         Out.W(""left "" + set.Count + "" "" + set[0].Name);
         set.Visible = false;
     }
-}", "PAL\n");
+}", "PAL\nRIGHTCLICKTAB Tools 1\n2\n");
 
             Assert.Contains("|activated A from -", output);
             Assert.Contains("|state Show", output);
@@ -99,8 +112,12 @@ public static class Commands
             Assert.Contains("|activated B from A", output);
             Assert.Contains("|title bar Right", output);
             Assert.Contains("|count=2 style=ShowAutoHideButton, ShowCloseButton opacity=80 visible=True size=320|each A|each B|copy True B|", output);
-            Assert.Contains("|dock=Left|top refused|opacity refused|left 1 B", output);
+            Assert.Contains("|dock bar True|dock=Left|top refused|opacity refused|", output);
+            Assert.Contains("|site True Top|", output);
+            Assert.Contains("|dock bar False|left 1 B", output);
             Assert.Contains("|state Hide", output);
+            Assert.Contains("|menu tab 0 hit 1Palette menu:\n  1. Close\n  2. Mine\n", output.Replace("\r", ""));
+            Assert.Contains("|mine", output);
         }
 
         [Fact]

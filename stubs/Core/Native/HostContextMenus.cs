@@ -32,20 +32,7 @@ internal sealed unsafe class HostContextMenu
     public void OnUpdateMenu()
     {
         HostReactor.Forward(() => Extension.FirePopup(EventArgs.Empty));
-        IssueIds(Extension.MenuItems);
-    }
-
-    private void IssueIds(MenuItemCollection items)
-    {
-        foreach (IMenuItem item in items)
-        {
-            MenuItem menuItem = item as MenuItem;
-            if (menuItem != null && menuItem.Visible)
-            {
-                menuItem.MenuID = Extension.IssueMenuId();
-                IssueIds(menuItem.MenuItems);
-            }
-        }
+        HostContextMenus.IssueIds(Extension.MenuItems, Extension);
     }
 
     /// <summary>
@@ -112,6 +99,22 @@ internal static unsafe class HostContextMenus
     }
 
     /// <summary>
+    /// The owner menu issues each visible item its id.
+    /// </summary>
+    internal static void IssueIds(MenuItemCollection items, Menu owner)
+    {
+        foreach (IMenuItem item in items)
+        {
+            MenuItem menuItem = item as MenuItem;
+            if (menuItem != null && menuItem.Visible)
+            {
+                menuItem.MenuID = owner.IssueMenuId();
+                IssueIds(menuItem.MenuItems, owner);
+            }
+        }
+    }
+
+    /// <summary>
     /// A right click in the drawing area. With objects picked first, the menu holds the extensions
     /// for their classes (an entity's class is its DXF type, as "LINE" for ZcDbLine; ZcDbEntity
     /// covers every entity); without, the application-wide extensions. Each extension with a
@@ -154,10 +157,22 @@ internal static unsafe class HostContextMenus
                 owners.Add(menu);
             }
         }
+        MenuItem chosen = Choose(choices);
+        if (chosen != null)
+        {
+            owners[choices.IndexOf(chosen)].OnCommand(chosen.MenuID);
+        }
+    }
+
+    /// <summary>
+    /// Reads the number of an enabled item; Enter or ^C dismisses the menu (null).
+    /// </summary>
+    internal static MenuItem Choose(List<MenuItem> choices)
+    {
         if (choices.Count == 0)
         {
             HostCommandLine.Write("  (no items)\n");
-            return;
+            return null;
         }
         while (true)
         {
@@ -165,13 +180,12 @@ internal static unsafe class HostContextMenus
             string line = HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
             if (line == null || line.Trim().Length == 0 || line.Trim() == "^C")
             {
-                return;
+                return null;
             }
             int number;
             if (int.TryParse(line.Trim(), out number) && number >= 1 && number <= choices.Count && choices[number - 1].Enabled)
             {
-                owners[number - 1].OnCommand(choices[number - 1].MenuID);
-                return;
+                return choices[number - 1];
             }
             HostCommandLine.Write("No such item.\n");
         }
@@ -180,7 +194,7 @@ internal static unsafe class HostContextMenus
     /// <summary>
     /// Leaves are numbered from 1 in the order shown; an item with sub-items is a submenu.
     /// </summary>
-    private static void Print(MenuItemCollection items, string indent, List<MenuItem> choices)
+    internal static void Print(MenuItemCollection items, string indent, List<MenuItem> choices)
     {
         foreach (IMenuItem item in items)
         {

@@ -4,7 +4,8 @@
 // roll-up, title-bar side, themed icons) and raises the set's notifications, for the events whose
 // flags the layer set, when its window moves, resizes, shows or hides, gets the focus or help, when
 // another palette becomes active, when it is first shown (Load, restoring what was saved under the
-// set's Guid) and when the host quits (Save, then Destroy).
+// set's Guid), when its dock bar shows or hides (docked or floated), when a palette's tab is right-clicked
+// (the set adds to its shortcut menu) and when the host quits (Save, then Destroy).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,6 +13,7 @@ using System.Windows.Forms;
 using EvnoTec.ZaldeLix.ApplicationServices;
 using EvnoTec.ZaldeLix.DatabaseServices;
 using EvnoTec.ZaldeLix.Windows;
+using MenuItem = EvnoTec.ZaldeLix.Windows.MenuItem;
 
 /// <summary>
 /// A palette: a tab page holding the palette's content.
@@ -229,6 +231,42 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         return true;
     }
 
+    public static HostPaletteSet Find(string name)
+    {
+        return s_sets.Find(set => string.Equals(set.m_name, name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    /// <summary>
+    /// A right click on the palette's tab (hit flag 1, the client area): the shortcut menu holds the
+    /// host's own item (0 Close) unless the set's PaletteAddContextMenu lists it in RemoveMenuItems,
+    /// then the items the set adds, their ids issued by the palette sets' menu id generator. The
+    /// chosen item number is read from the command line.
+    /// </summary>
+    public void RightClickTab(int tab)
+    {
+        List<MenuItem> added = new List<MenuItem>();
+        List<int> removed = new List<int>();
+        Raise(16, () => Owner.FireAddContextMenuItems(added, removed, 1, tab));
+        PaletteSetMenuIdGenerator.ResetId();
+        PaletteSetMenuIdGenerator menu = new PaletteSetMenuIdGenerator();
+        MenuItem close = new MenuItem("Close");
+        close.Click += (s, e) => m_form.Hide();
+        if (!removed.Contains(0))
+        {
+            menu.MenuItems.Add(close);
+        }
+        added.ForEach(item => menu.MenuItems.Add(item));
+        HostContextMenus.IssueIds(menu.MenuItems, menu);
+        List<MenuItem> choices = new List<MenuItem>();
+        HostCommandLine.Write("Palette menu:\n");
+        HostContextMenus.Print(menu.MenuItems, "  ", choices);
+        MenuItem chosen = HostContextMenus.Choose(choices);
+        if (chosen != null)
+        {
+            HostReactor.Forward(() => chosen.OnCommand(chosen.MenuID));
+        }
+    }
+
     private void OnPaletteActivated()
     {
         int index = m_tabs.SelectedIndex;
@@ -378,6 +416,10 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         Dock = side;
         Anchored = false;
         m_form.Visible = visible;
+        if ((old != null) != (site != null))
+        {
+            Raise(128, () => Owner.FireShowDockBar(site != null));
+        }
         return true;
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for what the CAD's user does with the mouse in its windows, typed on the host's command
 // line as the host's own commands: RIGHTCLICK (right click in the drawing area: the shortcut menu),
-// CLICKSTATUS (a click on a status-bar pane or tray item) and BUBBLE (the close button or the link
-// of the open tray bubble window).
+// CLICKSTATUS (a click on a status-bar pane or tray item), BUBBLE (the close button or the link
+// of the open tray bubble window) and RIGHTCLICKTAB (right click on a palette's tab: the palette set's menu).
 using System;
 using System.Windows.Forms;
 using EvnoTec.ZaldeLix.Runtime;
@@ -11,12 +11,14 @@ internal static class HostUserInterface
     private static readonly CommandInvokeHandler s_rightClick = HostContextMenus.ShowShortcutMenu;
     private static readonly CommandInvokeHandler s_clickStatus = ClickStatus;
     private static readonly CommandInvokeHandler s_bubble = Bubble;
+    private static readonly CommandInvokeHandler s_rightClickTab = RightClickTab;
 
     public static void RegisterCommands()
     {
         Register("RIGHTCLICK", s_rightClick);
         Register("CLICKSTATUS", s_clickStatus);
         Register("BUBBLE", s_bubble);
+        Register("RIGHTCLICKTAB", s_rightClickTab);
     }
 
     internal static void Register(string name, CommandInvokeHandler handler)
@@ -73,6 +75,23 @@ internal static class HostUserInterface
             }
         }
         list.Items[number - 1].Label.Press(button, clicks);
+    }
+
+    /// <summary>
+    /// "Tools 2": the second tab of the palette set named Tools.
+    /// </summary>
+    private static void RightClickTab()
+    {
+        string answer = Ask("Palette set and tab (<name> <n>): ");
+        int space = answer == null ? -1 : answer.LastIndexOf(' ');
+        HostPaletteSet set = space < 0 ? null : HostPaletteSet.Find(answer.Substring(0, space).Trim());
+        int number;
+        if (set == null || !int.TryParse(answer.Substring(space + 1), out number) || number < 1 || number > set.Palettes.Count)
+        {
+            HostCommandLine.Write("No such palette tab.\n");
+            return;
+        }
+        set.RightClickTab(number - 1);
     }
 
     private static void Bubble()
