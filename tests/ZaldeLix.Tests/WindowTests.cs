@@ -67,6 +67,7 @@ public static class Commands
         set.SizeChanged += (s, e) => Out.W(""size "" + e.Width + ""x"" + e.Height);
         set.PaletteSetTitleBarLocationChange += (s, e) => Out.W(""title bar "" + ((PaletteSet)s).TitleBarLocation);
         set.PaletteSetShowDockBar += (s, e) => Out.W(""dock bar "" + e.ShowDockBar);
+        EvnoTec.ZaldeLix.Internal.Reactors.ApplicationEventManager.Instance().ApplicationDockLayoutChanged += (s, e) => Out.W(""layout"");
         set.PaletteAddContextMenu += (s, e) =>
         {
             Out.W(""menu tab "" + e.RightClickTab + "" hit "" + e.HitFlag);
@@ -112,9 +113,9 @@ public static class Commands
             Assert.Contains("|activated B from A", output);
             Assert.Contains("|title bar Right", output);
             Assert.Contains("|count=2 style=ShowAutoHideButton, ShowCloseButton opacity=80 visible=True size=320|each A|each B|copy True B|", output);
-            Assert.Contains("|dock bar True|dock=Left|top refused|opacity refused|", output);
+            Assert.Contains("|dock bar True|layout|dock=Left|top refused|opacity refused|", output);
             Assert.Contains("|site True Top|", output);
-            Assert.Contains("|dock bar False|left 1 B", output);
+            Assert.Contains("|dock bar False|layout|left 1 B", output);
             Assert.Contains("|state Hide", output);
             Assert.Contains("|menu tab 0 hit 1Palette menu:\n  1. Close\n  2. Mine\n", output.Replace("\r", ""));
             Assert.Contains("|mine", output);

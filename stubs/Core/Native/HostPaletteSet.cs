@@ -420,6 +420,8 @@ internal sealed unsafe class HostPaletteSet : HostWindow
         {
             Raise(128, () => Owner.FireShowDockBar(site != null));
         }
+        // The main window's dock layout changed.
+        EvnoTec.ZaldeLix.Internal.Reactors.ApplicationEventManager.Instance().FireDockLayoutChanged();
         return true;
     }
 
