@@ -151,17 +151,7 @@ namespace ZaldeLixHost
         {
             foreach (string drawing in drawings)
             {
-                try
-                {
-                    if (HostDocumentManager.Instance.Open(drawing) == null)
-                    {
-                        HostCommandLine.Write("\nCannot find the drawing file \"" + drawing + "\".");
-                    }
-                }
-                catch (HostDrawingFile.FormatException e)
-                {
-                    HostCommandLine.Write("\nCannot read the drawing file \"" + drawing + "\": " + e.Message);
-                }
+                HostDocumentManager.Instance.Open(drawing);
             }
             if (HostDocumentManager.Instance.Documents.Count == 0)
             {

@@ -32,6 +32,7 @@ public static class Commands
         m.ViewWasUpdated += (o, e) => P(""WasUpdated "" + e.viewUpdateFlags);
         m.GsToBeUnloaded += (o, e) => P(""Unloaded"");
         m.ConfigWasModified += (o, e) => P(""Config"");
+        doc.ViewChanged += (o, e) => P(""ViewChanged"");
 
         KernelDescriptor kd = new KernelDescriptor();
         Manager.ReleaseGraphicsKernel(Manager.AcquireGraphicsKernel(kd));
@@ -58,8 +59,8 @@ public static class Commands
 }");
             string output = HostRun.Run("NETLOAD " + plugin + "\nGS\nGRAPHICSCONFIG OFF\nGRAPHICSCONFIG OFF\n", first);
 
-            Assert.Contains("|True 1024,768|Unloaded|True|Created True|Created True|True True"
-                + "|ToBeUpdated CameraChanged|WasUpdated CameraChanged|InvalidInput|True False"
+            Assert.Contains("|True 1024,768|Unloaded|True|Created True|Created True|True True|ViewChanged"
+                + "|ToBeUpdated CameraChanged|WasUpdated CameraChanged|ViewChanged|InvalidInput|True False"
                 + "|True|Created True|Destroyed True|closed", output);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, @"\|Config"));
         }

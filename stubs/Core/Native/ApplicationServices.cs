@@ -78,7 +78,7 @@ public unsafe struct ZcApDocManager
         HostDocument document = Host.Open(fileName);
         if (document == null)
         {
-            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound;
+            return (int)(System.IO.File.Exists(fileName) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.UnableToParseFile : EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound);
         }
         document.ReadOnly = readOnly;
         return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
@@ -268,6 +268,7 @@ internal sealed class HostDocCollReactor : HostReactor
     {
         HostDocumentManager manager = HostDocumentManager.Instance;
         manager.DocumentCreateStarted += d => { if (Has(16)) Forward(() => owner.FireDocumentCreateStarted(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
+        manager.DocumentCreationCanceled += d => { if (Has(128)) Forward(() => owner.FireDocumentCreationCanceled(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
         manager.DocumentCreated += d => { if (Has(32)) Forward(() => owner.FireDocumentCreated(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
         manager.DocumentToBeDestroyed += d => { if (Has(64)) Forward(() => owner.FireDocumentToBeDestroyed(new DocumentCollectionEventArgs(Document.Create(d.Native)))); };
         manager.DocumentDestroyed += n => { if (Has(8)) Forward(() => owner.FireDocumentDestroyed(new DocumentDestroyedEventArgs(n))); };
@@ -331,6 +332,7 @@ internal sealed class HostEditorReactor : HostReactor
         document.CloseAborted += () => { if (Has(0x0200)) Forward(() => owner.FireCloseAborted(EventArgs.Empty)); };
         document.CloseWillStart += () => { if (Has(0x0400)) Forward(() => owner.FireCloseWillStart(EventArgs.Empty)); };
         document.ImpliedSelectionChanged += () => { if (Has(0x0800)) Forward(() => owner.FireImpliedSelectionChanged(EventArgs.Empty)); };
+        document.ViewChanged += () => { if (Has(0x1000)) Forward(() => owner.FireViewChanged(EventArgs.Empty)); };
         document.BeginDwgOpen += f => { if (Has(0x2000)) Forward(() => owner.FireBeginDwgOpen(new DrawingOpenEventArgs(owner, f))); };
         document.EndDwgOpen += f => { if (Has(0x4000)) Forward(() => owner.FireEndDwgOpen(new DrawingOpenEventArgs(owner, f))); };
     }

@@ -83,9 +83,9 @@ internal static class HostCommands
     private static void Open()
     {
         string fileName = Ask("File name: ");
-        if (!string.IsNullOrEmpty(fileName) && HostDocumentManager.Instance.Open(fileName.Trim('"')) == null)
+        if (!string.IsNullOrEmpty(fileName))
         {
-            HostCommandLine.Write("Cannot find the drawing file \"" + fileName + "\".");
+            HostDocumentManager.Instance.Open(fileName.Trim('"'));
         }
     }
 

@@ -50,6 +50,7 @@ internal sealed unsafe class HostDocument
     public event Action LispEnded;
     public event Action LispCancelled;
     public event Action ImpliedSelectionChanged;
+    public event Action ViewChanged;
     public event Action<string> BeginDwgOpen;
     public event Action<string> EndDwgOpen;
     public event Action<string, string> LayoutSwitching;
@@ -79,6 +80,7 @@ internal sealed unsafe class HostDocument
     public void OnLispEnded() { LispEnded?.Invoke(); }
     public void OnLispCancelled() { LispCancelled?.Invoke(); }
     public void OnImpliedSelectionChanged() { ImpliedSelectionChanged?.Invoke(); }
+    public void OnViewChanged() { ViewChanged?.Invoke(); }
     public void OnBeginDwgOpen(string fileName) { BeginDwgOpen?.Invoke(fileName); }
     public void OnEndDwgOpen(string fileName) { EndDwgOpen?.Invoke(fileName); }
     public void OnModelessOperationWillStart(string context) { ModelessOperationWillStart?.Invoke(context); }

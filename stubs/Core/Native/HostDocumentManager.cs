@@ -34,6 +34,7 @@ internal sealed unsafe class HostDocumentManager
 
     public event Action<HostDocument> DocumentCreateStarted;
     public event Action<HostDocument> DocumentCreated;
+    public event Action<HostDocument> DocumentCreationCanceled;
     public event Action<HostDocument> DocumentToBeDestroyed;
     public event Action<string> DocumentDestroyed;
     public event Action<HostDocument> DocumentToBeDeactivated;
@@ -99,15 +100,16 @@ internal sealed unsafe class HostDocumentManager
     private bool m_activationEnabled = true;
 
     /// <summary>
-    /// Opens the drawing file in a new document, which becomes the active one; null when the file
-    /// does not exist. A file that is no drawing (see HostDrawingFile) throws
-    /// HostDrawingFile.FormatException.
+    /// Opens the drawing file in a new document, which becomes the active one; null, with the
+    /// reason on the command line, when the file does not exist or is no drawing (see
+    /// HostDrawingFile): then the document's creation, once started, is cancelled.
     /// </summary>
     public HostDocument Open(string fileName)
     {
         string fullPath = Path.GetFullPath(fileName);
         if (!File.Exists(fullPath))
         {
+            HostCommandLine.Write("\nCannot find the drawing file \"" + fileName + "\".");
             return null;
         }
         HostDocument current = Active;
@@ -115,7 +117,11 @@ internal sealed unsafe class HostDocumentManager
         {
             current.OnBeginDwgOpen(fullPath);
         }
-        HostDocument document = Create(fullPath, true, HostDrawingFile.Read(fullPath));
+        HostDocument document = Create(fullPath, true, fileName);
+        if (document == null)
+        {
+            return null;
+        }
         HostRecentDocuments.Opened(fullPath);
         if (current != null)
         {
@@ -125,16 +131,26 @@ internal sealed unsafe class HostDocumentManager
     }
 
     /// <summary>
-    /// A new drawing gets a new database with its default tables and layer "0".
+    /// A new drawing gets a new database with its default tables and layer "0"; an opened one
+    /// reads its file (named as typed) once its creation started.
     /// </summary>
-    private HostDocument Create(string fileName, bool isNamed, EvnoTec.ZaldeLix.DatabaseServices.Database database = null)
+    private HostDocument Create(string fileName, bool isNamed, string typedName = null)
     {
         HostDocument document = new HostDocument(fileName, isNamed);
-        if (database != null)
-        {
-            document.Database = database;
-        }
         DocumentCreateStarted?.Invoke(document);
+        try
+        {
+            if (typedName != null)
+            {
+                document.Database = HostDrawingFile.Read(fileName);
+            }
+        }
+        catch (HostDrawingFile.FormatException e)
+        {
+            DocumentCreationCanceled?.Invoke(document);
+            HostCommandLine.Write("\nCannot read the drawing file \"" + typedName + "\": " + e.Message);
+            return null;
+        }
         m_documents.Add(document);
         // The new drawing is the working database from here on, as handlers of its creation read it.
         EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase = document.Database;

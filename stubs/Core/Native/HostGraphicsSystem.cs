@@ -341,8 +341,8 @@ internal sealed unsafe class HostGraphicsSystem
 
     /// <summary>
     /// Gives the viewport the view's parameters. The view the graphics system keeps for the
-    /// viewport, when it is another one, follows, with the update notifications (camera changed).
-    /// False without a view or for a number below 1.
+    /// viewport, when it is another one, follows, with the update notifications (camera changed);
+    /// then the document tells that its view changed. False without a view or for a number below 1.
     /// </summary>
     public bool SetViewParameters(int viewportNumber, ZcGsView* view, bool regenRequired, bool rescaleRequired, bool syncRequired)
     {
@@ -364,6 +364,7 @@ internal sealed unsafe class HostGraphicsSystem
         {
             RegenCount++;
         }
+        HostDocumentManager.Instance.Active.OnViewChanged();
         return true;
     }
 
