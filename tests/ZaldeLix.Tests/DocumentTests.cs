@@ -170,6 +170,33 @@ public static class Commands
         }
 
         [Fact]
+        public void AReadOnlyDrawingIsNotQuickSavedAndADowngradeAsksToSaveItsChanges()
+        {
+            string drawing = HostRun.Drawing("ro.dwg");
+            string plugin = HostRun.Plugin(ApplicationTests.Prelude + @"
+public static class Commands
+{
+    [CommandMethod(""DOWN"")]
+    public static void Down()
+    {
+        Application.SetSystemVariable(""DBMOD"", 1);
+        Application.DocumentManager.MdiActiveDocument.DowngradeDocOpen(true);
+        Out.W(""dbmod "" + Application.GetSystemVariable(""DBMOD""));
+        Application.SetSystemVariable(""DBMOD"", 1);
+    }
+
+    [CommandMethod(""UP"")]
+    public static void Up() { Application.DocumentManager.MdiActiveDocument.UpgradeDocOpen(); }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nDOWN\nY\nQSAVE\n(getvar \"DBMOD\")\nUP\nQSAVE\n(getvar \"DBMOD\")\n", drawing);
+
+            Assert.Contains("Save changes to " + drawing + "? [Yes/No] <Yes>: Y\n|dbmod 0", output);
+            Assert.Contains(drawing + " is open read-only: save it under another name (SAVEAS).\nCommand: (getvar \"DBMOD\")\n1", output);
+            Assert.Contains("Command: QSAVE\n\nCommand: (getvar \"DBMOD\")\n0", output);
+            Assert.NotEqual("<drawing />\n", File.ReadAllText(drawing));
+        }
+
+        [Fact]
         public void TypedLispRaisesTheLispEventsAndAnErrorCancelsIt()
         {
             string plugin = HostRun.Plugin(ApplicationTests.Prelude + @"

@@ -19,10 +19,26 @@ public unsafe struct ZcApDocument
     public string fileName() { return Host.FileName; }
     public int lockMode(bool includeMyLocks) { return Host.LockMode; }
     /// <summary>
-    /// A drawing opened read-only becomes writable, and back.
+    /// A drawing opened read-only becomes writable, and back; before it becomes read-only, a
+    /// modified drawing (DBMOD) is saved when the user says so to the prompt.
     /// </summary>
     public void upgradeDocOpen() { Host.ReadOnly = false; }
-    public void downgradeDocOpen(bool promptForSave) { Host.ReadOnly = true; }
+    public void downgradeDocOpen(bool promptForSave)
+    {
+        object dbmod;
+        HostSystemVariables.TryGet("DBMOD", out dbmod);
+        if (promptForSave && (short)dbmod != 0)
+        {
+            HostCommandLine.Write("\nSave changes to " + Host.FileName + "? [Yes/No] <Yes>: ");
+            string answer = HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
+            if (answer != null && "YES".StartsWith(answer.Trim().ToUpperInvariant()))
+            {
+                HostDocumentManager.Instance.Save(Host, null);
+                HostSystemVariables.Set("DBMOD", (short)0);
+            }
+        }
+        Host.ReadOnly = true;
+    }
     /// <summary>
     /// Keeps the DBMOD value, which popDbmod puts back.
     /// </summary>

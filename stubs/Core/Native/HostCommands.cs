@@ -107,12 +107,17 @@ internal static class HostCommands
     }
 
     /// <summary>
-    /// Saves the active drawing to its file; the drawing is then unmodified (DBMOD 0).
+    /// Saves the active drawing to its file; the drawing is then unmodified (DBMOD 0). A drawing
+    /// open read-only is not saved.
     /// </summary>
     private static void QSave()
     {
         HostDocument document = HostDocumentManager.Instance.Active;
-        if (document != null)
+        if (document != null && document.ReadOnly)
+        {
+            HostCommandLine.Write("\n" + document.FileName + " is open read-only: save it under another name (SAVEAS).");
+        }
+        else if (document != null)
         {
             HostDocumentManager.Instance.Save(document, null);
             HostSystemVariables.Set("DBMOD", (short)0);
@@ -120,7 +125,7 @@ internal static class HostCommands
     }
 
     /// <summary>
-    /// Saves the active drawing to the file typed, which the document then names.
+    /// Saves the active drawing to the file typed, which the document then names, writable.
     /// </summary>
     private static void SaveAs()
     {
@@ -134,6 +139,7 @@ internal static class HostCommands
         HostDocumentManager.Instance.Save(document, fileName);
         document.FileName = fileName;
         document.IsNamed = true;
+        document.ReadOnly = false;
         HostSystemVariables.Set("DBMOD", (short)0);
     }
 

@@ -1,5 +1,6 @@
-// Stand-in for the host CAD's document: its drawing file, its lock state, and the notifications
-// the CAD raises for it, which the layer's editor and document reactors forward.
+// Stand-in for the host CAD's document: its drawing file, its lock state, whether it is open
+// read-only, and the notifications the CAD raises for it, which the layer's editor and document
+// reactors forward.
 using System;
 
 internal sealed unsafe class HostDocument
