@@ -9,9 +9,12 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
     /// </summary>
     public sealed partial class Application : EvnoTec.ZaldeLix.ApplicationServices.Core.Application
     {
-        internal Application()
+        internal unsafe Application()
         {
             SetEnableWinFormHandler(new EvnoTec.ZaldeLix.ApplicationServices.Core.EnableWinFormHandler(EnableWinForm));
+            SetFilterMessageWinFormsHandler(new EvnoTec.ZaldeLix.ApplicationServices.Core.FilterMessageWinFormsHandler(FilterMessageWinForms));
+            SetPreProcessMessageWinFormsHandler(new EvnoTec.ZaldeLix.ApplicationServices.Core.PreProcessMessageWinFormsHandler(PreProcessMessageWinForms));
+            SetOnIdleWinFormsHandler(new EvnoTec.ZaldeLix.ApplicationServices.Core.OnIdleWinFormsHandler(OnIdleWinForms));
             SetShowExceptionDialogHandler(new EvnoTec.ZaldeLix.Runtime.ShowExceptionDialogHandler(ShowExceptionDialog));
         }
 
@@ -28,6 +31,48 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
             }
             control.Enabled = enable;
             return true;
+        }
+
+        /// <summary>
+        /// The native MSG record (hwnd, message, wParam, lParam) as a WinForms message.
+        /// </summary>
+        private static unsafe System.Windows.Forms.Message ToMessage(tagMSG* msg)
+        {
+            byte* p = (byte*)msg;
+            return System.Windows.Forms.Message.Create(*(IntPtr*)p, *(int*)(p + 8), *(IntPtr*)(p + 16), *(IntPtr*)(p + 24));
+        }
+
+        /// <summary>
+        /// The host's message loop is not WinForms': the message filters that plug-ins added to
+        /// WinForms run here; true when one of them took the message.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static unsafe bool FilterMessageWinForms(tagMSG* msg)
+        {
+            System.Windows.Forms.Message message = ToMessage(msg);
+            return System.Windows.Forms.Application.FilterMessage(ref message);
+        }
+
+        /// <summary>
+        /// A keyboard message (WM_KEYFIRST to WM_KEYLAST) goes first to the WinForms control it is
+        /// for, which may take it (dialog keys such as Tab, mnemonics, shortcuts), as WinForms' own
+        /// loop does.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static unsafe bool PreProcessMessageWinForms(tagMSG* msg)
+        {
+            System.Windows.Forms.Message message = ToMessage(msg);
+            System.Windows.Forms.Control control = System.Windows.Forms.Control.FromChildHandle(message.HWnd);
+            return message.Msg >= 0x100 && message.Msg <= 0x108 && control != null
+                && control.PreProcessControlMessage(ref message) == System.Windows.Forms.PreProcessControlState.MessageProcessed;
+        }
+
+        /// <summary>
+        /// The host is idle: WinForms' Idle handlers run, as WinForms' own loop would raise them.
+        /// </summary>
+        private static void OnIdleWinForms()
+        {
+            System.Windows.Forms.Application.RaiseIdle(EventArgs.Empty);
         }
 
         /// <summary>

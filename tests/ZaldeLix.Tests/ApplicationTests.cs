@@ -133,27 +133,43 @@ public static class Commands
         public void IdleAndPreTranslateMessageReachTheirHandlers()
         {
             string plugin = HostRun.Plugin(Prelude + @"
+public class Eater : System.Windows.Forms.IMessageFilter
+{
+    public static int Count;
+    public bool PreFilterMessage(ref System.Windows.Forms.Message m) { Count++; return true; }
+}
 public static class Commands
 {
-    static int s_idle, s_messages;
+    static int s_idle, s_messages, s_formsIdle;
 
     [CommandMethod(""WATCH"")]
     public static void Watch()
     {
         Application.Idle += (s, e) => s_idle++;
         Application.PreTranslateMessage += (s, e) => s_messages++;
+        System.Windows.Forms.Application.Idle += (s, e) => s_formsIdle++;
         s_form = new System.Windows.Forms.Form();
         s_form.Show();
     }
 
     static System.Windows.Forms.Form s_form;
 
-    [CommandMethod(""REPORT"")]
-    public static void Report() { Out.W(""idle "" + (s_idle > 0) + "" messages "" + (s_messages > 0)); s_form.Close(); }
-}", "System.Windows.Forms.dll");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nREPORT\n");
+    [CommandMethod(""EAT"")]
+    public static void Eat()
+    {
+        Out.W(""idle "" + (s_idle > 0) + "" forms idle "" + (s_formsIdle > 0) + "" messages "" + (s_messages > 0));
+        s_messages = 0;
+        System.Windows.Forms.Application.AddMessageFilter(new Eater());
+        s_form.Invalidate();
+    }
 
-            Assert.Contains("|idle True messages True", output);
+    [CommandMethod(""REPORT"")]
+    public static void Report() { Out.W(""eaten "" + (Eater.Count > 0) + "" messages "" + s_messages); s_form.Close(); }
+}", "System.Windows.Forms.dll");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nEAT\nREPORT\n");
+
+            Assert.Contains("|idle True forms idle True messages True", output);
+            Assert.Contains("|eaten True messages 0", output);
         }
     
 

@@ -1,6 +1,6 @@
 // Stand-in for the host CAD's application-wide notifications (quit, close all, double-click, data
-// extraction), which the layer's application and extraction reactors forward; its modal state; and
-// the work it runs in the application context.
+// extraction), which the layer's application and extraction reactors forward; its modal state; the
+// work it runs in the application context; and its message pump.
 using System;
 using System.Collections.Generic;
 
@@ -126,11 +126,20 @@ internal static class HostApplication
 
     private sealed class MessageFilter : System.Windows.Forms.IMessageFilter
     {
+        private bool m_routing;
+
         /// <summary>
-        /// Lays the message out as the native MSG record: hwnd, message, wParam, lParam.
+        /// Lays the message out as the native MSG record: hwnd, message, wParam, lParam. While the
+        /// layer routes a message it runs WinForms' filters, this one among them, which then lets
+        /// the message pass (WinForms' loop runs those filters again on a message the layer
+        /// leaves).
         /// </summary>
         public unsafe bool PreFilterMessage(ref System.Windows.Forms.Message m)
         {
+            if (m_routing)
+            {
+                return false;
+            }
             byte* msg = stackalloc byte[sizeof(tagMSG)];
             for (int i = 0; i < sizeof(tagMSG); i++)
             {
@@ -140,8 +149,16 @@ internal static class HostApplication
             *(int*)(msg + 8) = m.Msg;
             *(IntPtr*)(msg + 16) = m.WParam;
             *(IntPtr*)(msg + 24) = m.LParam;
-            return EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnPreTranslateMessage((tagMSG*)msg)
-                || HostRibbonUpdata.PreTranslateMessage(m.Msg, m.WParam, m.LParam, m.HWnd);
+            m_routing = true;
+            try
+            {
+                return EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnPreTranslateMessage((tagMSG*)msg)
+                    || HostRibbonUpdata.PreTranslateMessage(m.Msg, m.WParam, m.LParam, m.HWnd);
+            }
+            finally
+            {
+                m_routing = false;
+            }
         }
     }
 }
