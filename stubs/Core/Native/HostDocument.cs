@@ -1,5 +1,6 @@
-// Stand-in for the host CAD's document: its drawing file, its lock state, and the notifications
-// the CAD raises for it, which the layer's editor and document reactors forward.
+// Stand-in for the host CAD's document: its drawing file, its lock state, whether it is open
+// read-only, and the notifications the CAD raises for it, which the layer's editor and document
+// reactors forward.
 using System;
 
 internal sealed unsafe class HostDocument
@@ -50,6 +51,7 @@ internal sealed unsafe class HostDocument
     public event Action LispEnded;
     public event Action LispCancelled;
     public event Action ImpliedSelectionChanged;
+    public event Action ViewChanged;
     public event Action<string> BeginDwgOpen;
     public event Action<string> EndDwgOpen;
     public event Action<string, string> LayoutSwitching;
@@ -79,6 +81,7 @@ internal sealed unsafe class HostDocument
     public void OnLispEnded() { LispEnded?.Invoke(); }
     public void OnLispCancelled() { LispCancelled?.Invoke(); }
     public void OnImpliedSelectionChanged() { ImpliedSelectionChanged?.Invoke(); }
+    public void OnViewChanged() { ViewChanged?.Invoke(); }
     public void OnBeginDwgOpen(string fileName) { BeginDwgOpen?.Invoke(fileName); }
     public void OnEndDwgOpen(string fileName) { EndDwgOpen?.Invoke(fileName); }
     public void OnModelessOperationWillStart(string context) { ModelessOperationWillStart?.Invoke(context); }
