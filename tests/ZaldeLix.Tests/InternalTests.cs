@@ -83,7 +83,7 @@ public static class Commands
     public static void Theme()
     {
         ActiveThemeColor.Instance().ColorThemeChanged += (s, e) => Out.W(""|theme "" + Application.GetSystemVariable(""COLORTHEME""));
-        Application.SetSystemVariable(""CLAYER"", ""Walls"");
+        Application.SetSystemVariable(""CLAYER"", ""0"");
         Application.SetSystemVariable(""COLORTHEME"", 1);
     }
 }");

@@ -72,19 +72,24 @@ public static class Commands
         [Fact]
         public void TheRibbonHearsTheCurrentLayer()
         {
-            string plugin = HostRun.Plugin("using EvnoTec.ZaldeLix.Windows.Data;" + Usings + @"
+            string plugin = HostRun.Plugin("using EvnoTec.ZaldeLix.Windows.Data; using EvnoTec.ZaldeLix.DatabaseServices;" + Usings + @"
 public static class Commands
 {
     [CommandMethod(""WATCHLAYER"")]
     public static void Watch()
     {
         Application.UIBindings.BindingInfo.CommonProperty.PropertyChanged += (s, e) => Out.W(""|layers "" + e.PropertyName);
-        Application.SetSystemVariable(""CLAYER"", ""0"");
+        Out.W(""|combo "" + ((NewDataItem)Application.UIBindings.Collections.Layers.CurrentItem).Name);
+        Application.SetSystemVariable(""CLAYER"", ""Walls"");
+        Database db = Application.DocumentManager.MdiActiveDocument.Database;
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+            Out.W(""|clayer "" + ((LayerTableRecord)tr.GetObject(db.Clayer, OpenMode.ForRead)).Name);
+        Out.W(""|combo "" + ((NewDataItem)Application.UIBindings.Collections.Layers.CurrentItem).Name);
     }
 }", "System.Core.dll");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCHLAYER\n");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCHLAYER\n", HostRun.Drawing("layers.dwg", "<drawing><layer name=\"Walls\"/></drawing>"));
 
-            Assert.Contains("|layers Layers", output);
+            Assert.Contains("|combo 0|layers Layers|clayer Walls|combo Walls", output);
         }
     }
 }

@@ -18,13 +18,18 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         private bool mbNeedUpdateLayerCombo;
 
         /// <summary>
-        /// The host asks for the layer combo to be rebuilt (the layer table changed).
+        /// The host asks for the layer combo to be rebuilt (the layer table or the current layer changed).
         /// </summary>
         public void SetNeedUpdateLayerCombo(bool value)
         {
             mbNeedUpdateLayerCombo = value;
             if (value)
             {
+                DocDataItemCollection layers = RibbonUpdataEngine.UIBindings.Collections.Layers as DocDataItemCollection;
+                if (layers != null)
+                {
+                    layers.Refresh();
+                }
                 OnPropertyChanged("Layers");
             }
         }

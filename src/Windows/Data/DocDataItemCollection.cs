@@ -118,6 +118,17 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             }  
         }
 
+        /// <summary>
+        /// Builds the current document's list again (its table or its current entry changed).
+        /// </summary>
+        internal void Refresh()
+        {
+            NewDataItem current = this.CurrentItem as NewDataItem;
+            mList = raise_UpdateCurrentlist(ref current);
+            SetCurrentItem(current, true);
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
         private void DocumentDestroy( object sender, DocumentCollectionEventArgs e)
         {
             // Only the list entry is removed. The saved current item for the document stays in

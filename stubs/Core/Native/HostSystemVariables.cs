@@ -1,6 +1,7 @@
 // Stand-in for the host CAD's system variables: each has a value of a fixed type; setting one
 // converts the value to that type and raises the changing and changed notifications. CTAB is the
 // active document's current layout: setting it switches to another of the document's layouts.
+// CLAYER is the active drawing's current layer: setting it makes another of its layers current.
 using System;
 using System.Collections.Generic;
 
@@ -67,6 +68,11 @@ internal static class HostSystemVariables
             value = active.CurrentLayout;
             return true;
         }
+        if (string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = ((EvnoTec.ZaldeLix.DatabaseServices.LayerTableRecord)EvnoTec.ZaldeLix.DatabaseServices.Database.ObjectFromId(active.Database.Clayer)).Name;
+            return true;
+        }
         return s_values.TryGetValue(name, out value);
     }
 
@@ -86,6 +92,19 @@ internal static class HostSystemVariables
             Changing?.Invoke("CTAB");
             active.SwitchLayout(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
             Changed?.Invoke("CTAB", true);
+            return true;
+        }
+        if (string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase) && HostDocumentManager.Instance.Active != null)
+        {
+            EvnoTec.ZaldeLix.DatabaseServices.Database database = HostDocumentManager.Instance.Active.Database;
+            EvnoTec.ZaldeLix.DatabaseServices.LayerTableRecord layer = database.FindLayer(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+            if (layer == null)
+            {
+                return false;
+            }
+            Changing?.Invoke("CLAYER");
+            database.Clayer = layer.ObjectId;
+            Changed?.Invoke("CLAYER", true);
             return true;
         }
         if (!s_values.TryGetValue(name, out current))
