@@ -485,6 +485,25 @@ internal static partial class HostEditor
     }
 
     /// <summary>
+    /// The two points a typed point gives: the base point and it, or it and a second point asked
+    /// for; false when a point is filtered out or no second point is given.
+    /// </summary>
+    private static bool PointPair(HostPrompt prompt, bool hasBasePoint, Point3d basePoint, ref Point3d point, out Point3d from)
+    {
+        from = basePoint;
+        if (!FilterPoint(prompt, ref point))
+        {
+            return false;
+        }
+        if (!hasBasePoint)
+        {
+            from = point;
+            return ReadSecondPoint(prompt, out point);
+        }
+        return true;
+    }
+
+    /// <summary>
     /// A number, or a point: its distance from the base point, or from a second point asked for.
     /// </summary>
     public static int GetDistance(bool hasBasePoint, Point3d basePoint, string message, out double result)
@@ -497,20 +516,12 @@ internal static partial class HostEditor
         int status = Ask(prompt, text =>
         {
             Point3d point;
+            Point3d from;
             if (TryParsePoint(text, out point))
             {
-                if (!FilterPoint(prompt, ref point))
+                if (!PointPair(prompt, hasBasePoint, basePoint, ref point, out from))
                 {
                     return "";
-                }
-                Point3d from = basePoint;
-                if (!hasBasePoint)
-                {
-                    from = point;
-                    if (!ReadSecondPoint(prompt, out point))
-                    {
-                        return "";
-                    }
                 }
                 value = (prompt.Flags & Only2d) != 0 ? Math.Sqrt((point.X - from.X) * (point.X - from.X) + (point.Y - from.Y) * (point.Y - from.Y)) : from.DistanceTo(point);
                 return CheckNumber(prompt, value);
@@ -539,20 +550,12 @@ internal static partial class HostEditor
         int status = Ask(prompt, text =>
         {
             Point3d point;
+            Point3d from;
             if (TryParsePoint(text, out point))
             {
-                if (!FilterPoint(prompt, ref point))
+                if (!PointPair(prompt, hasBasePoint, basePoint, ref point, out from))
                 {
                     return "";
-                }
-                Point3d from = basePoint;
-                if (!hasBasePoint)
-                {
-                    from = point;
-                    if (!ReadSecondPoint(prompt, out point))
-                    {
-                        return "";
-                    }
                 }
                 value = AngleFrom(from, point);
                 return CheckNumber(prompt, value);

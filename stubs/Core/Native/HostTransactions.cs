@@ -235,7 +235,7 @@ internal sealed unsafe class HostTransaction
             }
             if (commit)
             {
-                foreach (DBObject obj in new List<DBObject>(Kept.Keys))
+                foreach (DBObject obj in Kept.Keys)
                 {
                     if (obj.Database != null)
                     {
