@@ -167,12 +167,12 @@ internal static class HostLisp
                     {
                         if (!HostSystemVariables.Set(name, value))
                         {
-                            throw new LispError("AutoCAD variable setting rejected: " + Print(name) + " " + Print(value));
+                            throw new LispError("Variable setting rejected: " + Print(name) + " " + Print(value));
                         }
                     }
                     catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
                     {
-                        throw new LispError("AutoCAD variable setting rejected: " + Print(name) + " " + Print(value));
+                        throw new LispError("Variable setting rejected: " + Print(name) + " " + Print(value));
                     }
                     return value;
                 }

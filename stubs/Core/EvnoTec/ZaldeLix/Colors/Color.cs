@@ -35,7 +35,7 @@ namespace EvnoTec.ZaldeLix.Colors
         }
 
         /// <summary>
-        /// ByLayer and ByBlock (index 256 and 0), a colour of the AutoCAD Color Index (1 to 255),
+        /// ByLayer and ByBlock (index 256 and 0), a colour of the colour index (1 to 255),
         /// or Foreground (7). The red, green and blue of an index colour are those of the index
         /// palette.
         /// </summary>
