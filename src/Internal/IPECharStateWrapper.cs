@@ -30,6 +30,16 @@ namespace EvnoTec.ZaldeLix.Internal
             : base (unmanagedObjPtr, autoDelete)
         {
         }
+
+        protected override unsafe void DeleteUnmanagedObject()
+        {
+            IPEStateUtils.Delete(GetUnmanagedObject());
+        }
+
+        public unsafe object Clone()
+        {
+            return new IPECharStateWrapper(IPEStateUtils.Copy(GetUnmanagedObject()), true);
+        }
     }
 
     /// <summary>

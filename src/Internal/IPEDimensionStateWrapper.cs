@@ -24,5 +24,15 @@ namespace EvnoTec.ZaldeLix.Internal
             : base(unmanagedObjPtr, autoDelete)
         {
         }
+
+        protected override unsafe void DeleteUnmanagedObject()
+        {
+            IPEStateUtils.Delete(GetUnmanagedObject());
+        }
+
+        public unsafe object Clone()
+        {
+            return new IPEDimensionStateWrapper(IPEStateUtils.Copy(GetUnmanagedObject()), true);
+        }
     }
 }

@@ -14,5 +14,7 @@ namespace EvnoTec.ZaldeLix.Internal
     /// </summary>
     internal unsafe IPEParaState* GetUnmanagedObject() => (IPEParaState*) base.UnmanagedObject.ToPointer();
     protected internal IPEParagraphStateWrapper(IntPtr unmanagedObjPtr, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedObjPtr, autoDelete) { }
+    protected override unsafe void DeleteUnmanagedObject() => IPEStateUtils.Delete(GetUnmanagedObject());
+    public unsafe object Clone() => new IPEParagraphStateWrapper(IPEStateUtils.Copy(GetUnmanagedObject()), true);
   }
 }

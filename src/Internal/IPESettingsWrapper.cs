@@ -15,5 +15,7 @@ namespace EvnoTec.ZaldeLix.Internal
     /// false for borrowed pointers.
     /// </summary>
     protected internal IPESettingsWrapper(IntPtr unmanagedObjPtr, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedObjPtr, autoDelete) { }
+    protected override unsafe void DeleteUnmanagedObject() => IPEStateUtils.Delete(GetUnmanagedObject());
+    public unsafe object Clone() => new IPESettingsWrapper(IPEStateUtils.Copy(GetUnmanagedObject()), true);
   }
 }

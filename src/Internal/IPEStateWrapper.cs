@@ -14,5 +14,7 @@ namespace EvnoTec.ZaldeLix.Internal
     /// with the caller.
     /// </summary>
     protected internal IPEStateWrapper(IntPtr unmanagedObjPtr, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedObjPtr, autoDelete) { }
+    protected override unsafe void DeleteUnmanagedObject() => IPEStateUtils.Delete(GetUnmanagedObject());
+    public unsafe object Clone() => new IPEStateWrapper(IPEStateUtils.Copy(GetUnmanagedObject()), true);
   }
 }

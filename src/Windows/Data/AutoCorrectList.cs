@@ -10,5 +10,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         /// </summary>
         public AutoCorrectList(string rawSearch, AutoCorrectType searchType)
         {}
+        protected sealed override void DeleteUnmanagedObject()
+        {
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-ins for the host CAD's functions that the layer's internal helpers call: the main frame,
-// native strings, the in-place text editor's limits and the group control.
+// native strings, the in-place text editor's limits and the copy of its states, and the group
+// control.
 using System;
 using System.Runtime.InteropServices;
 
@@ -59,6 +60,20 @@ internal unsafe partial class Module1
     internal static double fyi() { return 10.0; }
     internal static double fyj() { return 4.0; }
     internal static double fyk() { return 85.0; }
+
+    /// <summary>
+    /// The copy constructor of the in-place text editor's plain states (character, paragraph,
+    /// dimension and editor states, settings), in place: the copy gets a clone of the source's state
+    /// object (which is cloneable) as a state of its own; a source with no state yields none.
+    /// </summary>
+    internal static void IPEState_copy(void* p, void* other)
+    {
+        ICloneable state = (ICloneable)NativeHeap.State(*(IntPtr*)other);
+        if (state != null)
+        {
+            NativeHeap.Construct(p, state.Clone());
+        }
+    }
 }
 
 internal unsafe partial class Module1

@@ -1,7 +1,7 @@
 // Stand-ins for the native structs of the ribbon's data layer: the runtime class (isKindOf), the
 // data items and observable collections of the host's data layer, the system-variable binding
-// (read and written through a resbuf), the reserved names of the database, and the native
-// ribbon-update helper and its database reactor.
+// (read and written through a resbuf), the reserved names of the database, the command line's
+// input buffer and items, and the native ribbon-update helper and its database reactor.
 using System;
 using System.Runtime.InteropServices;
 using EvnoTec.ZaldeLix.DatabaseServices;
@@ -56,6 +56,8 @@ public unsafe struct ZcDiDynamicObject
 
 public struct ZcDiObservableCollection { }
 public struct ZcDiObservableEnumCollection { }
+public struct ZcApInputBuffer { }
+public struct ZcApCommandLineItem { }
 namespace EvnoTec.ZaldeLix.Windows.Data
 {
     public struct RibbonUpdata { }

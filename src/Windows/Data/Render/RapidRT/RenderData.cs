@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using EvnoTec.ZaldeLix.ApplicationServices;
-using EvnoTec.ZaldeLix.EditorInput.Render;
-using EvnoTec.ZaldeLix.Windows.Design.Render.RapidRT;
-using EvnoTec.ZaldeLix.Windows.Design;
 
 namespace EvnoTec.ZaldeLix.Windows.Data.Render.RapidRT
 {
@@ -13,6 +10,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data.Render.RapidRT
     /// </summary>
     public partial class RenderData : INotifyPropertyChanged, IDisposable
     {
+        public virtual event PropertyChangedEventHandler PropertyChanged;
+
         #region Construction, Destruction
         /// <summary>
         ///Constructor for the RenderData class
