@@ -23,7 +23,8 @@ internal sealed unsafe class HostFrame : HostWindow
         Form.Text = "ZaldeLix";
         Form.StartPosition = FormStartPosition.Manual;
         Form.Bounds = new Rectangle(0, 0, 1024, 768);
-        Form.Icon = ApplicationIcon(false);
+        SetIcon((HICON__*)ApplicationIcon(false).Handle.ToPointer(), false);
+        SetIcon((HICON__*)ApplicationIcon(true).Handle.ToPointer(), true);
         Documents = new TabControl();
         Documents.Dock = DockStyle.Fill;
         Form.Controls.Add(Documents);
