@@ -64,6 +64,7 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     private int m_height;
     private bool m_destroyed;
     private Form m_floatingFrame;
+    private Rectangle m_floatingBounds;
     private readonly string m_name;
 
     public HostPaletteSet(PaletteSet owner, string name, Guid id)
@@ -388,6 +389,11 @@ internal sealed unsafe class HostPaletteSet : HostWindow
     {
         bool visible = IsVisible;
         Panel old = m_form.Parent as Panel;
+        if (old == null && site != null)
+        {
+            // Floating again takes the floating bounds back.
+            m_floatingBounds = Frame.Bounds;
+        }
         if (m_floatingFrame != null)
         {
             m_floatingFrame.Controls.Remove(m_form);
@@ -404,6 +410,10 @@ internal sealed unsafe class HostPaletteSet : HostWindow
             m_form.TopLevel = true;
             m_form.FormBorderStyle = (m_style & 0x8000) != 0 ? FormBorderStyle.None : FormBorderStyle.SizableToolWindow;
             m_form.Owner = HostFrame.Instance.Form;
+            if (old != null)
+            {
+                m_form.Bounds = m_floatingBounds;
+            }
         }
         else
         {
