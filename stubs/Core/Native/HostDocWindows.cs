@@ -56,9 +56,11 @@ internal sealed unsafe class HostDocWindow : HostWindow
     public DocumentWindow Reactor { get; set; }
 
     /// <summary>
-    /// A plug-in's WPF window, which hears OnCreate, OnLoad, OnActivate and OnDestroy.
+    /// A plug-in's WPF window, which hears OnCreate, OnLoad, OnActivate and OnDestroy. It is seen as
+    /// a WPF window only in the OnWpf* methods, which run for it alone: where that type can't load
+    /// (no WPF), the host's other windows still work.
     /// </summary>
-    public WPFDocumentWindow Wpf { get; set; }
+    public DocumentWindow Wpf { get; set; }
 
     public string Title
     {
@@ -113,12 +115,27 @@ internal sealed unsafe class HostDocWindow : HostWindow
         m_loaded = true;
         if (Wpf != null)
         {
-            HostReactor.Forward(Wpf.OnLoad);
+            OnWpfLoad();
         }
         if (Reactor != null)
         {
             HostReactor.Forward(Reactor.OnDocumentWindowLoaded);
         }
+    }
+
+    private void OnWpfLoad()
+    {
+        HostReactor.Forward(((WPFDocumentWindow)Wpf).OnLoad);
+    }
+
+    public void OnWpfActivate()
+    {
+        HostReactor.Forward(((WPFDocumentWindow)Wpf).OnActivate);
+    }
+
+    public void OnWpfDestroy()
+    {
+        HostReactor.Forward(((WPFDocumentWindow)Wpf).OnDestroy);
     }
 
     private void Updated()
@@ -353,7 +370,7 @@ internal sealed unsafe class HostDocWindows
         }
         if (window.Wpf != null)
         {
-            HostReactor.Forward(window.Wpf.OnDestroy);
+            window.OnWpfDestroy();
         }
         window.Destroy();
         MultiDocWindowCollection collection = Collection;
@@ -399,7 +416,7 @@ internal sealed unsafe class HostDocWindows
             }
             if (window.Wpf != null)
             {
-                HostReactor.Forward(window.Wpf.OnActivate);
+                window.OnWpfActivate();
             }
             IntPtr frame = window.IsFloating ? window.FloatingFrame.Handle : HostFrame.Instance.Handle;
             Raise(c => c.FireDocumentWindowActivated(window.Native, frame));
