@@ -113,6 +113,8 @@ namespace ZaldeLixHost
             HostColorTheme.Start();
             new Application();
             StartRibbon();
+            // The main window's document windows exist from the start: each drawing opens in one.
+            _ = HostDocWindows.Instance;
         }
 
         /// <summary>

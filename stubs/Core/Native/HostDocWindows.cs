@@ -1,7 +1,7 @@
 // Stand-in for the host CAD's document windows: each open drawing has a window, a tab of the main
 // window's document area, and plug-ins add windows of their own. A window floats in a frame of
-// its own and docks back: the host's commands FLOATWINDOW and DOCKWINDOW, which it has once its
-// document windows are first used, do that to the active window. The host activates the window of the active
+// its own and docks back: the host's commands FLOATWINDOW and DOCKWINDOW, which it has from its
+// start, do that to the active window, which stays active. The host activates the window of the active
 // document, closes a drawing's window by closing its document, and tells the layer's collection
 // when a window is activated, moved, resized, floated or docked, and a window's reactor when the
 // window is loaded (first shown) and updated (after each command of its document).
@@ -157,7 +157,7 @@ internal sealed unsafe class HostDocWindow : HostWindow
             return;
         }
         System.Drawing.Rectangle bounds = Control.Parent.RectangleToScreen(Control.Bounds);
-        HostFrame.Instance.Documents.TabPages.Remove(Page);
+        HostDocWindows.Instance.RemovePage(this);
         FloatingFrame = new Form();
         FloatingFrame.Text = Title;
         FloatingFrame.StartPosition = FormStartPosition.Manual;
@@ -190,6 +190,7 @@ internal sealed unsafe class HostDocWindow : HostWindow
         frame.Controls.Remove(Control);
         Page.Controls.Add(Control);
         HostFrame.Instance.Documents.TabPages.Add(Page);
+        HostFrame.Instance.Documents.SelectedTab = Page;
         frame.Dispose();
         HostDocWindows.Instance.Raise(c => c.FireDocumentWindowDocked(Native));
     }
@@ -299,6 +300,10 @@ internal sealed unsafe class HostDocWindows
         {
             window.Float();
         }
+        else if (!window.IsFloating)
+        {
+            HostCommandLine.Write("The active document window is not floating.\n");
+        }
         else
         {
             window.Dock();
@@ -379,6 +384,23 @@ internal sealed unsafe class HostDocWindows
             HostReactor.Forward(() => collection.RemoveDocumentWindow(window.Native));
         }
         NativeHeap.Free(window.Native);
+    }
+
+    /// <summary>
+    /// Takes a floated window's tab out of the main window: the tab selected instead does not
+    /// become the active window.
+    /// </summary>
+    public void RemovePage(HostDocWindow window)
+    {
+        m_activating = true;
+        try
+        {
+            HostFrame.Instance.Documents.TabPages.Remove(window.Page);
+        }
+        finally
+        {
+            m_activating = false;
+        }
     }
 
     /// <summary>

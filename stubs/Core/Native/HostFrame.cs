@@ -1,6 +1,6 @@
 // Stand-in for the host CAD's main window: a WinForms form with the document tabs in the middle,
 // docking sites for palette sets on its four sides and the application status bar at the bottom.
-// It is created, and shown, the first time the layer asks for any of them.
+// It is created, and shown, at the host's start, with its document windows.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
