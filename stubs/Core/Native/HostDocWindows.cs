@@ -1,7 +1,7 @@
 // Stand-in for the host CAD's document windows: each open drawing has a window, a tab of the main
 // window's document area, and plug-ins add windows of their own. A window floats in a frame of
-// its own and docks back: the host's commands FLOATWINDOW and DOCKWINDOW, which it has once its
-// document windows are first used, do that to the active window. The host activates the window of the active
+// its own and docks back: the host's commands FLOATWINDOW and DOCKWINDOW, which it has from its
+// start, do that to the active window, which stays active. The host activates the window of the active
 // document, closes a drawing's window by closing its document, and tells the layer's collection
 // when a window is activated, moved, resized, floated or docked, and a window's reactor when the
 // window is loaded (first shown) and updated (after each command of its document).
@@ -56,9 +56,11 @@ internal sealed unsafe class HostDocWindow : HostWindow
     public DocumentWindow Reactor { get; set; }
 
     /// <summary>
-    /// A plug-in's WPF window, which hears OnCreate, OnLoad, OnActivate and OnDestroy.
+    /// A plug-in's WPF window, which hears OnCreate, OnLoad, OnActivate and OnDestroy. It is seen as
+    /// a WPF window only in the OnWpf* methods, which run for it alone: where that type can't load
+    /// (no WPF), the host's other windows still work.
     /// </summary>
-    public WPFDocumentWindow Wpf { get; set; }
+    public DocumentWindow Wpf { get; set; }
 
     public string Title
     {
@@ -113,12 +115,27 @@ internal sealed unsafe class HostDocWindow : HostWindow
         m_loaded = true;
         if (Wpf != null)
         {
-            HostReactor.Forward(Wpf.OnLoad);
+            OnWpfLoad();
         }
         if (Reactor != null)
         {
             HostReactor.Forward(Reactor.OnDocumentWindowLoaded);
         }
+    }
+
+    private void OnWpfLoad()
+    {
+        HostReactor.Forward(((WPFDocumentWindow)Wpf).OnLoad);
+    }
+
+    public void OnWpfActivate()
+    {
+        HostReactor.Forward(((WPFDocumentWindow)Wpf).OnActivate);
+    }
+
+    public void OnWpfDestroy()
+    {
+        HostReactor.Forward(((WPFDocumentWindow)Wpf).OnDestroy);
     }
 
     private void Updated()
@@ -140,7 +157,7 @@ internal sealed unsafe class HostDocWindow : HostWindow
             return;
         }
         System.Drawing.Rectangle bounds = Control.Parent.RectangleToScreen(Control.Bounds);
-        HostFrame.Instance.Documents.TabPages.Remove(Page);
+        HostDocWindows.Instance.RemovePage(this);
         FloatingFrame = new Form();
         FloatingFrame.Text = Title;
         FloatingFrame.StartPosition = FormStartPosition.Manual;
@@ -173,6 +190,7 @@ internal sealed unsafe class HostDocWindow : HostWindow
         frame.Controls.Remove(Control);
         Page.Controls.Add(Control);
         HostFrame.Instance.Documents.TabPages.Add(Page);
+        HostFrame.Instance.Documents.SelectedTab = Page;
         frame.Dispose();
         HostDocWindows.Instance.Raise(c => c.FireDocumentWindowDocked(Native));
     }
@@ -282,6 +300,10 @@ internal sealed unsafe class HostDocWindows
         {
             window.Float();
         }
+        else if (!window.IsFloating)
+        {
+            HostCommandLine.Write("The active document window is not floating.\n");
+        }
         else
         {
             window.Dock();
@@ -353,7 +375,7 @@ internal sealed unsafe class HostDocWindows
         }
         if (window.Wpf != null)
         {
-            HostReactor.Forward(window.Wpf.OnDestroy);
+            window.OnWpfDestroy();
         }
         window.Destroy();
         MultiDocWindowCollection collection = Collection;
@@ -362,6 +384,23 @@ internal sealed unsafe class HostDocWindows
             HostReactor.Forward(() => collection.RemoveDocumentWindow(window.Native));
         }
         NativeHeap.Free(window.Native);
+    }
+
+    /// <summary>
+    /// Takes a floated window's tab out of the main window: the tab selected instead does not
+    /// become the active window.
+    /// </summary>
+    public void RemovePage(HostDocWindow window)
+    {
+        m_activating = true;
+        try
+        {
+            HostFrame.Instance.Documents.TabPages.Remove(window.Page);
+        }
+        finally
+        {
+            m_activating = false;
+        }
     }
 
     /// <summary>
@@ -399,7 +438,7 @@ internal sealed unsafe class HostDocWindows
             }
             if (window.Wpf != null)
             {
-                HostReactor.Forward(window.Wpf.OnActivate);
+                window.OnWpfActivate();
             }
             IntPtr frame = window.IsFloating ? window.FloatingFrame.Handle : HostFrame.Instance.Handle;
             Raise(c => c.FireDocumentWindowActivated(window.Native, frame));
