@@ -212,13 +212,13 @@ public static class Commands
         Tool circle = (Tool)draw.GetChild(1);
         W(""flyout "" + circle.IsFlyoutEnabled + "" "" + circle.ToolType + "" "" + circle.ShapePackage.Name + "" "" + circle.CurrentShape.Name);
         circle.CurrentShape = (Tool)circle.ShapePackage.GetChild(1);
-        W(""current "" + circle.CurrentShape.Name + "" "" + (circle.CurrentShapeGuid == circle.ShapePackage.GetChild(1).ID));
+        W(""current "" + circle.CurrentShape.Name + "" "" + (circle.CurrentShapeGuid == circle.ShapePackage.GetChild(1).ID) + "" "" + (line.CurrentShapeGuid == Guid.Empty));
         try { circle.CurrentShape = line; } catch (EvnoTec.ZaldeLix.Runtime.Exception) { W(""not a shape""); }
         circle.EnableFlyout(false);
         W(""enabled "" + circle.IsFlyoutEnabled);");
 
             Assert.Contains("|stock Generic generic.dll http://example.com/generic /quiet|made Generic True True True False", output);
-            Assert.Contains("|added 3 Text True True|flyout True Flyout Polygons Square|current Hexagon True|not a shape|enabled False", output);
+            Assert.Contains("|added 3 Text True True|flyout True Flyout Polygons Square|current Hexagon True True|not a shape|enabled False", output);
         }
 
         [Fact]

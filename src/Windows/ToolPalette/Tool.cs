@@ -43,9 +43,10 @@ namespace EvnoTec.ZaldeLix.Windows.ToolPalette
         {
             get
             {
-                // Wraps the current shape without taking ownership; the Guid.Empty branch is only
-                // reached if Create returns null.
-                Tool tool = Tool.Create(new IntPtr(GetImpObj()->getCurrentShape()), false);
+                // Wraps the current shape without taking ownership; a tool without a current shape
+                // (no shape package) gives a null pointer, which takes the Guid.Empty branch.
+                ZcTcTool* shape = GetImpObj()->getCurrentShape();
+                Tool tool = (shape == null) ? null : Tool.Create(new IntPtr(shape), false);
                 if (null == tool)
                 {
                     return Guid.Empty;
