@@ -89,9 +89,12 @@ public static class Commands
     [CommandMethod(""PICK"")]
     public static void Pick()
     {
-        DataItemCollection layers = Application.UIBindings.Collections.Layers;
-        layers.CurrentItem = layers[""Walls""];
+        DataItemCollections c = Application.UIBindings.Collections;
+        Application.UIBindings.SystemVariables[""CELWEIGHT""].PropertyChanged += (s, e) => Out.W(""celweight "" + Application.GetSystemVariable(""CELWEIGHT""));
+        c.Layers.CurrentItem = c.Layers[""Walls""];
+        c.LineWeights.CurrentItem = c.LineWeights[""0.25 mm""];
         List(""picked"");
+        Out.W(""clayer "" + Application.GetSystemVariable(""CLAYER""));
     }
 
     [CommandMethod(""SWITCH"")]
@@ -105,7 +108,7 @@ public static class Commands
 }", "OPEN " + second + "\nCOMBO\nPICK\nSWITCH\nSWITCH\n", HostRun.Drawing("first.dwg"));
 
             Assert.Contains("|first Doors,Walls,0 current Doors|linetypes 3 styles Standard unknown 0", output);
-            Assert.Contains("|picked Doors,Walls,0 current Walls\nCommand: SWITCH\n|switched 0 current 0\nCommand: SWITCH\n|switched Doors,Walls,0 current Walls", output);
+            Assert.Contains("|celweight 25|picked Doors,Walls,0 current Walls|clayer Walls\nCommand: SWITCH\n|switched 0 current 0\nCommand: SWITCH\n|switched Doors,Walls,0 current Walls", output);
         }
 
         [Fact]

@@ -18,6 +18,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         private object mCurrentItem;
         internal unsafe ZcDiObservableCollection* mpImp;
 
+        /// <summary>
+        /// The system variable through which the drawing keeps the combo's current entry (CLAYER,
+        /// CELTYPE, ...); null when the drawing keeps none.
+        /// </summary>
+        internal string mSysvarName;
+
         public DataItemCollection()
         {
             mList = new List<NewDataItem>();
@@ -66,7 +72,14 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         public object CurrentItem
         {
             get { return mCurrentItem; }
-            set { SetCurrentItem(value as NewDataItem, true); }
+            set
+            {
+                SetCurrentItem(value as NewDataItem, true);
+                // The chosen item becomes current in the active drawing; the change comes back
+                // through the host's relays (esf, the system variable bindings).
+                if (mSysvarName != null && value is NewDataItem)
+                    PropertyInfoBase.SetSystemVariable(mSysvarName, ((NewDataItem)value).Name);
+            }
         }
 
         /// <summary>

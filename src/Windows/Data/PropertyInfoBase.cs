@@ -79,9 +79,19 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             NewDataItem current = null;
             DocDataItemCollection collection = new DocDataItemCollection(BuildDocItems(id, ref current));
             collection.SetCurrentItem(current, false);
+            mCurrentSysvars.TryGetValue(id, out collection.mSysvarName);
             collection.UpdateCurrentlist += delegate (ref NewDataItem item) { return BuildDocItems(id, ref item); };
             return collection;
         }
+
+        /// <summary>
+        /// The system variable that holds the drawing's current entry, by the combo's name.
+        /// </summary>
+        private static readonly Dictionary<string, string> mCurrentSysvars = new Dictionary<string, string>
+        {
+            { "Layers", "CLAYER" }, { "Linetypes", "CELTYPE" }, { "LineWeights", "CELWEIGHT" }, { "PlotStyles", "CPLOTSTYLE" },
+            { "TextStyles", "TEXTSTYLE" }, { "DimensionStyles", "DIMSTYLE" }, { "MLeaderStyles", "CMLEADERSTYLE" }, { "TableStyles", "CTABLESTYLE" }
+        };
 
         private static unsafe List<NewDataItem> BuildDocItems(string id, ref NewDataItem current)
         {

@@ -2,6 +2,9 @@
 // converts the value to that type and raises the changing and changed notifications. CTAB is the
 // active document's current layout: setting it switches to another of the document's layouts.
 // CLAYER is the active drawing's current layer: setting it makes another of its layers current.
+// CELTYPE, CELWEIGHT, CPLOTSTYLE, TEXTSTYLE, DIMSTYLE, CMLEADERSTYLE and CTABLESTYLE are the active
+// drawing's current entry of its named tables (HostDrawingTables), which only an existing entry's
+// name sets; CELWEIGHT reads as the lineweight's number and is set by its number or its text.
 using System;
 using System.Collections.Generic;
 
@@ -35,6 +38,20 @@ internal static class HostSystemVariables
         { "DWFOSNAP", (short)1 },
         { "PDFOSNAP", (short)1 },
         { "DGNOSNAP", (short)1 },
+    };
+
+    /// <summary>
+    /// The variables that hold the active drawing's current entry of a table, by its ribbon name.
+    /// </summary>
+    private static readonly Dictionary<string, string> s_tableEntries = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+    {
+        { "CELTYPE", "Linetypes" },
+        { "CELWEIGHT", "LineWeights" },
+        { "CPLOTSTYLE", "PlotStyles" },
+        { "TEXTSTYLE", "TextStyles" },
+        { "DIMSTYLE", "DimensionStyles" },
+        { "CMLEADERSTYLE", "MLeaderStyles" },
+        { "CTABLESTYLE", "TableStyles" },
     };
 
     public static event Action<string> Changing;
@@ -73,7 +90,31 @@ internal static class HostSystemVariables
             value = ((EvnoTec.ZaldeLix.DatabaseServices.LayerTableRecord)EvnoTec.ZaldeLix.DatabaseServices.Database.ObjectFromId(active.Database.Clayer)).Name;
             return true;
         }
+        string table;
+        if (active != null && s_tableEntries.TryGetValue(name, out table))
+        {
+            value = TableEntry(active.Database, table, HostDrawingTables.Of(active.Database).Current[table], table == "LineWeights");
+            return true;
+        }
         return s_values.TryGetValue(name, out value);
+    }
+
+    /// <summary>
+    /// The table's entry that the value names (a lineweight also by its number), as the table
+    /// names it, or with asWeight its lineweight's number; null when the table has no such entry.
+    /// </summary>
+    private static object TableEntry(EvnoTec.ZaldeLix.DatabaseServices.Database database, string table, object value, bool asWeight)
+    {
+        string current;
+        string[] names = Module1.zcdbGetNamedEntries(database, table, out current);
+        Array weights = Enum.GetValues(typeof(EvnoTec.ZaldeLix.DatabaseServices.LineWeight));
+        string text = table == "LineWeights" && !(value is string) ? new EvnoTec.ZaldeLix.DatabaseServices.LineWeightConverter().ConvertToString(Enum.ToObject(typeof(EvnoTec.ZaldeLix.DatabaseServices.LineWeight), Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture))) : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+        int index = Array.FindIndex(names, n => string.Equals(n, text, StringComparison.OrdinalIgnoreCase));
+        if (index < 0)
+        {
+            return null;
+        }
+        return asWeight ? (object)Convert.ToInt16(weights.GetValue(index), System.Globalization.CultureInfo.InvariantCulture) : names[index];
     }
 
     /// <summary>
@@ -105,6 +146,20 @@ internal static class HostSystemVariables
             Changing?.Invoke("CLAYER");
             database.Clayer = layer.ObjectId;
             Changed?.Invoke("CLAYER", true);
+            return true;
+        }
+        string table;
+        if (s_tableEntries.TryGetValue(name, out table) && HostDocumentManager.Instance.Active != null)
+        {
+            EvnoTec.ZaldeLix.DatabaseServices.Database database = HostDocumentManager.Instance.Active.Database;
+            string entry = (string)TableEntry(database, table, value, false);
+            if (entry == null)
+            {
+                return false;
+            }
+            Changing?.Invoke(name.ToUpperInvariant());
+            HostDrawingTables.Of(database).Current[table] = entry;
+            Changed?.Invoke(name.ToUpperInvariant(), true);
             return true;
         }
         if (!s_values.TryGetValue(name, out current))
