@@ -1,7 +1,8 @@
 // Stand-in for the host CAD driving the layer's native ribbon-update helper (Windows.Data.RibbonUpdata)
 // and the layer's other native-side entry points: the CAD tells the helper what the ribbon and the
 // application must hear (a window sized, the options dialog opening, the current layer changed, a
-// key message, the block editor's visibility states, nodes of a drawing's IFC tree added or removed),
+// drawing's layer table changed (as its database reactor for the ribbon does), a key message, the
+// block editor's visibility states, nodes of a drawing's IFC tree added or removed),
 // and the helper passes each to the layer's callbacks in Module1.2.cs (esc, esa, esf, ery, erv, esd,
 // ese, and erw when the block editor opens or closes). Also the host's commands IFCNODE (editing a
 // drawing's IFC tree) and DROPFILE (a drawing file dropped onto the main window, which the CAD opens
@@ -38,6 +39,13 @@ internal static unsafe class HostRibbonUpdata
         HostSystemVariables.Changed += (name, succeeded) =>
         {
             if (succeeded && string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase))
+            {
+                HostReactor.Forward(() => Module1.esf(Native, true));
+            }
+        };
+        HostDocumentManager.Instance.DocumentCreated += d => d.Database.ObjectModified += (s, e) =>
+        {
+            if (e.DBObject is EvnoTec.ZaldeLix.DatabaseServices.LayerTable || e.DBObject is EvnoTec.ZaldeLix.DatabaseServices.LayerTableRecord)
             {
                 HostReactor.Forward(() => Module1.esf(Native, true));
             }
