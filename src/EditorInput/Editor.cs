@@ -615,6 +615,11 @@ namespace EvnoTec.ZaldeLix.EditorInput
 			return StartUserInteraction(hWnd);
 		}
 
+		public EditorUserInteraction StartUserInteraction(IntPtr hWnd)
+		{
+			return new EditorUserInteraction (this, hWnd);
+		}
+
 		/// <summary>
 		/// WPF windows have no Handle property, so the window object itself is handed to
 		/// EditorUserInteraction.
@@ -622,11 +627,6 @@ namespace EvnoTec.ZaldeLix.EditorInput
 		public EditorUserInteraction StartUserInteraction (System.Windows.Window window)
 		{
 			return new EditorUserInteraction (this, window);
-		}
-
-		public EditorUserInteraction StartUserInteraction(IntPtr hWnd)
-		{
-			return new EditorUserInteraction (this, hWnd);
 		}
 
 		/// <summary>

@@ -56,6 +56,10 @@ public static class Commands
             Ed.W(""{0}"", Ed.E.GetPoint(""\nPick: ""));
         }
         Ed.W(""after {0}"", form.Visible);
+        using (Ed.E.StartUserInteraction(form.Handle))
+        {
+            Ed.W(""by handle {0}"", form.Visible);
+        }
         form.Close();
 
         CursorBadgeUtilities badges = new CursorBadgeUtilities();
@@ -71,7 +75,7 @@ public static class Commands
                 Path.Combine(wpf, "PresentationFramework.dll"), Path.Combine(wpf, "PresentationCore.dll"));
             string output = HostRun.Run("NETLOAD " + plugin + "\nDIALOG\n4,4\n");
 
-            Assert.Equal(new[] { "during False", "(OK,(4,4,0))", "after True", "badge True True", "badge False", "screen 522,364 world (10,20,0)" }, PromptTests.Marks(output));
+            Assert.Equal(new[] { "during False", "(OK,(4,4,0))", "after True", "by handle False", "badge True True", "badge False", "screen 522,364 world (10,20,0)" }, PromptTests.Marks(output));
         }
 
         [Fact]
