@@ -65,7 +65,8 @@ public unsafe struct ZcEdSelectionSetService
     /// <summary>
     /// Adds the entity the name names to those being added, as selected by name; with
     /// checkIsLocked an entity on a locked layer is refused, with checkIsInCurrentSpace one that
-    /// is not in the current space.
+    /// is not in the current space. Without duplicates allowed, one already selected or being added
+    /// is not added again.
     /// </summary>
     public int add(long* entityName, bool checkIsLocked, bool checkIsInCurrentSpace)
     {
@@ -77,6 +78,10 @@ public unsafe struct ZcEdSelectionSetService
         if ((checkIsLocked && HostEntities.IsOnLockedLayer(entity)) || (checkIsInCurrentSpace && HostEntities.TopLevel(entity) != entity))
         {
             return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput;
+        }
+        if ((Host.Flags & (int)SelectionFlags.Duplicates) == 0 && (Host.Prompt.Entries.Exists(e => e.Id == entity.ObjectId) || Host.Changed.Exists(e => e.Id == entity.ObjectId)))
+        {
+            return 0;
         }
         Host.Changed.Add(new HostSelected(entity.ObjectId, 0));
         return 0;
