@@ -395,13 +395,14 @@ internal static partial class HostEditor
     }
 
     /// <summary>
-    /// An angle typed in degrees, in radians.
+    /// An angle typed in degrees, in radians from 0 to 2 pi.
     /// </summary>
     public static bool TryParseAngle(string text, out double radians)
     {
         double degrees;
         bool parsed = TryParseReal(text.StartsWith("<", StringComparison.Ordinal) ? text.Substring(1) : text, out degrees);
-        radians = parsed ? degrees * Math.PI / 180.0 : 0.0;
+        radians = parsed ? degrees % 360.0 * Math.PI / 180.0 : 0.0;
+        radians = radians < 0.0 ? radians + 2.0 * Math.PI : radians;
         return parsed;
     }
 
