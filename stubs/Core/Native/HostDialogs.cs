@@ -253,7 +253,8 @@ internal static class HostDialogs
     /// Flags: 1 save dialog, 4 any extension, 0x10 the default name is a folder, 0x20 no overwrite
     /// prompt, 0x80 no URLs, 0x200 no FTP sites, 0x800 folders only, 0x1000 several files (names
     /// separated by ';'). Relative names are taken in the folder the dialog of that name used
-    /// last, else in the default name's folder, else in the current one. An open dialog wants
+    /// last (not with 0x100, force the default folder), else in the default name's folder, else
+    /// in the current one. An open dialog wants
     /// existing files (or folders) of the listed extensions; a save dialog adds the first
     /// extension to a name without one and asks before replacing a file.
     /// </summary>
@@ -265,7 +266,7 @@ internal static class HostDialogs
         bool multiple = !save && (flags & 0x1000) != 0;
         string[] extensions = extension.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(e => e.Trim().TrimStart('*', '.')).Where(e => e.Length > 0).ToArray();
         string folder;
-        if (!s_folders.TryGetValue(dialogName, out folder))
+        if ((flags & 0x100) != 0 || !s_folders.TryGetValue(dialogName, out folder))
         {
             folder = defaultName.Length > 0 && (flags & 0x10) != 0 ? defaultName : Path.GetDirectoryName(Path.GetFullPath(defaultName.Length > 0 ? defaultName : "x"));
         }
