@@ -59,9 +59,20 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
    return EvnoTec.ZaldeLix.Runtime.ExtensionLoader.IsLoaded(fileName);
   }
   
+  /// <summary>
+  /// An exception of the plug-in's start goes to the unhandled exception filter, since the
+  /// AssemblyLoad event does not carry it to the loader's caller.
+  /// </summary>
   public static void OnAssemblyLoad(object sender, AssemblyLoadEventArgs e)
   {
-   ProcessAssembly(e.LoadedAssembly);
+   try
+   {
+    ProcessAssembly(e.LoadedAssembly);
+   }
+   catch(System.Exception exception)
+   {
+    UnhandledExceptionFilter.CerOrShowExceptionDialog(exception is TargetInvocationException && exception.InnerException != null ? exception.InnerException : exception);
+   }
   }
   
   public static void ReregCmd()
@@ -123,11 +134,12 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
    foreach(PerDocumentClassAttribute attribute in assembly.GetCustomAttributes(typeof(PerDocumentClassAttribute), false))
    {
     PerDocumentUserClassHandler handler = new PerDocumentUserClassHandler(attribute.Type);
+    // Kept before its objects are created, so Terminate detaches it even when a constructor throws.
+    mPerDocumentHandlers.Add(handler);
     foreach(Document document in EvnoTec.ZaldeLix.ApplicationServices.Core.Application.DocumentManager)
     {
      handler.AddDocument(document);
     }
-    mPerDocumentHandlers.Add(handler);
    }
    IExtensionApplication application = CreateExtensionApplication(assembly);
    if(application != null)

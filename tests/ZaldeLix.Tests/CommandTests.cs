@@ -193,5 +193,26 @@ public static class Commands
             Assert.Single(Regex.Matches(output, @"\|instance for Drawing1.dwg").Cast<Match>());
             Assert.Single(Regex.Matches(output, @"\|instance for second.dwg").Cast<Match>());
         }
+
+        [Fact]
+        public void APlugInWhosePerDocumentClassOrInitializeThrowsIsReported()
+        {
+            string perDocument = HostRun.Plugin(Usings + @"
+[assembly: PerDocumentClass(typeof(PerDocument))]
+public class PerDocument
+{
+    public PerDocument(Document document) { throw new InvalidOperationException(""per-document broken""); }
+}");
+            string application = HostRun.Plugin(Usings + @"
+public class App : IExtensionApplication
+{
+    public void Initialize() { throw new InvalidOperationException(""initialize broken""); }
+    public void Terminate() { }
+}");
+            string output = HostRun.Run("NETLOAD " + perDocument + "\nNETLOAD " + application + "\n");
+
+            Assert.Contains("Unhandled exception: System.InvalidOperationException: per-document broken", output);
+            Assert.Contains("Unhandled exception: System.InvalidOperationException: initialize broken", output);
+        }
     }
 }
