@@ -240,12 +240,12 @@ namespace ZaldeLixHost
             }
             if (string.Equals(name, "NETLOAD", StringComparison.OrdinalIgnoreCase))
             {
-                RunCommand(document, "NETLOAD", NetLoad);
+                RunCommand(document, "NETLOAD", 0, NetLoad);
                 return;
             }
             if (string.Equals(name, "PREVIEW", StringComparison.OrdinalIgnoreCase))
             {
-                RunCommand(document, "PREVIEW", () => Preview(document));
+                RunCommand(document, "PREVIEW", (int)(CommandFlags.Session | CommandFlags.UsePickSet), () => Preview(document));
                 return;
             }
             HostCommandTable.Command command = HostCommandTable.Instance.Find(name);
@@ -256,17 +256,29 @@ namespace ZaldeLixHost
                 HostCommandLine.Write("Unknown command \"" + name.ToUpperInvariant() + "\".");
                 return;
             }
-            RunCommand(document, command.GlobalName, () => ((CommandInvokeHandler)command.Handler)());
+            RunCommand(document, command.GlobalName, command.Flags, () => ((CommandInvokeHandler)command.Handler)());
         }
 
         /// <summary>
-        /// Runs a command; it ends, fails, or is cancelled when the user typed ^C while it ran.
+        /// Runs a command; it ends, fails, or is cancelled when the user typed ^C while it ran. By
+        /// its flags: a command that is not Session runs with the document locked AutoWrite (the
+        /// lock is given back as "#NAME"), and one without UsePickSet finds no pickfirst set.
         /// </summary>
-        private void RunCommand(HostDocument document, string globalName, Action run)
+        private void RunCommand(HostDocument document, string globalName, int flags, Action run)
         {
             m_cancelled = false;
             HostCommandTable.Instance.CommandFailed = false;
             HostCommandLine.CommandActive = true;
+            int lockMode = document == null ? 0 : document.LockMode;
+            bool locks = document != null && (flags & (int)CommandFlags.Session) == 0;
+            if (locks)
+            {
+                HostDocumentManager.Instance.ChangeLockMode(document, (int)DocumentLockMode.AutoWrite, globalName, false);
+            }
+            if (document != null && (flags & (int)CommandFlags.UsePickSet) == 0)
+            {
+                HostSelectionSets.SetPickFirst(document, null);
+            }
             document?.OnCommandWillStart(globalName);
             try
             {
@@ -288,6 +300,10 @@ namespace ZaldeLixHost
             else
             {
                 document?.OnCommandEnded(globalName);
+            }
+            if (locks && !document.IsClosed)
+            {
+                HostDocumentManager.Instance.ChangeLockMode(document, lockMode, "#" + globalName, false);
             }
             RunCommandCalls();
             HostApplication.RunApplicationContext();

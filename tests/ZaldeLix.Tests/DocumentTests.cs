@@ -129,8 +129,8 @@ public static class Commands
 }");
             string output = HostRun.Run("NETLOAD " + plugin + "\nLOCKS\n");
 
-            Assert.Contains("|will change NotLocked->Write|changed Write|will change Write->Write|changed Write|mode Write|will change Write->Write|changed Write|mode Write|will change Write->NotLocked|changed NotLocked|mode NotLocked", output);
-            Assert.Contains("|will change NotLocked->Write|changed Write|vetoed Drawing1.dwg|failed LockViolation mode NotLocked", output);
+            Assert.Contains("|will change AutoWrite->Write|changed Write|will change Write->Write|changed Write|mode Write|will change Write->Write|changed Write|mode Write|will change Write->AutoWrite|changed AutoWrite|mode AutoWrite", output);
+            Assert.Contains("|will change AutoWrite->Write|changed Write|vetoed Drawing1.dwg|failed LockViolation mode AutoWrite", output);
         }
 
         [Fact]

@@ -244,7 +244,7 @@ public static class Commands
         Application.DocumentManager.MdiActiveDocument.Editor.SetImpliedSelection(new[] { Add(new PointCloudEx()) });
     }
 
-    [CommandMethod(""CLOUD"")]
+    [CommandMethod(""CLOUD"", CommandFlags.UsePickSet)]
     public static void Cloud()
     {
         PointCloudExPropertyInfo tab = Application.UIBindings.BindingInfo.CurrentPointCloudEx;

@@ -79,4 +79,19 @@ internal sealed class HostCommandTable
         }
         return null;
     }
+
+    /// <summary>
+    /// Runs the Transparent command that "'NAME" typed at a prompt names; false when the text names
+    /// none.
+    /// </summary>
+    public bool RunTransparent(string text)
+    {
+        Command command = text.StartsWith("'", StringComparison.Ordinal) ? Find(text.Substring(1)) : null;
+        if (command == null || (command.Flags & (int)EvnoTec.ZaldeLix.Runtime.CommandFlags.Transparent) == 0)
+        {
+            return false;
+        }
+        ((EvnoTec.ZaldeLix.Runtime.CommandInvokeHandler)command.Handler)();
+        return true;
+    }
 }

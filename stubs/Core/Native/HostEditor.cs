@@ -1,9 +1,10 @@
 // Stand-in for the host CAD's command-line input. The prompts read the user's typed lines: numbers,
 // "x,y[,z]" points ("@dx,dy[,dz]" from the last point), angles in degrees, keywords (by name, by
 // their capital letters or by a unique beginning, "_" for a global name), entity handles in
-// hexadecimal; an empty line is Enter and "^C" cancels, as does the end of input. The input-context
-// notifications (prompt started and ended, objects added to a selection) reach the reactors
-// registered for them, and each point the user gives passes the point filters and monitors.
+// hexadecimal; an empty line is Enter and "^C" cancels, as does the end of input; "'NAME" runs a
+// Transparent command and asks again. The input-context notifications (prompt started and ended,
+// objects added to a selection) reach the reactors registered for them, and each point the user
+// gives passes the point filters and monitors.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -231,7 +232,7 @@ internal static partial class HostEditor
     /// it; a keyword gives RTKWORD with its global name in Text. Other answers go to parse, which
     /// returns null when it took the answer, "" when it refused it silently, or the message to
     /// show; with the arbitrary-input flag a refused answer is returned as RTKWORD instead. A parse
-    /// that sets Cancelled cancels the prompt.
+    /// that sets Cancelled cancels the prompt. "'NAME" runs a Transparent command, then asks again.
     /// </summary>
     public static int Ask(HostPrompt prompt, Func<string, string> parse)
     {
@@ -254,6 +255,10 @@ internal static partial class HostEditor
                 {
                     return RTNONE;
                 }
+                continue;
+            }
+            if (HostCommandTable.Instance.RunTransparent(text))
+            {
                 continue;
             }
             string keyword = MatchKeyword(prompt.Keywords, text);

@@ -27,6 +27,8 @@ internal static class HostUserInterface
         command.GroupName = "HOST";
         command.GlobalName = name;
         command.LocalName = name;
+        // Mouse actions, not commands: they leave the document's lock and its pickfirst set alone.
+        command.Flags = (int)(CommandFlags.Session | CommandFlags.UsePickSet);
         command.Handler = handler;
         HostCommandTable.Instance.Add(command);
     }
