@@ -2,6 +2,7 @@
 // converts the value to that type and raises the changing and changed notifications. CTAB is the
 // active document's current layout: setting it switches to another of the document's layouts.
 // CLAYER is the active drawing's current layer: setting it makes another of its layers current.
+// DWGNAME and DWGPREFIX are the active document's file name and its folder (ending in a separator).
 using System;
 using System.Collections.Generic;
 
@@ -35,6 +36,7 @@ internal static class HostSystemVariables
         { "DWFOSNAP", (short)1 },
         { "PDFOSNAP", (short)1 },
         { "DGNOSNAP", (short)1 },
+        { "PICKBOX", (short)3 },
     };
 
     public static event Action<string> Changing;
@@ -58,7 +60,7 @@ internal static class HostSystemVariables
     }
 
     /// <summary>
-    /// CTAB is the active document's current layout.
+    /// CTAB is the active document's current layout; DWGNAME and DWGPREFIX are its file's.
     /// </summary>
     public static bool TryGet(string name, out object value)
     {
@@ -71,6 +73,16 @@ internal static class HostSystemVariables
         if (string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase) && active != null)
         {
             value = ((EvnoTec.ZaldeLix.DatabaseServices.LayerTableRecord)EvnoTec.ZaldeLix.DatabaseServices.Database.ObjectFromId(active.Database.Clayer)).Name;
+            return true;
+        }
+        if (string.Equals(name, "DWGNAME", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = System.IO.Path.GetFileName(active.FileName);
+            return true;
+        }
+        if (string.Equals(name, "DWGPREFIX", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = System.IO.Path.GetDirectoryName(active.FileName) + System.IO.Path.DirectorySeparatorChar;
             return true;
         }
         return s_values.TryGetValue(name, out value);

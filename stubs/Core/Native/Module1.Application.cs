@@ -97,9 +97,19 @@ internal unsafe partial class Module1
         return (int)(HostSystemVariables.TryGet(name, out value) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK : EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
     }
 
+    /// <summary>
+    /// An unknown name, and a value that does not convert to the variable's type, are invalid input.
+    /// </summary>
     internal static int zcedSetVar(string name, object value)
     {
-        return (int)(HostSystemVariables.Set(name, value) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK : EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+        try
+        {
+            return (int)(HostSystemVariables.Set(name, value) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK : EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput);
+        }
+        catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+        {
+            return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.InvalidInput;
+        }
     }
 }
 
