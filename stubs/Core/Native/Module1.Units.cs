@@ -73,7 +73,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A whole number and a fraction rounded to 1/2^precision, as "14 1/2".
+    /// A whole number and a fraction rounded to 1/2^precision, as "14 1/2" (read back also as "14-1/2").
     /// </summary>
     private static string Fraction(double value, int precision, out bool carried)
     {
@@ -103,7 +103,7 @@ internal unsafe partial class Module1
             return (int)ErrorStatus.InvalidInput;
         }
         string s = text.Trim();
-        Match m = Regex.Match(s, "^(-)?(?:(\\d+(?:\\.\\d+)?)')?-?\\s*(?:(\\d+(?:\\.\\d+)?)(?:\\s+(\\d+)/(\\d+))?|(\\d+)/(\\d+))?\"?$");
+        Match m = Regex.Match(s, "^(-)?(?:(\\d+(?:\\.\\d+)?)')?-?\\s*(?:(\\d+(?:\\.\\d+)?)(?:(?:\\s+|-)(\\d+)/(\\d+))?|(\\d+)/(\\d+))?\"?$");
         if (double.TryParse(s, NumberStyles.Float, Invariant, out result))
         {
             return (int)ErrorStatus.OK;
@@ -134,6 +134,7 @@ internal unsafe partial class Module1
     {
         unit = unit < 0 ? Variable("AUNITS") : unit;
         precision = precision < 0 ? Variable("AUPREC") : precision;
+        radians = Reduce(radians);
         double degrees = radians * 180.0 / Math.PI;
         switch (unit)
         {
@@ -165,6 +166,15 @@ internal unsafe partial class Module1
                 return (int)ErrorStatus.InvalidInput;
         }
         return (int)ErrorStatus.OK;
+    }
+
+    /// <summary>
+    /// The angle in [0, 2 pi), as the CAD reads and prints angles.
+    /// </summary>
+    private static double Reduce(double radians)
+    {
+        double angle = radians % (2.0 * Math.PI);
+        return angle < 0.0 ? angle + 2.0 * Math.PI : angle;
     }
 
     private static string Dms(double degrees, int precision)
@@ -244,7 +254,7 @@ internal unsafe partial class Module1
         int status = zcdbRawAngToF(text, unit, out result);
         if (status == (int)ErrorStatus.OK)
         {
-            result = Variable("ANGDIR") == 1 ? AngleBase() - result : result + AngleBase();
+            result = Reduce(Variable("ANGDIR") == 1 ? AngleBase() - result : result + AngleBase());
         }
         return status;
     }
