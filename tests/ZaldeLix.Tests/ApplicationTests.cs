@@ -126,11 +126,8 @@ public static class Commands
             Assert.Contains("|count 0", output);
         }
 
-        /// <summary>
-        /// EnterModal and LeaveModal are not tried here: the layer's modal handling needs WPF.
-        /// </summary>
         [Fact]
-        public void IdleAndPreTranslateMessageReachTheirHandlers()
+        public void IdleModalAndPreTranslateMessageReachTheirHandlers()
         {
             string plugin = HostRun.Plugin(Prelude + @"
 public class Eater : System.Windows.Forms.IMessageFilter
@@ -148,6 +145,8 @@ public static class Commands
         Application.Idle += (s, e) => s_idle++;
         Application.PreTranslateMessage += (s, e) => s_messages++;
         System.Windows.Forms.Application.Idle += (s, e) => s_formsIdle++;
+        Application.EnterModal += (s, e) => Out.W(""enter modal"");
+        Application.LeaveModal += (s, e) => Out.W(""leave modal"");
         s_form = new System.Windows.Forms.Form();
         s_form.Show();
     }
@@ -166,8 +165,9 @@ public static class Commands
     [CommandMethod(""REPORT"")]
     public static void Report() { Out.W(""eaten "" + (Eater.Count > 0) + "" messages "" + s_messages); s_form.Close(); }
 }", "System.Windows.Forms.dll");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nEAT\nREPORT\n");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nOPTIONS\nX\nEAT\nREPORT\n");
 
+            Assert.Matches(@"\|enter modal\s*Profiles \[Current/Reset/Save/eXit\] <eXit>: X\s*\|leave modal", output);
             Assert.Contains("|idle True forms idle True messages True", output);
             Assert.Contains("|eaten True messages 0", output);
         }

@@ -865,30 +865,21 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
                                             m_disabledWindows.Add(weakRef);
                                 }
 
-                                System.Windows.Window wpfForm = weakRef.Target as System.Windows.Window;
-                                if (wpfForm != null)
-                                {
-                                    System.IntPtr hWnd = new System.Windows.Interop.WindowInteropHelper(wpfForm).Handle;
-                                    HWND__* wpfHWnd = (HWND__*)hWnd.ToPointer();
-                                    // Only a window that is currently enabled gets disabled and
-                                    // recorded.
-                                    if (Module1.IsWindowEnabled(wpfHWnd) != 0)
-                                    {
-                                        Module1.EnableWindow(wpfHWnd, 0);
-                                        m_disabledWindows.Add(weakRef);
-                                    }
-                                }
+                                if (m_wpfLoaded)
+                                    DisableModelessWindowWPF(weakRef);
                             }
                         }
                     }while(enum3.MoveNext());
                 }
 
             }
-            System.Windows.Interop.ComponentDispatcher.PushModal();
+            if (m_wpfLoaded)
+               System.Windows.Interop.ComponentDispatcher.PushModal();
          }
          else
          {
-            System.Windows.Interop.ComponentDispatcher.PopModal();
+            if (m_wpfLoaded)
+               System.Windows.Interop.ComponentDispatcher.PopModal();
 
             System.Collections.Generic.List<WeakReference>.Enumerator enum4 = m_disabledWindows.GetEnumerator();
             if(enum4.MoveNext())
@@ -904,17 +895,42 @@ namespace EvnoTec.ZaldeLix.ApplicationServices.Core
                             {
                                     m_pEnableWinForm(weakRef.Target, true);
                             }
-                            System.Windows.Window wpfForm = weakRef.Target as System.Windows.Window;
-                            if (wpfForm != null)
-                            {
-                                System.IntPtr hWnd = new System.Windows.Interop.WindowInteropHelper(wpfForm).Handle;
-                                Module1.EnableWindow((HWND__*)hWnd.ToPointer(), 1);
-                            }
+                            if (m_wpfLoaded)
+                                EnableModelessWindowWPF(weakRef);
                         }
                     }
                 }while(enum4.MoveNext());
             }
 
+         }
+      }
+      /// <summary>
+      /// The WPF half of HandleModelessWindows, apart so that the WinForms half runs where WPF's
+      /// presentation framework is missing.
+      /// </summary>
+      private static unsafe void DisableModelessWindowWPF(System.WeakReference weakRef)
+      {
+         System.Windows.Window wpfForm = weakRef.Target as System.Windows.Window;
+         if (wpfForm != null)
+         {
+            System.IntPtr hWnd = new System.Windows.Interop.WindowInteropHelper(wpfForm).Handle;
+            HWND__* wpfHWnd = (HWND__*)hWnd.ToPointer();
+            // Only a window that is currently enabled gets disabled and
+            // recorded.
+            if (Module1.IsWindowEnabled(wpfHWnd) != 0)
+            {
+               Module1.EnableWindow(wpfHWnd, 0);
+               m_disabledWindows.Add(weakRef);
+            }
+         }
+      }
+      private static unsafe void EnableModelessWindowWPF(System.WeakReference weakRef)
+      {
+         System.Windows.Window wpfForm = weakRef.Target as System.Windows.Window;
+         if (wpfForm != null)
+         {
+            System.IntPtr hWnd = new System.Windows.Interop.WindowInteropHelper(wpfForm).Handle;
+            Module1.EnableWindow((HWND__*)hWnd.ToPointer(), 1);
          }
       }
       private static void OnIdleWPF()

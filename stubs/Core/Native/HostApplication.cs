@@ -62,26 +62,17 @@ internal static class HostApplication
 
     /// <summary>
     /// Runs one of the host's modal dialogs: the layer hears that a modal state begins and ends.
-    /// The layer's modal handling tells WPF's dispatcher too, so it is notified only where WPF's
-    /// presentation framework exists (not under Mono).
     /// </summary>
     public static void RunModal(Action dialog)
     {
-        bool notify = Type.GetType("System.Windows.Window, PresentationFramework", false) != null;
-        if (notify)
-        {
-            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(true);
-        }
+        EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(true);
         try
         {
             dialog();
         }
         finally
         {
-            if (notify)
-            {
-                EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(false);
-            }
+            EvnoTec.ZaldeLix.ApplicationServices.Core.Application.OnModal(false);
         }
     }
 
