@@ -5,6 +5,7 @@
 // CELTYPE, CELWEIGHT, CPLOTSTYLE, TEXTSTYLE, DIMSTYLE, CMLEADERSTYLE and CTABLESTYLE are the active
 // drawing's current entry of its named tables (HostDrawingTables), which only an existing entry's
 // name sets; CELWEIGHT reads as the lineweight's number and is set by its number or its text.
+// DWGNAME and DWGPREFIX are the active document's file name and its folder (ending in a separator).
 using System;
 using System.Collections.Generic;
 
@@ -38,6 +39,7 @@ internal static class HostSystemVariables
         { "DWFOSNAP", (short)1 },
         { "PDFOSNAP", (short)1 },
         { "DGNOSNAP", (short)1 },
+        { "PICKBOX", (short)3 },
     };
 
     /// <summary>
@@ -75,7 +77,7 @@ internal static class HostSystemVariables
     }
 
     /// <summary>
-    /// CTAB is the active document's current layout.
+    /// CTAB is the active document's current layout; DWGNAME and DWGPREFIX are its file's.
     /// </summary>
     public static bool TryGet(string name, out object value)
     {
@@ -94,6 +96,16 @@ internal static class HostSystemVariables
         if (active != null && s_tableEntries.TryGetValue(name, out table))
         {
             value = TableEntry(active.Database, table, HostDrawingTables.Of(active.Database).Current[table], table == "LineWeights");
+            return true;
+        }
+        if (string.Equals(name, "DWGNAME", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = System.IO.Path.GetFileName(active.FileName);
+            return true;
+        }
+        if (string.Equals(name, "DWGPREFIX", StringComparison.OrdinalIgnoreCase) && active != null)
+        {
+            value = System.IO.Path.GetDirectoryName(active.FileName) + System.IO.Path.DirectorySeparatorChar;
             return true;
         }
         return s_values.TryGetValue(name, out value);
