@@ -16,7 +16,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
         private ValueType m_lastOpenedTime;
         private string m_sLastSavedBy;
         private string m_sCurrentlyOpenBy;
-        private BitmapSource m_preview;
+        private object m_preview;
 
         unsafe private ZcApRecentDocument* m_pImpObj;
         internal unsafe RecentDocument(ZcApRecentDocument* pImp)
@@ -107,7 +107,7 @@ namespace EvnoTec.ZaldeLix.ApplicationServices
                         m_preview = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                     }
                 }
-                return m_preview;
+                return (BitmapSource)m_preview;
             }
         }
 

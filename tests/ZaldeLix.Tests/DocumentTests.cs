@@ -60,6 +60,33 @@ public static class Commands
         }
 
         [Fact]
+        public void RecentDocumentsAreListedMostRecentFirstAndTellOfPinningAndClosing()
+        {
+            string plugin = HostRun.Plugin(ApplicationTests.Prelude + @"
+public static class Commands
+{
+    static string N(RecentDocument d) { return System.IO.Path.GetFileName(d.Path) + "" pinned "" + d.IsPinned; }
+
+    [CommandMethod(""RECENT"")]
+    public static void Recent()
+    {
+        RecentDocumentCollection recent = Application.RecentDocuments;
+        recent.DocumentPinStateChanged += (s, e) => Out.W(""pin changed "" + N(e.RecentDocument));
+        recent.DocumentClosed += (s, e) => Out.W(""closed "" + N(e.RecentDocument) + "" open by '"" + e.RecentDocument.CurrentlyOpenBy + ""'"");
+        foreach (RecentDocument d in recent)
+        {
+            Out.W(""recent "" + N(d));
+            d.IsPinned = true;
+        }
+    }
+}");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nRECENT\nCLOSE\n", HostRun.Drawing("a.dwg"), HostRun.Drawing("b.dwg"));
+
+            Assert.Contains("|recent b.dwg pinned False|pin changed b.dwg pinned True|recent a.dwg pinned False|pin changed a.dwg pinned True", output);
+            Assert.Contains("|closed b.dwg pinned True open by ''", output);
+        }
+
+        [Fact]
         public void ADocumentKeepsItsWrapperUserDataDatabaseAndNestedTransactions()
         {
             string plugin = HostRun.Plugin(ApplicationTests.Prelude + @"
