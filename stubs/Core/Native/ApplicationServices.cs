@@ -101,11 +101,16 @@ public unsafe struct ZcApDocManager
     }
 
     /// <summary>
-    /// A new drawing from the template; FileNotFound when the template does not exist.
+    /// A new drawing from the template; FileNotFound when the template does not exist,
+    /// UnableToParseFile when it is no drawing.
     /// </summary>
     public int appContextNewDocument(string templateName)
     {
-        return (int)(Host.New(templateName) == null ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound : EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK);
+        if (Host.New(templateName) == null)
+        {
+            return (int)(System.IO.File.Exists(templateName) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.UnableToParseFile : EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound);
+        }
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ internal static class HostCommands
     private static void New()
     {
         string template = Ask("Template file name <none>: ");
-        if (template != null && HostDocumentManager.Instance.New(template.Trim('"')) == null)
+        if (template != null && HostDocumentManager.Instance.New(template.Trim('"')) == null && !System.IO.File.Exists(template.Trim('"')))
         {
             HostCommandLine.Write("Cannot find the template file \"" + template + "\".");
         }

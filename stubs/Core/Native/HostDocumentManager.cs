@@ -66,8 +66,8 @@ internal sealed unsafe class HostDocumentManager
     }
 
     /// <summary>
-    /// A new, unnamed drawing started from the template drawing, if one is named; null when the
-    /// template does not exist.
+    /// A new, unnamed drawing started from the template drawing, if one is named, which it reads;
+    /// null when the template does not exist or is no drawing (as Open).
     /// </summary>
     public HostDocument New(string templateFileName)
     {
@@ -76,8 +76,11 @@ internal sealed unsafe class HostDocumentManager
             return null;
         }
         m_untitled++;
-        HostDocument document = Create(Path.Combine(Directory.GetCurrentDirectory(), "Drawing" + m_untitled + ".dwg"), false);
-        document.TemplateFileName = templateFileName;
+        HostDocument document = Create(Path.Combine(Directory.GetCurrentDirectory(), "Drawing" + m_untitled + ".dwg"), false, string.IsNullOrEmpty(templateFileName) ? null : templateFileName);
+        if (document != null)
+        {
+            document.TemplateFileName = templateFileName;
+        }
         return document;
     }
 
@@ -131,8 +134,8 @@ internal sealed unsafe class HostDocumentManager
     }
 
     /// <summary>
-    /// A new drawing gets a new database with its default tables and layer "0"; an opened one
-    /// reads its file (named as typed) once its creation started.
+    /// A new drawing gets a new database with its default tables and layer "0"; an opened one, or
+    /// one started from a template, reads that file (named as typed) once its creation started.
     /// </summary>
     private HostDocument Create(string fileName, bool isNamed, string typedName = null)
     {
@@ -142,7 +145,9 @@ internal sealed unsafe class HostDocumentManager
         {
             if (typedName != null)
             {
-                document.Database = HostDrawingFile.Read(fileName);
+                document.Database = HostDrawingFile.Read(Path.GetFullPath(typedName));
+                // A drawing started from a template has no file yet.
+                document.Database.Filename = isNamed ? fileName : "";
             }
         }
         catch (HostDrawingFile.FormatException e)
