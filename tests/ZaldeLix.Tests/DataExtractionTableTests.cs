@@ -214,7 +214,6 @@ public static class Cmds
             ms.AppendEntity(door);
             tr.Commit();
         }
-        Application.SetSystemVariable(""DBMOD"", (short)1);
     }
     [CommandMethod(""DXSHOW"")]
     public static void Show() { W(""|table {0}"", Rows(ObjectId.Null)); }

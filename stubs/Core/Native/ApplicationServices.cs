@@ -25,35 +25,30 @@ public unsafe struct ZcApDocument
     public void upgradeDocOpen() { Host.ReadOnly = false; }
     public void downgradeDocOpen(bool promptForSave)
     {
-        object dbmod;
-        HostSystemVariables.TryGet("DBMOD", out dbmod);
-        if (promptForSave && (short)dbmod != 0)
+        if (promptForSave && Host.Database.Dbmod != 0)
         {
             HostCommandLine.Write("\nSave changes to " + Host.FileName + "? [Yes/No] <Yes>: ");
             string answer = HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
             if (answer != null && "YES".StartsWith(answer.Trim().ToUpperInvariant()))
             {
                 HostDocumentManager.Instance.Save(Host, null);
-                HostSystemVariables.Set("DBMOD", (short)0);
             }
         }
         Host.ReadOnly = true;
     }
     /// <summary>
-    /// Keeps the DBMOD value, which popDbmod puts back.
+    /// Keeps the document's DBMOD value, which popDbmod puts back.
     /// </summary>
     public void pushDbmod()
     {
-        object dbmod;
-        HostSystemVariables.TryGet("DBMOD", out dbmod);
-        Host.DbmodStack.Push((short)dbmod);
+        Host.DbmodStack.Push(Host.Database.Dbmod);
     }
 
     public void popDbmod()
     {
         if (Host.DbmodStack.Count > 0)
         {
-            HostSystemVariables.Set("DBMOD", Host.DbmodStack.Pop());
+            Host.Database.Dbmod = Host.DbmodStack.Pop();
         }
     }
     public EvnoTec.ZaldeLix.DatabaseServices.Database database() { return Host.Database; }

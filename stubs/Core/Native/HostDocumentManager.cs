@@ -223,13 +223,14 @@ internal sealed unsafe class HostDocumentManager
     }
 
     /// <summary>
-    /// Closes the document, saving its drawing first to the file named (its own file when none
-    /// is).
+    /// Saves the document's drawing to the file named (its own file when none is); the drawing is
+    /// then unmodified (DBMOD 0).
     /// </summary>
     public void Save(HostDocument document, string fileName)
     {
         string path = Path.GetFullPath(string.IsNullOrEmpty(fileName) ? document.FileName : fileName);
         HostDrawingFile.Write(document.Database, path);
+        document.Database.Dbmod = 0;
         HostRecentDocuments.Saved(path);
     }
 

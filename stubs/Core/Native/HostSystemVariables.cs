@@ -2,6 +2,7 @@
 // converts the value to that type and raises the changing and changed notifications. CTAB is the
 // active document's current layout: setting it switches to another of the document's layouts.
 // CLAYER is the active drawing's current layer: setting it makes another of its layers current.
+// DBMOD is the working drawing's: a committed edit sets it, saving clears it.
 using System;
 using System.Collections.Generic;
 
@@ -58,11 +59,16 @@ internal static class HostSystemVariables
     }
 
     /// <summary>
-    /// CTAB is the active document's current layout.
+    /// CTAB is the active document's current layout; DBMOD is the working database's.
     /// </summary>
     public static bool TryGet(string name, out object value)
     {
         HostDocument active = HostDocumentManager.Instance.Active;
+        if (string.Equals(name, "DBMOD", StringComparison.OrdinalIgnoreCase) && EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase != null)
+        {
+            value = EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase.Dbmod;
+            return true;
+        }
         if (string.Equals(name, "CTAB", StringComparison.OrdinalIgnoreCase) && active != null)
         {
             value = active.CurrentLayout;
@@ -113,7 +119,14 @@ internal static class HostSystemVariables
         }
         object converted = Convert.ChangeType(value, current.GetType(), System.Globalization.CultureInfo.InvariantCulture);
         Changing?.Invoke(name.ToUpperInvariant());
-        s_values[name] = converted;
+        if (string.Equals(name, "DBMOD", StringComparison.OrdinalIgnoreCase) && EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase != null)
+        {
+            EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase.Dbmod = (short)converted;
+        }
+        else
+        {
+            s_values[name] = converted;
+        }
         Changed?.Invoke(name.ToUpperInvariant(), true);
         return true;
     }

@@ -185,7 +185,7 @@ internal sealed unsafe class HostTransaction
     /// Aborting gives the objects opened for write their kept state and takes out the objects
     /// added; then what the transaction kept, added and opened passes to the one around it, or,
     /// for the outermost, the objects close and, on commit, the database tells of each object
-    /// opened for write.
+    /// opened for write and, when there was one, is modified (DBMOD).
     /// </summary>
     public void End(bool commit)
     {
@@ -232,6 +232,10 @@ internal sealed unsafe class HostTransaction
             foreach (DBObject obj in Opened)
             {
                 obj.SetClosed();
+            }
+            if (commit && (Kept.Count > 0 || Created.Count > 0))
+            {
+                Manager.Database.Dbmod |= 1;
             }
             if (commit)
             {

@@ -58,6 +58,11 @@ namespace EvnoTec.ZaldeLix.DatabaseServices
             ObjectModified?.Invoke(this, new ObjectEventArgs(obj));
         }
 
+        /// <summary>
+        /// DBMOD: 1 once a committed transaction changed objects; saving the drawing clears it.
+        /// </summary>
+        internal short Dbmod { get; set; }
+
         public ObjectId BlockTableId
         {
             get { return m_blockTableId; }
