@@ -250,7 +250,7 @@ public static class Commands
         }
     }
 }");
-            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nREFEDIT B1\nREFCLOSE S\nREFEDIT B1\nREFCLOSE D\nXREF\n");
+            string output = HostRun.Run("NETLOAD " + plugin + "\nWATCH\nREFEDIT B1\nREFCLOSE S\nREFEDIT B1\nREFCLOSE D\nXREF\n", HostRun.Drawing("plan.dwg", "<drawing><blockdef name=\"B1\"/></drawing>"));
 
             Assert.Contains("|checking out|checked out True", output);
             Assert.Contains("|checking in|checked in", output);

@@ -322,7 +322,11 @@ internal static class HostCommands
         {
             return;
         }
-        if (!HostLongTransactions.CheckOut(block))
+        if (HostDocumentManager.Instance.Active == null || HostDocumentManager.Instance.Active.Database.FindBlock(block) == null)
+        {
+            HostCommandLine.Write("Block \"" + block + "\" not found.");
+        }
+        else if (!HostLongTransactions.CheckOut(block))
         {
             HostCommandLine.Write("** A reference is already being edited **");
         }
@@ -330,7 +334,13 @@ internal static class HostCommands
 
     private static void RefClose()
     {
-        string option = Ask("Enter option [Save/Discard reference changes] <Save>: ");
+        const string prompt = "Enter option [Save/Discard reference changes] <Save>: ";
+        string option = Ask(prompt);
+        while (option != null && option != "^C" && !"SAVE".StartsWith(option.ToUpperInvariant(), StringComparison.Ordinal) && !"DISCARD".StartsWith(option.ToUpperInvariant(), StringComparison.Ordinal))
+        {
+            HostCommandLine.Write("Invalid option keyword.\n");
+            option = Ask(prompt);
+        }
         if (option == null || option == "^C")
         {
             return;
