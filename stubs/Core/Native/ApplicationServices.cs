@@ -25,35 +25,30 @@ public unsafe struct ZcApDocument
     public void upgradeDocOpen() { Host.ReadOnly = false; }
     public void downgradeDocOpen(bool promptForSave)
     {
-        object dbmod;
-        HostSystemVariables.TryGet("DBMOD", out dbmod);
-        if (promptForSave && (short)dbmod != 0)
+        if (promptForSave && Host.Database.Dbmod != 0)
         {
             HostCommandLine.Write("\nSave changes to " + Host.FileName + "? [Yes/No] <Yes>: ");
             string answer = HostCommandLine.ReadLine == null ? null : HostCommandLine.ReadLine();
             if (answer != null && "YES".StartsWith(answer.Trim().ToUpperInvariant()))
             {
                 HostDocumentManager.Instance.Save(Host, null);
-                HostSystemVariables.Set("DBMOD", (short)0);
             }
         }
         Host.ReadOnly = true;
     }
     /// <summary>
-    /// Keeps the DBMOD value, which popDbmod puts back.
+    /// Keeps the document's DBMOD value, which popDbmod puts back.
     /// </summary>
     public void pushDbmod()
     {
-        object dbmod;
-        HostSystemVariables.TryGet("DBMOD", out dbmod);
-        Host.DbmodStack.Push((short)dbmod);
+        Host.DbmodStack.Push(Host.Database.Dbmod);
     }
 
     public void popDbmod()
     {
         if (Host.DbmodStack.Count > 0)
         {
-            HostSystemVariables.Set("DBMOD", Host.DbmodStack.Pop());
+            Host.Database.Dbmod = Host.DbmodStack.Pop();
         }
     }
     public EvnoTec.ZaldeLix.DatabaseServices.Database database() { return Host.Database; }
@@ -101,11 +96,16 @@ public unsafe struct ZcApDocManager
     }
 
     /// <summary>
-    /// A new drawing from the template; FileNotFound when the template does not exist.
+    /// A new drawing from the template; FileNotFound when the template does not exist,
+    /// UnableToParseFile when it is no drawing.
     /// </summary>
     public int appContextNewDocument(string templateName)
     {
-        return (int)(Host.New(templateName) == null ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound : EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK);
+        if (Host.New(templateName) == null)
+        {
+            return (int)(System.IO.File.Exists(templateName) ? EvnoTec.ZaldeLix.Runtime.ErrorStatus.UnableToParseFile : EvnoTec.ZaldeLix.Runtime.ErrorStatus.FileNotFound);
+        }
+        return (int)EvnoTec.ZaldeLix.Runtime.ErrorStatus.OK;
     }
 
     /// <summary>

@@ -6,6 +6,7 @@
 // drawing's current entry of its named tables (HostDrawingTables), which only an existing entry's
 // name sets; CELWEIGHT reads as the lineweight's number and is set by its number or its text.
 // DWGNAME and DWGPREFIX are the active document's file name and its folder (ending in a separator).
+// DBMOD is the working drawing's: a committed edit sets it, saving clears it.
 using System;
 using System.Collections.Generic;
 
@@ -77,11 +78,17 @@ internal static class HostSystemVariables
     }
 
     /// <summary>
-    /// CTAB is the active document's current layout; DWGNAME and DWGPREFIX are its file's.
+    /// CTAB is the active document's current layout; DWGNAME and DWGPREFIX are its file's; DBMOD is
+    /// the working database's.
     /// </summary>
     public static bool TryGet(string name, out object value)
     {
         HostDocument active = HostDocumentManager.Instance.Active;
+        if (string.Equals(name, "DBMOD", StringComparison.OrdinalIgnoreCase) && EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase != null)
+        {
+            value = EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase.Dbmod;
+            return true;
+        }
         if (string.Equals(name, "CTAB", StringComparison.OrdinalIgnoreCase) && active != null)
         {
             value = active.CurrentLayout;
@@ -180,7 +187,14 @@ internal static class HostSystemVariables
         }
         object converted = Convert.ChangeType(value, current.GetType(), System.Globalization.CultureInfo.InvariantCulture);
         Changing?.Invoke(name.ToUpperInvariant());
-        s_values[name] = converted;
+        if (string.Equals(name, "DBMOD", StringComparison.OrdinalIgnoreCase) && EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase != null)
+        {
+            EvnoTec.ZaldeLix.DatabaseServices.HostApplicationServices.WorkingDatabase.Dbmod = (short)converted;
+        }
+        else
+        {
+            s_values[name] = converted;
+        }
         Changed?.Invoke(name.ToUpperInvariant(), true);
         return true;
     }
