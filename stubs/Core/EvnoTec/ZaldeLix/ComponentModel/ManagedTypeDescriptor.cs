@@ -50,7 +50,7 @@ namespace EvnoTec.ZaldeLix.ComponentModel
 
         public bool HasPerInstancePropertyProviders
         {
-            get { return TypeManager.Instance.Chain(Type).Exists(d => d.m_providers.Count > 0); }
+            get { return m_providers.Count > 0; }
         }
 
         internal IEnumerable<PropertyDescriptor> Properties

@@ -1,8 +1,8 @@
 // Stand-in for the host's ComponentModel library: the registry of what is known of the wrapped
 // types beyond their .NET properties. A type's entry is made when it is first asked for; from then
 // on System.ComponentModel's TypeDescriptor describes the type (and the types derived from it)
-// with the properties added to it and, for an instance, the properties of its per-instance
-// providers, after its own .NET properties.
+// with the properties added to it and, for an instance of the type itself, the properties of its
+// per-instance providers, after its own .NET properties.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,7 +1,8 @@
 // Stand-in for the host's ComponentModel library: tells System.ComponentModel's TypeDescriptor
 // the properties of a type the TypeManager has an entry for: the type's .NET properties, then
 // the properties added to it and to its base types, then, for an instance, those of the
-// per-instance providers. A name already given is not given again.
+// per-instance providers registered for the instance's own type. A name already given is not
+// given again.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -70,7 +71,7 @@ namespace EvnoTec.ZaldeLix.ComponentModel
                 }
                 if (m_instance != null)
                 {
-                    foreach (ManagedTypeDescriptor entry in chain)
+                    foreach (ManagedTypeDescriptor entry in chain.FindAll(d => d.Type == m_type))
                     {
                         foreach (IPropertyProvider provider in entry.Providers)
                         {
