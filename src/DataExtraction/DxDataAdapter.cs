@@ -28,7 +28,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         /// </summary>
         /// <param name="dataLink"></param>
         /// <returns></returns>
-        private string GetDxeFilePathName(EvnoTec.ZaldeLix.DatabaseServices.DataLink dataLink)
+        internal static string GetDxeFilePathName(EvnoTec.ZaldeLix.DatabaseServices.DataLink dataLink)
         {
             // Check for empty dataLink
             if (null == dataLink)
@@ -52,7 +52,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         /// Returns strBase combined with strFile when strBase is rooted; otherwise resolves both
         /// against the folder of the link's drawing. Returns null when the link has no database.
         /// </summary>
-        private string MakeAbsFileName(DataLink dataLink, string strBase, string strFile)
+        private static string MakeAbsFileName(DataLink dataLink, string strBase, string strFile)
         {
             // if the path is absolute we just return it as-is
             if (Path.IsPathRooted(strBase))

@@ -15,7 +15,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
         /// <summary>
         /// Returns an empty string when the table has no extraction link or the check fails with a
-        /// host exception, and otherwise the connection string of the first valid extraction link.
+        /// host exception, and otherwise the .dxe file of the first valid extraction link, a relative
+        /// connection resolved against the table's drawing folder.
         /// </summary>
         internal string GetExtractionFilename()
         {
@@ -54,7 +55,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                         // adapter id are skipped.
                         if (null != dataLink && dataLink.IsValid && dataLink.DataAdapterId == "EvnoTec.ZaldeLix.DataExtraction.DxDataLinkAdapter")
                         {
-                            result = dataLink.ConnectionString;
+                            result = DxDataAdapter.GetDxeFilePathName(dataLink);
                             return result;
                         }
                     }

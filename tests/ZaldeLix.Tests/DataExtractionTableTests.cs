@@ -192,7 +192,8 @@ public static class Cmds
         }
 
         // DXMAKE links a table to doors.dxe and has the notification manager watch the drawing;
-        // DXADD sets the drawing's DxEval bits (typed) and adds a door; DXSHOW shows the table.
+        // DXADD sets the drawing's DxEval bits (typed) and adds a door; DXREL stores the link's path
+        // relative to the drawing; DXSHOW shows the table.
         private const string Triggers = @"
     [CommandMethod(""DXMAKE"")]
     public static void Make()
@@ -215,6 +216,17 @@ public static class Cmds
             tr.Commit();
         }
         Application.SetSystemVariable(""DBMOD"", (short)1);
+    }
+    [CommandMethod(""DXREL"")]
+    public static void Rel()
+    {
+        Database db = HostApplicationServices.WorkingDatabase;
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            DBDictionary links = (DBDictionary)tr.GetObject(((DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead)).GetAt(""ACAD_DATALINK""), OpenMode.ForRead);
+            ((DataLink)tr.GetObject(links.GetAt(""Doors""), OpenMode.ForWrite)).RepathSourceFiles("""", PathOption.eAlwaysStorePath);
+            tr.Commit();
+        }
     }
     [CommandMethod(""DXSHOW"")]
     public static void Show() { W(""|table {0}"", Rows(ObjectId.Null)); }
@@ -244,11 +256,13 @@ public static class Cmds
         }
 
         // Plot and publish update the open drawing's table before its sheet is plotted; open asks
-        // (the open bit has no auto update); eTransmit updates the transmitted copy only.
+        // (the open bit has no auto update), also through a link stored relative to the drawing's
+        // folder; eTransmit updates the transmitted copy only.
         [Theory]
         [InlineData(64, "PLOT\n\n")]
         [InlineData(128, "DXPUB\n")]
         [InlineData(1, "QSAVE\nCLOSE\nOPEN {dir}/plan.dwg\nUpdate\n")]
+        [InlineData(1, "DXREL\nQSAVE\nCLOSE\nOPEN {dir}/plan.dwg\nUpdate\n")]
         [InlineData(256, "QSAVE\nETRANSMIT {dir}/out\nDXSHOW\nOPEN {dir}/out/plan.dwg\n")]
         public void PlotPublishOpenAndETransmitUpdateOutdatedTablesPerTheDrawingsDxEvalBits(int dxEval, string trigger)
         {
