@@ -139,8 +139,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 foreach (IDxFileReference fileRef in extractionSettings.DrawingDataExtractor.Settings.DrawingList.GetAllFiles(Path.GetDirectoryName(extractionSettings.Filename)))
                 {
                     // Drawing references are resolved against the DXE file's own folder, not the
-                    // drawing's folder.
-                    files.Add(fileRef.Resolve(Path.GetDirectoryName(extractionSettings.Filename)));
+                    // drawing's folder; a missing drawing resolves to an empty name and is left out.
+                    string fileName = fileRef.Resolve(Path.GetDirectoryName(extractionSettings.Filename));
+                    if (fileName.Length > 0)
+                        files.Add(fileName);
                 }
             }
 

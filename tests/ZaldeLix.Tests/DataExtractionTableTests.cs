@@ -112,6 +112,10 @@ public static class Cmds
         string dxe = Path.Combine(Path.GetDirectoryName(db.Filename), ""doors.dxe"");
         ObjectId id = MakeLinkedTable(db, dxe);
         W(""|table {0} dx {1}"", Rows(id), DxTableWrapper2.IsDxTable(id));
+        // A drawing the .dxe lists that no longer exists is not a source file.
+        DxExtractionSettings es = (DxExtractionSettings)DxExtractionSettings.FromFile(dxe);
+        es.DrawingDataExtractor.Settings.DrawingList.AddFile(new DxFileReference(Path.GetDirectoryName(dxe), Path.Combine(Path.GetDirectoryName(dxe), ""gone.dwg"")));
+        es.Save(dxe);
         using (Transaction tr = db.TransactionManager.StartTransaction())
         {
             Table t = (Table)tr.GetObject(id, OpenMode.ForRead);
@@ -128,7 +132,7 @@ public static class Cmds
 ", "DXTABLE\n", drawing);
 
             Assert.Contains("|table Count,WIDTH;2,800 dx True", output);
-            Assert.Contains("|valid True files doors.dxe,plan.dwg", output);
+            Assert.Contains("|valid True files doors.dxe,plan.dwg\n", output);
             Assert.Contains("|relative doors.dxe valid True", output);
             Assert.Contains("|moved valid False", output);
             Assert.Contains("|missing DataFileNotFound 1", output);
