@@ -1,7 +1,8 @@
 // Stand-in for the host CAD's own commands, in its command table from the start: NEW, OPEN, CLOSE,
 // CLOSEALL, QSAVE, SAVEAS, PLOT (the drawing's model space to a plot file, through the plot manager),
 // ETRANSMIT (lists the drawing and the files its data links need, has data extraction update the
-// transmitted drawings' outdated tables, and copies them to a folder), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
+// transmitted drawings' outdated tables, copies them to a folder and has the copied .dxe files name
+// the copied drawings), OPTIONS (its Profiles tab, as a modal dialog on the command line), DATAEXTRACTION,
 // DOUBLECLICK (a double-click in the drawing at the point typed), REFEDIT and REFCLOSE (editing a
 // block in place, in a long transaction), GRAPHICSCONFIG (hardware acceleration on or off), and the block editor's commands (HostBlockEditor).
 using System;
@@ -191,7 +192,8 @@ internal static class HostCommands
     /// Transmits the active drawing: lists it and the source files of its data links (as their
     /// adapters give them for a transmittal) and copies them into the folder typed. Data extraction
     /// is told the files first; each drawing is then read from its file, its outdated extraction
-    /// tables are updated (per its DxEval bits) and the copy is written.
+    /// tables are updated (per its DxEval bits) and the copy is written; last, data extraction has
+    /// the copied .dxe files name the copies (each copied file's old path, with the subfolder "").
     /// </summary>
     private static void ETransmit()
     {
@@ -232,6 +234,7 @@ internal static class HostCommands
         System.IO.Directory.CreateDirectory(folder.Trim('"'));
         EvnoTec.ZaldeLix.DataExtraction.DxNotificationManager extraction = EvnoTec.ZaldeLix.DataExtraction.DxNotificationManager.GetNotificationManager();
         extraction.SetEtransmitFiles(files);
+        System.Collections.Generic.Dictionary<string, string> copied = new System.Collections.Generic.Dictionary<string, string>();
         foreach (string file in files)
         {
             HostCommandLine.Write("\nTransmitting " + file);
@@ -248,6 +251,18 @@ internal static class HostCommands
             {
                 System.IO.File.Copy(file, target, true);
             }
+            if (System.IO.File.Exists(file))
+            {
+                copied[file] = "";
+            }
+        }
+        try
+        {
+            EvnoTec.ZaldeLix.DataExtraction.DxUtil.AdjustDxFileReference(folder.Trim('"'), copied);
+        }
+        catch (System.Collections.Generic.KeyNotFoundException e)
+        {
+            HostCommandLine.Write("\nCannot repoint the transmitted data extraction files: " + e.Message);
         }
     }
 
