@@ -67,6 +67,9 @@ public static class Cmds
         foreach (IDxTypeDescriptor d in ex.DiscoveredTypesAndProperties.OrderBy(t => t.GlobalName))
             if (d.IsInUse || d.GlobalName.EndsWith(""UNUSED""))
                 W(""|type {0} [{1}] {2}: {3}"", d.GlobalName, d.DisplayName, d.IsInUse, string.Join("","", shown.Where(p => d.PropertyMap.ContainsKey(p)).Select(p => p + ""="" + d.PropertyMap[p].DisplayName)));
+        // The exclusion list shipped beside the layer leaves out the wrappers' own members and collections.
+        string[] left = { ""UnmanagedObject"", ""IsDisposed"", ""AutoDelete"", ""Hyperlinks"", ""AttributeCollection"" };
+        W(""|left out {0}"", !ex.DiscoveredTypesAndProperties.Any(d => left.Any(p => d.PropertyMap.ContainsKey(p))));
     }
 }", "System.Data.dll", "System.Xml.dll");
             string output = HostRun.Run("NETLOAD " + plugin + "\nDXDISC\n", drawing);
@@ -77,6 +80,7 @@ public static class Cmds
             Assert.Contains("|type EvnoTec.ZaldeLix.DatabaseServices.Circle [Circle] True: Radius=Radius,AcDxObjectTypeName=Name,", output);
             Assert.Contains("|type EvnoTec.ZaldeLix.DatabaseServices.Line [Line] True:", output);
             Assert.DoesNotContain("UNUSED", output.Substring(output.IndexOf("|discovered")));
+            Assert.Contains("|left out True", output);
         }
 
         [Fact]
