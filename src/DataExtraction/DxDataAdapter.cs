@@ -28,7 +28,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         /// </summary>
         /// <param name="dataLink"></param>
         /// <returns></returns>
-        private string GetDxeFilePathName(EvnoTec.ZaldeLix.DatabaseServices.DataLink dataLink)
+        internal static string GetDxeFilePathName(EvnoTec.ZaldeLix.DatabaseServices.DataLink dataLink)
         {
             // Check for empty dataLink
             if (null == dataLink)
@@ -52,7 +52,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         /// Returns strBase combined with strFile when strBase is rooted; otherwise resolves both
         /// against the folder of the link's drawing. Returns null when the link has no database.
         /// </summary>
-        private string MakeAbsFileName(DataLink dataLink, string strBase, string strFile)
+        private static string MakeAbsFileName(DataLink dataLink, string strBase, string strFile)
         {
             // if the path is absolute we just return it as-is
             if (Path.IsPathRooted(strBase))
@@ -139,8 +139,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 foreach (IDxFileReference fileRef in extractionSettings.DrawingDataExtractor.Settings.DrawingList.GetAllFiles(Path.GetDirectoryName(extractionSettings.Filename)))
                 {
                     // Drawing references are resolved against the DXE file's own folder, not the
-                    // drawing's folder.
-                    files.Add(fileRef.Resolve(Path.GetDirectoryName(extractionSettings.Filename)));
+                    // drawing's folder; a missing drawing resolves to an empty name and is left out.
+                    string fileName = fileRef.Resolve(Path.GetDirectoryName(extractionSettings.Filename));
+                    if (fileName.Length > 0)
+                        files.Add(fileName);
                 }
             }
 

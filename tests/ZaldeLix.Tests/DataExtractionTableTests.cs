@@ -112,6 +112,10 @@ public static class Cmds
         string dxe = Path.Combine(Path.GetDirectoryName(db.Filename), ""doors.dxe"");
         ObjectId id = MakeLinkedTable(db, dxe);
         W(""|table {0} dx {1}"", Rows(id), DxTableWrapper2.IsDxTable(id));
+        // A drawing the .dxe lists that no longer exists is not a source file.
+        DxExtractionSettings es = (DxExtractionSettings)DxExtractionSettings.FromFile(dxe);
+        es.DrawingDataExtractor.Settings.DrawingList.AddFile(new DxFileReference(Path.GetDirectoryName(dxe), Path.Combine(Path.GetDirectoryName(dxe), ""gone.dwg"")));
+        es.Save(dxe);
         using (Transaction tr = db.TransactionManager.StartTransaction())
         {
             Table t = (Table)tr.GetObject(id, OpenMode.ForRead);
@@ -128,7 +132,7 @@ public static class Cmds
 ", "DXTABLE\n", drawing);
 
             Assert.Contains("|table Count,WIDTH;2,800 dx True", output);
-            Assert.Contains("|valid True files doors.dxe,plan.dwg", output);
+            Assert.Contains("|valid True files doors.dxe,plan.dwg\n", output);
             Assert.Contains("|relative doors.dxe valid True", output);
             Assert.Contains("|moved valid False", output);
             Assert.Contains("|missing DataFileNotFound 1", output);
@@ -192,7 +196,8 @@ public static class Cmds
         }
 
         // DXMAKE links a table to doors.dxe and has the notification manager watch the drawing;
-        // DXADD sets the drawing's DxEval bits (typed) and adds a door; DXSHOW shows the table.
+        // DXADD sets the drawing's DxEval bits (typed) and adds a door; DXREL stores the link's path
+        // relative to the drawing; DXSHOW shows the table.
         private const string Triggers = @"
     [CommandMethod(""DXMAKE"")]
     public static void Make()
@@ -212,6 +217,17 @@ public static class Cmds
             BlockTableRecord ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
             BlockReference door = new BlockReference(new EvnoTec.ZaldeLix.Geometry.Point3d(9, 0, 0), bt[""DOOR""]);
             ms.AppendEntity(door);
+            tr.Commit();
+        }
+    }
+    [CommandMethod(""DXREL"")]
+    public static void Rel()
+    {
+        Database db = HostApplicationServices.WorkingDatabase;
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            DBDictionary links = (DBDictionary)tr.GetObject(((DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead)).GetAt(""ACAD_DATALINK""), OpenMode.ForRead);
+            ((DataLink)tr.GetObject(links.GetAt(""Doors""), OpenMode.ForWrite)).RepathSourceFiles("""", PathOption.eAlwaysStorePath);
             tr.Commit();
         }
     }
@@ -243,11 +259,13 @@ public static class Cmds
         }
 
         // Plot and publish update the open drawing's table before its sheet is plotted; open asks
-        // (the open bit has no auto update); eTransmit updates the transmitted copy only.
+        // (the open bit has no auto update), also through a link stored relative to the drawing's
+        // folder; eTransmit updates the transmitted copy only.
         [Theory]
         [InlineData(64, "PLOT\n\n")]
         [InlineData(128, "DXPUB\n")]
         [InlineData(1, "QSAVE\nCLOSE\nOPEN {dir}/plan.dwg\nUpdate\n")]
+        [InlineData(1, "DXREL\nQSAVE\nCLOSE\nOPEN {dir}/plan.dwg\nUpdate\n")]
         [InlineData(256, "QSAVE\nETRANSMIT {dir}/out\nDXSHOW\nOPEN {dir}/out/plan.dwg\n")]
         public void PlotPublishOpenAndETransmitUpdateOutdatedTablesPerTheDrawingsDxEvalBits(int dxEval, string trigger)
         {
