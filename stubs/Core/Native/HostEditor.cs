@@ -406,8 +406,7 @@ internal static partial class HostEditor
     {
         double degrees;
         bool parsed = TryParseReal(text.StartsWith("<", StringComparison.Ordinal) ? text.Substring(1) : text, out degrees);
-        radians = parsed ? degrees % 360.0 * Math.PI / 180.0 : 0.0;
-        radians = radians < 0.0 ? radians + 2.0 * Math.PI : radians;
+        radians = parsed ? Module1.Reduce(degrees * Math.PI / 180.0) : 0.0;
         return parsed;
     }
 
@@ -416,8 +415,7 @@ internal static partial class HostEditor
     /// </summary>
     public static double AngleFrom(Point3d from, Point3d to)
     {
-        double angle = Math.Atan2(to.Y - from.Y, to.X - from.X);
-        return angle < 0.0 ? angle + 2.0 * Math.PI : angle;
+        return Module1.Reduce(Math.Atan2(to.Y - from.Y, to.X - from.X));
     }
 
     private static string CheckNumber(HostPrompt prompt, double value)

@@ -171,7 +171,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The angle in [0, 2 pi), as the CAD reads and prints angles.
     /// </summary>
-    private static double Reduce(double radians)
+    internal static double Reduce(double radians)
     {
         double angle = radians % (2.0 * Math.PI);
         return angle < 0.0 ? angle + 2.0 * Math.PI : angle;
