@@ -69,8 +69,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 		/// <summary>
 		/// Reads from the wrapping BufferedStream's current position. start is an offset into the
-		/// buffer, not a seek into the stream. Only the bytes the first Read returns are filled in,
-		/// and the rest stay zero.
+		/// buffer, not a seek into the stream. Read is repeated until length bytes are in or the
+		/// stream ends; the rest stay zero.
 		/// </summary>
 		public static uint Compute(uint crc, Stream s, long start, long length)
 		{
@@ -78,7 +78,14 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			// The buffer is sized to length. start plus length must fit inside it, or Read throws
 			// unless start is zero. Lengths above int.MaxValue fail in Convert.ToInt32.
 			byte[] buffer = new byte[length];
-			bufferedStream.Read(buffer, Convert.ToInt32(start), Convert.ToInt32(length));
+			int offset = Convert.ToInt32(start);
+			int count = Convert.ToInt32(length);
+			int read;
+			while (count > 0 && (read = bufferedStream.Read(buffer, offset, count)) > 0)
+			{
+				offset += read;
+				count -= read;
+			}
 			return Compute(crc, buffer);
 		}
 
@@ -97,7 +104,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			int num = Marshal.SizeOf(obj);
 			byte[] array = new byte[num];
 			intPtr = Marshal.AllocHGlobal(num);
-			Marshal.StructureToPtr(obj, intPtr, true);
+			Marshal.StructureToPtr(obj, intPtr, false);
 			Marshal.Copy(intPtr, array, 0, num);
 			Marshal.FreeHGlobal(intPtr);
 			return Compute(crc, array);
@@ -110,6 +117,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 				// A null stream always gives 0, whatever crc was passed in.
 				return 0U;
 			}
+			s.Position = 0L;
 			return Compute(crc, s, 0L, s.Length);
 		}
 
