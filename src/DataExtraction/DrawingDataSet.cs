@@ -371,8 +371,9 @@ namespace EvnoTec.ZaldeLix.DataExtraction {
 		{
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-			// Only rows are cleared here. Columns and property info from earlier runs remain.
-			m_dataset.Clear();
+			// Only key and data rows are cleared here. Columns and property info from earlier runs remain.
+			m_extractedDataTable.Clear();
+			m_keyTable.Clear();
 			
 			// sanity
 			if (0 == m_template.ExtractSettings.Drawings.Count)
@@ -1057,11 +1058,11 @@ namespace EvnoTec.ZaldeLix.DataExtraction {
 				return false;
 			}
 			
-			// Without the paper space flag, only layout owners pass, so nested references count
-			// only when the walk ends at a layout directly.
-			if (! bIncludePaperSpaces)
+			// Without the paper space flag, a layout owner passes only when it is model space.
+			// Block owners of nested references still pass.
+			if (! bIncludePaperSpaces && btr.IsLayout)
 			{
-				return btr.IsLayout;
+				return DxUtil.IsModelSpaceId(btr.ObjectId);
 			}
 
 			return true;
