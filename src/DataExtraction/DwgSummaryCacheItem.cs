@@ -20,7 +20,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
     public DwgSummaryCacheItem(Database db)
     {
-      FileInfo info = 
+      FileInfo info = string.IsNullOrEmpty(db.Filename) ? null :
         new FileInfo(db.Filename);
       // File fields stay at their defaults when the drawing has not been saved to an existing
       // file.

@@ -70,6 +70,15 @@ public static class Cmds
         // The exclusion list shipped beside the layer leaves out the wrappers' own members and collections.
         string[] left = { ""UnmanagedObject"", ""IsDisposed"", ""AutoDelete"", ""Hyperlinks"", ""AttributeCollection"" };
         W(""|left out {0}"", !ex.DiscoveredTypesAndProperties.Any(d => left.Any(p => d.PropertyMap.ContainsKey(p))));
+        // A drawing never saved has no file: its drawing properties read with the file fields empty.
+        Database mem = new Database(true, true);
+        using (Transaction tr = mem.TransactionManager.StartTransaction())
+        {
+            Circle c = new Circle();
+            ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(mem), OpenMode.ForWrite)).AppendEntity(c);
+            tr.AddNewlyCreatedDBObject(c, true);
+            W(""|unsaved name '{0}'"", System.ComponentModel.TypeDescriptor.GetProperties(c)[""AcDxDwgSummaryDwgName""].GetValue(c));
+        }
     }
 }", "System.Data.dll", "System.Xml.dll");
             string output = HostRun.Run("NETLOAD " + plugin + "\nDXDISC\n", drawing);
@@ -81,6 +90,7 @@ public static class Cmds
             Assert.Contains("|type EvnoTec.ZaldeLix.DatabaseServices.Line [Line] True:", output);
             Assert.DoesNotContain("UNUSED", output.Substring(output.IndexOf("|discovered")));
             Assert.Contains("|left out True", output);
+            Assert.Contains("|unsaved name ''", output);
         }
 
         [Fact]
