@@ -27,7 +27,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 			if( null != obj && null != DwgSummaryCache.GetInfo( obj.Database ) )
 			{
-				return DwgSummaryCache.GetInfo( obj.Database ).DwgTotalEditingTime;
+				return Convert.ToInt32( DwgSummaryCache.GetInfo( obj.Database ).DwgTotalEditingTime );
 			}
 
 			return null;
