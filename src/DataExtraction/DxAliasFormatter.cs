@@ -10,6 +10,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 	/// <summary>
 	/// Summary description for DxAliasFormatter.
 	/// </summary>
+	[Serializable]
 	internal class DxAliasFormatter : IDxValueFormatter, ISerializable
 	{
 		/// <summary>
