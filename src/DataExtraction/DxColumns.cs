@@ -131,7 +131,12 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		public virtual IDxColumn this[int index]
 		{
 			get { return m_values[index] as IDxColumn;}
-			set { Insert(index, value);}
+			set
+			{
+				if(index < m_values.Count)
+					Remove(m_values[index] as IDxColumn);
+				Insert(Math.Min(index, m_values.Count), value);
+			}
 		}
 		#endregion
 
