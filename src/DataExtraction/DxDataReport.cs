@@ -370,36 +370,37 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                         if (countColumn.ValueFilter.IsOk(xStr))
                         {
                             row[countColumn.DisplayNameAlias] = xStr;
-
-                            Hashtable ht        = item.GetSummary();
-
-                            bool      addRow    = false;
-
-                            foreach (IDxColumn col in uiProps)
-                            {
-                                if (ht.Contains(col.ColumnName))
-                                {
-                                    row[col.DisplayNameAlias] = ht[col.ColumnName];
-                                    addRow = true;
-                                }
-                            }
-                           
-                            if (addRow)
-                            {
-                                rptTable.Rows.Add(row);
-                            }
                         }
                         else
                         {
                             // A count that fails the filter deselects the item itself, which also
                             // removes it from later change-tracking and value-list results.
                             item.IsSelected = false;
+                            continue;
                         }
                     }
                     else
                     {
                         row[countColumn.DisplayNameAlias] = item.RowCount;
                     }
+                }
+
+                Hashtable ht        = item.GetSummary();
+
+                bool      addRow    = false;
+
+                foreach (IDxColumn col in uiProps)
+                {
+                    if (ht.Contains(col.ColumnName))
+                    {
+                        row[col.DisplayNameAlias] = ht[col.ColumnName];
+                        addRow = true;
+                    }
+                }
+
+                if (addRow)
+                {
+                    rptTable.Rows.Add(row);
                 }
             }
 
