@@ -215,7 +215,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 				{
 					if (methodInfo.DeclaringType == typeof(ObjectId) && 0 == methodInfo.Name.CompareTo("Open"))
 					{
-						ObjectId id = m_object.Id;
+						ObjectId id = (obj is ObjectId) ? (ObjectId)obj : m_object.Id;
 						// The transaction is set up lazily with the first Open, against the source
 						// object's database.
 						if ((DisposableWrapper)null == (DisposableWrapper)readOnlyTransaction.Transaction && !readOnlyTransaction.Init(m_object.Database))
