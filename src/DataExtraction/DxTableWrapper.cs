@@ -772,6 +772,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                             }
                             extDict.DowngradeOpen();
                         }
+                        tr.Commit();
+                        return true;
                     }
                     finally
                     {
