@@ -265,7 +265,15 @@ namespace EvnoTec.ZaldeLix.DataExtraction
           }
         }
         else
+        {
           this.m_files = new FileInfo[0];
+          if (!this.mIncludeSubDirs)
+          {
+            this.Reset();
+            this.m_done = true;
+            return false;
+          }
+        }
       }
       else
       {
