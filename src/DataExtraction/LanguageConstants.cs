@@ -524,9 +524,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             catch (System.Runtime.Serialization.SerializationException)
             {
             }
-            // A missing entry leaves result null, and unboxing null to this type throws
-            // NullReferenceException instead of giving a default.
-            return (DxColumnFlags)result;
+            // A missing entry leaves result null, and the type's default is returned instead.
+            return result == null ? default(DxColumnFlags) : (DxColumnFlags)result;
         }
 
         public static IDxDrawingDataExtractorSettings hpp(string name, System.Runtime.Serialization.SerializationInfo info)
@@ -708,9 +707,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             catch (System.Runtime.Serialization.SerializationException)
             {
             }
-            // A missing entry leaves result null, and unboxing null to an enum throws
-            // NullReferenceException, so this call fails rather than returning a default.
-            return (AdoOutput.OutputType)result;
+            // A missing entry leaves result null, and the enum's default is returned instead.
+            return result == null ? default(AdoOutput.OutputType) : (AdoOutput.OutputType)result;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -724,9 +722,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             catch (System.Runtime.Serialization.SerializationException)
             {
             }
-            // A missing entry leaves result null, and unboxing null to bool throws
-            // NullReferenceException, so unlike GetBoolean this does not fall back to false.
-            return (bool)result;
+            // A missing entry leaves result null, and like GetBoolean this falls back to false.
+            return result == null ? false : (bool)result;
         }
 
         public static EvnoTec.ZaldeLix.DatabaseServices.UnitType hqg(string name, System.Runtime.Serialization.SerializationInfo info)
@@ -739,9 +736,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             catch (System.Runtime.Serialization.SerializationException)
             {
             }
-            // A missing entry leaves result null, and unboxing null to this enum throws
-            // NullReferenceException, so a missing value is not defaulted here.
-            return (EvnoTec.ZaldeLix.DatabaseServices.UnitType)result;
+            // A missing entry leaves result null, and the enum's default is returned instead.
+            return result == null ? default(EvnoTec.ZaldeLix.DatabaseServices.UnitType) : (EvnoTec.ZaldeLix.DatabaseServices.UnitType)result;
         }
 
         public static List<IDxColumn2> hqh(string name, System.Runtime.Serialization.SerializationInfo info)
@@ -849,7 +845,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             catch (System.Runtime.Serialization.SerializationException)
             {
             }
-            return (T)result;
+            return result == null ? default(T) : (T)result;
         }
 
         public static List<IDxColumn2> GetColumnList(string name, System.Runtime.Serialization.SerializationInfo info)
@@ -904,7 +900,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         }
 
         /// <summary>
-        /// Like hqg, a missing entry throws NullReferenceException instead of giving a default.
+        /// Like hqg, a missing entry gives the type's default.
         /// </summary>
         public static T GetEnum<T>(string name, System.Runtime.Serialization.SerializationInfo info)
         {
