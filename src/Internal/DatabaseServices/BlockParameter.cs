@@ -173,8 +173,8 @@ namespace EvnoTec.ZaldeLix.Internal.DatabaseServices
         /// </summary>
         public virtual void ICollectionCopyTo(Array arr, int size)
         {
-            // The loop runs over the whole target array, so a nonzero offset writes past its end.
-            for (int i = 0; i < arr.Length; i++)
+            // The loop runs over the collection's entries, writing each at its offset in the target.
+            for (int i = 0; i < ((System.Collections.ICollection)this).Count; i++)
             {
                 arr.SetValue(this[i], i + size);
             }
