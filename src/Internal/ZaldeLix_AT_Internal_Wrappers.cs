@@ -243,14 +243,14 @@ namespace EvnoTec.ZaldeLix.Internal.DatabaseServices
         public virtual void ICollectionCopyTo(Array arr, int size)
         {
             int num = 0;
-            if (num < arr.Length)
+            if (num < this.Count)
             {
                 do
                 {
                     arr.SetValue(this[num], num + size);
                     num++;
                 }
-                while (num < arr.Length);
+                while (num < this.Count);
             }
         }
 
