@@ -54,11 +54,12 @@ namespace EvnoTec.ZaldeLix.Internal
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// Disposing true is the explicit Dispose path, false is the finalizer path, and each
-			// path runs only its own release step.
+			// Disposing true is the explicit Dispose path, false is the finalizer path; the explicit
+			// path releases managed and unmanaged state, the finalizer path only unmanaged state.
 			if (disposing)
 			{
 				ReleaseManaged();
+				ReleaseUnmanaged();
 			}
 			else
 			{
