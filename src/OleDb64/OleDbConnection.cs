@@ -40,6 +40,10 @@ namespace EvnoTec.ZaldeLix.OleDb64
 
 		private void ReleaseManaged()
 		{
+			if (this.State != ConnectionState.Closed)
+			{
+				this.m_Self.Close();
+			}
 		}
 
 		public void Open()

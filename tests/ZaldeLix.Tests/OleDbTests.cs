@@ -60,11 +60,13 @@ public static class Cmds
         while (reader.Read())
             W(""|row {0} {1} {2} {3} {4} {5}"", reader[""name""], reader[""Count""].GetType().Name, reader[""Width""], reader[""Note""], reader[""Note""].GetType().Name, reader[""Done""]);
         reader.Close();
-        conn.Close();
+        conn.Dispose();
+        W(""|disposed {0}"", conn.State);
     }
 ", file);
 
             Assert.Contains("|state Open", output);
+            Assert.Contains("|disposed Closed", output);
             Assert.Contains("|inserted 1 D1 'front'", output);
             Assert.Contains("|inserted 1 D2?", output);
             Assert.Contains("|table Door List TABLE", output);
