@@ -44,12 +44,12 @@ namespace EvnoTec.ZaldeLix.Runtime
             try
             {
                 // Requires the centre's language to be set first; an unknown name falls back to
-                // en-US but stops loading, leaving no manager.
+                // en-US and loading continues.
                 mCultureInfo = new CultureInfo(ZwResourceCenter.Instance.LanguageName);
             }
             catch (ArgumentException e)
             {
-                mCultureInfo = new CultureInfo("en-US"); return false;
+                mCultureInfo = new CultureInfo("en-US");
             }
             catch (Exception e)
             {}
