@@ -266,8 +266,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         {
             get
             {
-                // A stored non-empty name is returned as is. Otherwise every path below returns
-                // null.
+                // A stored non-empty name is returned as is. Otherwise the native Name property is
+                // used when a native object exposes one; every other path returns null.
                 if (!string.IsNullOrEmpty(mDataItemName))
                 {
                     return mDataItemName;
@@ -279,9 +279,9 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                     string strPropName = "Name";
                     PropertyDescriptor pd = pdc.Find(strPropName, true);
 
-                    if (null != pd && mpRxObject == null)
+                    if (null != pd && mpRxObject != null)
                     {
-                        return null;
+                        return pd.GetValue(this) as string;
                     }
                 }
 
