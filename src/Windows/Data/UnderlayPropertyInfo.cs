@@ -309,9 +309,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                     catch (Exception ex)
                     {
                         RibbonUpdataEngine.NetExceptionProcess(ex);
-                        // If StartTransaction itself threw, trans is still null here and Abort
-                        // would throw a NullReferenceException inside the catch.
-                        trans.Abort();
+                        // If StartTransaction itself threw, trans is still null here, so Abort
+                        // is skipped.
+                        if (trans != null)
+                        {
+                            trans.Abort();
+                        }
                     }
                     finally
                     {
