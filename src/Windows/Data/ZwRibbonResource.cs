@@ -238,14 +238,12 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             try
             {
                 // The culture follows the language chosen in ZwResourceCenter. An unknown name
-                // falls back to en-US but still returns false, so no assembly or manager is loaded
-                // in that case.
+                // falls back to en-US and loading continues.
                 mCultureInfo = new CultureInfo(ZwResourceCenter.Instance.LanguageName);
             }
             catch (ArgumentException)
             {
                 mCultureInfo = new CultureInfo("en-US");
-                return false;
             }
             catch (System.Exception ex)
             {
@@ -337,14 +335,13 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             else if (type != typeof(Icon) && type != typeof(BitmapImage))
                 return null;
 
-            // The stream is left at its end position after Save and is handed to the decoder
-            // without rewinding; frames are only found if the decoder reads from the start on its
-            // own.
+            // The stream is rewound after Save so the decoder reads it from the start.
             System.IO.Stream stream = new System.IO.MemoryStream();
             if (type == typeof(Icon))
                 ((Icon)bmpObj).Save(stream);
             else if (type == typeof(BitmapImage))
-                ((Bitmap)bmpObj).Save(stream, ImageFormat.Bmp);
+                return bmpObj;
+            stream.Position = 0;
 
             // Frames are matched on width alone, so a requested 32x16 size takes the first 32-wide
             // frame; the first match wins, and null comes back when no frame has that width.
@@ -378,7 +375,8 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             if (type == typeof(Icon))
                 ((Icon)icoObj).Save(stream);
             else if (type == typeof(BitmapImage))
-                ((Bitmap)icoObj).Save(stream, ImageFormat.Bmp);
+                return icoObj;
+            stream.Position = 0;
 
             using (IEnumerator<BitmapFrame> tor =
                 new IconBitmapDecoder(stream
@@ -535,8 +533,16 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             {
                 return null;
             }
-            // A direct cast: a provider that returns a System.Drawing.Bitmap, as the .NET resource
-            // class can, makes this throw InvalidCastException.
+            // A System.Drawing.Bitmap, as the .NET resource class can return, is copied into a
+            // WPF bitmap; other results are cast directly.
+            Bitmap drawBmp = obj as Bitmap;
+            if (drawBmp != null)
+            {
+                IntPtr hDrawBmp = drawBmp.GetHbitmap();
+                System.Windows.Media.Imaging.BitmapSource drawSrc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hDrawBmp, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                Module1.DeleteObject(hDrawBmp);
+                return drawSrc;
+            }
             return (System.Windows.Media.ImageSource)obj;
         }
 
