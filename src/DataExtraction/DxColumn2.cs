@@ -47,10 +47,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			m_formula = SerializationUtil.GetString("Formula", info);
 			m_displayedFormula = SerializationUtil.GetString("DisplayedFormula", info);
 			m_filter = SerializationUtil.GetString("Filter", info);
-			m_formatInfo = SerializationUtil.hpl("FormatInfo", info);
-			m_originalFormatInfo = SerializationUtil.hpl("OriginalFormatInfo", info) ?? new FormatInfo();
+			m_formatInfo = SerializationUtil.GetFormatInfo("FormatInfo", info);
+			m_originalFormatInfo = SerializationUtil.GetFormatInfo("OriginalFormatInfo", info) ?? new FormatInfo();
 			m_subTotalMode = (DxSubTotalMode)SerializationUtil.GetInt32("SubTotalMode", info);
-			m_flags = SerializationUtil.hpm("Flags", info);
+			m_flags = SerializationUtil.GetColumnFlags("Flags", info);
 			m_combineMode = (DxCombineMode)SerializationUtil.GetInt32("CombineMode", info);
 		}
 

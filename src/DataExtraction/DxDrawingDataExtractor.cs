@@ -68,7 +68,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         protected DxDrawingDataExtractor(SerializationInfo info, StreamingContext context)
         {
             m_progressEventArgs = new DxProgressEventArgs();
-            m_settings = SerializationUtil.hpp<IDxDrawingDataExtractorSettings>("settings", info);
+            m_settings = SerializationUtil.GetValue<IDxDrawingDataExtractorSettings>("settings", info);
             InitDescriptors();
         }
 

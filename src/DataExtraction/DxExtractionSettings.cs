@@ -66,24 +66,24 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 			// --- Deserialize ---
 
-			IDxDrawingDataExtractor tmp_dde = SerializationUtil.hpv(
+			IDxDrawingDataExtractor tmp_dde = SerializationUtil.GetDrawingDataExtractor(
 				"drawingDataExtractor", 
 				info
 			);
 			m_drawingDataExtractor = tmp_dde;
 			(tmp_dde as DxDrawingDataExtractor).Parent = this;
 
-			m_report = SerializationUtil.hpw(
+			m_report = SerializationUtil.GetIDxReport(
 				"report", 
 				info
 			);
 
-			m_outputSettings = SerializationUtil.hpx(
+			m_outputSettings = SerializationUtil.GetOutputSettings(
 				"outputSettings", 
 				info
 			);
 
-			m_wizardSettings = SerializationUtil.hpy(
+			m_wizardSettings = SerializationUtil.GetWizardSettings(
 				"wizardSettings", 
 				info
 			);

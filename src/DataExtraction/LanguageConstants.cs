@@ -499,7 +499,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return result;
         }
 
-        public static FormatInfo hpl(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static FormatInfo GetFormatInfo(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -514,7 +514,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (FormatInfo)result;
         }
 
-        public static DxColumnFlags hpm(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static DxColumnFlags GetColumnFlags(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -528,7 +528,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return result == null ? default(DxColumnFlags) : (DxColumnFlags)result;
         }
 
-        public static IDxDrawingDataExtractorSettings hpp(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static IDxDrawingDataExtractorSettings GetDrawingDataExtractorSettings(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -541,7 +541,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (IDxDrawingDataExtractorSettings)result;
         }
 
-        public static IDxFileList hpq(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static IDxFileList GetFileList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -554,7 +554,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (IDxFileList)result;
         }
 
-        public static List<IDxTypeDescriptor> hpr(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<IDxTypeDescriptor> GetTypeDescriptorList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -567,7 +567,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<IDxTypeDescriptor>)result;
         }
 
-        public static List<int> hps(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<int> GetInt32List(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -580,7 +580,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<int>)result;
         }
 
-        public static System.Collections.Hashtable hpu(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static System.Collections.Hashtable GetHashtable(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -593,7 +593,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (System.Collections.Hashtable)result;
         }
 
-        public static IDxDrawingDataExtractor hpv(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static IDxDrawingDataExtractor GetDrawingDataExtractor(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -606,7 +606,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (IDxDrawingDataExtractor)result;
         }
 
-        public static IDxReport hpw(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static IDxReport GetIDxReport(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -619,7 +619,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (IDxReport)result;
         }
 
-        public static IDxOutputSettings hpx(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static IDxOutputSettings GetOutputSettings(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -632,7 +632,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (IDxOutputSettings)result;
         }
 
-        public static WizardSettings hpy(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static WizardSettings GetWizardSettings(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -645,7 +645,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (WizardSettings)result;
         }
 
-        public static Dictionary<string, IDxFolder> hpz(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static Dictionary<string, IDxFolder> GetFolderDictionary(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -658,7 +658,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (Dictionary<string, IDxFolder>)result;
         }
 
-        public static Dictionary<string, IDxFileReference> hqa(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static Dictionary<string, IDxFileReference> GetFileReferenceDictionary(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -671,7 +671,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (Dictionary<string, IDxFileReference>)result;
         }
 
-        public static IDxFileReference hqb(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static IDxFileReference GetIDxFileReference(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -684,7 +684,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (IDxFileReference)result;
         }
 
-        public static List<IDxFileReference> hqc(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<IDxFileReference> GetFileReferenceList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -697,7 +697,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<IDxFileReference>)result;
         }
 
-        public static AdoOutput.OutputType hqe(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static AdoOutput.OutputType GetOutputType(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -712,7 +712,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static bool hqf(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static bool GetBool(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -726,7 +726,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return result == null ? false : (bool)result;
         }
 
-        public static EvnoTec.ZaldeLix.DatabaseServices.UnitType hqg(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static EvnoTec.ZaldeLix.DatabaseServices.UnitType GetUnitType(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -740,7 +740,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return result == null ? default(EvnoTec.ZaldeLix.DatabaseServices.UnitType) : (EvnoTec.ZaldeLix.DatabaseServices.UnitType)result;
         }
 
-        public static List<IDxColumn2> hqh(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<IDxColumn2> GetColumnList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -753,7 +753,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<IDxColumn2>)result;
         }
 
-        public static List<MergeSetting> hqi(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<MergeSetting> GetMergeSettingList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -766,7 +766,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<MergeSetting>)result;
         }
 
-        public static List<Type> hqj(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<Type> GetTypeList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -779,7 +779,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<Type>)result;
         }
 
-        public static System.Data.DataTable hqk(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static System.Data.DataTable GetDataTable(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -792,7 +792,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (System.Data.DataTable)result;
         }
 
-        public static Dictionary<string, IDxPropertyDescriptor> hql(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static Dictionary<string, IDxPropertyDescriptor> GetPropertyDictionary(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -805,7 +805,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (Dictionary<string, IDxPropertyDescriptor>)result;
         }
 
-        public static List<string> hqm(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static List<string> GetStringList(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -818,7 +818,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return (List<string>)result;
         }
 
-        public static DxReport hqn(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static DxReport GetReport(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -832,10 +832,9 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         }
 
         /// <summary>
-        /// The readers below are what the callers name; each reads its type as the reader above
-        /// for that type does.
+        /// Reads an entry as T; a missing entry gives T's default.
         /// </summary>
-        public static T hpp<T>(string name, System.Runtime.Serialization.SerializationInfo info)
+        public static T GetValue<T>(string name, System.Runtime.Serialization.SerializationInfo info)
         {
             object result = null;
             try
@@ -848,78 +847,17 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             return result == null ? default(T) : (T)result;
         }
 
-        public static List<IDxColumn2> GetColumnList(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqh(name, info);
-        }
-
-        public static List<MergeSetting> GetMergeSettingList(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqi(name, info);
-        }
-
-        public static List<Type> GetTypeList(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqj(name, info);
-        }
-
-        public static System.Collections.Hashtable GetHashtable(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hpu(name, info);
-        }
-
-        public static System.Data.DataTable GetDataTable(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqk(name, info);
-        }
-
-        public static AdoOutput.OutputType GetOutputType(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqe(name, info);
-        }
-
-        [return: MarshalAs(UnmanagedType.U1)]
-        public static bool GetBool(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqf(name, info);
-        }
-
-        public static List<IDxFileReference> GetFileReferenceList(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqc(name, info);
-        }
-
         public static Dictionary<TKey, TValue> GetGenericDictionary<TKey, TValue>(string name, System.Runtime.Serialization.SerializationInfo info)
         {
-            return hpp<Dictionary<TKey, TValue>>(name, info);
-        }
-
-        public static IDxFileReference GetIDxFileReference(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqb(name, info);
+            return GetValue<Dictionary<TKey, TValue>>(name, info);
         }
 
         /// <summary>
-        /// Like hqg, a missing entry gives the type's default.
+        /// Like GetUnitType, a missing entry gives the type's default.
         /// </summary>
         public static T GetEnum<T>(string name, System.Runtime.Serialization.SerializationInfo info)
         {
-            return hpp<T>(name, info);
-        }
-
-        public static Dictionary<string, IDxPropertyDescriptor> GetPropertyDictionary(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hql(name, info);
-        }
-
-        public static List<string> GetStringList(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqm(name, info);
-        }
-
-        public static DxReport GetReport(string name, System.Runtime.Serialization.SerializationInfo info)
-        {
-            return hqn(name, info);
+            return GetValue<T>(name, info);
         }
 
         /// <summary>
