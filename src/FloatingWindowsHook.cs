@@ -28,7 +28,7 @@ public abstract partial class FloatingWindowsHook : IDisposable
 	{
 		if (disposing)
 		{
-			gte();
+			ReleaseManaged();
 		}
 	}
 	public void Dispose()
@@ -62,7 +62,7 @@ public abstract partial class FloatingWindowsHook : IDisposable
 	/// <summary>
 	/// Disposal stops listening to the target window and leaves the floating windows on.
 	/// </summary>
-	private void gte()
+	private void ReleaseManaged()
 	{
 		this.UnhookEvents();
 		this.Enable();

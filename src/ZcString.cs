@@ -9,13 +9,13 @@ public struct ZcString
 {
 	// Methods
 	[SpecialName]
-	public unsafe static void gvs(ZcString* destination, ZcString* source)
+	public unsafe static void MarshalCopy(ZcString* destination, ZcString* source)
 	{
 		Module1.iku(destination, source);
 	}
 
 	[SpecialName]
-	public unsafe static void gvt(ZcString* target)
+	public unsafe static void MarshalDestroy(ZcString* target)
 	{
 		Module1.fjh(target);
 	}

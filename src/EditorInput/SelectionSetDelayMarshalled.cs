@@ -153,7 +153,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
         /// <summary>
         /// Frees the native set stored with this set, if there is one.
         /// </summary>
-        private unsafe void hoj()
+        private unsafe void FreeNativeSet()
         {
             if (mZdsName.name1 != 0)
             {
@@ -204,7 +204,7 @@ namespace EvnoTec.ZaldeLix.EditorInput
                 try
                 {
                     // Native cleanup runs only on explicit disposal, never from the finalizer.
-                    hoj();
+                    FreeNativeSet();
                 }
                 finally
                 {

@@ -68,7 +68,7 @@ namespace EvnoTec.ZaldeLix.Internal
         /// <summary>
         /// Lets go of the native control and font this combo box was drawn with.
         /// </summary>
-        private unsafe void hqw()
+        private unsafe void ReleaseUnmanaged()
         {
             m_pCtrl = null;
             m_pFont = null;
@@ -98,7 +98,7 @@ namespace EvnoTec.ZaldeLix.Internal
 
         private void ReleaseManaged()
         {
-            hqw();
+            ReleaseUnmanaged();
         }
 
         /// <summary>
@@ -166,7 +166,8 @@ namespace EvnoTec.ZaldeLix.Internal
         protected override void Dispose(bool disposing)
         {
             // With disposing true, cleanup goes through ReleaseManaged and then
-            // base.Dispose(true). Otherwise hqw is called directly and the base gets false.
+            // base.Dispose(true). Otherwise ReleaseUnmanaged is called directly and the base gets
+            // false.
             if (disposing)
             {
                 try
@@ -181,7 +182,7 @@ namespace EvnoTec.ZaldeLix.Internal
             }
             try
             {
-                hqw();
+                ReleaseUnmanaged();
             }
             finally
             {

@@ -9,7 +9,7 @@ namespace std
 	internal struct cf
 	{
 		[SpecialName]
-		public unsafe static void gyq(cf* destination, cf* source)
+		public unsafe static void MarshalCopy(cf* destination, cf* source)
 		{
 		}
 	}
