@@ -54,11 +54,11 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		/// </summary>
 		protected string BtrName()
 		{
-			if ((DisposableWrapper)null == (DisposableWrapper)m_object)
+			if (null == m_object)
 			{
 				return null;
 			}
-			if (m_btrName == (string)null)
+			if (m_btrName == null)
 			{
 				ReadOnlyTransaction readOnlyTransaction = new ReadOnlyTransaction(m_object.Database);
 				if (!(m_object.GetType() == typeof(BlockReference)))
@@ -77,12 +77,12 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 					ObjectId blockTableRecord2 = blockReference.BlockTableRecord;
 					blockTableRecord = (readOnlyTransaction.GetObject(blockTableRecord2) as BlockTableRecord);
 				}
-				if ((DisposableWrapper)blockTableRecord == (DisposableWrapper)null)
+				if (blockTableRecord == null)
 				{
 					return null;
 				}
 				string name = blockTableRecord.Name;
-				if ((string)null == name)
+				if (null == name)
 				{
 					return null;
 				}

@@ -675,7 +675,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                                 }
 
                                 BlockReference nestedBlockRef = obj as BlockReference;
-                                if (nestedBlockRef != (BlockReference)null)
+                                if (nestedBlockRef != null)
                                 {
                                     if (IsDesirableBlockRef(nestedBlockRef))
                                     {
@@ -802,7 +802,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                                 }
 
                                 BlockReference nestedBlockRef = obj as BlockReference;
-                                if (nestedBlockRef != (BlockReference)null)
+                                if (nestedBlockRef != null)
                                 {
                                     if (IsDesirableBlockRef(nestedBlockRef))
                                     {
@@ -1133,7 +1133,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             ObjectId geoObjID = dbw.GeoObjectId;
             // The geo object id is added only when it opens as GeoLocationData.
             if (geoObjID != ObjectId.Null
-                && ((readonlyTransaction.GetObject(geoObjID) as GeoLocationData) != (GeoLocationData)null))
+                && ((readonlyTransaction.GetObject(geoObjID) as GeoLocationData) != null))
             {
                 result.Add(geoObjID);
             }
@@ -1195,7 +1195,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
                             string localstring = "Enum." + prop.PropertyType.FullName + "." + val;
                             string s = (string)val;
-                            if(localstring == (string)null)
+                            if(localstring == null)
                             {
                                 s = "";
                             }
@@ -1299,7 +1299,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     }
 
                     BlockReference blkRef = obj as BlockReference;
-                    if (blkRef != (BlockReference)null)
+                    if (blkRef != null)
                     {
                         if (IsDesirableBlockRef(blkRef))
                         {
@@ -1752,7 +1752,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
             if (obj.GetType() == typeof(Section) && prop.GlobalName == "State")
             {
                 Section s = obj as Section;
-                if (s != (Section)null)
+                if (s != null)
                 {
                     bool isSlice = s.IsSlice;
                 }

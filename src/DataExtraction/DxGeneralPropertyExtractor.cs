@@ -59,7 +59,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			m_flags = flags;
 			// Split also splits any dot inside a "(TypeName)" prefix, so such type names must not
 			// contain dots.
-			if ((string)null != methodInfoName)
+			if (null != methodInfoName)
 			{
 				char[] separator = new char[1]
 				{
@@ -78,7 +78,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 					for (int i = 0; i < methodInfoNames.Length; i++)
 					{
 						string text = m_methodInfoNames[i];
-						if ((string)null == text)
+						if (null == text)
 						{
 							continue;
 						}
@@ -101,17 +101,17 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 								// assembly that holds Database, under the DatabaseServices
 								// namespace.
 								type = Type.GetType(text2);
-								if ((Type)null == type)
+								if (null == type)
 								{
 									type = typeof(Database);
-									if ((Type)null != type && (Assembly)null != type.Assembly)
+									if (null != type && null != type.Assembly)
 									{
 										type = type.Assembly.GetType("EvnoTec.ZaldeLix.DatabaseServices." + text2);
 									}
 								}
 							}
 							MethodInfo methodInfo = FindMethodInfo(type, text);
-							if ((MethodInfo)null == methodInfo)
+							if (null == methodInfo)
 							{
 								// The chain stops at the first member that cannot be resolved. The
 								// remaining slots stay null, and invoking them later throws.
@@ -176,7 +176,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 						do
 						{
 							methodInfo = (member[num] as MethodInfo);
-							if ((MethodInfo)null != methodInfo)
+							if (null != methodInfo)
 							{
 								return methodInfo;
 							}
@@ -201,7 +201,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		/// </summary>
 		public virtual IDxProperty GetDxProperty(string globalPropName)
 		{
-			if ((DisposableWrapper)null == (DisposableWrapper)m_object)
+			if (null == m_object)
 			{
 				return null;
 			}
@@ -218,7 +218,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 						ObjectId id = (obj is ObjectId) ? (ObjectId)obj : m_object.Id;
 						// The transaction is set up lazily with the first Open, against the source
 						// object's database.
-						if ((DisposableWrapper)null == (DisposableWrapper)readOnlyTransaction.Transaction && !readOnlyTransaction.Init(m_object.Database))
+						if (null == readOnlyTransaction.Transaction && !readOnlyTransaction.Init(m_object.Database))
 						{
 							return null;
 						}
@@ -255,7 +255,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool InitExtract(DBObject obj)
 		{
-			if ((DisposableWrapper)null == (DisposableWrapper)obj)
+			if (null == obj)
 			{
 				return false;
 			}

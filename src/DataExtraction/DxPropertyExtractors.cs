@@ -73,7 +73,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		public virtual bool Contains(string Name)
 		{
 			int result;
-			if (Name != (string)null && Name.Length > 0 && m_items.ContainsKey(Name))
+			if (Name != null && Name.Length > 0 && m_items.ContainsKey(Name))
 			{
 				result = 1;
 			}
@@ -207,7 +207,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		/// </summary>
 		private string ExtractorToKey(IDxPropertyExtractor extractor)
 		{
-			if (extractor != null && !(extractor.Name == (string)null) && extractor.Name.Length > 0)
+			if (extractor != null && !(extractor.Name == null) && extractor.Name.Length > 0)
 			{
 				return extractor.Name;
 			}
@@ -217,7 +217,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 		[return: MarshalAs(UnmanagedType.U1)]
 		private bool FindStringInArray(string item, string[] items)
 		{
-			if (item != (string)null && items != null)
+			if (item != null && items != null)
 			{
 				int num = 0;
 				if (0 < items.Length)

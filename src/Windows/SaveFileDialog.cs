@@ -13,25 +13,25 @@ public sealed partial class SaveFileDialog {
 
 	public SaveFileDialog(string title, string defaultName, string extension, string dialogName, SaveFileDialog.SaveFileDialogFlags flags) {
 		// Every null text argument is stored as an empty string, so these fields are never null.
-		if( title != (string)null ) {
+		if( title != null ) {
 			m_Stitle = title;
 		}
 		else {
 			m_Stitle = "";
 		}
-		if( defaultName != (string)null ) {
+		if( defaultName != null ) {
 			m_SdefaultName = defaultName;
 		}
 		else {
 			m_SdefaultName = "";
 		}
-		if( extension != (string)null ) {
+		if( extension != null ) {
 			m_Sext = extension;
 		}
 		else {
 			m_Sext = "";
 		}
-		if( dialogName != (string)null ) {
+		if( dialogName != null ) {
 			m_SdialogName = dialogName;
 		}
 		else {
