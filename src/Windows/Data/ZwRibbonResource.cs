@@ -475,7 +475,6 @@ namespace EvnoTec.ZaldeLix.Windows.Data
                 return null;
             }
 
-            IntPtr hBitmap;
             System.Drawing.Bitmap tmpBmp;
             System.Drawing.Size size = new System.Drawing.Size(32, 32);
             object image = GetBitmap(sID, size);
@@ -484,7 +483,15 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             tmpBmp = (Bitmap)image;
             if (tmpBmp == null)
                 return null;
+            return BitmapToImageSource(tmpBmp);
+        }
 
+        /// <summary>
+        /// A WPF copy of a System.Drawing.Bitmap; null when no GDI bitmap could be made of it.
+        /// </summary>
+        private static System.Windows.Media.ImageSource BitmapToImageSource(System.Drawing.Bitmap tmpBmp)
+        {
+            IntPtr hBitmap;
             // GetHbitmap creates a GDI object that the caller owns; it must be deleted once the
             // WPF copy exists, or each call leaks a handle.
             hBitmap = tmpBmp.GetHbitmap();
@@ -538,10 +545,7 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             Bitmap drawBmp = obj as Bitmap;
             if (drawBmp != null)
             {
-                IntPtr hDrawBmp = drawBmp.GetHbitmap();
-                System.Windows.Media.Imaging.BitmapSource drawSrc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hDrawBmp, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-                Module1.DeleteObject(hDrawBmp);
-                return drawSrc;
+                return BitmapToImageSource(drawBmp);
             }
             return (System.Windows.Media.ImageSource)obj;
         }
