@@ -736,21 +736,26 @@ namespace EvnoTec.ZaldeLix.Windows.Data
         /// </summary>
         private bool IsContrastEqual(Selection selection)
         {
-            ObjectId[] ids = selection.GetObjectIds();
-            for (int i = 1; i < ids.Length; ++i)
-            {
-                if (Utils.getContrast(ids[i]) != Utils.getContrast(ids[0]))
-                    return false;
-            }
-            return true;
+            return IsValueEqual(selection, Utils.getContrast);
         }
 
         private bool IsFadeEqual(Selection selection)
         {
+            return IsValueEqual(selection, Utils.getFade);
+        }
+
+        /// <summary>
+        /// True when every selected underlay reads as the first one does; the first is read once.
+        /// </summary>
+        private static bool IsValueEqual(Selection selection, Func<ObjectId, int> read)
+        {
             ObjectId[] ids = selection.GetObjectIds();
+            if (ids.Length < 2)
+                return true;
+            int first = read(ids[0]);
             for (int i = 1; i < ids.Length; ++i)
             {
-                if (Utils.getFade(ids[i]) != Utils.getFade(ids[0]))
+                if (read(ids[i]) != first)
                     return false;
             }
             return true;
