@@ -367,71 +367,73 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     continue;
 
                 var t = ent.GetType();
-                if (typeof(BlockReference) != t)
-                    continue;
-
-                if (DatabaseServices.AssocArray.IsAssociativeArray(objid) && null != DatabaseServices.AssocArray.GetAssociativeArray(objid))
+                var blkRef = ent as BlockReference;
+                // Other entities of the definition are binned under their own type; a block
+                // reference is first walked into, and binned only when it is extracted itself.
+                if (typeof(BlockReference) == t)
                 {
-                    objIDColl = DatabaseServices.AssocArray.GetAssociativeArray(objid).SourceEntities;
-                    if (objIDColl != null && objIDColl.Count > 0)
+                    if (DatabaseServices.AssocArray.IsAssociativeArray(objid) && null != DatabaseServices.AssocArray.GetAssociativeArray(objid))
                     {
-                        var v = objIDColl[0];
-                        var ent1 = trans.GetObject(v) as Entity;
-                        if (ent1 == null)
-                            continue;
-
-                        var o = ent1.OwnerId;
-                        var btr1 = trans.GetObject(o) as BlockTableRecord;
-                        // The name stack holds the chain of definitions currently being walked, so
-                        // a block that contains itself, directly or through nesting, ends the
-                        // recursion instead of overflowing the stack.
-                        if (btr1 != null && !btrStack.Contains(btr1.Name))
+                        objIDColl = DatabaseServices.AssocArray.GetAssociativeArray(objid).SourceEntities;
+                        if (objIDColl != null && objIDColl.Count > 0)
                         {
-                            btrStack.Push(btr1.Name);
-                            DiscoverTypeInBlockTableRecord(trans, btr1, flags, btrStack);
-                            btrStack.Pop();
+                            var v = objIDColl[0];
+                            var ent1 = trans.GetObject(v) as Entity;
+                            if (ent1 == null)
+                                continue;
+
+                            var o = ent1.OwnerId;
+                            var btr1 = trans.GetObject(o) as BlockTableRecord;
+                            // The name stack holds the chain of definitions currently being walked, so
+                            // a block that contains itself, directly or through nesting, ends the
+                            // recursion instead of overflowing the stack.
+                            if (btr1 != null && !btrStack.Contains(btr1.Name))
+                            {
+                                btrStack.Push(btr1.Name);
+                                DiscoverTypeInBlockTableRecord(trans, btr1, flags, btrStack);
+                                btrStack.Pop();
+                            }
+                            continue;
                         }
-                        continue;
+
                     }
 
-                }
-
-                var blkRef = ent as BlockReference;
-                if (null == blkRef)
-                    continue;
-
-                var dynBlkBtrId = blkRef.DynamicBlockTableRecord;
-                subbtr = trans.GetObject(dynBlkBtrId) as BlockTableRecord;
-                if (null == subbtr)
-                    continue;
-
-                // A definition can be walked twice for one reference: once when its sub-entities
-                // are wanted and again when the reference itself is not extracted. Both walks add
-                // to the same index, so the same ids can appear twice in a collection.
-                if (IsDesirableBlockTableRecordToExtractSubEntities(subbtr, flags))
-                {
-                    if (btrStack.Contains(subbtr.Name))
+                    if (null == blkRef)
                         continue;
-                    btrStack.Push(subbtr.Name);
 
-                    DiscoverTypeInBlockTableRecord(trans, subbtr, flags, btrStack);
-
-                    btrStack.Pop();
-                }
-
-                //get nested btrs
-                if (!IsDesirableBlockRef(blkRef, flags))
-                {
-                    if (btrStack.Contains(subbtr.Name))
+                    var dynBlkBtrId = blkRef.DynamicBlockTableRecord;
+                    subbtr = trans.GetObject(dynBlkBtrId) as BlockTableRecord;
+                    if (null == subbtr)
                         continue;
-                    btrStack.Push(subbtr.Name);
 
-                    DiscoverTypeInBlockTableRecord(trans, subbtr, flags, btrStack);
+                    // A definition can be walked twice for one reference: once when its sub-entities
+                    // are wanted and again when the reference itself is not extracted. Both walks add
+                    // to the same index, so the same ids can appear twice in a collection.
+                    if (IsDesirableBlockTableRecordToExtractSubEntities(subbtr, flags))
+                    {
+                        if (btrStack.Contains(subbtr.Name))
+                            continue;
+                        btrStack.Push(subbtr.Name);
 
-                    btrStack.Pop();
+                        DiscoverTypeInBlockTableRecord(trans, subbtr, flags, btrStack);
+
+                        btrStack.Pop();
+                    }
+
+                    //get nested btrs
+                    if (!IsDesirableBlockRef(blkRef, flags))
+                    {
+                        if (btrStack.Contains(subbtr.Name))
+                            continue;
+                        btrStack.Push(subbtr.Name);
+
+                        DiscoverTypeInBlockTableRecord(trans, subbtr, flags, btrStack);
+
+                        btrStack.Pop();
+                    }
                 }
 
-                if (IsDesirableBlockRef(blkRef, flags))
+                if (typeof(BlockReference) != t || IsDesirableBlockRef(blkRef, flags))
                 {
                     //shortcut speed multiple consecutive objects of same type.  Be wary of mixed dxf types
                     if(t == curType)
@@ -795,7 +797,6 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                 }
             }
 
-            m_extractFlags = flags;
             return GetEntityTypeIndex(selectedObjects, flags);
         }
 

@@ -639,10 +639,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
                     Matrix3d itemTrans = ent.GetItemTransform(loc);
                     // An item's full placement is its own transform inside the array, then the
                     // array reference's block transform, then the transform inherited from any
-                    // enclosing blocks. The two PostMultiplyBy calls build that chain in that
+                    // enclosing blocks. The two PreMultiplyBy calls build that chain in that
                     // order.
-                    Matrix3d totalTransOfCopy = itemTrans.PostMultiplyBy(btrPallette);
-                    Matrix3d trans = totalTransOfCopy.PostMultiplyBy(matrix);
+                    Matrix3d totalTransOfCopy = itemTrans.PreMultiplyBy(btrPallette);
+                    Matrix3d trans = totalTransOfCopy.PreMultiplyBy(matrix);
 
                     List<ExtractedData> curResults = new List<ExtractedData>();
                     foreach (ObjectId id in pSourceObjIds)

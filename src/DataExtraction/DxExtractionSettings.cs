@@ -328,7 +328,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 				
 				s = File.Open(filename, FileMode.Open, FileAccess.Read, System.IO.FileShare.ReadWrite);
 
-				retDes = (DxExtractionSettings) new BinaryFormatter().Deserialize(s);
+				retDes = (DxExtractionSettings) new BinaryFormatter { Binder = new SettingsBinder() }.Deserialize(s);
 
 				if (null != retDes)
 				{
@@ -498,7 +498,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
 			try
 			{
-				des = (DxExtractionSettings) new BinaryFormatter().Deserialize(s);
+				des = (DxExtractionSettings) new BinaryFormatter { Binder = new SettingsBinder() }.Deserialize(s);
 				fi = new System.IO.FileInfo(filename);
 
 				if (null != des && null != fi)

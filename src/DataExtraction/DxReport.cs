@@ -218,6 +218,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
       string oldColFilter = column.Filter;
       string oldRowFilter = this.ReportView.RowFilter;
+      string oldFilter = this.m_strFilter;
       column.Filter = strFilter;
       bool bResult = true;
       try
@@ -225,9 +226,10 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         this.IntegrateFilters();
         this.ReportView.RowFilter = this.m_strFilter;
       }
-      catch (System.Data.EvaluateException)
+      catch (System.Data.InvalidExpressionException)
       {
         this.ReportView.RowFilter = oldRowFilter;
+        this.m_strFilter = oldFilter;
         column.Filter = oldColFilter;
         bResult = false;
       }
@@ -1606,13 +1608,15 @@ namespace EvnoTec.ZaldeLix.DataExtraction
       }
 
       // The last view row is taken to be the subtotal row. It is deleted once no column has a
-      // footer left.
+      // footer left. It is taken while the column still has its footer, since only then does a
+      // sorted view keep it last.
       if (this[nColIndex].SubTotalMode != DxSubTotalMode.None)
       {
+        System.Data.DataRowView footerRow = (this.ReportView != null && this.ReportView.Count > 0) ? this.ReportView[this.ReportView.Count - 1] as System.Data.DataRowView : null;
         this[nColIndex].SubTotalMode = DxSubTotalMode.None;
-        if (this.ReportView != null && this.ReportView.Count > 0)
+        if (footerRow != null)
         {
-          (this.ReportView[this.ReportView.Count - 1] as System.Data.DataRowView)[this[nColIndex].GlobalName] = System.DBNull.Value;
+          footerRow[this[nColIndex].GlobalName] = System.DBNull.Value;
           if (!this.HasSubTotalRow)
           {
             this.ReportView.Delete(this.ReportView.Count - 1);
@@ -2276,8 +2280,8 @@ namespace EvnoTec.ZaldeLix.DataExtraction
     private string ComposePattern()
     {
       // Each column name becomes a named group "1" that must be followed by a non-word character.
-      // The whole pattern must also be preceded by one. Column names are placed into the pattern
-      // as they are.
+      // Every alternative must also be preceded by one, which a name just matched may have used
+      // as its follower. Column names are placed into the pattern as they are.
       string pattern = "";
       foreach (IDxColumn2 column in this)
       {
@@ -2294,7 +2298,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         return pattern;
       }
 
-      return "[^a-zA-Z_0-9]" + pattern;
+      return "(?<=[^a-zA-Z_0-9])(?:" + pattern + ")";
     }
 
     /// <summary>
@@ -3182,7 +3186,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
       // Rows are regrouped before linking only when the key column is the count column, or is a
       // formula that refers to it. Passing null for the sum table means only counts are refreshed
       // here.
-      if (this.IsCountCol(nIndex) || this.IsFormulaCol(nIndex) && this[nIndex] != null && this[nIndex].Formula != null && this.ParseColNames(this[nIndex].Formula) != null && this[this.GetCountColIndex()] != null && this.ParseColNames(this[nIndex].Formula).Contains(this[this.GetCountColIndex()].GlobalName))
+      if (this.IsCountCol(nIndex) || this.IsFormulaCol(nIndex) && this[nIndex] != null && this[nIndex].Formula != null && this.ParseColNames(this[nIndex].Formula) != null && this.GetCountColIndex() >= 0 && this.ParseColNames(this[nIndex].Formula).Contains(this[this.GetCountColIndex()].GlobalName))
       {
         if (this.m_bInAggregateMode)
         {
@@ -3451,7 +3455,13 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 
       foreach (string formulaCol in formulaCols)
       {
+        // A formula that referred to one removed before it has gone with that one already.
         int nIndex = this.IndexOf(formulaCol);
+        if (nIndex < 0)
+        {
+          continue;
+        }
+
         string formula = this[nIndex].Formula;
         List<string> names = this.ParseColNames(formula);
         string globalName = col.GlobalName;
@@ -3800,7 +3810,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
         string globalName = column.GlobalName;
         this.SortSpecification = DxReport.ReplaceColFromSortString(this.SortSpecification, globalName, "");
         this.RawReportData.AcceptChanges();
-        this.m_ColLists.RemoveAt(nColIndex);
+        this.m_ColLists.Remove(column);
         if (bBegined)
         {
           this.EndDataTablePersistentOperation();

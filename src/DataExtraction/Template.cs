@@ -189,6 +189,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 				wtr.Write(blob);
 				ms.Position = 0;
 				IFormatter deserializeMemStream = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				deserializeMemStream.Binder = new SettingsBinder();
 				Template newTemplate = deserializeMemStream.Deserialize(ms) as Template;
 				wtr.Close();
 				if(null != newTemplate)

@@ -97,8 +97,7 @@ namespace EvnoTec.ZaldeLix.DataExtraction
 			System.Runtime.Serialization.StreamingContext context
 			)
 		{
-            // Only GetObjectData is present for serialization, so these six keys are what a
-            // deserializer must read.
+            // The deserialization constructor reads these six keys back.
             info.AddValue("displayOptions", this.m_displayOptions);
             // The stored key is spelled unselectedCategiries; a reader must use that exact
             // spelling to find the value.

@@ -19,12 +19,13 @@ namespace EvnoTec.ZaldeLix.PlottingServices
             ZcPlPlotEngine* impObj = null;
 	        ZcPlPlotEngine* otherImpObj = null;
 
-	        // Allocates an 8-byte native block. The returned wrapper is created with autoDelete
-	        // true.
+	        // Allocates an 8-byte native block and copies the source's 8 bytes into it. The returned
+	        // wrapper is created with autoDelete true.
 	        impObj = (ZcPlPlotEngine*)NativeMethods.New(8);
 	        if (impObj != null)
 	        {
 		        otherImpObj = (ZcPlPlotEngine*)unmanagedPointer.ToPointer();
+		        *(long*)impObj = *(long*)otherImpObj;
 	        }
 	        IntPtr zobj = new IntPtr(impObj);
 	        return new PlotEngine(zobj, true);

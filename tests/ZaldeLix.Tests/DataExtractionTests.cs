@@ -49,7 +49,7 @@ public static class Cmds
         {
             string drawing = HostRun.Drawing("plan.dwg", @"<drawing insunits=""Millimeters"" editingtime=""90"">
   <summary title=""Ground floor"" author=""Ann""><custom name=""Project"" value=""P-12""/></summary>" + Doors + @"
-  <blockdef name=""WINDOW""><dynprop name=""Width"" type=""distance"" value=""1200""/><dynprop name=""Hidden"" value=""x"" show=""false""/></blockdef>
+  <blockdef name=""WINDOW""><dynprop name=""Width"" type=""distance"" value=""1200""/><dynprop name=""Hidden"" value=""x"" show=""false""/><text position=""0,0"" value=""W""/></blockdef>
   <blockdef name=""UNUSED""><line start=""0,0"" end=""1,0""/></blockdef>
   <line start=""0,0"" end=""10,0""/>
   <circle center=""5,5"" radius=""2""/>
@@ -79,6 +79,10 @@ public static class Cmds
             tr.AddNewlyCreatedDBObject(c, true);
             W(""|unsaved name '{0}'"", System.ComponentModel.TypeDescriptor.GetProperties(c)[""AcDxDwgSummaryDwgName""].GetValue(c));
         }
+        // With child entities the entities inside the inserted blocks are discovered too.
+        ex.Settings.ExtractFlags = ExtractFlags.ChildEntityOnly;
+        ex.DiscoverTypesAndProperties(HostApplicationServices.WorkingDatabase);
+        W(""|child text {0}"", ex.DiscoveredTypesAndProperties.Single(d => d.GlobalName.EndsWith("".DBText"")).IsInUse);
     }
 }", "System.Data.dll", "System.Xml.dll");
             string output = HostRun.Run("NETLOAD " + plugin + "\nDXDISC\n", drawing);
@@ -91,6 +95,7 @@ public static class Cmds
             Assert.DoesNotContain("UNUSED", output.Substring(output.IndexOf("|discovered")));
             Assert.Contains("|left out True", output);
             Assert.Contains("|unsaved name ''", output);
+            Assert.Contains("|child text True", output);
         }
 
         [Fact]
@@ -215,7 +220,9 @@ public static class Cmds
         report.UnAggregateIdenticalRows();
         W(""|plain rows {0}"", report.CreateTable().Rows.Count);
         report.AggregateIdenticalRows();
-        W(""|filter {0} {1}"", report.AddFilter(report.IndexOf(""Layer""), ""Layer = 'Doors'""), report.AddFilter(report.IndexOf(""Layer""), ""[Nope] = 1""));
+        W(""|filter {0} {1} {2} {3}"", report.AddFilter(report.IndexOf(""Layer""), ""Layer = 'Doors'""), report.AddFilter(report.IndexOf(""Layer""), ""[Nope] = 1""),
+            report.AddFilter(report.IndexOf(""Layer""), ""Layer = ""), report.FilterExpression);
+        W(""|names {0}"", string.Join("","", report.ParseColNames(""XLength+Length+AcDxCount"")));
         report.SortSpecification = ""[BlockReferenceAttribute.WIDTH] ASC"";
         report.InsertFormulaCol(report.Count, ""Double count"", ""AcDxCount*2"", ""Count*2"");
         report.AddFooter(report.IndexOf(""AcDxCount""), DxSubTotalMode.Sum);
@@ -223,8 +230,12 @@ public static class Cmds
         Dump(""filtered"", report.CreateTable());
         report.ResetAllFilters();
         report.RemoveFooter(report.IndexOf(""AcDxCount""));
+        W(""|footer removed {0}"", string.Join("","", report.CreateTable().Rows.Cast<DataRow>().Select(r => V(r[""AcDxCount""]))));
         report.SortSpecification = ""[AcDxObjectTypeName] DESC"";
         report.ShowAllCols();
+        // Formulas placed before the one removed that refer to it, directly or through each other, go with it.
+        report.InsertFormulaCol(1, ""Quad count"", ""Formula_0*2"", ""Double count*2"");
+        report.InsertFormulaCol(2, ""Octo count"", ""Formula_1*2"", ""Quad count*2"");
         report.RemoveFormulaCol(report.IndexOf(""Formula_0""));
         report.ChangeColumnPos(new List<string> { ""BlockReferenceAttribute.WIDTH"", ""Length"", ""AcDxObjectTypeName"", ""AcDxCount"", ""Layer"", ""AcDxHandleData"" });
         report[report.IndexOf(""Length"")].FormatInfo = new FormatInfo { Format = ""%lu4"" };
@@ -247,7 +258,9 @@ public static class Cmds
             Assert.Contains("|grouped row 1;Line;0;2.2500;", output);
             Assert.Contains("|grouped row 2;DOOR;Doors;;800", output);
             Assert.Contains("|plain rows 5", output);
-            Assert.Contains("|filter True False", output);
+            Assert.Contains("|filter True False False Layer = 'Doors'", output);
+            Assert.Contains("|names Length,AcDxCount", output);
+            Assert.Contains("|footer removed 1,1,1,2", output);
             Assert.Contains("|filtered cols Count;Name;Length;WIDTH;Double count\n|filtered row 1;DOOR;;700;2.0000\n|filtered row 2;DOOR;;800;4.0000\n|filtered row 3;;;;\n", output.Replace("\r", ""));
             Assert.Contains("|linked cols WIDTH;Length;Name;Count;Layer;Price\n|linked row ;0'-2 1/4\";Line;1;0;\n|linked row 800;;DOOR;2;Doors;120.5000\n|linked row 700;;DOOR;1;Doors;99.0000\n|linked row 600;;DOOR;1;0;\n", output.Replace("\r", ""));
         }
@@ -307,6 +320,10 @@ public static class Cmds
         DxExtractionSettings read = (DxExtractionSettings)DxExtractionSettings.FromFile(""" + Escape(dxe) + @""");
         W(""|read {0}"", Describe(read));
         W(""|same {0} {1}"", Describe(es) == Describe(read), read.Filename == """ + Escape(dxe) + @""");
+        // A file another program saved with the same formatter is refused for the types it holds.
+        string other = Path.Combine(Path.GetDirectoryName(db.Filename), ""other.dxe"");
+        using (FileStream f = File.Create(other)) new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, new System.Collections.Queue(new[] { ""notes"" }));
+        try { DxExtractionSettings.FromFile(other); } catch (System.Exception e) { W(""|other {0}"", e.GetType().Name); }
         DxDrawingDataExtractor rex = Extractor(read);
         rex.Settings.SelectedObjects = new List<Handle>();
         rex.ExtractData(db);
@@ -320,6 +337,7 @@ public static class Cmds
             Assert.Contains("Formula_0:X2:Formula::Position.X*2", output);
             Assert.Contains("File, Table:out.csv:csvUnicode:Standard:True", output);
             Assert.Contains("|same True True", output);
+            Assert.Contains("|other SerializationException", output);
             Assert.Contains("|again cols Count;X2;Name;Position X;WIDTH", output);
             Assert.Contains("|again row 2;;Line;;", output);
             Assert.Contains("|again row 1;6.0000;Door;3.0000;800", output);

@@ -153,13 +153,17 @@ public static class Commands
         PlotConfigInfo clone = (PlotConfigInfo)info.Clone();
         info.DeviceType = DeviceType.OneOffConfig;
         P(clone.DeviceType + "" "" + info.DeviceType);
+
+        IntPtr engine = System.Runtime.InteropServices.Marshal.AllocHGlobal(8);
+        System.Runtime.InteropServices.Marshal.WriteInt64(engine, 42);
+        P(System.Runtime.InteropServices.Marshal.ReadInt64(PlotEngine.CopyFromUnmanagedObject(engine).UnmanagedObject));
     }
 }");
             string output = HostRun.Run("NETLOAD " + plugin + "\nDSD\n");
 
             Assert.Contains("|SinglePdf 1 3 True Set True False|First Model Setup1 True|Second Layout1  True|2 True Second"
                 + "|3 SinglePdf 7 MultiDwf 2|0 1 SingleDwf|2 0|First Second First False|past end"
-                + "|Uninitialized []|PC3File OneOffConfig", output);
+                + "|Uninitialized []|PC3File OneOffConfig|42", output);
         }
     }
 }

@@ -53,11 +53,11 @@ namespace EvnoTec.ZaldeLix.Windows.Data
             get { return m_listStates;}
             set 
             { 
-                // Clears the old list object before replacing it, so any other holder of that list
-                // sees it emptied.
+                // The info keeps a copy of the list it is given, so clearing the old one before
+                // replacing it empties no list that another holder still uses.
                 if (m_listStates != null)
                     m_listStates.Clear();
-                m_listStates = value;
+                m_listStates = null == value ? null : new List<string>(value);
             }
         }
     };
