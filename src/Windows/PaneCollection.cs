@@ -111,7 +111,7 @@ public sealed partial class PaneCollection : IList {
 		}
 	}
 
-	// Sets the element at the specified index.
+	// Gets or sets the element at the specified index.
 	object IList.this[int index] {
 		get {
 			return this[index];

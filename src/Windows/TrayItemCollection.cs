@@ -109,7 +109,7 @@ public sealed partial class TrayItemCollection : IList {
 		}
 	}
 
-	// Sets the element at the specified index.
+	// Gets or sets the element at the specified index.
 	object IList.this[int index] {
 		get {
 			return this[index];
